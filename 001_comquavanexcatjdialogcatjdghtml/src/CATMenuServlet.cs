@@ -1,0 +1,199 @@
+using System;
+using System.Globalization;
+using System.Text;
+using com.quavanex.catjdialog;
+using com.quavanex.catjdialog.catjdghtml;
+using com.quavanex.catjdialog.catjdghtml.impl;
+using com.quavanex.catjdialog.theme;
+using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsymonitor;
+
+namespace com.quavanex.catjdialog.catjdghtml
+{
+    public class CATMenuServlet : CATServlet
+    {
+        /// <summary>
+        /// Both statics are used without initialisation here, so they must be set before the first
+        /// request.
+        /// </summary>
+        private static CATIMonitor _trace;
+
+        private static char QUOTE;
+
+        public override void processRequest(string iPath, CATSession iSession, CATServletRequest iRequest, CATHTMLDocumentWriter iWriter)
+        {
+            CATHTMLSessionManager iSessionMgr =
+                (CATHTMLSessionManager)CATSessionManager.getSessionManager(iSession);
+            CATIJdgFrame catifr =
+                iSessionMgr != null ? iSessionMgr.getJdgFrame(iRequest.getParameter("JdgFrame")) : null;
+            // An unknown or expired frame redirects the top window to logout instead of serving
+            // the menu.
+            if (catifr == null)
+            {
+                String s3 = CATLogoutServlet.getUrlToLogoutServlet(iSession, false, null, null, 1);
+                _trace.traceText("Session timeouted. Redirect to :" + s3);
+                iWriter.includeScript("CATJDialog.js");
+                iWriter.addBodyEventHandler("onLoad", "Jdg_redirect('" + s3 + "',top);", false);
+                return;
+            }
+            CATJdgFrameImpl catjdgframeimpl = CATJdgFrameImpl.getRequestHiddenFrame(catifr);
+
+            String s = iRequest.getParameter("JdgForm");
+            CATDialog catdialog = iSessionMgr.getComponent(iRequest.getParameter("Widget"));
+            // The widget's "html" extension must support menus, and the same object must also be a
+            // CATHTMLWidgetRenderer for the selection path to work.
+            CATIWidgetMenuSupport catiwidgetmenusupport = (CATIWidgetMenuSupport)catdialog.getExtension("html");
+            String s1 = iRequest.getParameter("ItemID");
+            Object obj = catiwidgetmenusupport.getMenuContext(catdialog, s1);
+            CATIMenuProvider catimenuprovider = (CATIMenuProvider) catdialog;
+            String s2 = iRequest.getParameter("Command");
+            // A command runs the item and flushes scripts. With no command, the request handles
+            // any selection and then renders the popup.
+            if (s2 != null)
+            {
+                // Command handling is bracketed by the before and end event-processing calls.
+                CATPrivate.fireBeforeEventProcessing(iSession, null);
+                // Widgets that fire commands themselves skip the generic menu notification.
+                if (catimenuprovider is CATIMenuFirer)
+                    ((CATIMenuFirer) catimenuprovider)._internalFireCommand(obj, s2);
+                else
+                {
+                    CATMenuNotification catmenunotification = catimenuprovider.getMenuNotification();
+                    catmenunotification.set(obj, s2);
+                    catdialog.sendNotification(catmenunotification);
+                }
+                CATPrivate.fireEndOfEventProcessing(iSession);
+                iWriter.includeScript("CATJDialog.js");
+                iSessionMgr.flushScripts((CATHTMLFrame)catjdgframeimpl, iWriter);
+            }
+            else
+            { string s4;
+                s4 = iRequest.getParameter("Selection");
+                if (s4 != null)
+                {
+                    CATNotificationList catnotificationlist2 = new CATNotificationList();
+                    ((CATHTMLWidgetRenderer)catiwidgetmenusupport).translateMessage(catnotificationlist2, catdialog, s4, "Selection");
+                    catnotificationlist2.flush();
+                    CATPrivate.fireEndOfEventProcessing(iSession);
+                }
+                CATMenuModel menu = catimenuprovider.getMenu(obj);
+                if (menu != null)
+                {
+                    String s5 = iRequest.getParameter("x");
+                    String s6 = iRequest.getParameter("y");
+                    iWriter.write("<script language=Javascript>\n");
+                    String s7 = CATHTMLSessionManager.getHTMLName(catdialog);
+                    String s8 = renderMenuAsJSArray(menu, null, obj, iSessionMgr, null);
+                    String s9 = CATTheme.getThemeName(catdialog);
+                    iWriter.write("  parent.popupExpandIcon = '" + iSessionMgr.getIconURI("Theme_" + s9 + "/PopupExpand.gif") + "';\n");
+                    iWriter.write("  var menuArray = " + s8 + ";\n");
+                    // Request values go through toJsLiteral and toJsNumber before they are placed
+                    // in the script.
+                    iWriter.write("  parent.raisePopUp('" + s7 + "', '" + toJsLiteral(s) + "', '" + toJsLiteral(s1) + "', menuArray, parent, " + toJsNumber(s5) + ", " + toJsNumber(s6) + ");\n");
+                    iWriter.write("</script>\n");
+                }
+            }
+            }
+
+        private static String toJsLiteral(String s)
+        {
+            // Null becomes the JavaScript literal null, so the caller's surrounding quotes turn it
+            // into the string 'null'.
+            if (s == null)
+                return "null";
+            StringBuilder sb = new StringBuilder();
+            foreach (char ch in s)
+            {
+                if (char.IsLetterOrDigit(ch) || ch == '_' || ch == '-' || ch == '.' || ch == '@' || ch == ' ')
+                    sb.Append(ch);
+                else
+                    sb.Append("\\u").Append(((int)ch).ToString("x4"));
+            }
+            return sb.ToString();
+        }
+
+        private static String toJsNumber(String s)
+        {
+            double d;
+            // Input that is not an invariant-culture number becomes null; valid input is emitted
+            // trimmed.
+            return s != null && double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? s.Trim() : "null";
+        }
+
+        /// <summary>
+        /// The menu is built as nested arrays. A separator is written as 0, and an item as
+        /// [kind,label,icon,id(,submenu|script)], where kind 1 is normal, 2 is a submenu and 3 is
+        /// disabled.
+        /// </summary>
+        public static String renderMenuAsJSArray(CATMenuModel menu, String itemID, object context, CATHTMLSessionManager iSessionMgr, CATHTMLUtilities.ScriptRenderer iScriptRenderer)
+        {
+            CATMenuModelDisabledEx catmenumodeldisabledex = null;
+            if (menu is CATMenuModelDisabledEx)
+                catmenumodeldisabledex = (CATMenuModelDisabledEx) menu;
+            StringBuilder stringbuffer = new StringBuilder();
+            stringbuffer.Append('[');
+            bool flag = true;
+            java.util.Enumeration enumeration = menu.getItems(itemID, context);
+            while (enumeration != null && enumeration.hasMoreElements())
+            {
+                // Commas go between entries only, never before the first one.
+                if (flag)
+                    flag = false;
+                else
+                    stringbuffer.Append(',');
+                String s = (String)enumeration.nextElement();
+                if (s.Equals("$$$separator$$$"))
+                    stringbuffer.Append('0');
+                else
+                {
+                    stringbuffer.Append('[');
+                    bool flag1 = (catmenumodeldisabledex != null && catmenumodeldisabledex.isDisabled(s, null));
+                    bool flag2 = menu.isSubMenu(s, context);
+                    String s1 = menu.getItemIcon(s, context);
+                    String s2 = menu.getItemLabel(s, context);
+                    // Submenu takes precedence over disabled when setting the item kind.
+                    if (flag2)
+                        stringbuffer.Append('2');
+                    else if (flag1)
+                        stringbuffer.Append('3');
+                    else
+                        stringbuffer.Append('1');
+                    stringbuffer.Append(',');
+                    stringbuffer.Append(QUOTE);
+                    stringbuffer.Append(CATHTMLUtilities.encodeAsJsString(s2));
+                    stringbuffer.Append(QUOTE);
+                    if (s1 == null)
+                        stringbuffer.Append(",null");
+                    else
+                    {
+                        stringbuffer.Append(',');
+                        stringbuffer.Append(QUOTE);
+                        stringbuffer.Append(iSessionMgr.getIconURI(s1));
+                        stringbuffer.Append(QUOTE);
+                    }
+                    stringbuffer.Append(',');
+                    stringbuffer.Append(QUOTE);
+                    stringbuffer.Append(CATHTMLUtilities.encodeAsJsString(s));
+                    stringbuffer.Append(QUOTE);
+                    if (flag2)
+                    {
+                        stringbuffer.Append(',');
+                        // Recurses with this item's ID to build its children.
+                        stringbuffer.Append(renderMenuAsJSArray(menu, s, context, iSessionMgr, iScriptRenderer));
+                    }
+                    else if (!flag1 && iScriptRenderer != null)
+                    {
+                        stringbuffer.Append(',');
+                        stringbuffer.Append("&quot;");
+                        stringbuffer.Append(iScriptRenderer.getScript(s));
+                        stringbuffer.Append("&quot;");
+                    }
+                    stringbuffer.Append(']');
+                }
+            }
+            stringbuffer.Append(']');
+            return stringbuffer.ToString();
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
+{
+    public interface IRemoteConnectionFactory
+    {
+        IRemoteConnection createRemoteConnection( SSOKey key );
+    }
+}

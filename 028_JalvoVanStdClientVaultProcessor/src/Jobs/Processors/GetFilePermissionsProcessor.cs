@@ -1,0 +1,47 @@
+using JalvoVan.Std.Vault.Client.Interfaces;
+using JalvoVan.Std.Vault.Common.Contracts.DataContracts.Definitions;
+using JalvoVan.Std.Vault.Common.Interfaces;
+using System.Collections.Generic;
+
+namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
+{
+    /// <summary>
+    /// Sends every permission read queued at one priority to the vault client in a single batched
+    /// call.
+    /// </summary>
+    internal class GetFilePermissionsProcessor : BaseJobProcessor 
+    {
+        internal GetFilePermissionsProcessor(IVaultClient vaultClient)
+            : base(vaultClient)
+        { }
+
+        internal override List<IOperationResult> Execute(int priority)
+        {
+            // Returning null here means no permission read was queued at this priority;
+            // JobProcessor.Process skips null results.
+            if (priorityDefinitionDictionary.ContainsKey(priority)) 
+            {
+                List<IOperationDefinition> definitionList = priorityDefinitionDictionary[priority];
+
+                List<GetFilePermissionsDefinition> convertList = definitionList.ConvertAll<GetFilePermissionsDefinition>(Convert);
+
+                IOperationResult[] results = vaultClient.GetLocalFilesPermissions(convertList.ToArray());
+
+                List<IOperationResult> resultList = new List<IOperationResult>(results);
+
+                return resultList;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The cast uses 'as', so a definition of any other type becomes a null entry in the batch
+        /// instead of throwing.
+        /// </summary>
+        internal static GetFilePermissionsDefinition Convert(IOperationDefinition operationDefinition)
+        {
+            return operationDefinition as GetFilePermissionsDefinition;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using JalvoVan.Std.Vault.Client.Interfaces;
+using JalvoVan.Std.Vault.Common.Contracts.DataContracts.Definitions;
+using JalvoVan.Std.Vault.Common.Interfaces;
+using System.Collections.Generic;
+
+namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
+{
+    /// <summary>
+    /// Sends every download queued at one priority to the vault client in a single batched call.
+    /// </summary>
+    internal class GetFileProcessor : BaseJobProcessor 
+    {
+        internal GetFileProcessor(IVaultClient vaultClient)
+            : base(vaultClient)
+        { }
+
+        internal override List<IOperationResult> Execute(int priority)
+        {
+            // Returning null here means no download was queued at this priority;
+            // JobProcessor.Process skips null results.
+            if (priorityDefinitionDictionary.ContainsKey(priority)) 
+            {
+                List<IOperationDefinition> definitionList = priorityDefinitionDictionary[priority];
+
+                List<GetFileDefinition> convertList = definitionList.ConvertAll<GetFileDefinition>(Convert);
+
+                IOperationResult[] results = vaultClient.DownloadFiles(convertList.ToArray());
+
+                List<IOperationResult> resultList = new List<IOperationResult>(results);
+
+                return resultList;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The cast uses 'as', so a definition of any other type becomes a null entry in the batch
+        /// instead of throwing.
+        /// </summary>
+        internal static GetFileDefinition Convert(IOperationDefinition operationDefinition)
+        {
+            return operationDefinition as GetFileDefinition;
+        }
+    }
+}

@@ -1,0 +1,102 @@
+namespace JalvoVan.Std.Web.External.ProfileCard
+{
+	/// <summary>
+	/// Non-serializable page settings for the profile card. HelpMessage and ContextCaption start
+	/// null.
+	/// </summary>
+	public class View : IView
+	{
+		private string title;
+		private string helpUrl;
+		private string helpString;
+		private string helpMessage;
+		private string contextCaption;
+		private bool addToContextManager;
+
+
+		public View()
+		{
+            title = string.Empty;
+			helpString = string.Empty;
+			helpUrl = string.Empty;
+			// False by default, so the context manager is not used unless an add-on turns it on.
+			addToContextManager = false;
+		}
+
+		public string Title
+		{
+			get
+			{
+				return title;
+			}
+			set
+			{
+				title = value;
+			}
+		}
+
+		public string HelpUrl
+		{
+			get
+			{
+				return helpUrl;
+			}
+			set
+			{
+				helpUrl = value;
+			}
+		}
+
+		public string HelpString
+		{
+			get
+			{
+				return helpString;
+			}
+
+			set
+			{
+				helpString = value;
+			}
+		}
+
+		public string HelpMessage
+		{
+			get
+			{
+				return helpMessage;
+			}
+
+			set
+			{
+				helpMessage = value;
+			}
+		}
+
+		public bool AddToContextManager
+		{
+			get
+			{
+				return addToContextManager;
+			}
+
+			set
+			{
+				addToContextManager = value;
+			}
+		}
+
+		public string ContextCaption
+		{
+			get
+			{
+				return contextCaption;
+			}
+			set
+			{
+				contextCaption = value;
+			}
+		}
+		
+	}
+}

@@ -1,0 +1,104 @@
+using System;
+
+namespace JalvoVan.Std.Web.External.Search
+{
+	/// <summary>
+	/// Serializable for storage with page state.
+	/// </summary>
+	[Serializable]
+	public class View : IView
+	{
+		private string title;
+		private string helpUrl;
+		private string helpString;
+		private string helpMessage;
+		private string contextCaption;
+		private bool addToContextManager;
+
+		public View()
+		{
+			title = string.Empty;
+			helpString = string.Empty;
+			helpUrl = string.Empty;
+			// HelpMessage and ContextCaption start null; only the first three strings start empty.
+			addToContextManager = false;
+		}
+
+		public string Title
+		{
+			get
+			{
+				return title;
+			}
+			set
+			{
+				title = value;
+			}
+		}
+
+		public string HelpUrl
+		{
+			get
+			{
+				return helpUrl;
+			}
+			set
+			{
+				helpUrl = value;
+			}
+		}
+
+		public string HelpString
+		{
+			get
+			{
+				return helpString;
+			}
+
+			set
+			{
+				helpString = value;
+			}
+		}
+
+		public string HelpMessage
+		{
+			get
+			{
+				return helpMessage;
+			}
+
+			set
+			{
+				helpMessage = value;
+			}
+		}
+
+		public bool AddToContextManager
+		{
+			get
+			{
+				return addToContextManager;
+			}
+
+			set
+			{
+				addToContextManager = value;
+			}
+		}
+
+		public string ContextCaption
+		{
+			get
+			{
+				return contextCaption;
+			}
+			set
+			{
+				contextCaption = value;
+			}
+		}
+
+		
+	}
+}

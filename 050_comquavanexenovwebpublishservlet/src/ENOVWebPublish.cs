@@ -1,0 +1,215 @@
+using System;
+using System.Text;
+using java.util;
+using org.w3c.dom;
+using com.quavanex.catjsystem;
+using com.quavanex.xmlparser.xmlutils;
+
+namespace com.quavanex.enovwebpublishservlet
+{
+	/// <summary>
+	/// Rewrites published viewer files so that embedded file names are replaced by the entries
+	/// looked up in vaultIdTable, keyed by bare file name.
+	/// </summary>
+	public class ENOVWebPublish : CATServlet
+	{
+		private static string utf8="utf-8";
+		private const int ANNOTATION=1;
+		private const int PUBLISH=2;
+		private const int BOOKMARK=3;
+		private const int ELEMENT_NODE=1;
+		private const int PROCESSING_INSTRUCTION_NODE=7;
+
+		private string DOCID="";
+		private string WSID="";
+		private com.quavanex.catjwsinfra.SessionToken session=null;
+
+		/// <summary>
+		/// Sets the text of every ENOVIAWebVersion and ENOVIAWebViewerToolbars element to the vault
+		/// entry for its fixed file name. Each such element needs a text child, and a missing key
+		/// writes a null value.
+		/// </summary>
+		public override sbyte[] chgENOVWebProperties(Hashtable vaultIdTable, sbyte[] fileStream)
+		{
+			string fileStreamStr=bytesToString(fileStream);
+			Document doc=parse(fileStreamStr);
+			if(doc!=null){
+				NodeList list1=doc.getElementsByTagName("ENOVIAWebVersion");
+				int size=list1.getLength();
+				for(int i=0;i<size;i++)
+				{
+					Node node=list1.item(i);
+					Node childNode=node.getFirstChild();
+					childNode.setNodeValue((string)vaultIdTable.get("ENOVIAWebViewerVersion.txt"));
+				}
+				NodeList list2=doc.getElementsByTagName("ENOVIAWebViewerToolbars");
+				size=list2.getLength();
+				for(int i=0;i<size;i++)
+				{
+					Node node=list2.item(i);
+					Node childNode=node.getFirstChild();
+					childNode.setNodeValue((string)vaultIdTable.get("ENOVIAWebToolbars.xml"));
+				}
+			}
+			// When parsing fails, doc is null and that null is handed on to serialization.
+			return stringToBytes(toString(doc));
+		}
+
+		public override sbyte[] ChangePublishSrc(Hashtable vaultIdTable,sbyte[] fileStream){
+			string actualfile=null;
+
+			string fileStreamStr=bytesToString(fileStream);
+			Document doc=parse(fileStreamStr);
+			if(doc!=null){
+				Node root=doc.getFirstChild();
+				int type=root.getNodeType();
+				if(type==PROCESSING_INSTRUCTION_NODE)
+				{
+					ProcessingInstruction pi=null;
+					if(root is ProcessingInstruction)
+					{
+						pi=(ProcessingInstruction)root;
+						string data=pi.getData();
+						string search="href=\"";
+						string target="\"";
+						string chgsrc="\\";
+						// Takes the last href=" in the instruction data. If it is absent,
+						// LastIndexOf gives -1, so begin is 5 and the prefix becomes the first
+						// five characters.
+						int begin=data.LastIndexOf(search,StringComparison.Ordinal)+search.Length;
+						actualfile=data.Substring(0, begin);
+						string oldsrc=data.Substring(begin,data.LastIndexOf(target,StringComparison.Ordinal)-begin);
+						// Keeps only the part after the last backslash, so a value such as
+						// dir\sub\a.xsl is looked up as a.xsl.
+						string file=oldsrc.Substring(oldsrc.LastIndexOf(chgsrc,StringComparison.Ordinal)+1);
+						actualfile=actualfile+(vaultIdTable.get(file) ?? "null")+"\"";
+						pi.setData(actualfile);
+					}
+				}
+				NodeList imageList=doc.getElementsByTagName("Image");
+				chgRepresentationPath(imageList,vaultIdTable);
+				NodeList viewerList=doc.getElementsByTagName("Viewer");
+				chgRepresentationPath(viewerList,vaultIdTable);
+			}
+			string docBuf=toString(doc);
+			// The serialized output comes without the leading instruction, so it is inserted again
+			// just before <Publish. A document without a <Publish element throws here.
+			string str1=docBuf.Substring(0,docBuf.IndexOf("<Publish",StringComparison.Ordinal));
+			string str2=docBuf.Substring(docBuf.IndexOf("<Publish",StringComparison.Ordinal));
+			// When the document has no stylesheet instruction, actualfile is still null and the
+			// literal text null is written into the instruction.
+			docBuf=str1+"<?xml-stylesheet "+(actualfile ?? "null")+"?>"+str2;
+			return stringToBytes(docBuf);
+		}
+
+		public override sbyte[] chgJavaScript(Hashtable vaultIdTable, sbyte[] fileStream)
+		{
+			string fileStreamStr=bytesToString(fileStream);
+			string code="ENOVIAWebViewer.jar";
+			// Replaces the first occurrence of the jar name. Every replaced name must be present,
+			// or IndexOf returns -1 and Substring throws.
+			string CodeAttach_Before=fileStreamStr.Substring(0,fileStreamStr.IndexOf(code,StringComparison.Ordinal));
+			Console.WriteLine(CodeAttach_Before);
+			string CodeAttach_After=fileStreamStr.Substring(fileStreamStr.IndexOf(code,StringComparison.Ordinal)+code.Length);
+			Console.WriteLine(CodeAttach_After);
+			fileStreamStr=CodeAttach_Before+(vaultIdTable.get(code) ?? "null")+CodeAttach_After;
+			Console.WriteLine(fileStreamStr);
+			code="ENOVIAWebViewer.jar";
+			// Replaces the last remaining occurrence. If the first pass removed the only one, this
+			// lookup fails.
+			CodeAttach_Before=fileStreamStr.Substring(0,fileStreamStr.LastIndexOf(code,StringComparison.Ordinal));
+			CodeAttach_After=fileStreamStr.Substring(fileStreamStr.LastIndexOf(code,StringComparison.Ordinal)+code.Length);
+			fileStreamStr=CodeAttach_Before+(vaultIdTable.get(code) ?? "null")+CodeAttach_After;
+
+			code="./ENOVIAWebProperties.xml";
+			CodeAttach_Before=fileStreamStr.Substring(0,fileStreamStr.IndexOf(code,StringComparison.Ordinal));
+			Console.WriteLine(CodeAttach_Before);
+			CodeAttach_After=fileStreamStr.Substring(fileStreamStr.IndexOf(code,StringComparison.Ordinal)+code.Length);
+			Console.WriteLine(CodeAttach_After);
+			// The search text keeps its ./ prefix, but the lookup key drops it.
+			fileStreamStr=CodeAttach_Before+(vaultIdTable.get("ENOVIAWebProperties.xml") ?? "null")+CodeAttach_After;
+			Console.WriteLine(fileStreamStr);
+			return stringToBytes(fileStreamStr);
+		}
+
+		/// <summary>
+		/// Replaces only the first ENOVIAWeb.html and then the first ENOVIAWeb.xml, in that order.
+		/// Both names must occur.
+		/// </summary>
+		public virtual sbyte[] chgENOVWebProperties1(Hashtable vaultIdTable, sbyte[] fileStream)
+		{
+			string fileStreamStr=bytesToString(fileStream);
+
+			string html="ENOVIAWeb.html";
+			string HtmlAttach_Before=fileStreamStr.Substring(0,fileStreamStr.IndexOf(html,StringComparison.Ordinal));
+			Console.WriteLine(HtmlAttach_Before);
+			string HtmlAttach_After=fileStreamStr.Substring(fileStreamStr.IndexOf(html,StringComparison.Ordinal)+html.Length);
+			Console.WriteLine(HtmlAttach_After);
+			fileStreamStr=HtmlAttach_Before+(vaultIdTable.get(html) ?? "null")+HtmlAttach_After;
+			Console.WriteLine(fileStreamStr);
+			html="ENOVIAWeb.xml";
+			HtmlAttach_Before=fileStreamStr.Substring(0,fileStreamStr.IndexOf(html,StringComparison.Ordinal));
+			Console.WriteLine(HtmlAttach_Before);
+			HtmlAttach_After=fileStreamStr.Substring(fileStreamStr.IndexOf(html,StringComparison.Ordinal)+html.Length);
+			Console.WriteLine(HtmlAttach_After);
+			fileStreamStr=HtmlAttach_Before+(vaultIdTable.get(html) ?? "null")+HtmlAttach_After;
+			Console.WriteLine(fileStreamStr);
+
+			return stringToBytes(fileStreamStr);
+		}
+
+		/// <summary>
+		/// For each direct child element named Path, swaps its text for the vault entry keyed by
+		/// the text after the last forward slash, so a/b/c.jpg is looked up as c.jpg.
+		/// </summary>
+		public override void chgRepresentationPath(NodeList list, Hashtable vaultIdTable){
+			int size=list.getLength();
+			for(int i=0;i<size;i++){
+				Node node=list.item(i);
+				NodeList nodeList=node.getChildNodes();
+				int num=nodeList.getLength();
+				for(int j=0;j<num;j++){
+					Node node2=nodeList.item(j);
+					int type=node2.getNodeType();
+					if(type==ELEMENT_NODE){
+						Element ele=(Element)node2;
+						if("Path".Equals(ele.getAttribute("name"))){
+							string search="/";
+							Node node1=ele.getFirstChild();
+							string perforcepath=node1.getNodeValue();
+							Console.WriteLine("Path="+perforcepath);
+							string path=perforcepath.Substring(perforcepath.LastIndexOf(search,StringComparison.Ordinal)+1);
+							Console.WriteLine("Name="+path);
+							node1.setNodeValue((string)vaultIdTable.get(path));
+						}
+					}
+				}
+			}
+		}
+
+		public override string toString(Document doc)
+		{
+			java.io.ByteArrayOutputStream outStr = new java.io.ByteArrayOutputStream();
+			XMLWriter writer = new XMLWriter(outStr);
+			writer.print(doc);
+			return outStr.ToString();
+		}
+
+		private static string bytesToString(sbyte[] bytes)
+		{
+			byte[] buffer=new byte[bytes.Length];
+			Buffer.BlockCopy(bytes,0,buffer,0,bytes.Length);
+			// Uses the system default code page in both directions, so both conversions must
+			// match. Characters outside that code page do not survive the round trip.
+			return Encoding.Default.GetString(buffer);
+		}
+
+		private static sbyte[] stringToBytes(string str)
+		{
+			byte[] buffer=Encoding.Default.GetBytes(str);
+			sbyte[] bytes=new sbyte[buffer.Length];
+			Buffer.BlockCopy(buffer,0,bytes,0,buffer.Length);
+			return bytes;
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+
+using com.quavanex.PPRNBbase.uid;
+using com.quavanex.PPRNBregistry.action.defaultkit;
+using com.quavanex.PPRNBregistry.action.interfaces;
+using com.quavanex.catjsystem;
+namespace com.quavanex.enovwebpublishservlet.ObjectAction
+{
+	/// <summary>
+	/// Offers an open-in-browser action only for wvp objects from the listed adapters.
+	/// </summary>
+	public class ActionAdapterWVPublish:com.quavanex.PPRNBregistry.action.interfaces.ActionAdapterSessionIF
+	{
+		public ActionAdapterWVPublish()
+		{
+		}
+		public virtual com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet getActionsOn(com.quavanex.catjsystem.CATSession iSession, com.quavanex.PPRNBbase.uid.PortalUID[] iUids)
+		{
+			
+			com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet actions_set = new com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet();
+			// Only the first selected UID is checked, so the result for a mixed selection depends
+			// on which object comes first.
+			if(iUids!=null&&iUids.Length>0)
+			{
+				com.quavanex.PPRNBbase.uid.PortalUID c_uid = iUids[0];
+				string adapter = c_uid.getAdapter() ;
+				if("RemoteFile".Equals(adapter)||
+					"DeclarativeFile".Equals(adapter)||"Workspace".Equals(adapter)||
+					"Classic VPM1".Equals(adapter)||"ENOVIA".Equals(adapter)
+					)
+				{
+					if("wvp".Equals(c_uid.getType()))
+					{
+						com.quavanex.PPRNBregistry.action.defaultkit.ActionRep c_actionRep = 
+							new com.quavanex.PPRNBregistry.action.defaultkit.ActionRep("OpenPublishInIE",iSession.getMessageCatalog().get("OpenPublish", "open.Alias"), "","$/I_CMD_PNROpen.gif", true);
+						actions_set.addActionRep(c_actionRep);
+					}
+				}
+			}
+			return actions_set ;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System.Runtime.InteropServices;
+
+
+namespace JalvoVan.Std.Interop.JalvoVan.SmartScriptingHost
+{
+	/// <summary>
+	/// Kept out of COM type export. The signature must match OnStateChanged.
+	/// </summary>
+	[ComVisible(false)]
+	public delegate void ISmScriptControlEvents_OnStateChangedEventHandler([In] ScriptStateEnum ScriptState);
+}

@@ -1,0 +1,20 @@
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace STExcelX
+{
+    [StandardModule]
+    internal sealed class STOpen
+    {
+        public static void ExecOpen()
+        {
+            if (STGlobalVars.gST_IntegrationActive)
+            {
+                // True is passed to LoadProps by reference, and nothing is done when the
+                // integration is inactive.
+                bool flag = true;
+                STProps.LoadProps(ref flag);
+            }
+        }
+    }
+}

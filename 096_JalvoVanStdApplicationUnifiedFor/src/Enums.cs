@@ -1,0 +1,9 @@
+namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
+{
+    /// <summary>
+    /// Empty holder with no members.
+    /// </summary>
+    internal class Enums
+    {
+    }
+}

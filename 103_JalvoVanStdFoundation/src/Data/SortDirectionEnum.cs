@@ -1,0 +1,7 @@
+namespace JalvoVan.Std.Foundation.Data
+{
+	/// <summary>
+	/// Sort direction.
+	/// </summary>
+	public enum SortDirectionEnum{Ascending, Descending}
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+
+namespace JalvoVan.Std.Bom.Editor.UI.Logic
+{
+    /// <summary>
+    /// Hashtable that also supports lookup from a value back to its key. Values should be unique; a
+    /// repeated value maps to the key stored last.
+    /// </summary>
+    public class BidirectionalHashtable : ICollection
+    {
+        private Hashtable hashtable;
+        private Hashtable keyByValue;
+
+        public BidirectionalHashtable()
+        {
+            hashtable = new Hashtable();
+            keyByValue = new Hashtable();
+        }
+
+        public object this[object key]
+        {
+            get
+            {
+                object value = hashtable[key];
+                return value;
+            }
+            set
+            {
+                // Overwriting a key leaves the old value's reverse entry in place, so
+                // GetKeyByValue can still return this key for the old value.
+                hashtable[key] = value;
+                keyByValue[value] = key;
+            }
+        }
+
+        public IEnumerable Keys
+        {
+            get { return hashtable.Keys; }
+        }
+
+        public IEnumerable Values
+        {
+            get { return hashtable.Values; }
+        }
+
+        public object GetKeyByValue(object value)
+        {
+            object key = keyByValue[value];
+            return key;
+        }
+
+        public void Add(object key, object value)
+        {
+            // A key that is already present is ignored silently, unlike Hashtable.Add, which would
+            // throw.
+            if (!ContainsKey(key))
+            {
+                hashtable.Add(key, value);
+                keyByValue[value] = key;
+            }
+        }
+
+        public void Clear()
+        {
+            hashtable.Clear();
+            keyByValue.Clear();
+        }
+
+        /// <summary>
+        /// Copies only the forward entries, as DictionaryEntry items.
+        /// </summary>
+        public void CopyTo(Array array, int index)
+        {
+            hashtable.CopyTo(array, index);
+        }
+
+        public int Count
+        {
+            get { return hashtable.Count; }
+        }
+
+        public object SyncRoot
+        {
+            get { return hashtable.SyncRoot; }
+        }
+
+        public bool IsSynchronized
+        {
+            get { return hashtable.IsSynchronized; }
+        }
+
+        public bool ContainsKey(object key)
+        {
+            return hashtable.ContainsKey(key);
+        }
+
+        public bool ContainsValue(object value)
+        {
+            return keyByValue.ContainsKey(value);
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return hashtable.GetEnumerator();
+        }
+
+        /// <summary>
+        /// Removes only the forward entry. The reverse entry stays, so ContainsValue and
+        /// GetKeyByValue can still report the removed key.
+        /// </summary>
+        public void Remove(object key)
+        {
+            hashtable.Remove(key);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
+{
+    using System.Windows.Forms;
+    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+
+    public interface IAttributeValueComparer
+    {
+        /// <summary>
+        /// Returns true when the attribute value meets the search request.
+        /// </summary>
+        bool Compare(FindItemRequest findItemRequest, object attributeValue);
+    }
+}

@@ -1,0 +1,16 @@
+namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
+{
+    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using JalvoVan.Std.Data.Interfaces;
+
+    public interface IBomEditorAttributeValueConvertor : IAttributeValueConvertor
+    {
+        /// <summary>
+        /// A variant of GetAttributeDisplayValue that adds special handling for references to a
+        /// class.
+        /// </summary>
+        object GetAttributeDisplayValueWithRefToClassSpecialBehavior(INode node, IDisplayAttributeDefinition displayAttributeDefinition);
+
+        object GetAttributeDisplayValue(INode node, IDisplayAttributeDefinition displayAttributeDefinition);
+    }
+}

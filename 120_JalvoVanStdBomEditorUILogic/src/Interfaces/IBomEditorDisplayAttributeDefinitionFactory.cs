@@ -1,0 +1,14 @@
+namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
+{
+    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using JalvoVan.Std.Data.Interfaces;
+
+    public interface IBOMEditorDisplayAttributeDefinitionFactory : IDisplayAttributeDefinitionFactory {
+        
+        /// <summary>
+        /// Returns the masked attribute definition that belongs to the given node type.
+        /// </summary>
+        IMaskedDisplayAttributeDefinition GetMaskedAttribute(INodeType nodeType);
+
+    }
+}

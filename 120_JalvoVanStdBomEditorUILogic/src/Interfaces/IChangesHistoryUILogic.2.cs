@@ -1,0 +1,3 @@
+namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
+{
+}

@@ -1,0 +1,10 @@
+namespace JalvoVan.Std.Bom.UI.Interfaces
+{
+    /// <summary>
+    /// A listener that also receives source definitions to prepare its actions from.
+    /// </summary>
+    public interface IActionsProvider : IContextManagerListener
+    {
+        void PrepareActions(IActionDefinitionCollection sourceDefinitions);
+    }
+}

@@ -1,0 +1,10 @@
+namespace JalvoVan.Std.Bom.UI.Interfaces
+{
+    /// <summary>
+    /// Turns a menu definition into the action that executes it.
+    /// </summary>
+    public interface IContextActionFactory
+    {
+        IContextAction GetAction(IActionDefinition action);
+    }
+}

@@ -1,0 +1,15 @@
+namespace JalvoVan.Std.Bom.UI.Interfaces
+{
+    /// <summary>
+    /// A tab with separate icons for its normal and pressed looks.
+    /// </summary>
+    public interface ITab
+    {
+        string Name { get; }
+        bool Visible { get; }
+        void Show(); 
+        void Hide();
+        IIcon Icon { get; }
+        IIcon IconPress { get; }
+    }
+}

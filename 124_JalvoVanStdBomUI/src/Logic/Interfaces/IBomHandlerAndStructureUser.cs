@@ -1,0 +1,3 @@
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
+{
+}

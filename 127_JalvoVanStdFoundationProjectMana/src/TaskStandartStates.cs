@@ -1,0 +1,151 @@
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Data.OleDb;
+
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmUtil;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+using JalvoVan.Std.Interop.JalvoVan.SmartInternal ;
+using JalvoVan.Std.Interop.JalvoVan.SmartMessages;
+using JalvoVan.Std.Interop.JalvoVan.SmartMassLifeCycleOperation;
+using JalvoVan.Std.Interop.JalvoVan.SmartServerHook;
+
+using JalvoVan.Std.Nls;
+using JalvoVan.Std.Constants;
+using JalvoVan.Std.ErrorHandling;
+using JalvoVan.Std.Collections;
+
+namespace JalvoVan.Std.Foundation.ProjectManagement
+{
+    /// <summary>
+    /// Metadata State.
+    /// </summary>
+    class TaskStandartStates : StandartStates, ITaskStandartStates
+    {
+        /// <summary>
+        /// Every state id stays 0 until LoadStates runs, so reading a property before
+        /// ConstantsCache has loaded the states returns 0 rather than a real id.
+        /// </summary>
+        private int stateDraft = 0;
+        private int stateInitiated = 0;
+        private int stateInWork = 0;
+        private int stateCancelled = 0;
+        private int stateRejected = 0;
+        private int stateCompleted = 0;
+        private int stateApproved = 0;
+        private int stateOnHold = 0;
+
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="session">sm session</param>
+        internal TaskStandartStates(ISmSession session): base(session, "TDM_PT_TASK")
+        {
+        }
+
+        /// <summary>
+        /// The states come from the TDM_PT_TASK_STATE mechanism. This method throws through
+        /// ErrorStateNotDefined when the mechanism has no states.
+        /// </summary>
+        internal override void LoadStates(ISmSession session)
+        {
+            int mechanismStateId = session.MetaInfo.get_MechanismId("TDM_PT_TASK_STATE");
+
+            // allActiveStates starts as an empty object set on every load. StateId is called with
+            // true for some states and false for others.
+            allActiveStates = session.ObjectStore.NewObjects();
+            allStates = session.MetaInfo.get_StatesForMechanism(mechanismStateId);
+            if (allStates == null)
+            {
+                ErrorStateNotDefined();
+            }
+            // The names must match the state names in the metadata exactly, and the cancelled
+            // state is spelled "Canceled" there.
+            stateDraft = StateId("Draft", false);
+            stateInitiated = StateId("Initiated", true);
+            stateInWork = StateId("In Work", true);
+            stateCompleted = StateId("Completed", true);
+            stateApproved = StateId("Approved", false);
+            stateCancelled = StateId("Canceled", false);
+            stateOnHold = StateId("On Hold", false);
+            stateRejected = StateId("Rejected", true);
+
+            // This table maps each state id to a rank from 0 (Canceled) to 5 (Approved), and
+            // states that share a rank count as the same stage. For example, Draft and Rejected
+            // are both 1, and On Hold and In Work are both 3.
+            statesHashtable = new Hashtable();
+            // Hashtable.Add throws on a duplicate key. If two names resolve to the same id, for
+            // example two states that both come back as 0, loading fails here.
+            statesHashtable.Add(stateCancelled, 0);
+            statesHashtable.Add(stateDraft, 1);
+            statesHashtable.Add(stateRejected, 1);
+            statesHashtable.Add(stateInitiated, 2);
+            statesHashtable.Add(stateOnHold, 3);
+            statesHashtable.Add(stateInWork, 3);
+            statesHashtable.Add(stateCompleted, 4);
+            statesHashtable.Add(stateApproved, 5);
+
+
+        }
+        
+        /// <summary>
+        /// This throws with Abort severity, so a missing task state mechanism stops the whole cache
+        /// from being built.
+        /// </summary>
+        protected override void ErrorStateNotDefined()
+        {
+            throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.TASK_SECURITY_MECHANISM_NOT_DEFINED), ErrorSeverity.Abort);
+        }
+
+        ///<summary>
+        /// Draft
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int Draft {get{return (stateDraft);}}
+
+        ///<summary>
+        /// Initiated
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int Initiated {get{return (stateInitiated);}}
+
+        ///<summary>
+        /// In Work
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int InWork {get{return (stateInWork);}}
+
+        ///<summary>
+        /// Cancelled
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int Cancelled {get{return (stateCancelled);}}
+
+        ///<summary>
+        /// Rejected
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int Rejected {get {return (stateRejected);}}
+
+        ///<summary>
+        /// Completed
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int Completed {get {return (stateCompleted);}}
+
+        ///<summary>
+        /// Approved
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int Approved {get {return (stateApproved);}}
+
+        ///<summary>
+        /// On Hold
+        ///</summary>
+        /// <seealso cref="JalvoVan.Std.Foundation.ProjectManagement.ITaskStandartStates"/>
+        public int OnHold {get {return (stateOnHold);}}
+
+    }//class TaskStandartStates
+
+}

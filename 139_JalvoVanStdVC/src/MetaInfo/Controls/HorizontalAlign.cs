@@ -1,0 +1,14 @@
+namespace JalvoVan.Std.VC.MetaInfo.Controls
+{
+    /// <summary>
+    /// NotSet comes first, so a default value leaves the alignment unset.
+    /// </summary>
+    public enum HorizontalAlign
+    {
+        NotSet,
+        Left,
+        Right,
+        Justify,
+        Center
+    }
+}

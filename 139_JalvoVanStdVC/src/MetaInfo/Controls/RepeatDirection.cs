@@ -1,0 +1,11 @@
+namespace JalvoVan.Std.VC.MetaInfo.Controls
+{
+    /// <summary>
+    /// Direction in which list items are laid out.
+    /// </summary>
+    public enum RepeatDirection
+    {
+        Horizontal,
+        Vertical
+    }
+}

@@ -1,0 +1,7 @@
+namespace JalvoVan.Std.VC.UI.Controls
+{
+    /// <summary>
+    /// Signature for command events.
+    /// </summary>
+    public delegate void CommandEventHandler(object sender, CommandEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace JalvoVan.Std.VC.UI.Controls
+{
+    /// <summary>
+    /// Signature for events that carry a control.
+    /// </summary>
+    public delegate void ControlEventHandler(object sender, ControlEventArgs e);
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JalvoVan.Std.VC.UI.Controls
+{
+    /// <summary>
+    /// Uses plain EventArgs, so handlers receive no request details.
+    /// </summary>
+    public delegate void DisplayDataNeededEventHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,16 @@
+using JalvoVan.Std.VC.Data.Object;
+
+namespace JalvoVan.Std.VC.UI.Controls
+{
+    /// <summary>
+    /// Defines the operations supported by any object grid columns display manager with ready columns display.
+    /// </summary>
+    public interface IObjectGridColumnsDisplay : IGridColumnsDisplay
+    {
+        /// <summary>
+        /// Gets the table definition to work with.
+        /// </summary>
+        /// <value>The table definition.</value>
+        ITableDefinition TableDefinition { get; }
+    }
+}

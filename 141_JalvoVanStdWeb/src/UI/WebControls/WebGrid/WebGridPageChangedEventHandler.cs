@@ -1,0 +1,7 @@
+namespace JalvoVan.Std.Web.UI.WebControls.WebGrid
+{
+	/// <summary>
+	/// Provides a <see cref="WebGrid"/>WebGridPageChangedEventHandler delegate.
+	/// </summary>
+	public delegate void WebGridPageChangedEventHandler(object sender, WebGridPageChangedEventArgs e);
+}

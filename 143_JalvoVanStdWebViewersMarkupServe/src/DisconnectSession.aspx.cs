@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Web.Viewers.Markup.EventHandlers;
+using JalvoVan.Std.Web.Viewers.Markup.Definitions;
+using JalvoVan.Std.Web.Viewers.Markup.Helpers;
+
+namespace JalvoVan.Std.Web.Viewers.Markup.Server
+{
+	public class DisconnectSession : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			Response.Clear();
+			Response.Cache.SetNoStore();
+			Response.Cache.SetCacheability(System.Web.HttpCacheability.NoCache);
+			string userAuthentication = Request.Headers[MarkupConstants.USER_AUTHENTICATION];
+			if ((userAuthentication == null) || (userAuthentication == System.String.Empty))
+			{
+				HelperFunctions.LogError("DisconnectSession: userAuthentication == null || userAuthentication == String.Empty");
+				Response.Write(MarkupConstants.ERROR_CODE);
+				return;
+			}
+			try
+			{
+				string sessionId = userAuthentication.Split(new char[] {','})[0];
+				string viewerInstanceId = userAuthentication.Split(new char[] {','})[1];
+				ISmSession smSession = SmSessionProvider.GetInstance(sessionId, false);
+				if (smSession != null)
+				{
+					EventsProcessor eventsProcessor = new EventsProcessor(smSession, viewerInstanceId);
+					eventsProcessor.OnDisconnectSession(userAuthentication);
+					// Delete the session
+					SmSessionProvider.RemoveSession(sessionId);
+				}
+			}
+			catch (Exception exc)
+			{
+				HelperFunctions.LogErrorWithStack(exc.Message, exc.StackTrace);
+				Response.Write(MarkupConstants.ERROR_CODE);
+				return;
+			}
+			Response.Write(MarkupConstants.SUCCEED_CODE);
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
