@@ -145,6 +145,9 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 					return processBlock();
 				if (readChar(';', BLANK_CHARSET))
 					return true;
+				// A '}' ends the instructions of a block, which processBlock then reads.
+				if (curChar == '}')
+					return false;
 				error(CATScriptError.RC_SYNTAX_ERROR, "Unexpected char");
 			}
 			else

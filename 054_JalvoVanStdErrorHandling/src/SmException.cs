@@ -61,7 +61,7 @@ namespace JalvoVan.Std.ErrorHandling
                 this.message += CreateErrorChunk(defaultErrorNamespace + keyAndNamespaceSeperator + key, string.Empty, parameters, this.StackTrace);
             }
 
-            public SmException(string key, object[] parameters)
+            public SmException(string key, params object[] parameters)
             {
                 this.message += CreateErrorChunk(defaultErrorNamespace + keyAndNamespaceSeperator + key, string.Empty, parameters, this.StackTrace);
             }

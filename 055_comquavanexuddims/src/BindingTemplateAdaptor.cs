@@ -82,7 +82,7 @@ namespace com.quavanex.uddims
 		public virtual void setTModelInstanceDetail(com.quavanex.uddiitf.ITModelInstanceDetail detail)
 		{
 			// Replaces the whole instance detail with the converted value.
-			_bindingTemplate.TModelInstanceDetail = (Microsoft.Uddi.Binding.TModelInstanceDetail) Converter.toTModelInstanceDetail((com.quavanex.uddiitf.ITModelInstanceDetail) detail);
+			_bindingTemplate.TModelInstanceDetail = (Microsoft.Uddi.ServiceType.TModelInstanceDetail) Converter.toTModelInstanceDetail((com.quavanex.uddiitf.ITModelInstanceDetail) detail);
 		}
 		
 		public virtual com.quavanex.uddiitf.IHostingRedirector getHostingRedirector()

@@ -102,7 +102,7 @@ namespace com.quavanex.uddims
 		public virtual void setDiscoveryURLs(java.util.Vector discoveryURLs)
 		{
 			// Replaces all discovery URLs at once.
-			_businessEntity.DiscoveryUrls = (Microsoft.Uddi.Api.DiscoveryUrl[]) Converter.toDiscoveryURLs((java.util.Vector) discoveryURLs);
+			_businessEntity.DiscoveryUrls = (Microsoft.Uddi.Business.DiscoveryUrl[]) Converter.toDiscoveryURLs((java.util.Vector) discoveryURLs);
 		}
 		
 		public virtual java.util.Vector getCategoryBag()

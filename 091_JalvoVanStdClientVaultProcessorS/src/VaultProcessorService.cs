@@ -8,7 +8,6 @@ namespace JalvoVan.Std.Client.VaultProcessor.Service
     using JalvoVan.Std.Vault.Common.Interfaces;
     using JalvoVan.Std.Interop.JalvoVan.SmApplic;
     using JalvoVan.Std.SystemConfiguration.Service.Client;
-    using JalvoVan.Std.Vault.Common.Services;
     using System.Xml;
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace Jalvovan.Std.Foundation.DataProvider
     public interface IExceptionFactory
     {
         Exception CreateException(int key);
-        Exception CreateException(int key, Object[] parameters);
+        Exception CreateException(int key, params Object[] parameters);
         Exception CreateException(int key, Exception innerExcpetion);
         Exception CreateException(int key, Object[] parameters, Exception innerExcpetion);
     }

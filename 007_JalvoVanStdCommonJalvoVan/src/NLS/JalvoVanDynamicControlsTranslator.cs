@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 using JalvoVan.Std.Common.Interfaces.NLS;
-using JalvoVan.Std.Nls.UI;
-using ITranslationProvider = JalvoVan.Std.Nls.UI.ITranslationProvider;
+using DynamicControlsTranslator = JalvoVan.Std.UI.Nls.DynamicControlsTranslator;
+using ITranslationProvider = JalvoVan.Std.UI.Nls.ITranslationProvider;
 
 namespace JalvoVan.Std.Common.JalvoVan.NLS
 {

@@ -1,9 +1,9 @@
 using JalvoVan.Std.Common.Interfaces.NLS;
-using JalvoVan.Std.Nls.UI;
+using JalvoVan.Std.UI.Nls;
 
 namespace JalvoVan.Std.Common.JalvoVan.NLS
 {
-    public class JalvovanTranslationProvider : global::JalvoVan.Std.Common.Interfaces.NLS.ITranslationProvider, global::JalvoVan.Std.Nls.UI.ITranslationProvider, ITranslationExportProvider, IControlTranslator
+    public class JalvovanTranslationProvider : global::JalvoVan.Std.Common.Interfaces.NLS.ITranslationProvider, global::JalvoVan.Std.UI.Nls.ITranslationProvider, ITranslationExportProvider, IControlTranslator
     {
         private IExtenderTranslator translator;
         private ITranslationProviderLogic translationProviderLogic;

@@ -48,7 +48,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs
             }
             else
             {
-                Foundation.Logger.SystemLogger.WriteError("Cannot proccess operation - " + operationDefinition.OperationCode);
+                SystemLogger.WriteError("Cannot proccess operation - " + operationDefinition.OperationCode);
             }
         }
 

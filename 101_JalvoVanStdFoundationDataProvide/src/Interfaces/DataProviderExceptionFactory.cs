@@ -16,7 +16,7 @@ namespace JalvoVan.Std.Foundation.DataProvider.Interfaces
 			return new DataProviderException(key);
 		}
 
-		public Exception CreateException(int key, object[] parameters)
+		public Exception CreateException(int key, params object[] parameters)
 		{
 			return new DataProviderException(key,parameters);
 		}

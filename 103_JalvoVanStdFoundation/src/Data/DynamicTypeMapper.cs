@@ -1,5 +1,4 @@
 using System;
-using JalvoVan.Std.Foundation.Configuration;
 using System.Xml;
 
 namespace JalvoVan.Std.Foundation.Data

@@ -1,5 +1,4 @@
 using System;
-using JalvoVan.Std.Foundation.Resources;
 using System.ComponentModel;
 using System.Collections;
 
@@ -311,7 +310,7 @@ namespace JalvoVan.Std.Foundation.Data
 		protected override void OnSetComplete(int index, object oldValue, object newValue)
 		{
 			base.OnSetComplete(index, oldValue, newValue);
-			((ObjectIdentifier)newValue).AddCollectionConter();
+			((ObjectIdentifier)newValue).AddCollectionCounter();
 			((ObjectIdentifier)oldValue).RemoveCollectionCounter();
 		}
 
@@ -322,7 +321,7 @@ namespace JalvoVan.Std.Foundation.Data
 		protected override void OnInsertComplete(int index, object value)
 		{
 			base.OnInsertComplete(index, value);
-			((ObjectIdentifier)value).AddCollectionConter();
+			((ObjectIdentifier)value).AddCollectionCounter();
 		}
 
 		/// <summary>

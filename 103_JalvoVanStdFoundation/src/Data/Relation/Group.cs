@@ -1,5 +1,4 @@
 using System;
-using JalvoVan.Std.Foundation.Resources;
 using System.Resources;
 using JalvoVan.Std.Nls;
 

@@ -741,16 +741,16 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 				// Comparing with less than, not less or equal, keeps int.MaxValue as a long.
 				if (intValue < Int32.MaxValue)
 				{
-					return qdFactory.CreateConstExpression(ConstType.Int, (int)intValue);
+					return qdFactory.CreateConstExpression(ConstType.Number, (int)intValue);
 				}
-				return qdFactory.CreateConstExpression(ConstType.Int, intValue);
+				return qdFactory.CreateConstExpression(ConstType.Number, intValue);
 			}
 			else if (tag == "T_Float")
 			{
 				double floatValue = Double.Parse(constExpression.AsPrettyText, CultureInfo.InvariantCulture);
-				// A float literal is stored as a double under ConstType.Int; the invariant culture
+				// A float literal is stored as a double under ConstType.Number; the invariant culture
 				// means "1.5" parses the same on every machine.
-				return qdFactory.CreateConstExpression(ConstType.Int, floatValue);
+				return qdFactory.CreateConstExpression(ConstType.Number, floatValue);
 			}
 			return null;
 		}
@@ -800,13 +800,13 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 			switch (type)
 			{
 				case TSelectSetType.rstMinus:
-					return SetQueryType.MinusQuery;
+					return SetQueryType.Minus;
 				case TSelectSetType.rstIntersect:
-					return SetQueryType.IntersectQuery;
+					return SetQueryType.Intersect;
 				case TSelectSetType.rstUnion:
-					return SetQueryType.UnionQuery;
+					return SetQueryType.Union;
 				case TSelectSetType.rstUnionAll:
-					return SetQueryType.UnionAllQuery;
+					return SetQueryType.UnionAll;
 			}
 			return SetQueryType.None;
 		}
@@ -821,9 +821,9 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 					case TTokenType.dcmtEqual:
 						return ConditionOperator.Equal;
 					case TTokenType.dcmtLargerThen:
-						return ConditionOperator.GreaterThan;
+						return ConditionOperator.Greater;
 					case TTokenType.dcmtLessThen:
-						return ConditionOperator.LessThan;
+						return ConditionOperator.Smaller;
 					case TTokenType.ttkeyword:
 						if (opname.AsPrettyText == "LIKE")
 						{
@@ -841,12 +841,12 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 				switch (opname.AsPrettyText)
 				{
 					case "<=":
-						return ConditionOperator.LessEqualThan;
+						return ConditionOperator.SmallerEqual;
 					case ">=":
-						return ConditionOperator.GreaterEqualThan;
+						return ConditionOperator.GreaterEqual;
 					case "<>":
 					case "!=":
-						return ConditionOperator.Unequal;
+						return ConditionOperator.NotEqual;
 					default:
 						return ConditionOperator.None;
 
@@ -882,11 +882,11 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 
 			if (oper == TLzOpType.dbetLZAslexprisnull)
 			{
-				return ConditionSingleOperator.ISNULL;
+				return ConditionSingleOperator.IsNull;
 			}
 			else if (oper == TLzOpType.dbetLZAslexprnotnull)
 			{
-				return ConditionSingleOperator.NOTNULL;
+				return ConditionSingleOperator.IsNotNull;
 			}
 
 			return ConditionSingleOperator.None;
@@ -896,11 +896,11 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 		{
 			if (direction == TLzSortType.dbstAsc)
 			{
-				return OrderDirection.Asc;
+				return OrderDirection.Ascending;
 			}
 			else if (direction == TLzSortType.dbstDesc)
 			{
-				return OrderDirection.Desc;
+				return OrderDirection.Descending;
 
 			}
 			return OrderDirection.None;
@@ -915,13 +915,13 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 				switch (opname.TokenType)
 				{
 					case TTokenType.dcmtdiv:
-						return ExpressionOperator.Division;
+						return ExpressionOperator.Divide;
 					case TTokenType.sctplus:
-						return ExpressionOperator.Addition;
+						return ExpressionOperator.Plus;
 					case TTokenType.sctminus:
-						return ExpressionOperator.Substraction;
-					case TTokenType.dcmtpercent:
-						return ExpressionOperator.Modulus;
+						return ExpressionOperator.Minus;
+					case TTokenType.sctmult:
+						return ExpressionOperator.Multiply;
 					default:
 						return ExpressionOperator.None;
 				}
@@ -931,7 +931,7 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 			{
 				if (opname.AsPrettyText == "||")
 				{
-					return ExpressionOperator.Concatenate;
+					return ExpressionOperator.Concat;
 				}
 			}
 
@@ -947,13 +947,13 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 				case TSelectJoinType.jtCross:
 					return JoinType.Inner;
 				case TSelectJoinType.jtFull:
-					return JoinType.Full;
+					return JoinType.Outer;
 				case TSelectJoinType.jtLeft:
 				case TSelectJoinType.jtOuterLeft:
-					return JoinType.Left;
+					return JoinType.LeftOuter;
 				case TSelectJoinType.jtRight:
 				case TSelectJoinType.jtOuterRight:
-					return JoinType.Right;
+					return JoinType.RightOuter;
 			}
 			return JoinType.None;
 		}

@@ -42,8 +42,8 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language.QueryDefinition
 				// Type must be set before Value, since the check reads the current type. The
 				// constructor assigns Type first for this reason.
 				if ( (value is string && type == ConstType.String) ||
-					((value is Int32 || value is Int64 || value is Double) && type == ConstType.Num) ||
-					(value is DateTime && type == ConstType.DateTime) )
+					((value is Int32 || value is Int64 || value is Double) && type == ConstType.Number) ||
+					(value is DateTime && type == ConstType.Date) )
 				{
 					this.objValue = value;
 				}

@@ -1,0 +1,418 @@
+// Stand-in for the PLM client (SmApplic COM server): the data model (classes, attributes, class
+// mechanisms, operations, sequences) and the logged-in user, as the host defines them in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+
+namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
+{
+    /// <summary>A parameterized property of the type library, read as Name[key].</summary>
+    public class SmIndex<TKey, TValue>
+    {
+        readonly Func<TKey, TValue> get;
+        public SmIndex(Func<TKey, TValue> get) { this.get = get; }
+        public TValue this[TKey key] { get { return get(key); } }
+    }
+
+    public interface ISmClassAttribute
+    {
+        string Name { get; }
+        string ExternalName { get; }
+        SmDataTypesEnum AttributeType { get; }
+        int Size { get; }
+        int ReferencedClassId { get; }
+        object ReferencedProjection { get; }
+        bool Service { get; }
+    }
+
+    public class SmClassAttributeClass : ISmClassAttribute
+    {
+        public string Name { get; set; }
+        public string ExternalName { get; set; }
+        public SmDataTypesEnum AttributeType { get; set; }
+        public int Size { get; set; }
+        public int ReferencedClassId { get; set; }
+        public object ReferencedProjection { get; set; }
+        public bool Service { get; set; }
+    }
+
+    public interface ISmClassAttributes
+    {
+        int Count { get; }
+        ISmClassAttribute this[int index] { get; }
+        ISmClassAttribute ItemByName(string name);
+    }
+
+    public class SmClassAttributesClass : List<ISmClassAttribute>, ISmClassAttributes
+    {
+        public SmClassAttributesClass() { }
+        public SmClassAttributesClass(IEnumerable<ISmClassAttribute> items) : base(items) { }
+        public ISmClassAttribute ItemByName(string name)
+        {
+            return Find(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    public interface ISmRawClass { SmRecord Data { get; } }
+
+    public interface ISmLinks { ISmClasses GetLinkClasses(int classId); ISmClasses Classes { get; } }
+    public interface ISmObjectTree { ISmClasses GetChildClasses(int linkClassId); }
+
+    public interface ISmClass
+    {
+        short ClassId { get; }
+        string Name { get; }
+        string ExternalName { get; }
+        string TableName { get; }
+        ClassTypeEnum ClassType { get; }
+        short SuperClassId { get; }
+        ISmClass ParentClass { get; }
+        bool HasChildren { get; }
+        ISmClasses AllChildClasses { get; }
+        ISmClasses DirectChildClasses { get; }
+        ISmClasses LeafClasses { get; }
+        ISmClassAttributes Attributes { get; }
+        ISmClassAttributes SpecificAttributes { get; }
+        ISmClassAttributes PrimaryIdentifier { get; }
+        short DefaultHierachicalClassId { get; }
+        bool IsService { get; }
+        bool FileManaged { get; }
+        bool RevisionManaged { get; }
+        ISmLinks GeneralLinks { get; }
+        ISmObjectTree ObjectTree { get; }
+        bool AttributeExists(string name);
+        ISmClassAttribute GetAttribute(string name, bool inherited);
+        bool ChildOf(int classId);
+        bool ParentOf(int classId);
+        bool MechanismManaged(int mechanismId);
+        void GetIcons(out string smallIconUrl, out string largeIconUrl, out string thumbnailIconUrl);
+    }
+
+    /// <summary>
+    /// A class of the data model. Its attributes are its own (SpecificAttributes) followed by those of
+    /// its super classes. Links between classes are link classes whose objects carry
+    /// CLASS_ID1/OBJECT_ID1 (parent) and CLASS_ID2/OBJECT_ID2 (child).
+    /// </summary>
+    public class SmClassClass : ISmClass, ISmRawClass, ISmLinks, ISmObjectTree
+    {
+        internal SmMetaInfoClass meta;
+        public short ClassId { get; set; }
+        public string Name { get; set; }
+        public string ExternalName { get; set; }
+        public string TableName { get; set; }
+        public ClassTypeEnum ClassType { get; set; }
+        public short SuperClassId { get; set; } = -32767;
+        public short DefaultHierachicalClassId { get; set; }
+        public bool IsService { get; set; }
+        public bool FileManaged { get; set; }
+        public bool RevisionManaged { get; set; }
+        public string SmallIconUrl, LargeIconUrl, ThumbnailIconUrl;
+        public readonly SmClassAttributesClass Specific = new SmClassAttributesClass();
+        public readonly List<string> PrimaryAttributeNames = new List<string>();
+        public readonly List<int> Mechanisms = new List<int>();
+        /// <summary>For a link class: the classes it links from (CLASS_ID1) and to (CLASS_ID2).</summary>
+        public short FromClassId, ToClassId;
+        public SmRecord Data { get; } = new SmRecordClass();
+
+        public ISmClass ParentClass { get { return meta.Find(SuperClassId); } }
+        public bool HasChildren { get { return meta.classes.Values.Any(c => c.SuperClassId == ClassId); } }
+        public ISmClasses AllChildClasses { get { return meta.Classes(c => c.ChildOf(ClassId)); } }
+        public ISmClasses DirectChildClasses { get { return meta.Classes(c => c.SuperClassId == ClassId); } }
+        public ISmClasses LeafClasses { get { return meta.Classes(c => (c.ClassId == ClassId || c.ChildOf(ClassId)) && !c.HasChildren); } }
+        public ISmClassAttributes SpecificAttributes { get { return Specific; } }
+        public ISmClassAttributes Attributes
+        {
+            get
+            {
+                SmClassAttributesClass all = new SmClassAttributesClass(Specific);
+                SmClassClass parent = meta.Find(SuperClassId);
+                if (parent != null)
+                    foreach (ISmClassAttribute a in (SmClassAttributesClass)parent.Attributes)
+                        if (all.ItemByName(a.Name) == null) all.Add(a);
+                return all;
+            }
+        }
+        public ISmClassAttributes PrimaryIdentifier
+        {
+            get { return new SmClassAttributesClass(PrimaryAttributeNames.Select(n => Attributes.ItemByName(n)).Where(a => a != null)); }
+        }
+        public ISmLinks GeneralLinks { get { return this; } }
+        public ISmObjectTree ObjectTree { get { return this; } }
+        /// <summary>The link classes that link this class (or a super class) with classId.</summary>
+        public ISmClasses GetLinkClasses(int classId)
+        {
+            return meta.Classes(c => c.FromClassId != 0 && Related(c.FromClassId, ClassId) && Related(c.ToClassId, (short)classId));
+        }
+        public ISmClasses Classes { get { return meta.Classes(c => c.FromClassId != 0 && Related(c.FromClassId, ClassId)); } }
+        /// <summary>The classes that the link class links this class to.</summary>
+        public ISmClasses GetChildClasses(int linkClassId)
+        {
+            SmClassClass link = meta.Find((short)linkClassId);
+            return link == null ? meta.NewSmClasses() : meta.Classes(c => c.ClassId == link.ToClassId || c.ChildOf(link.ToClassId));
+        }
+        bool Related(short linkEnd, short classId) { return linkEnd == classId || ChildOf(classId, linkEnd); }
+        bool ChildOf(short classId, short ancestor) { SmClassClass c = meta.Find(classId); return c != null && c.ChildOf(ancestor); }
+
+        public bool AttributeExists(string name) { return Attributes.ItemByName(name) != null; }
+        public ISmClassAttribute GetAttribute(string name, bool inherited) { return (inherited ? Attributes : Specific).ItemByName(name); }
+        public bool ChildOf(int classId)
+        {
+            for (SmClassClass c = meta.Find(SuperClassId); c != null; c = meta.Find(c.SuperClassId))
+                if (c.ClassId == classId) return true;
+            return false;
+        }
+        public bool ParentOf(int classId) { SmClassClass c = meta.Find((short)classId); return c != null && c.ChildOf(ClassId); }
+        public bool MechanismManaged(int mechanismId) { return Mechanisms.Contains(mechanismId); }
+        public void GetIcons(out string smallIconUrl, out string largeIconUrl, out string thumbnailIconUrl)
+        {
+            smallIconUrl = SmallIconUrl; largeIconUrl = LargeIconUrl; thumbnailIconUrl = ThumbnailIconUrl;
+        }
+
+        /// <summary>Adds an attribute of this class (host side).</summary>
+        public SmClassAttributeClass AddAttribute(string name, SmDataTypesEnum type, int size)
+        {
+            SmClassAttributeClass a = new SmClassAttributeClass { Name = name, ExternalName = name, AttributeType = type, Size = size };
+            Specific.Add(a);
+            return a;
+        }
+    }
+
+    public interface ISmClasses
+    {
+        int Count { get; }
+        ISmClass this[int index] { get; }
+        ISmClass ItemByClassId(short classId);
+        void Add(short classId);
+        void AddClass(int classId);
+        void Remove(int index);
+        ISmClass GetCommonParentClass();
+    }
+
+    public class SmClassesClass : ISmClasses
+    {
+        internal SmMetaInfoClass meta;
+        internal readonly List<ISmClass> items = new List<ISmClass>();
+        public int Count { get { return items.Count; } }
+        public ISmClass this[int index] { get { return items[index]; } }
+        public ISmClass ItemByClassId(short classId) { return items.Find(c => c.ClassId == classId); }
+        public void Add(short classId) { AddClass(classId); }
+        public void AddClass(int classId)
+        {
+            SmClassClass c = meta.Find((short)classId);
+            if (c != null && ItemByClassId(c.ClassId) == null) items.Add(c);
+        }
+        public void Remove(int index) { items.RemoveAt(index); }
+        /// <summary>The nearest class that all the classes are or descend from.</summary>
+        public ISmClass GetCommonParentClass()
+        {
+            if (items.Count == 0) return null;
+            for (ISmClass c = items[0]; c != null; c = c.ParentClass)
+                if (items.All(i => i.ClassId == c.ClassId || i.ChildOf(c.ClassId))) return c;
+            return null;
+        }
+    }
+
+    public interface ISmClassMechanism
+    {
+        int Id { get; }
+        string Name { get; }
+        SmRecord Data { get; }
+        ISmClasses SupportedClasses { get; }
+    }
+
+    public class SmClassMechanismClass : ISmClassMechanism
+    {
+        internal SmMetaInfoClass meta;
+        public int Id { get; set; }
+        public string Name { get; set; }
+        public SmRecord Data { get; } = new SmRecordClass();
+        public ISmClasses SupportedClasses { get { return meta.Classes(c => c.Mechanisms.Contains(Id)); } }
+    }
+
+    public interface ISmClassMechanisms
+    {
+        int Count { get; }
+        ISmClassMechanism this[int index] { get; }
+        ISmClassMechanism ItemByName(string name);
+    }
+
+    public class SmClassMechanismsClass : List<ISmClassMechanism>, ISmClassMechanisms
+    {
+        public SmClassMechanismsClass(IEnumerable<ISmClassMechanism> items) : base(items) { }
+        public ISmClassMechanism ItemByName(string name) { return Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
+    }
+
+    public class SmStdClassMechanismNames { public string RevisionControl { get; set; } = "Revision Control"; }
+
+    public interface ISmOperation
+    {
+        int Id { get; }
+        string Name { get; }
+    }
+
+    public class SmOperationClass : ISmOperation
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+        /// <summary>The classes the operation applies to; empty for all.</summary>
+        public readonly List<short> ClassIds = new List<short>();
+        /// <summary>The state object (class, id) an object reaches by this operation.</summary>
+        public short TargetStateClassId;
+        public int TargetStateObjectId;
+    }
+
+    public interface ISmOperations
+    {
+        int Count { get; }
+        ISmOperation this[int index] { get; }
+        ISmOperation ItemByName(string name);
+    }
+
+    public class SmOperationsClass : List<ISmOperation>, ISmOperations
+    {
+        public SmOperationsClass(IEnumerable<ISmOperation> items) : base(items) { }
+        public ISmOperation ItemByName(string name) { return Find(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase)); }
+    }
+
+    public interface ISmMetaInfo
+    {
+        ISmClasses SmAllClasses { get; }
+        short MainClassId { get; }
+        ISmClassMechanisms AllClassMechanisms { get; }
+        SmStdClassMechanismNames StdClassMechanismNames { get; }
+        SmIndex<string, ISmClass> SmClassByName { get; }
+        SmIndex<string, ISmClassMechanism> ClassMechanismByName { get; }
+        SmIndex<string, ISmClassMechanism> DatabaseMechanismByName { get; }
+        SmIndex<string, ISmOperation> SmOperationByName { get; }
+        ISmClass get_SmClass(short classId);
+        ISmClass SmClass(short classId);
+        ISmClass get_SmClassByName(string name);
+        ISmClass get_SmClassByTableName(string tableName);
+        ISmClass GetInternalSmClass(string tableName);
+        ISmClasses NewSmClasses();
+        ISmClasses GetSmClassesOfType(ClassTypeEnum type);
+        bool IsClassInternal(short classId);
+        ISmClassMechanism get_ClassMechanismByName(string name);
+        ISmClassMechanism get_DatabaseMechanismByName(string name);
+        bool DatabaseMechanismManaged(string name);
+        int MechanismId(string name);
+        int get_MechanismId(string name);
+        ISmOperation get_SmOperationByName(string name);
+        ISmOperations get_OperationsForClass(short classId, bool all);
+    }
+
+    public interface ISmRawMetaInfo
+    {
+        ISmClass get_SatelliteClassByCLB(short classId, int mechanismId);
+    }
+
+    /// <summary>The data model the host defines with DefineClass, DefineMechanism and DefineOperation.</summary>
+    public class SmMetaInfoClass : ISmMetaInfo, ISmRawMetaInfo
+    {
+        internal readonly SortedDictionary<short, SmClassClass> classes = new SortedDictionary<short, SmClassClass>();
+        public readonly List<SmClassMechanismClass> ClassMechanisms = new List<SmClassMechanismClass>();
+        public readonly List<SmClassMechanismClass> DatabaseMechanisms = new List<SmClassMechanismClass>();
+        public readonly List<SmOperationClass> Operations = new List<SmOperationClass>();
+        /// <summary>Satellite classes by (class, class mechanism).</summary>
+        public readonly Dictionary<Tuple<short, int>, short> SatelliteClasses = new Dictionary<Tuple<short, int>, short>();
+        public short MainClassId { get; set; }
+        public SmStdClassMechanismNames StdClassMechanismNames { get; } = new SmStdClassMechanismNames();
+
+        public SmClassClass DefineClass(short classId, string name, string tableName, ClassTypeEnum type, short superClassId = -32767)
+        {
+            SmClassClass c = new SmClassClass { meta = this, ClassId = classId, Name = name, ExternalName = name, TableName = tableName, ClassType = type, SuperClassId = superClassId };
+            classes[classId] = c;
+            return c;
+        }
+
+        public SmClassMechanismClass DefineMechanism(int id, string name, bool database = false)
+        {
+            SmClassMechanismClass m = new SmClassMechanismClass { meta = this, Id = id, Name = name };
+            (database ? DatabaseMechanisms : ClassMechanisms).Add(m);
+            return m;
+        }
+
+        public SmOperationClass DefineOperation(int id, string name)
+        {
+            SmOperationClass o = new SmOperationClass { Id = id, Name = name };
+            Operations.Add(o);
+            return o;
+        }
+
+        internal SmClassClass Find(short classId) { SmClassClass c; return classes.TryGetValue(classId, out c) ? c : null; }
+        internal SmClassesClass Classes(Func<SmClassClass, bool> filter)
+        {
+            SmClassesClass r = (SmClassesClass)NewSmClasses();
+            r.items.AddRange(classes.Values.Where(filter));
+            return r;
+        }
+
+        public ISmClasses SmAllClasses { get { return Classes(c => true); } }
+        public ISmClassMechanisms AllClassMechanisms { get { return new SmClassMechanismsClass(ClassMechanisms); } }
+        public SmIndex<string, ISmClass> SmClassByName { get { return new SmIndex<string, ISmClass>(get_SmClassByName); } }
+        public SmIndex<string, ISmClassMechanism> ClassMechanismByName { get { return new SmIndex<string, ISmClassMechanism>(get_ClassMechanismByName); } }
+        public SmIndex<string, ISmClassMechanism> DatabaseMechanismByName { get { return new SmIndex<string, ISmClassMechanism>(get_DatabaseMechanismByName); } }
+        public SmIndex<string, ISmOperation> SmOperationByName { get { return new SmIndex<string, ISmOperation>(get_SmOperationByName); } }
+
+        public ISmClass get_SmClass(short classId) { return Find(classId); }
+        public ISmClass SmClass(short classId) { return Find(classId); }
+        public ISmClass get_SmClassByName(string name) { return classes.Values.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        public ISmClass get_SmClassByTableName(string tableName) { return classes.Values.FirstOrDefault(c => string.Equals(c.TableName, tableName, StringComparison.OrdinalIgnoreCase)); }
+        public ISmClass GetInternalSmClass(string tableName) { return get_SmClassByTableName(tableName); }
+        public ISmClasses NewSmClasses() { return new SmClassesClass { meta = this }; }
+        public ISmClasses GetSmClassesOfType(ClassTypeEnum type) { return Classes(c => c.ClassType == type); }
+        public bool IsClassInternal(short classId)
+        {
+            SmClassClass c = Find(classId);
+            return c != null && (c.ClassType == ClassTypeEnum.ClassType_InternalClass || c.ClassType == ClassTypeEnum.ClassType_InternalLookUp);
+        }
+        public ISmClassMechanism get_ClassMechanismByName(string name) { return ClassMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        public ISmClassMechanism get_DatabaseMechanismByName(string name) { return DatabaseMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        public bool DatabaseMechanismManaged(string name) { return get_DatabaseMechanismByName(name) != null; }
+        public int MechanismId(string name) { ISmClassMechanism m = get_ClassMechanismByName(name); return m == null ? -1 : m.Id; }
+        public int get_MechanismId(string name) { return MechanismId(name); }
+        public ISmOperation get_SmOperationByName(string name) { return Operations.Find(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        public ISmOperations get_OperationsForClass(short classId, bool all)
+        {
+            return new SmOperationsClass(Operations.Where(o => o.ClassIds.Count == 0 || o.ClassIds.Contains(classId)));
+        }
+        public ISmClass get_SatelliteClassByCLB(short classId, int mechanismId)
+        {
+            short s;
+            return SatelliteClasses.TryGetValue(Tuple.Create(classId, mechanismId), out s) ? Find(s) : null;
+        }
+    }
+
+    public interface ISmUserMetaInfo
+    {
+        int UserId { get; }
+        string UserLogin { get; }
+        string UserPassword { get; }
+        bool UserAdmin { get; }
+        bool CheckAuthorizationOnClass(short classId);
+        bool OperationAllowedForObject(ISmObject smObject, int operationId, bool showMessage);
+    }
+
+    /// <summary>The users the host defines; the one logged in and what it may do.</summary>
+    public class SmUserMetaInfoClass : ISmUserMetaInfo
+    {
+        public class User { public int Id; public string Login, Password; public bool Admin; public readonly List<short> DeniedClasses = new List<short>(); public readonly List<int> DeniedOperations = new List<int>(); }
+        public readonly List<User> Users = new List<User>();
+        User current;
+        public int UserId { get { return current == null ? 0 : current.Id; } }
+        public string UserLogin { get { return current == null ? null : current.Login; } }
+        public string UserPassword { get { return current == null ? null : current.Password; } }
+        public bool UserAdmin { get { return current != null && current.Admin; } }
+        internal bool LogIn(string login, string password)
+        {
+            current = Users.Find(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase) && u.Password == password);
+            return current != null;
+        }
+        public bool CheckAuthorizationOnClass(short classId) { return current != null && !current.DeniedClasses.Contains(classId); }
+        public bool OperationAllowedForObject(ISmObject smObject, int operationId, bool showMessage)
+        {
+            return current != null && !current.DeniedOperations.Contains(operationId) && CheckAuthorizationOnClass(smObject.ClassId);
+        }
+    }
+}

@@ -1,0 +1,331 @@
+// Stand-in for the PLM client (SmApplic COM server): engine, database, configuration and session.
+// Nothing is preset: the host (an example program or a test) defines databases, configuration values,
+// classes, users and services, and the parts then work on what it put in.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+
+namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
+{
+    public interface ISmDatabase
+    {
+        string Alias { get; }
+        string Password { get; }
+        string Identifier { get; }
+        string ReplicaIdentifier { get; }
+        DateTime ModificationDate { get; }
+        int DatabaseType { get; }
+    }
+
+    public class SmDatabaseClass : ISmDatabase
+    {
+        public string Alias { get; set; }
+        public string Password { get; set; }
+        public string Identifier { get; set; }
+        public string ReplicaIdentifier { get; set; }
+        public DateTime ModificationDate { get; set; }
+        public int DatabaseType { get; set; }
+    }
+
+    [Guid("A0F2D6C1-3B77-11D2-BD22-00104B27975F")]
+    public interface ISmEngine
+    {
+        string ConfigurationName { get; }
+        bool ServerMode { get; set; }
+        bool UseMultiLanguage { get; set; }
+        bool DemoMode { get; }
+        void Init(string configurationName);
+        void Terminate();
+        void AuthorizeAccess(string password);
+        ISmDatabase get_Databases(int index);
+        ISmDatabase FindDatabaseByReplicaIdentifier(string replicaIdentifier);
+        ISmSession CreateSession(string applicationName, string configurationName);
+        object CreateObject(string progId, string serverName);
+    }
+
+    public interface ISmRawEngine
+    {
+        string ApplicationName { get; set; }
+        bool LicenseAlocated { get; }
+        void LicenseServerLogin();
+        void LicenseServerLogout();
+    }
+
+    [ComImport, Guid("A0F2D6C1-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmEngineClass))]
+    public interface SmEngine : ISmEngine { }
+
+    [ComImport, Guid("A0F2D6C2-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmFreeThreadedEngineClass))]
+    public interface SmFreeThreadedEngine : ISmEngine { }
+
+    /// <summary>
+    /// The engine holds the databases the host defines. No licence server stands behind it:
+    /// LicenseServerLogin never allocates a licence.
+    /// </summary>
+    public class SmEngineClass : SmEngine, SmFreeThreadedEngine, ISmRawEngine
+    {
+        public readonly List<SmDatabaseClass> Databases = new List<SmDatabaseClass>();
+        public string ConfigurationName { get; set; }
+        public string ApplicationName { get; set; }
+        public bool ServerMode { get; set; }
+        public bool UseMultiLanguage { get; set; }
+        public bool DemoMode { get; set; }
+        public bool Initialized { get; private set; }
+        public bool LicenseAlocated { get; private set; }
+
+        public void Init(string configurationName) { ConfigurationName = configurationName; Initialized = true; }
+        public void Terminate() { Initialized = false; }
+        public void AuthorizeAccess(string password) { }
+        public ISmDatabase get_Databases(int index) { return Databases[index]; }
+        public ISmDatabase FindDatabaseByReplicaIdentifier(string replicaIdentifier)
+        {
+            return Databases.Find(d => d.ReplicaIdentifier == replicaIdentifier);
+        }
+        public ISmSession CreateSession(string applicationName, string configurationName)
+        {
+            SmSessionClass s = new SmSessionClass();
+            s.Init(this, applicationName, configurationName);
+            return s;
+        }
+        /// <summary>Creates the PLM client objects that stand in memory (record lists, records).</summary>
+        public object CreateObject(string progId, string serverName)
+        {
+            switch (progId)
+            {
+                case "SmRecList.SmRecordList": return new SmRecordListClass();
+                case "SmRecList.SmRecord": return new SmRecordClass();
+                default: throw new COMException("Class not registered: " + progId, unchecked((int)0x80040154));
+            }
+        }
+        public void LicenseServerLogin() { LicenseAlocated = false; }
+        public void LicenseServerLogout() { LicenseAlocated = false; }
+    }
+
+    public class SmFreeThreadedEngineClass : SmEngineClass { }
+
+    [Guid("A0F2D6C3-3B77-11D2-BD22-00104B27975F")]
+    public interface ISmConfig
+    {
+        string HomeDirectory { get; }
+        string get_Value(string key);
+        string get_ExpandValue(string key, string environment);
+        string ReadValueAsString(string key, string defaultValue);
+        int ReadValueAsInteger(string key, int defaultValue);
+    }
+
+    [ComImport, Guid("A0F2D6C3-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmConfigClass))]
+    public interface SmConfig : ISmConfig { }
+
+    /// <summary>Configuration values by key (the client's INI sections), as the host sets them.</summary>
+    public class SmConfigClass : SmConfig
+    {
+        public readonly Dictionary<string, string> Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public string HomeDirectory { get; set; }
+        public string get_Value(string key) { string v; return Values.TryGetValue(key, out v) ? v : string.Empty; }
+        /// <summary>The value with %NAME% references replaced from the environment.</summary>
+        public string get_ExpandValue(string key, string environment) { return Environment.ExpandEnvironmentVariables(get_Value(key)); }
+        public string ReadValueAsString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
+        public int ReadValueAsInteger(string key, int defaultValue)
+        {
+            string v; int i;
+            return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
+        }
+    }
+
+    public interface ISmService
+    {
+        void Init(SmSession Session);
+        bool IsEnabled(SmSession Session, out object Reason);
+        void LogIn();
+        void LogOff();
+        void Close();
+    }
+
+    [Guid("A0F2D6C4-3B77-11D2-BD22-00104B27975F")]
+    public interface ISmSession
+    {
+        string USID { get; }
+        string ApplicationName { get; }
+        string DefaultLanguage { get; set; }
+        bool UseMultiLanguage { get; set; }
+        bool UserLoggedOn { get; }
+        ISmEngine Engine { get; }
+        ISmDatabase Database { get; }
+        ISmConfig Config { get; }
+        ISmMetaInfo MetaInfo { get; }
+        ISmUserMetaInfo UserMetaInfo { get; }
+        ISmObjectStore ObjectStore { get; }
+        ISmSecurity SmSecurity { get; }
+        ISmOperationResults LastOperationResults { get; }
+        SmDatabaseConnection DatabaseConnection { get; }
+        void Init(ISmEngine engine, string applicationName, string configurationName);
+        void OpenDatabaseConnection(string alias, string password, bool exclusive);
+        bool UserLogin(string user, string password);
+        void UserLogoff();
+        void Close();
+        object GetService(string progId);
+        ISmStrings NewSmStrings();
+    }
+
+    public interface ISmRawSession
+    {
+        ISmObjectStore ObjectStore { get; }
+        SmRecordList CutAndPasteRecList { get; set; }
+        object NLS_Translator { get; }
+        object UserAccountManagementObject { get; }
+        void ValidateUser(string usid);
+        void AllocateLicenseEx(string productCode, bool demoMode);
+    }
+
+    [ComImport, Guid("A0F2D6C4-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmSessionClass))]
+    public interface SmSession : ISmSession { }
+
+    /// <summary>
+    /// A session on the in-memory store. Users log in against the users the host put into
+    /// UserMetaInfo; services come from the Services table, by ProgId, as the host registered them.
+    /// SQL goes to SqlHandler, which the host supplies (there is no database behind the stand-in).
+    /// </summary>
+    public class SmSessionClass : SmSession, ISmRawSession
+    {
+        static int sessions;
+        public readonly Dictionary<string, object> Services = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        public Func<string, ISmRecordList, SmRecordList> SqlHandler;
+        public object NLS_Translator { get; set; }
+        public object UserAccountManagementObject { get; set; }
+        public SmRecordList CutAndPasteRecList { get; set; }
+
+        public SmSessionClass()
+        {
+            USID = "USID" + System.Threading.Interlocked.Increment(ref sessions);
+            ConfigObject = new SmConfigClass();
+            MetaInfoObject = new SmMetaInfoClass();
+            UserMetaInfoObject = new SmUserMetaInfoClass();
+            Store = new SmObjectStoreClass(this);
+            Security = new SmSecurityClass(this);
+            Results = new SmOperationResultsClass();
+        }
+
+        public string USID { get; set; }
+        public string ApplicationName { get; set; }
+        public string DefaultLanguage { get; set; }
+        public bool UseMultiLanguage { get; set; }
+        public bool UserLoggedOn { get; private set; }
+        public SmEngineClass EngineObject;
+        public SmDatabaseClass DatabaseObject;
+        public SmConfigClass ConfigObject;
+        public SmMetaInfoClass MetaInfoObject;
+        public SmUserMetaInfoClass UserMetaInfoObject;
+        public SmObjectStoreClass Store;
+        public SmSecurityClass Security;
+        public SmOperationResultsClass Results;
+        public ISmEngine Engine { get { return EngineObject; } }
+        public ISmDatabase Database { get { return DatabaseObject; } }
+        public ISmConfig Config { get { return ConfigObject; } }
+        public ISmMetaInfo MetaInfo { get { return MetaInfoObject; } }
+        public ISmUserMetaInfo UserMetaInfo { get { return UserMetaInfoObject; } }
+        public ISmObjectStore ObjectStore { get { return Store; } }
+        public ISmSecurity SmSecurity { get { return Security; } }
+        public ISmOperationResults LastOperationResults { get { return Results; } }
+        public SmDatabaseConnection DatabaseConnection { get; private set; }
+
+        public void Init(ISmEngine engine, string applicationName, string configurationName)
+        {
+            EngineObject = (SmEngineClass)engine;
+            ApplicationName = applicationName;
+            if (EngineObject.ConfigurationName == null) EngineObject.ConfigurationName = configurationName;
+        }
+
+        /// <summary>Opens the engine's database of that alias; a wrong password is refused.</summary>
+        public void OpenDatabaseConnection(string alias, string password, bool exclusive)
+        {
+            SmDatabaseClass db = EngineObject == null ? null : EngineObject.Databases.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
+            if (db == null || db.Password != password) throw new COMException("Cannot open database " + alias, unchecked((int)0x80004005));
+            DatabaseObject = db;
+            DatabaseConnection = new SmDatabaseConnectionClass(this);
+        }
+
+        public bool UserLogin(string user, string password)
+        {
+            UserLoggedOn = DatabaseObject != null && UserMetaInfoObject.LogIn(user, password);
+            return UserLoggedOn;
+        }
+
+        public void UserLogoff() { UserLoggedOn = false; }
+        public void Close() { UserLoggedOn = false; DatabaseConnection = null; DatabaseObject = null; }
+
+        public object GetService(string progId) { object s; return Services.TryGetValue(progId, out s) ? s : null; }
+        public ISmStrings NewSmStrings() { return new SmStringsClass(); }
+
+        public void ValidateUser(string usid)
+        {
+            if (usid != USID || !UserLoggedOn) throw new COMException("Invalid session " + usid, unchecked((int)0x80004005));
+        }
+
+        /// <summary>No licence server stands behind the stand-in: allocation is always refused.</summary>
+        public void AllocateLicenseEx(string productCode, bool demoMode)
+        {
+            throw new COMException("No licence available for " + productCode, unchecked((int)0x80004005));
+        }
+    }
+
+    [Guid("A0F2D6C5-3B77-11D2-BD22-00104B27975F")]
+    public interface ISmDatabaseConnection
+    {
+        ISmDatabase Database { get; }
+        bool InTransaction { get; }
+        void ExecSQL(string statement);
+        void TransactionBegin(bool exclusive);
+        void TransactionCommit();
+        void TransactionRollBack();
+        void CloseDatabaseConnection();
+    }
+
+    [ComImport, Guid("A0F2D6C5-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmDatabaseConnectionClass))]
+    public interface SmDatabaseConnection : ISmDatabaseConnection { }
+
+    /// <summary>The session's connection: statements go to the session's SqlHandler.</summary>
+    public class SmDatabaseConnectionClass : SmDatabaseConnection
+    {
+        readonly SmSessionClass session;
+        public SmDatabaseConnectionClass() { }
+        internal SmDatabaseConnectionClass(SmSessionClass session) { this.session = session; }
+        public ISmDatabase Database { get { return session.Database; } }
+        public bool InTransaction { get; private set; }
+        public void ExecSQL(string statement)
+        {
+            if (session.SqlHandler == null) throw new COMException("No database behind this session", unchecked((int)0x80004005));
+            session.SqlHandler(statement, null);
+        }
+        public void TransactionBegin(bool exclusive) { InTransaction = true; }
+        public void TransactionCommit() { InTransaction = false; }
+        public void TransactionRollBack() { InTransaction = false; }
+        public void CloseDatabaseConnection() { InTransaction = false; }
+    }
+
+    public interface ISmStrings
+    {
+        int Count { get; }
+        void Add(string value);
+        string get_Item(int index);
+    }
+
+    public class SmStringsClass : ISmStrings
+    {
+        readonly List<string> items = new List<string>();
+        public int Count { get { return items.Count; } }
+        public void Add(string value) { items.Add(value); }
+        public string get_Item(int index) { return items[index]; }
+    }
+
+    public interface ISmOperationResults
+    {
+        SmRecordList OwnData { get; }
+        void Clear();
+    }
+
+    public class SmOperationResultsClass : ISmOperationResults
+    {
+        public SmRecordList OwnData { get; set; } = new SmRecordListClass();
+        public void Clear() { OwnData = new SmRecordListClass(); }
+    }
+}
