@@ -14,8 +14,11 @@ namespace ASPBootstrap
 		/// <summary>
 		/// Sets the variable in this process, so native code loaded later sees it.
 		/// </summary>
-		[DllImport("kernel32.dll", EntryPoint="SetEnvironmentVariable")]
-        public static extern bool SetEnvironmentVariable(String varkey, String varvalue);
+        public static bool SetEnvironmentVariable(String varkey, String varvalue)
+        {
+            System.Environment.SetEnvironmentVariable(varkey, varvalue);
+            return true;
+        }
 
         private Loader()
         {
@@ -51,13 +54,13 @@ namespace ASPBootstrap
 				   SetEnvironmentVariable("CATJsyClrLoaderDebug","true");
                    String path=System.Environment.GetEnvironmentVariable("PATH");
                    String CATPath="";                   
-                   // For "C:\A;C:\B" this yields "C:\A\code\bin;C:\B\code\bin;" placed ahead of
-                   // the existing PATH.
-                   foreach(String atCATInstallPath in catInstallPaths)CATPath=CATPath+atCATInstallPath+"\\code\\bin;";
+                   // For "C:\A;C:\B" this yields "C:\A\code\bin;C:\B\code\bin;" (with the platform's
+                   // separators) placed ahead of the existing PATH.
+                   foreach(String atCATInstallPath in catInstallPaths)CATPath=CATPath+Path.Combine(atCATInstallPath,"code","bin")+Path.PathSeparator;
 				   SetEnvironmentVariable("PATH",CATPath+path);
                    foreach(String atCATInstallPath in catInstallPaths)
                    {
-                      String loaderFilename=atCATInstallPath+"\\code\\clr\\V5JsyClrLoader.dll";
+                      String loaderFilename=Path.Combine(atCATInstallPath,"code","clr","V5JsyClrLoader.dll");
 					  // The first folder holding the loader wins and the search stops there; if
 					  // none does, createInstance stays null.
 					  if(File.Exists(loaderFilename))

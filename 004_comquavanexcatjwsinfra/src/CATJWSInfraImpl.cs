@@ -9,7 +9,6 @@ using com.ms.vjsharp.cor;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsysetting;
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.catjsystem.catjsyxmlparser;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.catjwsinfra;
 using com.quavanex.catjwsinfra.directory;
@@ -195,7 +194,7 @@ namespace com.quavanex.catjwsinfra
                 lv_Sso = new ServiceDescriptor(SSOServiceDescriptorId, InterfaceDescriptor.getDescriptor(SSOInterfaceDescriptorId),
                 SSODescriptor, SSOClass, ServiceDescriptor.Language.JAVA_LANGUAGE,
                     null, -1, false, null, null);
-                ServiceDescriptor._idToDescriptorMap.put(SSOInterfaceDescriptorId, lv_Sso);
+                ServiceDescriptor._idToDescriptorMap.put(SSOServiceDescriptorId, lv_Sso);
             }
             ServiceDescriptor lv_SAdmin = (ServiceDescriptor)(ServiceDescriptor._idToDescriptorMap.get(SSOAdminServiceDescriptorId));
             if (lv_SAdmin == null)
@@ -203,7 +202,7 @@ namespace com.quavanex.catjwsinfra
                 lv_SAdmin = new ServiceDescriptor(SSOAdminServiceDescriptorId, InterfaceDescriptor.getDescriptor(SSOAdminInterfaceDescriptorId),
                 SSOAdminDescriptor, SSOAdminClass, ServiceDescriptor.Language.JAVA_LANGUAGE,
                     null, -1, false, null, null);
-                ServiceDescriptor._idToDescriptorMap.put(SSOAdminInterfaceDescriptorId, lv_SAdmin);
+                ServiceDescriptor._idToDescriptorMap.put(SSOAdminServiceDescriptorId, lv_SAdmin);
             }
             // If either SSO implementation fails verification, neither service is published. The
             // pair is always added together, or not at all.
@@ -303,7 +302,7 @@ namespace com.quavanex.catjwsinfra
                 lv_Sso = new ServiceDescriptor(SSOServiceDescriptorId, InterfaceDescriptor.getDescriptor(SSOInterfaceDescriptorId),
                     SSODescriptor, SSOClass, ServiceDescriptor.Language.JAVA_LANGUAGE,
                     null, -1, false, null, null);
-                ServiceDescriptor._idToDescriptorMap.put(SSOInterfaceDescriptorId, lv_Sso);
+                ServiceDescriptor._idToDescriptorMap.put(SSOServiceDescriptorId, lv_Sso);
             }
             ServiceDescriptor lv_SAdmin = (ServiceDescriptor)(ServiceDescriptor._idToDescriptorMap.get(SSOAdminServiceDescriptorId));
             if (lv_SAdmin == null)
@@ -311,7 +310,7 @@ namespace com.quavanex.catjwsinfra
                 lv_SAdmin = new ServiceDescriptor(SSOAdminServiceDescriptorId, InterfaceDescriptor.getDescriptor(SSOAdminInterfaceDescriptorId),
                     SSOAdminDescriptor, SSOAdminClass, ServiceDescriptor.Language.JAVA_LANGUAGE,
                     null, -1, false, null, null);
-                ServiceDescriptor._idToDescriptorMap.put(SSOAdminInterfaceDescriptorId, lv_SAdmin);
+                ServiceDescriptor._idToDescriptorMap.put(SSOAdminServiceDescriptorId, lv_SAdmin);
             }
             // Either SSO service failing verification skips removal of both.
             if (!verifyJavaImplementation(lv_Sso))

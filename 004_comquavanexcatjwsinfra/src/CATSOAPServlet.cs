@@ -17,7 +17,7 @@ namespace com.quavanex.catjwsinfra
     public partial class CATSOAPServlet : CATServlet
 	{
 		
-		private static CATIMonitor mon = CATIMonitor.getMonitor("CATJWSInfraImpl");
+		private static CATIMonitor mon = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("CATJWSInfraImpl");
 		private IWsServerTransport _dsTransport = new DSWsServerTransport();
 		IWsServerTransport _caaTransport = new CaaWsServerTransport();
 		

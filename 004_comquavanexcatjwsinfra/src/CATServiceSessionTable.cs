@@ -1,6 +1,5 @@
 namespace com.quavanex.catjwsinfra
 {
-	using CATSOAPRouter = com.quavanex.catjwsinfra.CATSOAPRouter;
 	using CATSession = com.quavanex.catjsystem.CATSession;
 	using CATServerManager = com.quavanex.catjsystem.CATServerManager;
 	using CATTrace = com.quavanex.catjsystem.CATTrace;

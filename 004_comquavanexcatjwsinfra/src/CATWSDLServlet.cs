@@ -12,7 +12,7 @@ namespace com.quavanex.catjwsinfra
     using CATServletRequest = com.quavanex.catjsystem.CATServletRequest;
     using CATSession = com.quavanex.catjsystem.CATSession;
     using Exception = System.Exception;
-    public class CATWSDLServlet : CATServlet
+    public partial class CATWSDLServlet : CATServlet
 	{
 		
 		private static CATTrace _trace = TraceUtils.getTracer("CATWSDLServlet");

@@ -11,7 +11,7 @@ namespace com.quavanex.catjwsinfra {
 /// descriptor's interface.
 /// </summary>
 [com.ms.vjsharp.cor.JavaInterfaces("1;com/quavanex/catjsystem/catjsydynamicproxy/InvocationHandler;")]
-public class GenericLocalProxy : com.quavanex.catjsystem.catjsydynamicproxy.InvocationHandler
+public partial class GenericLocalProxy : com.quavanex.catjsystem.catjsydynamicproxy.InvocationHandler
 {
     private object _proxy;
     private com.quavanex.catjwsinfra.ServiceDescriptor _descriptor;
@@ -210,7 +210,7 @@ public class GenericRemoteProxy : com.quavanex.catjsystem.catjsydynamicproxy.Inv
 } //end of namespace com.quavanex.catjwsinfra
 
 namespace com.quavanex.catjwsinfra.catjwsicppdispatcher {
-public abstract class CppEnvironment : System.Object
+public abstract partial class CppEnvironment : System.Object
 {
     private static com.quavanex.catjsystem.CATTrace _trace = new com.quavanex.catjsystem.CATTrace("CATJWSI_INFRA.catjwsicppdispatcher.CppEnvironment");
     private static com.quavanex.catjwsinfra.catjwsicppdispatcher.CppEnvironment _instance = null;
@@ -256,7 +256,7 @@ public abstract class CppEnvironment : System.Object
 } //end of namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 
 namespace com.quavanex.catjwsinfra.catjwsicppdispatcher {
-public abstract class CppServerBridge : System.Object
+public abstract partial class CppServerBridge : System.Object
 {
     private static com.quavanex.catjsystem.CATTrace _trace = new com.quavanex.catjsystem.CATTrace("CATJWSI_INFRA.catjwsicppdispatcher.CppServerBridge");
     private static com.quavanex.catjwsinfra.catjwsicppdispatcher.CppServerBridge _instance = null;
@@ -286,7 +286,7 @@ using System.Diagnostics;
 
 
 [com.ms.vjsharp.cor.JavaInterfaces("1;java/lang/Runnable;")]
-public class ServerManagerSimulator : java.lang.Runnable
+public partial class ServerManagerSimulator : java.lang.Runnable
 {
     private const string BAD_FORMAT = "Bad request format";
     private const string AUTHENTICATE = "GET /Authenticate?";
@@ -713,7 +713,7 @@ public abstract class CATServiceManagerBase : com.quavanex.catjwsinfra.CATServic
 namespace com.quavanex.catjwsinfra {
 using java.util;
 using com.quavanex.catjwsinfra.directory;
-public class CATServiceManagerClient : com.quavanex.catjwsinfra.CATServiceManagerBase
+public partial class CATServiceManagerClient : com.quavanex.catjwsinfra.CATServiceManagerBase
 {
     private java.util.Map _serviceIdToProxy;
     private java.util.Map _serviceDirectoryUriToProxy;

@@ -63,7 +63,7 @@ public partial class ServiceDescriptor {
     /// Lazily filled by readDescriptors and never rebuilt, so descriptor files added after the
     /// first read are not seen until the process restarts.
     /// </summary>
-    internal static Hashtable _idToDescriptorMap = null;        
+    internal static java.util.Hashtable _idToDescriptorMap = null;        
     /// <summary>
     /// Kept apart from the map because the service directory descriptor is set through
     /// setServiceDirectory rather than read from disk; getDescriptorById checks it only after a
@@ -83,7 +83,7 @@ public partial class ServiceDescriptor {
     /// it runs on the client.
     /// </summary>
     private bool _runsOnClient = true;
-    private Hashtable _categories = null;
+    private java.util.Hashtable _categories = null;
     private FileInfo _path = null;    
 	
 	//---------
@@ -104,7 +104,7 @@ public partial class ServiceDescriptor {
 	/// <param name="categories"> the caa v5 categories</param>
 	/// <param name="path"> the service descriptor path </param>
 	internal ServiceDescriptor(System.String id, InterfaceDescriptor itf, System.String description, System.String implementation, 
-                               Language language, System.String cppApplication, int poolSize, bool runsOnClient, Hashtable categories, FileInfo path)
+                               Language language, System.String cppApplication, int poolSize, bool runsOnClient, java.util.Hashtable categories, FileInfo path)
 	{
 		_id = id;
 		_itf = itf;
@@ -132,7 +132,7 @@ public partial class ServiceDescriptor {
 
         // A Hashtable indexer returns null for an unknown key instead of throwing, which is what
         // lets the fallback below run.
-        ServiceDescriptor d = (ServiceDescriptor)_idToDescriptorMap[id];
+        ServiceDescriptor d = (ServiceDescriptor)_idToDescriptorMap.get(id);
         if (d != null)
             return d;
 
@@ -152,7 +152,7 @@ public partial class ServiceDescriptor {
     /// "resources/descriptors/internal" in each installation directory of CATInstallPath. 
 	/// </summary>
 	/// <returns> A map associating the service id to his service descriptor </returns>
-	public static Hashtable readDescriptors()
+	public static java.util.Hashtable readDescriptors()
 	{
 		// The map is built once; later calls skip the disk scan and only return a copy.
 		if (_idToDescriptorMap == null)
@@ -161,7 +161,7 @@ public partial class ServiceDescriptor {
 			if (trace.isActivated())
 				trace.println("ServiceDescriptor.readDescriptors()");
 
-			_idToDescriptorMap = new Hashtable();
+			_idToDescriptorMap = new java.util.Hashtable();
 
 			CATEnvironment env = null;
 			// The current session's environment takes precedence; the service utilities'
@@ -174,7 +174,7 @@ public partial class ServiceDescriptor {
 
 			// CATInstallPath holds several directories joined by the platform path separator, for
 			// example "A;B" on Windows, which gives two install roots scanned in that order.
-			IList installPaths = MainUtils.split(env.getValue("CATInstallPath", null), System.IO.Path.PathSeparator.ToString());
+			java.util.List installPaths = MainUtils.split(env.getValue("CATInstallPath", null), System.IO.Path.PathSeparator.ToString());
 			// For each install root the public "descriptors" folder is read before
 			// "descriptors/internal", so on a clash the public file is kept.
 			System.String[] subDirectories = new System.String[] { "descriptors", "descriptors" + System.IO.Path.DirectorySeparatorChar + "internal" };
@@ -184,19 +184,19 @@ public partial class ServiceDescriptor {
 
 			// Earlier install paths take precedence: a file name or service id already loaded from
 			// an earlier directory is never replaced by a later one.
-			for (int i = 0; i < installPaths.Count; i++)
+			for (int i = 0; i < installPaths.size(); i++)
 			{
-				System.String resources = System.IO.Path.Combine((System.String)installPaths[i], "resources");
+				System.String resources = System.IO.Path.Combine((System.String)installPaths.get(i), "resources");
 				foreach (System.String subDirectory in subDirectories)
 				{
 					DirectoryInfo directory = new DirectoryInfo(System.IO.Path.Combine(resources, subDirectory));
 					if (!directory.Exists)
 						continue;
 
-					DirectoryIterator iterator = new DirectoryIterator(directory);
+					DirectoryIterator iterator = new DirectoryIterator(new java.io.File(directory.FullName));
 					while (iterator.hasNextFile())
 					{
-						System.IO.FileInfo file = iterator.nextFile();
+						System.IO.FileInfo file = new System.IO.FileInfo(iterator.nextFile().getPath());
 						System.String name = file.Name;
 						// Duplicate file names are skipped before parsing, so an identical file in
 						// a later install path costs no read.
@@ -209,9 +209,9 @@ public partial class ServiceDescriptor {
 								// The first descriptor seen for an id wins; a later file with the
 								// same id is dropped, and its name is not recorded, so another
 								// file of that name can still be tried.
-								if (!_idToDescriptorMap.ContainsKey(id))
+								if (!_idToDescriptorMap.containsKey(id))
 								{
-									_idToDescriptorMap[id] = sd;
+									_idToDescriptorMap.put(id, sd);
 									loadedDescriptorsFileNames[name] = null;
 									if (trace.isActivated())
 										trace.println("Loaded: " + sd.getPath());
@@ -224,7 +224,7 @@ public partial class ServiceDescriptor {
 		}
 
 		// A copy is returned so callers cannot add or remove entries in the shared map.
-		return new Hashtable(_idToDescriptorMap);
+		return (java.util.Hashtable)_idToDescriptorMap.MemberwiseClone();
 	}
 
 
@@ -289,9 +289,9 @@ public partial class ServiceDescriptor {
             {
                 // Passing true makes a missing type throw rather than return null, and that
                 // exception is turned into a ConfigurationException.
-                _class = Type.GetType(_implementation, true);
+                _class = java.lang.Class.forName(_implementation).ToType();
             }
-            catch (TypeLoadException e)
+            catch (java.lang.ClassNotFoundException e)
             {
                 throw new ConfigurationException("Unable to load implementation " + _implementation, e);
             }
@@ -302,7 +302,7 @@ public partial class ServiceDescriptor {
 	/// <summary>
 	/// Gets the service categories. </summary>
 	/// <returns> the service categories. </returns>
-	public Hashtable getCategories()
+	public java.util.Hashtable getCategories()
 	{
 		return _categories;
 	}

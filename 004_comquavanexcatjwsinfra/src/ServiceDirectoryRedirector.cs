@@ -15,7 +15,7 @@ public class ServiceDirectoryRedirector : IServiceDirectory {
     /// This field is static, and nothing shown here assigns it; each method dereferences it before
     /// doing anything else.
     /// </summary>
-    private static CATIMonitor mon;
+    private static CATIMonitor mon = CATMonitorFactory.getInstance().getMonitor("CATJWSInfraImpl");
 
 	/// <summary>
 	/// Adds services.

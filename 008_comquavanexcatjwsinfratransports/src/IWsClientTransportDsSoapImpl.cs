@@ -4,7 +4,6 @@ using java.io;
 using java.util;
 using java.net;
 using com.quavanex.catjwsinfra;
-using com.quavanex.catjwsinfra.catjwsitools.imssi;
 using com.quavanex.catjwsinfra.catjwsitools.model;
 using com.quavanex.catjwsinfra.transport.soap;
 using com.ms.vjsharp.lang;
@@ -12,7 +11,7 @@ using com.ms.vjsharp.cor;
 namespace com.quavanex.catjwsinfra.transport.soap
 {
 	[JavaInterfaces("1;com/quavanex/catjwsinfra/IWsClientTransport;")]
-	public class IWsClientTransportDsSoapImpl : IWsClientTransport
+	public partial class IWsClientTransportDsSoapImpl : IWsClientTransport
 	{
 		public IWsClientTransportDsSoapImpl()
 		{
@@ -80,7 +79,7 @@ namespace com.quavanex.catjwsinfra.transport.soap
 		/// </summary>
 		[JavaFlags(42)]
 		[JavaInterfaces("1;com/quavanex/catjsystem/catjsyhttp/IDeserializable;")]
-		private class Receiver : com.quavanex.catjsystem.catjsyhttp.IDeserializable
+		private partial class Receiver : com.quavanex.catjsystem.catjsyhttp.IDeserializable
 		{
 			public Receiver(com.quavanex.catjwsinfra.transport.soap.Envelope iResponse, InterfaceDescriptor iDescriptor)
 			{

@@ -5,13 +5,12 @@ using java.io;
 using java.util;
 using com.quavanex.catjwsinfra;
 using com.quavanex.catjwsinfra.catjwsitools.model;
-using com.quavanex.catjsystem.catcapi.factory;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;
 namespace com.quavanex.catjwsinfra.transport.soap
 {
 	[JavaInterfaces("1;com/quavanex/catjwsinfra/IWsServerTransport;")]
-	public class IWsServerTransportDsSoapImpl : IWsServerTransport
+	public partial class IWsServerTransportDsSoapImpl : IWsServerTransport
 	{
 		private static com.quavanex.catjsystem.CATTrace _trace;
 

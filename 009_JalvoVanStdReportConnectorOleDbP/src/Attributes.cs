@@ -64,6 +64,7 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider
 		public Attributes(IAttributeList attributes)
 		{
 			m_attributes = attributes;
+			m_index = -1;
 		}
 
 		#region IAttributes Members

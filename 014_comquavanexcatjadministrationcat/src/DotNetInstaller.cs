@@ -1,5 +1,5 @@
 namespace com.quavanex.catjadministration.catjaddotnetsetup {
-    public class DotNetInstaller {
+    public partial class DotNetInstaller {
         private static string ISAPIPATH;
         private string _bootstrapFullName;
         private static void verifyASPNETAllowedOnIIS6() {

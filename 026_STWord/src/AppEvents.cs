@@ -20,6 +20,22 @@ namespace STWord
 			{
 				return _App;
 			}
+			set
+			{
+				if (_App != null)
+				{
+					_App.DocumentOpen -= App_DocumentOpen;
+					_App.DocumentChange -= App_DocumentChange;
+					_App.DocumentBeforeClose -= App_DocumentBeforeClose;
+				}
+				_App = value;
+				if (_App != null)
+				{
+					_App.DocumentOpen += App_DocumentOpen;
+					_App.DocumentChange += App_DocumentChange;
+					_App.DocumentBeforeClose += App_DocumentBeforeClose;
+				}
+			}
 		}
 
 		private void App_DocumentOpen(Document Doc)

@@ -1,9 +1,12 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using JalvoVan.Std.Interop.JalvoVan.SmartAbout;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+#if STWORD
 namespace STWord
+#else
+namespace STExcelX
+#endif
 {
     internal sealed class STSwitch
     {

@@ -1,7 +1,11 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Runtime.CompilerServices;
+#if STWORD
 namespace STWord
+#else
+namespace STExcelX
+#endif
 {
     internal sealed class STWhereUsed
     {

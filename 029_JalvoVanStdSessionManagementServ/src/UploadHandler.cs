@@ -8,7 +8,6 @@ using System.Web.Security;
 using JalvoVan.Std.FileStorageManager;
 using JalvoVan.Std.FileStorageManager.Service;
 using JalvoVan.Std.SessionManagement.Service.Client;
-using JalvoVan.Std.SessionManagement.Authentication.Modules;
 
 using JalvoVan.Std.SystemConfiguration.Service.Client;
 

@@ -12,7 +12,6 @@ using JalvoVan.Std.FileStorageManager.Service;
 using JalvoVan.Std.SessionManagement.Service.Client;
 
 using JalvoVan.Std.SystemConfiguration.Service.Client;
-using JalvoVan.Std.SessionManagement.Authentication.Modules;
 
 namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 {

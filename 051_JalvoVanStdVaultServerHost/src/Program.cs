@@ -12,6 +12,9 @@ namespace JalvoVan.Std.Vault.Server.Host
     {
         public static void Main(string[] args)
         {
+            // Each open service host keeps thread pool threads waiting for requests; without spare
+            // threads the first requests wait until the pool grows.
+            ThreadPool.SetMinThreads(64, 64);
             if (args.Length > 0 && args[0] == "/console")
             {
                 VaultService service = new VaultService();

@@ -46,7 +46,7 @@ namespace com.quavanex.uddims
                     // The stored password is Base64 text, so it is decoded and turned into a
                     // string with the platform default encoding; a password saved under another
                     // encoding would come back altered, and the login would then fail.
-                    password = System.Text.Encoding.Default.GetString(com.quavanex.catjsystem.catjsysso.CATBase64Utils.decode(password));
+                    password = System.Text.Encoding.Default.GetString((byte[])(System.Array)com.quavanex.catjsystem.catjsysso.CATBase64Utils.decode(password));
                     System.Net.NetworkCredential networkCredentials = new System.Net.NetworkCredential(userName, password);
                     System.Net.CookieContainer cookieContainer = new System.Net.CookieContainer();
                     // Inquiry and publish clients get the same credential and the same cookie

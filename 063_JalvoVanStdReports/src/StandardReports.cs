@@ -555,7 +555,7 @@ namespace JalvoVan.Std.Reports
                 {
                     object[] parameters = { m_oDataSet.DataSetName };
                     string sDefaultMessage = Utils.FormatString("No Data found for {0}.", parameters);
-                    DisplayMessage("01508", sDefaultMessage, parameters, Constants.PLMDB_MsgDlgDegree.PLMDB_MSGDLG_INFORMATION);
+                    DisplayMessage("01508", sDefaultMessage, parameters, PLMDB_MsgDlgDegree.PLMDB_MSGDLG_INFORMATION);
                     return;
                 }
 

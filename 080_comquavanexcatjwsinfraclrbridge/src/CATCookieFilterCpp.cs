@@ -25,7 +25,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
             _cookieFilterFct = cookieFilterFct;
         }
 
-        public System.String[] filterCookies(System.String[] cookies)
+        public global::System.String[] filterCookies(global::System.String[] cookies)
         {
             return _cppExit.filterCookies(cookies, _data, _cookieFilterFct);
         }

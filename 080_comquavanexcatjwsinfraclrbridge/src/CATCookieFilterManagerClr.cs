@@ -3,7 +3,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
     using System;
     using java.lang;
     using com.quavanex.catjsystem;
-    public class CATCookieFilterManagerClr : System.Object, ICATCookieFilterManagerClr
+    public class CATCookieFilterManagerClr : global::System.Object, ICATCookieFilterManagerClr
     {
         public CATCookieFilterManagerClr()
         {

@@ -6,7 +6,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
     /// <summary>
     /// Provides .NET Specific  Runtime Analyze
     /// </summary>   
-    public class CATJWSTraceClr : System.Object, ICATJWSTraceClr
+    public class CATJWSTraceClr : global::System.Object, ICATJWSTraceClr
     {
 		/// <summary>
 		/// Null until bindTo is called; every other member dereferences it, so bindTo must come

@@ -3,7 +3,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
     using System;
     using java.lang;
 	using com.quavanex.catjsystem;
-   public class CATLoginClr : System.Object, ICATLoginClr 
+   public class CATLoginClr : global::System.Object, ICATLoginClr 
     {
         public CATLoginClr()
         {

@@ -24,13 +24,13 @@ namespace com.quavanex.catjwsinfra.clrbridge
 			_proxyLoginFct = proxyLoginFct;
         }
 
-        public System.String[] login(System.String header)
+        public global::System.String[] login(global::System.String header)
         {
             // The data value goes with every call so the native side can recover its context.
             return _cppExit.login(header,_data, _loginFct);
         }
 
-        public System.String[] proxyLogin(System.String header)
+        public global::System.String[] proxyLogin(global::System.String header)
         {
             // Uses the separate proxy-login function value but the same data as login.
             return _cppExit.proxyLogin(header, _data, _proxyLoginFct);

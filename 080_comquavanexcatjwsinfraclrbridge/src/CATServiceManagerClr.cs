@@ -6,7 +6,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
     /// <summary>
     /// ServiceManager - ->.NET WebService Bridge.
     /// </summary>   
-    public class CATServiceManagerClr : System.Object, ICATServiceManagerClr
+    public class CATServiceManagerClr : global::System.Object, ICATServiceManagerClr
     {
          private CATServiceManager _manager ;
        
@@ -28,7 +28,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
 			  
                // These typeof references make sure the client and SOAP transport types are
                // referenced before the manager is created.
-               System.Type dummy =typeof(CATServiceManagerClient);
+               global::System.Type dummy =typeof(CATServiceManagerClient);
                dummy = typeof(com.quavanex.catjwsinfra.transport.soap.IWsClientTransportDsSoapImpl);
                _manager = CATServiceManager.getInstance();
             }  
@@ -45,11 +45,11 @@ namespace com.quavanex.catjwsinfra.clrbridge
                 object objProxy = this.getManager().findService(iServiceName);
                 return ClrConverter.ConvertToClrProxy(objProxy);
             }
-            catch(System.Exception e)
+            catch(global::System.Exception e)
             {
                 // Every error is reduced to a console line and a null result, so callers must
                 // check for null.
-                System.Console.WriteLine(e);
+                global::System.Console.WriteLine(e);
                   return null;
             }
         }
@@ -94,7 +94,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
          }
 
 
-    public  IInterfaceDescriptorClr getInterface(System.String iServiceName)
+    public  IInterfaceDescriptorClr getInterface(global::System.String iServiceName)
     {
 		
 		// The cast throws if the manager returns another type; a null descriptor gives null.

@@ -3,9 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using com.quavanex.catjsystem;
-using com.quavanex.catjwsinfra.webservices.middleware;
 using com.quavanex.catjwsinfra.catjwsicppdispatcher;
-using com.quavanex.catjwsinfra.catjwsicsreflection;
 using System.Runtime.InteropServices;
 
 namespace com.quavanex.catjwsinfra.clrbridge

@@ -14,8 +14,8 @@ namespace com.quavanex.catjwsinfra.clrbridge
 		/// <summary>
 		/// The long values are passed through unchanged alongside the callback exit.
 		/// </summary>
-		ICATILogin register(ICATLoginCpp cppExit, long data, long loginFct, long proxyLoginFct);
-		void unregister(ICATILogin loginExit);
+		CATILogin register(ICATLoginCpp cppExit, long data, long loginFct, long proxyLoginFct);
+		void unregister(CATILogin loginExit);
 	}
 
   [Guid("7cfd610c-e676-49d0-8335-45614911ecb5")]

@@ -20,6 +20,10 @@ namespace JalvoVan.Std.Gateway.OutboundRequest
         public static readonly string ReqOperationID = "TDM_OPERATION_ID";
         public static readonly string ReqCommandName = "TDM_COMMAND_NAME";
         public static readonly string ReqType = "TDM_TYPE";
+        /// <summary>
+        /// Connector parameters of the request (its output address) as config XML.
+        /// </summary>
+        public static readonly string ReqOutputAddress = "TDM_OUTPUT_ADDRESS";
 
         public static readonly string MappedOperationClass = "TDM_GWPUSH_MAP_OPER";
         /// <summary>

@@ -14,7 +14,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
     /// COM clients create this class by its GUID, so changing the GUID breaks existing callers.
     /// </summary>
     [ComVisible(true), GuidAttribute("63F02317-C820-4b64-958C-AD8469B8C0C5")]
-    public class DrawingListUI : JalvoVan.Std.Reports.IDrawingListUI
+    public class DrawingListUI : IDrawingListUI
     {
         #region Constructor
 

@@ -12,7 +12,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
     /// COM clients create this class by its GUID, so changing the GUID breaks existing callers.
     /// </summary>
     [ComVisible(true), GuidAttribute("0D0C3421-ADDB-4cb8-BF73-97D127253DF6")]
-    public class ECRInformationUI : JalvoVan.Std.Reports.IECRInformationUI
+    public class ECRInformationUI : IECRInformationUI
     {
         #region Constructor
 

@@ -349,7 +349,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 			// 
 			// itemByStateBindingSource
 			// 
-			this.itemByStateBindingSource.DataSource = typeof(JalvoVan.Std.Reports.GUI.Windows.ItemByStateDataSource);
+			this.itemByStateBindingSource.DataSource = typeof(JalvoVan.Std.Reports.ItemByStateDataSource);
 			// 
 			// lblChildrenState
 			// 
@@ -446,7 +446,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 			// statesBindingSource
 			// 
 			this.statesBindingSource.DataMember = "States";
-			this.statesBindingSource.DataSource = typeof(JalvoVan.Std.Reports.GUI.Windows.ItemByStateDataSource);
+			this.statesBindingSource.DataSource = typeof(JalvoVan.Std.Reports.ItemByStateDataSource);
 			// 
 			// checkedTreeExludeChildrenOfState
 			// 
@@ -516,7 +516,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 			// classesBindingSource
 			// 
 			this.classesBindingSource.DataMember = "Classes";
-			this.classesBindingSource.DataSource = typeof(JalvoVan.Std.Reports.GUI.Windows.ItemByStateDataSource);
+			this.classesBindingSource.DataSource = typeof(JalvoVan.Std.Reports.ItemByStateDataSource);
 			// 
 			// classesImageList
 			// 

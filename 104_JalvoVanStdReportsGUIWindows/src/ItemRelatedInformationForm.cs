@@ -360,7 +360,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
                     // classInfoBindingSource
                     // 
                     this.classInfoBindingSource.DataMember = "Classes";
-                    this.classInfoBindingSource.DataSource = typeof(JalvoVan.Std.Reports.GUI.Windows.ItemRelatedInformationDataSource);
+                    this.classInfoBindingSource.DataSource = typeof(JalvoVan.Std.Reports.ItemRelatedInformationDataSource);
                     // 
                     // btnDeselectAll
                     // 

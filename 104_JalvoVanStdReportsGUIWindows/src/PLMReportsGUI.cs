@@ -6,10 +6,11 @@ using System.Windows.Forms;
 using DevExpress.UserSkins;
 using DevExpress.Skins;
 using DevExpress.LookAndFeel;
-using Interop = JalvoVan.Std.Interop.JalvoVan;
 
 namespace JalvoVan.Std.Reports.GUI.Windows
 {
+    using Interop = JalvoVan.Std.Interop.JalvoVan;
+
     #region ItemByStateReport
     // *********** ItemByStateReportStarter *************
 

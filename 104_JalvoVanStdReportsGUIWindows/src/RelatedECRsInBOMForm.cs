@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using JalvoVan.Solutions.PLMDB;
-using JalvoVan.Solutions.Infrastructure.Context;
-using JalvoVan.Std.Reports.GUI.Windows.Utils;
 
 namespace JalvoVan.Std.Reports.GUI.Windows
 {

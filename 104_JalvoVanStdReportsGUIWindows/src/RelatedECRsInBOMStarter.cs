@@ -7,10 +7,8 @@ using DevExpress.XtraTreeList.Nodes;
 using JalvoVan.Solutions.PLMDB;
 using JalvoVan.Solutions.PLMDB.GUI.Windows;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
-using JalvoVan.Std.Interop.JalvoVan.SmConst;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 using JalvoVan.Std.Interop.JalvoVan.SmartServerHook;
-using JalvoVan.Std.Interop.JalvoVan.SmField;
 
 namespace JalvoVan.Std.Reports.GUI.Windows
 {

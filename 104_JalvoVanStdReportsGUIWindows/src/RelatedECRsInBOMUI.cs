@@ -3,16 +3,9 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using System.Runtime.InteropServices;
 
-using JalvoVan.Std.Interop.JalvoVan.SmRecord;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
-using JalvoVan.Std.Interop.JalvoVan.SmCommon;
-using JalvoVan.Std.Interop.JalvoVan.SmConst;
-using JalvoVan.Std.Interop.JalvoVan.SmField;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
-using JalvoVan.Std.Interop.JalvoVan.SmartClient.Actions;
 using JalvoVan.Std.Interop.JalvoVan.SmartServerHook;
-using JalvoVan.Std.Interop.JalvoVan.SmRecListItem;
-using JalvoVan.Std.Interop.JalvoVan.Interface;
 using JalvoVan.Solutions.PLMDB;
 using JalvoVan.Solutions.PLMDB.GUI.Windows;
 

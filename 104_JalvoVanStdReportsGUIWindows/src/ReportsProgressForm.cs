@@ -163,7 +163,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             // progressBindingSource
             // 
             this.progressBindingSource.AllowNew = false;
-            this.progressBindingSource.DataSource = typeof(JalvoVan.Std.Reports.GUI.Windows.ReportsProgress);
+            this.progressBindingSource.DataSource = typeof(JalvoVan.Std.Reports.ReportsProgress);
             // 
             // pnIcon
             // 

@@ -13,12 +13,8 @@ using JalvoVan.Solutions.PLMDB.GUI.Windows;
 
 
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
-using JalvoVan.Std.Interop.JalvoVan.SmCommon;
-using JalvoVan.Std.Interop.JalvoVan.SmConst;
-using JalvoVan.Std.Interop.JalvoVan.SmField;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 
-using JalvoVan.Std.Interop.JalvoVan.SmartClient.Actions;
 using JalvoVan.Std.Interop.JalvoVan.SmartServerHook;
 using DevExpress.Skins;
 

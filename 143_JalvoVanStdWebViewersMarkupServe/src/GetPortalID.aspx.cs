@@ -44,7 +44,9 @@ namespace JalvoVan.Std.Web.Viewers.Markup.Server
 
 		private string RetrievePortalID(string uuid, string type, string nickname)
 		{
-			HttpWebRequest httpWebReq = (HttpWebRequest) WebRequest.Create(MarkupConstants.ENOVIA_SERVER_URL + "enovJalvoVanUIDGen");
+			// The viewer server of this machine's setting (DsViewerServerLocation), else the default.
+			string serverUrl = JalvoVan.Std.SystemConfiguration.Service.Client.Configuration.Create()[MarkupConstants.ConfigurationSetUri, MarkupConstants.DSViewerServerUrlKey] as string;
+			HttpWebRequest httpWebReq = (HttpWebRequest) WebRequest.Create((serverUrl == null || serverUrl.Length == 0 ? MarkupConstants.ENOVIA_SERVER_URL : serverUrl) + "enovJalvoVanUIDGen");
 			httpWebReq.Headers.Add(MarkupConstants.UUID, uuid);
 			httpWebReq.Headers.Add(MarkupConstants.TYPE, type);
 			httpWebReq.Headers.Add(MarkupConstants.NICKNAME, nickname);

@@ -50,6 +50,22 @@ namespace com.quavanex.catjsystem
 			return _language;
 		}
 
+		/// <summary>The locale of the session's language (en, fr_FR...).</summary>
+		public virtual java.util.Locale getLocale()
+		{
+			int sep = _language.IndexOfAny(new char[] { '_', '-' });
+			return sep < 0 ? new java.util.Locale(_language) : new java.util.Locale(_language.Substring(0, sep), _language.Substring(sep + 1));
+		}
+
+		/// <summary>The session's date format of style iStyle: environment value CATDateFormat.&lt;style&gt;, else the locale's short date.</summary>
+		public virtual CATDateFormat getDateFormat(int iStyle)
+		{
+			string pattern = getEnv() == null ? null : getEnv().getValue("CATDateFormat." + iStyle, null);
+			if (pattern == null)
+				pattern = System.Globalization.CultureInfo.GetCultureInfo(_language.Replace('_', '-')).DateTimeFormat.ShortDatePattern.Replace("'", "''");
+			return new CATDateFormat(pattern, getLocale());
+		}
+
 		public static CATSession getCurrentSession()
 		{
 			return _current;

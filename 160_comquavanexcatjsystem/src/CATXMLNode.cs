@@ -3,14 +3,20 @@ using System.Xml;
 
 namespace com.quavanex.catjsystem
 {
-	/// <summary>An XML element read from a file or reader: its tag, attributes, children and text.</summary>
+	/// <summary>
+	/// An XML element read from a file or a reader: its tag, attributes, children and text. The nodes
+	/// made by createNode are CATXmlDefaultNode, which can also be changed and handed to an XML application.
+	/// </summary>
 	public class CATXMLNode
 	{
-		private XmlElement _element;
+		protected string _tag;
+		protected java.util.Hashtable _attributes = new java.util.Hashtable();
+		protected java.util.Vector _children = new java.util.Vector();
+		protected string _text = "";
 
-		public CATXMLNode(XmlElement iElement)
+		public CATXMLNode(string iTag)
 		{
-			_element = iElement;
+			_tag = iTag;
 		}
 
 		/// <summary>The root element of the file, or null if it cannot be read or parsed.</summary>
@@ -20,7 +26,7 @@ namespace com.quavanex.catjsystem
 			{
 				XmlDocument doc = new XmlDocument();
 				doc.Load(iFile.getPath());
-				return new CATXMLNode(doc.DocumentElement);
+				return build(doc.DocumentElement);
 			}
 			catch (Exception)
 			{
@@ -39,7 +45,7 @@ namespace com.quavanex.catjsystem
 					sb.append(buf, 0, n);
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(sb.ToString());
-				return new CATXMLNode(doc.DocumentElement);
+				return build(doc.DocumentElement);
 			}
 			catch (Exception)
 			{
@@ -47,34 +53,59 @@ namespace com.quavanex.catjsystem
 			}
 		}
 
+		private static catjsyxmlapp.CATXmlDefaultNode build(XmlElement iElement)
+		{
+			catjsyxmlapp.CATXmlDefaultNode node = new catjsyxmlapp.CATXmlDefaultNode(iElement.Name);
+			foreach (XmlAttribute a in iElement.Attributes)
+				node._attributes.put(a.Name, a.Value);
+			foreach (XmlNode n in iElement.ChildNodes)
+				if (n is XmlElement)
+					node._children.addElement(build((XmlElement)n));
+				else if (n is XmlText || n is XmlCDataSection)
+					node._text += n.Value;
+			return node;
+		}
+
 		public virtual string getTag()
 		{
-			return _element.Name;
+			return _tag;
+		}
+
+		public virtual void setTag(string iTag)
+		{
+			_tag = iTag;
 		}
 
 		public virtual bool tagIs(string iTag)
 		{
-			return _element.Name == iTag;
+			return _tag == iTag;
 		}
 
 		public virtual string getAttr(string iName, string iDefault)
 		{
-			return _element.HasAttribute(iName) ? _element.GetAttribute(iName) : iDefault;
+			string v = (string)_attributes.get(iName);
+			return v != null ? v : iDefault;
+		}
+
+		public virtual java.util.Enumeration getAttributeNames()
+		{
+			return _attributes.keys();
+		}
+
+		public virtual void setAttr(string iName, string iValue)
+		{
+			_attributes.put(iName, iValue);
 		}
 
 		public virtual string getText()
 		{
-			return _element.InnerText;
+			return _text;
 		}
 
-		/// <summary>The child elements, as CATXMLNode.</summary>
+		/// <summary>The child elements.</summary>
 		public virtual java.util.Enumeration getChildren()
 		{
-			java.util.Vector v = new java.util.Vector();
-			foreach (XmlNode n in _element.ChildNodes)
-				if (n is XmlElement)
-					v.addElement(new CATXMLNode((XmlElement)n));
-			return v.elements();
+			return _children.elements();
 		}
 	}
 }

@@ -12,6 +12,8 @@ namespace com.quavanex.catjdialog
 			h = iH;
 		}
 
+		public CATSize(CATSize iSize) : this(iSize.w, iSize.h) { }
+
 		public override bool Equals(object o)
 		{
 			CATSize s = o as CATSize;

@@ -1,4 +1,4 @@
-// Replacement for the J# runtime (vjslib): java.io streams, readers, writers and File over System.IO.
+// Replacement for the J# runtime (vjslib): java.io exceptions and byte streams (input, output, print) over System.IO.
 using Sys = global::System;
 using SIO = global::System.IO;
 using J = java.lang.Bytes;
@@ -10,7 +10,6 @@ namespace java.io
     public class UnsupportedEncodingException : IOException { public UnsupportedEncodingException() { } public UnsupportedEncodingException(string m) : base(m) { } }
     public class ObjectStreamException : IOException { public ObjectStreamException() { } public ObjectStreamException(string m) : base(m) { } }
     public class InvalidObjectException : ObjectStreamException { public InvalidObjectException(string m) : base(m) { } }
-    public class InterruptedIOException : IOException { public InterruptedIOException() { } public InterruptedIOException(string m) : base(m) { } }
     public interface Serializable { }
 
     static class IO

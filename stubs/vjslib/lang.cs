@@ -101,6 +101,7 @@ namespace java.lang
     public class NullPointerException : RuntimeException { public NullPointerException() { } public NullPointerException(string m) : base(m) { } }
     public class ClassCastException : RuntimeException { public ClassCastException() { } public ClassCastException(string m) : base(m) { } }
     public class SecurityException : RuntimeException { public SecurityException() { } public SecurityException(string m) : base(m) { } }
+    public class UnsupportedOperationException : RuntimeException { public UnsupportedOperationException() { } }
     public class NegativeArraySizeException : RuntimeException { public NegativeArraySizeException() { } public NegativeArraySizeException(string m) : base(m) { } }
     public class IndexOutOfBoundsException : RuntimeException { public IndexOutOfBoundsException() { } public IndexOutOfBoundsException(string m) : base(m) { } }
     public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException { public ArrayIndexOutOfBoundsException() { } public ArrayIndexOutOfBoundsException(string m) : base(m) { } public ArrayIndexOutOfBoundsException(int i) : base("Array index out of range: " + i) { } }

@@ -8,8 +8,6 @@ namespace java.net
     public class MalformedURLException : java.io.IOException { public MalformedURLException() { } public MalformedURLException(string m) : base(m) { } }
     public class UnknownHostException : java.io.IOException { public UnknownHostException() { } public UnknownHostException(string m) : base(m) { } }
     public class SocketException : java.io.IOException { public SocketException() { } public SocketException(string m) : base(m) { } }
-    public class ConnectException : SocketException { public ConnectException(string m) : base(m) { } }
-    public class SocketTimeoutException : java.io.InterruptedIOException { public SocketTimeoutException(string m) : base(m) { } }
 
     public sealed class URL
     {
@@ -22,24 +20,11 @@ namespace java.net
         }
         public URL(string protocol, string host, int port, string file) : this(protocol + "://" + host + (port >= 0 ? ":" + port : "") + file) { }
         public URL(URL context, string spec) : this(new Sys.Uri(context.uri, spec).ToString()) { }
-        public string getProtocol() => uri.Scheme;
         public string getHost() => uri.Host;
         public int getPort() => uri.IsDefaultPort ? -1 : uri.Port;
-        public int getDefaultPort() => new Sys.Uri(uri.Scheme + "://x").Port;
         public string getFile() => uri.IsFile ? uri.AbsolutePath : uri.PathAndQuery;
         public string getPath() => uri.AbsolutePath;
         public string getQuery() => uri.Query.Length > 0 ? uri.Query.Substring(1) : null;
-        public string getRef() => uri.Fragment.Length > 0 ? uri.Fragment.Substring(1) : null;
-        public java.io.InputStream openStream()
-        {
-            try
-            {
-                if (uri.IsFile) return new java.io.FileInputStream(uri.LocalPath);
-                return new java.io.InputStream.Wrapped(SN.WebRequest.Create(uri).GetResponse().GetResponseStream());
-            }
-            catch (SN.WebException e) { throw new java.io.IOException(e.Message); }
-        }
-        public string toExternalForm() => spec;
         public override bool Equals(object o) => o is URL u && u.uri.Equals(uri);
         public override int GetHashCode() => uri.GetHashCode();
         public override string ToString() => spec;
@@ -55,14 +40,6 @@ namespace java.net
             try { var a = SN.Dns.GetHostAddresses(h); return new InetAddress(h, a.Length > 0 ? a[0] : SN.IPAddress.Loopback); }
             catch (SN.Sockets.SocketException) { return new InetAddress(h, SN.IPAddress.Loopback); }
         }
-        public static InetAddress getByName(string host)
-        {
-            if (host == null || host.Length == 0) return new InetAddress("localhost", SN.IPAddress.Loopback);
-            if (SN.IPAddress.TryParse(host, out var ip)) return new InetAddress(null, ip);
-            try { return new InetAddress(host, SN.Dns.GetHostAddresses(host)[0]); }
-            catch (Sys.Exception) { throw new UnknownHostException(host); }
-        }
-        internal SN.IPAddress net => address;
         public string getHostName() { if (host != null) return host; try { return SN.Dns.GetHostEntry(address).HostName; } catch (Sys.Exception) { return address.ToString(); } }
         public string getHostAddress() => address.ToString();
         public override bool Equals(object o) => o is InetAddress i && i.address.Equals(address);
@@ -79,17 +56,11 @@ namespace java.net
             client = new SN.Sockets.TcpClient();
             try { client.Connect(host, port); }
             catch (SN.Sockets.SocketException e) when (e.SocketErrorCode == SN.Sockets.SocketError.HostNotFound) { throw new UnknownHostException(host); }
-            catch (SN.Sockets.SocketException e) { throw new ConnectException(e.Message); }
+            catch (SN.Sockets.SocketException e) { throw new SocketException(e.Message); }
         }
-        public Socket(InetAddress address, int port) : this(address.getHostAddress(), port) { }
         public virtual java.io.InputStream getInputStream() => input ?? (input = new SocketIn(this));
         public virtual java.io.OutputStream getOutputStream() => output ?? (output = new java.io.OutputStream.Wrapped(client.GetStream()));
-        public virtual void setSoTimeout(int ms) { client.ReceiveTimeout = ms; }
-        public virtual int getSoTimeout() => client.ReceiveTimeout;
-        public virtual void setTcpNoDelay(bool on) { client.NoDelay = on; }
         public virtual int getPort() => ((SN.IPEndPoint)client.Client.RemoteEndPoint).Port;
-        public virtual int getLocalPort() => ((SN.IPEndPoint)client.Client.LocalEndPoint).Port;
-        public virtual InetAddress getInetAddress() => InetAddress.getByName(((SN.IPEndPoint)client.Client.RemoteEndPoint).Address.ToString());
         public virtual void close() => client.Close();
 
         sealed class SocketIn : java.io.InputStream
@@ -101,7 +72,6 @@ namespace java.net
                 if (len == 0) return 0;
                 var t = new byte[len]; int n;
                 try { n = s.client.GetStream().Read(t, 0, len); }
-                catch (Sys.IO.IOException e) when (e.InnerException is SN.Sockets.SocketException se && se.SocketErrorCode == SN.Sockets.SocketError.TimedOut) { throw new SocketTimeoutException("Read timed out"); }
                 catch (Sys.IO.IOException e) { throw new SocketException(e.Message); }
                 catch (Sys.ObjectDisposedException) { throw new SocketException("Socket closed"); }
                 if (n <= 0) return -1; Sys.Buffer.BlockCopy(t, 0, b, off, n); return n;
@@ -113,7 +83,7 @@ namespace java.net
 
     public class ServerSocket
     {
-        readonly SN.Sockets.TcpListener listener; int timeout;
+        readonly SN.Sockets.TcpListener listener;
         public ServerSocket(int port) : this(port, 50) { }
         public ServerSocket(int port, int backlog)
         {
@@ -122,25 +92,18 @@ namespace java.net
         }
         public virtual Socket accept()
         {
-            try
-            {
-                if (timeout > 0) { var t = listener.AcceptTcpClientAsync(); if (!t.Wait(timeout)) throw new SocketTimeoutException("Accept timed out"); return new Socket(t.Result); }
-                return new Socket(listener.AcceptTcpClient());
-            }
+            try { return new Socket(listener.AcceptTcpClient()); }
             catch (SN.Sockets.SocketException e) { throw new SocketException(e.Message); }
             catch (Sys.ObjectDisposedException) { throw new SocketException("Socket closed"); }
             catch (Sys.InvalidOperationException) { throw new SocketException("Socket is not bound yet"); }
         }
-        public virtual void setSoTimeout(int ms) { timeout = ms; }
-        public virtual int getLocalPort() => ((SN.IPEndPoint)listener.LocalEndpoint).Port;
         public virtual void close() => listener.Stop();
     }
 }
 
 namespace java.security
 {
-    public class GeneralSecurityException : java.lang.Exception { public GeneralSecurityException() { } public GeneralSecurityException(string m) : base(m) { } }
-    public class NoSuchAlgorithmException : GeneralSecurityException { public NoSuchAlgorithmException() { } public NoSuchAlgorithmException(string m) : base(m) { } }
+    public class NoSuchAlgorithmException : java.lang.Exception { public NoSuchAlgorithmException() { } public NoSuchAlgorithmException(string m) : base(m) { } }
 
     public class MessageDigest
     {
@@ -163,7 +126,6 @@ namespace java.security
         public virtual sbyte[] digest() { var r = h.ComputeHash(data.ToArray()); data.SetLength(0); return java.lang.Bytes.toJava(r); }
         public virtual sbyte[] digest(sbyte[] b) { update(b); return digest(); }
         public virtual void reset() => data.SetLength(0);
-        public string getAlgorithm() => name;
     }
 
     public class SecureRandom : java.util.Random

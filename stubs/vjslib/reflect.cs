@@ -49,22 +49,16 @@ namespace java.lang
         }
         public bool isInstance(object o) => o != null && type.IsInstanceOfType(o);
         public bool isAssignableFrom(Class c) => type.IsAssignableFrom(c.type);
-        public bool isInterface() => type.IsInterface;
         public bool isArray() => type.IsArray;
         public bool isPrimitive() => type.IsPrimitive || type == typeof(void);
         public Class getComponentType() => FromType(type.GetElementType());
-        public Class getSuperclass() => type.IsInterface ? null : FromType(type.BaseType);
         public Class[] getInterfaces() => of(type.GetInterfaces());
         public int getModifiers() => reflect.Modifier.of(type);
-        public Class getDeclaringClass() => FromType(type.DeclaringType);
         const BindingFlags pub = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
         const BindingFlags decl = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
         public reflect.Method[] getMethods() => type.GetMethods(pub).Select(m => new reflect.Method(m)).ToArray();
-        public reflect.Method[] getDeclaredMethods() => type.GetMethods(decl).Select(m => new reflect.Method(m)).ToArray();
         public reflect.Method getMethod(string name, Class[] parameterTypes) =>
             find(type.GetMethods(pub), name, parameterTypes) ?? throw new NoSuchMethodException(getName() + "." + name);
-        public reflect.Method getDeclaredMethod(string name, Class[] parameterTypes) =>
-            find(type.GetMethods(decl), name, parameterTypes) ?? throw new NoSuchMethodException(getName() + "." + name);
         static reflect.Method find(MethodInfo[] ms, string name, Class[] parameterTypes)
         {
             var want = types(parameterTypes);
@@ -73,18 +67,9 @@ namespace java.lang
         }
         public reflect.Field getField(string name) =>
             type.GetField(name, pub) is FieldInfo f ? new reflect.Field(f) : throw new NoSuchFieldException(name);
-        public reflect.Field getDeclaredField(string name) =>
-            type.GetField(name, decl) is FieldInfo f ? new reflect.Field(f) : throw new NoSuchFieldException(name);
         public reflect.Field[] getFields() => type.GetFields(pub).Select(f => new reflect.Field(f)).ToArray();
-        public reflect.Field[] getDeclaredFields() => type.GetFields(decl).Select(f => new reflect.Field(f)).ToArray();
         public reflect.Constructor getConstructor(Class[] parameterTypes) =>
             type.GetConstructor(BindingFlags.Public | BindingFlags.Instance, null, types(parameterTypes), null) is ConstructorInfo c ? new reflect.Constructor(c) : throw new NoSuchMethodException(getName() + ".<init>");
-        public reflect.Constructor[] getConstructors() => type.GetConstructors().Select(c => new reflect.Constructor(c)).ToArray();
-        public java.io.InputStream getResourceAsStream(string name)
-        {
-            var s = type.Assembly.GetManifestResourceStream(name.TrimStart('/').Replace('/', '.'));
-            return s == null ? null : new java.io.InputStream.Wrapped(s);
-        }
         public override string ToString() => (type.IsInterface ? "interface " : type.IsPrimitive ? "" : "class ") + getName();
     }
 }
@@ -97,16 +82,12 @@ namespace java.lang.reflect
         public InvocationTargetException(Sys.Exception target) : base((string)null, target) { this.target = target; }
         public InvocationTargetException(Sys.Exception target, string m) : base(m, target) { this.target = target; }
         public Sys.Exception getTargetException() => target;
-        public override Throwable getCause() => target as Throwable;
     }
 
     public static class Modifier
     {
         public const int PUBLIC = 1, PRIVATE = 2, PROTECTED = 4, STATIC = 8, FINAL = 0x10, SYNCHRONIZED = 0x20, INTERFACE = 0x200, ABSTRACT = 0x400;
-        public static bool isPublic(int m) => (m & PUBLIC) != 0;
         public static bool isStatic(int m) => (m & STATIC) != 0;
-        public static bool isAbstract(int m) => (m & ABSTRACT) != 0;
-        public static bool isFinal(int m) => (m & FINAL) != 0;
         internal static int of(MethodBase m) => (m.IsPublic ? PUBLIC : m.IsPrivate ? PRIVATE : m.IsFamily ? PROTECTED : 0) | (m.IsStatic ? STATIC : 0) | (m.IsAbstract ? ABSTRACT : 0) | (m.IsFinal ? FINAL : 0);
         internal static int of(FieldInfo f) => (f.IsPublic ? PUBLIC : f.IsPrivate ? PRIVATE : f.IsFamily ? PROTECTED : 0) | (f.IsStatic ? STATIC : 0) | (f.IsInitOnly || f.IsLiteral ? FINAL : 0);
         internal static int of(Sys.Type t) => (t.IsPublic || t.IsNestedPublic ? PUBLIC : 0) | (t.IsInterface ? INTERFACE | ABSTRACT : t.IsAbstract ? ABSTRACT : 0) | (t.IsSealed ? FINAL : 0);
@@ -122,10 +103,8 @@ namespace java.lang.reflect
             return null;
         }
         public string getName() => m.Name;
-        public Class getDeclaringClass() => Class.FromType(m.DeclaringType);
         public Class getReturnType() => Class.FromType(m.ReturnType);
         public Class[] getParameterTypes() => Class.of(m.GetParameters().Select(p => p.ParameterType).ToArray());
-        public Class[] getExceptionTypes() => new Class[0];
         public int getModifiers() => Modifier.of(m);
         /// <summary>Method.invoke: a throw inside the method comes out as InvocationTargetException.</summary>
         public object invoke(object obj, object[] args)
@@ -154,7 +133,6 @@ namespace java.lang.reflect
         }
         public string getName() => f.Name;
         public Class getType() => Class.FromType(f.FieldType);
-        public Class getDeclaringClass() => Class.FromType(f.DeclaringType);
         public int getModifiers() => Modifier.of(f);
         public object get(object obj) { if (!f.IsStatic && obj == null) throw new NullPointerException(); return f.GetValue(obj); }
         public void set(object obj, object value)
@@ -169,7 +147,6 @@ namespace java.lang.reflect
         readonly ConstructorInfo c;
         internal Constructor(ConstructorInfo c) { this.c = c; }
         public Class[] getParameterTypes() => Class.of(c.GetParameters().Select(p => p.ParameterType).ToArray());
-        public Class getDeclaringClass() => Class.FromType(c.DeclaringType);
         public object newInstance(object[] args)
         {
             if (c.DeclaringType.IsAbstract) throw new InstantiationException(c.DeclaringType.FullName);

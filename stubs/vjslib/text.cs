@@ -7,9 +7,7 @@ namespace java.text
 {
     public class ParseException : java.lang.Exception
     {
-        readonly int offset;
-        public ParseException(string m, int errorOffset) : base(m) { offset = errorOffset; }
-        public virtual int getErrorOffset() => offset;
+        public ParseException(string m, int errorOffset) : base(m) { }
     }
 
     public abstract class Format
@@ -19,7 +17,6 @@ namespace java.text
 
     public abstract class DateFormat : Format
     {
-        public const int FULL = 0, LONG = 1, MEDIUM = 2, SHORT = 3, DEFAULT = 2;
         protected java.util.TimeZone zone = java.util.TimeZone.getDefault();
         protected bool lenient = true;
         public abstract string format(java.util.Date d);
@@ -27,10 +24,6 @@ namespace java.text
         public override string format(object o) => o is java.util.Date d ? format(d) : o is java.lang.Number n ? format(new java.util.Date(n.longValue())) : throw new java.lang.IllegalArgumentException("Cannot format given Object as a Date");
         public virtual void setTimeZone(java.util.TimeZone z) { zone = z; }
         public virtual java.util.TimeZone getTimeZone() => zone;
-        public virtual void setLenient(bool l) { lenient = l; }
-        public static DateFormat getDateInstance() => new SimpleDateFormat("MMM d, yyyy");
-        public static DateFormat getDateInstance(int style) => new SimpleDateFormat(style == SHORT ? "M/d/yy" : style == MEDIUM ? "MMM d, yyyy" : "MMMM d, yyyy");
-        public static DateFormat getDateTimeInstance() => new SimpleDateFormat("MMM d, yyyy h:mm:ss a");
         public static DateFormat getInstance() => new SimpleDateFormat("M/d/yy h:mm a");
     }
 
@@ -165,8 +158,6 @@ namespace java.text
         public override string format(object o) => o is java.lang.Number n ? format(n.doubleValue()) : o is Sys.IConvertible c && !(o is string) ? format(c.ToDouble(CultureInfo.InvariantCulture)) : throw new java.lang.IllegalArgumentException("Cannot format given Object as a Number");
         public abstract java.lang.Number parse(string s);
         public static NumberFormat getInstance() => new DecimalFormat("#,##0.###");
-        public static NumberFormat getNumberInstance() => getInstance();
-        public static NumberFormat getIntegerInstance() => new DecimalFormat("#,##0");
     }
 
     /// <summary>DecimalFormat over .NET custom numeric formats (same # 0 , . % E syntax), rounding half-even as Java.</summary>
@@ -251,7 +242,6 @@ namespace java.text
         public static Collator getInstance() => new Collator(java.util.Locale.getDefault().culture());
         public static Collator getInstance(java.util.Locale l) => new Collator(l.culture());
         public virtual void setStrength(int s) { if (s < PRIMARY || s > IDENTICAL) throw new java.lang.IllegalArgumentException("Incorrect comparison level."); strength = s; }
-        public virtual int getStrength() => strength;
         CompareOptions options => strength == PRIMARY ? CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace : strength == SECONDARY ? CompareOptions.IgnoreCase : CompareOptions.None;
         public virtual int compare(string a, string b)
         {
@@ -259,6 +249,5 @@ namespace java.text
             return r == 0 && strength == IDENTICAL ? Sys.Math.Sign(string.CompareOrdinal(a, b)) : r;
         }
         public virtual int compare(object a, object b) => compare((string)a, (string)b);
-        public virtual bool equals(string a, string b) => compare(a, b) == 0;
     }
 }

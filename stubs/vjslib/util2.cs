@@ -14,9 +14,6 @@ namespace java.util
         public virtual string getProperty(string key) { object v = base.get(key); return v as string ?? defaults?.getProperty(key); }
         public virtual string getProperty(string key, string def) => getProperty(key) ?? def;
         public virtual object setProperty(string key, string value) => put(key, value);
-        {
-            return all.keys();
-        }
         public virtual void load(java.io.InputStream input) => parse(new Sys.IO.StreamReader(input.toStream(), Sys.Text.Encoding.GetEncoding(28591)).ReadToEnd());
         public virtual void load(java.io.Reader reader) { var sb = new Sys.Text.StringBuilder(); int c; while ((c = reader.read()) >= 0) sb.Append((char)c); parse(sb.ToString()); }
         void parse(string text)
@@ -294,8 +291,8 @@ namespace java.util
 
     public class MissingResourceException : java.lang.RuntimeException
     {
-        readonly string className, key;
-        public MissingResourceException(string m, string className, string key) : base(m) { this.className = className; this.key = key; }
+        readonly string key;
+        public MissingResourceException(string m, string className, string key) : base(m) { this.key = key; }
     }
 
     public abstract class ResourceBundle

@@ -36,7 +36,6 @@ namespace com.ms.vjsharp.lang
         public static void wait(object o) { Monitor.Wait(o); }
         public static void wait(object o, long millis) { if (millis == 0) Monitor.Wait(o); else Monitor.Wait(o, TimeSpan.FromMilliseconds(millis)); }
         public static void notify(object o) { Monitor.Pulse(o); }
-        public static void notifyAll(object o) { Monitor.PulseAll(o); }
     }
 
     public static class StringImpl
@@ -89,7 +88,6 @@ namespace com.ms.vjsharp.lang
         public static sbyte[] getBytes(string s) => java.lang.Bytes.toJava(System.Text.Encoding.Default.GetBytes(nn(s)));
         public static sbyte[] getBytes(string s, string charsetName) => java.lang.Bytes.toJava(java.lang.Bytes.encoding(charsetName).GetBytes(nn(s)));
         public static void getChars(string s, int srcBegin, int srcEnd, char[] dst, int dstBegin) => nn(s).CopyTo(srcBegin, dst, dstBegin, srcEnd - srcBegin);
-        public static char[] toCharArray(string s) => nn(s).ToCharArray();
         public static string createString(sbyte[] bytes) => System.Text.Encoding.Default.GetString(java.lang.Bytes.toNet(bytes));
         public static string createString(sbyte[] bytes, string charsetName) => java.lang.Bytes.encoding(charsetName).GetString(java.lang.Bytes.toNet(bytes));
         public static string createString(sbyte[] bytes, int offset, int length) => System.Text.Encoding.Default.GetString(java.lang.Bytes.toNet(bytes), offset, length);

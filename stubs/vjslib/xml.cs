@@ -33,12 +33,8 @@ namespace javax.xml.@namespace
         public override string ToString() => ns.Length == 0 ? local : "{" + ns + "}" + local;
     }
 
-    public interface NamespaceContext
-    {
-        string getNamespaceURI(string prefix);
-        string getPrefix(string namespaceURI);
-        java.util.Iterator getPrefixes(string namespaceURI);
-    }
+    /// <summary>Named by the callers' imports only.</summary>
+    public interface NamespaceContext { }
 }
 
 namespace org.xml.sax
@@ -53,16 +49,14 @@ namespace org.xml.sax
     }
     public class SAXParseException : SAXException
     {
-        readonly int line, column;
-        public SAXParseException(string m, int line, int column) : base(m) { this.line = line; this.column = column; }
-        public virtual int getLineNumber() => line; public virtual int getColumnNumber() => column;
+        public SAXParseException(string m, int line, int column) : base(m + " (line " + line + ", column " + column + ")") { }
     }
 }
 
 namespace org.w3c.dom
 {
     public interface NodeList { Node item(int i); int getLength(); }
-    public interface NamedNodeMap { Node item(int i); int getLength(); Node getNamedItem(string name); Node setNamedItem(Node n); Node removeNamedItem(string name); }
+    public interface NamedNodeMap { Node item(int i); int getLength(); Node getNamedItem(string name); }
 
     public class DOMException : java.lang.RuntimeException
     {
@@ -106,18 +100,10 @@ namespace org.w3c.dom
         public Node getParentNode() => wrap(n is SX.XmlAttribute ? null : n.ParentNode);
         public NodeList getChildNodes() => new XmlDom.List(n.ChildNodes);
         public Node getFirstChild() => wrap(n.FirstChild);
-        public Node getLastChild() => wrap(n.LastChild);
-        public Node getPreviousSibling() => wrap(n.PreviousSibling);
         public Node getNextSibling() => wrap(n.NextSibling);
         public NamedNodeMap getAttributes() => n.Attributes == null ? null : new XmlDom.Map(n.Attributes);
-        public Document getOwnerDocument() => (Document)wrap(n.OwnerDocument);
         public bool hasChildNodes() => n.HasChildNodes;
-        public bool hasAttributes() => n.Attributes != null && n.Attributes.Count > 0;
         public Node appendChild(Node c) => run(() => wrap(n.AppendChild(of(c))));
-        public Node removeChild(Node c) => run(() => n.RemoveChild(of(c)) != null ? c : throw new DOMException(DOMException.NOT_FOUND_ERR, "not a child"));
-        public Node insertBefore(Node c, Node r) => run(() => wrap(n.InsertBefore(of(c), r?.n)));
-        public Node replaceChild(Node c, Node old) => run(() => wrap(n.ReplaceChild(of(c), of(old))));
-        public Node cloneNode(bool deep) => wrap(n.CloneNode(deep));
         public override string ToString() => "[" + getNodeName() + ": " + getNodeValue() + "]";
     }
     public class CharacterData : Node
@@ -143,8 +129,6 @@ namespace org.w3c.dom
     {
         internal Attr(SX.XmlAttribute n) : base(n) { }
         public string getName() => n.Name; public string getValue() => n.Value; public void setValue(string v) => n.Value = v;
-        public bool getSpecified() => ((SX.XmlAttribute)n).Specified;
-        public Element getOwnerElement() => (Element)wrap(((SX.XmlAttribute)n).OwnerElement);
     }
     public sealed class Element : Node
     {
@@ -157,9 +141,7 @@ namespace org.w3c.dom
         {
             try { e.SetAttribute(name, value); } catch (SX.XmlException ex) { throw new DOMException(DOMException.INVALID_CHARACTER_ERR, ex.Message); }
         }
-        public void removeAttribute(string name) => e.RemoveAttribute(name);
         public bool hasAttribute(string name) => e.HasAttribute(name);
-        public Attr getAttributeNode(string name) => (Attr)wrap(e.GetAttributeNode(name));
         public NodeList getElementsByTagName(string name) => new XmlDom.List(e.GetElementsByTagName(name));
     }
     public sealed class Document : Node
@@ -168,16 +150,10 @@ namespace org.w3c.dom
         internal Document(SX.XmlDocument n) : base(n) { }
         static T check<T>(Sys.Func<T> f) { try { return f(); } catch (SX.XmlException e) { throw new DOMException(DOMException.INVALID_CHARACTER_ERR, e.Message); } }
         public Element getDocumentElement() => (Element)wrap(d.DocumentElement);
-        public DocumentType getDoctype() => (DocumentType)wrap(d.DocumentType);
         public Element createElement(string tag) => check(() => (Element)wrap(d.CreateElement(tag)));
-        public Element createElementNS(string ns, string qname) => check(() => (Element)wrap(d.CreateElement(qname, ns)));
         public Text createTextNode(string data) => (Text)wrap(d.CreateTextNode(data));
-        public Comment createComment(string data) => (Comment)wrap(d.CreateComment(data));
-        public CDATASection createCDATASection(string data) => (CDATASection)wrap(d.CreateCDataSection(data));
-        public Attr createAttribute(string name) => check(() => (Attr)wrap(d.CreateAttribute(name)));
         public NodeList getElementsByTagName(string name) => new XmlDom.List(d.GetElementsByTagName(name));
         public Element getElementById(string id) => (Element)wrap(d.GetElementById(id));
-        public Node importNode(Node x, bool deep) => wrap(d.ImportNode(x.n, deep));
     }
 
     /// <summary>Entry to the DOM: new and parsed documents, and the org.w3c.dom view of any System.Xml node.</summary>
@@ -229,8 +205,6 @@ namespace org.w3c.dom
             public Node item(int i) => i < 0 || i >= a.Count ? null : wrap(a[i]);
             public int getLength() => a.Count;
             public Node getNamedItem(string name) => wrap(a.GetNamedItem(name));
-            public Node setNamedItem(Node x) => wrap(a.SetNamedItem(x?.n));
-            public Node removeNamedItem(string name) => wrap(a.RemoveNamedItem(name)) ?? throw new DOMException(DOMException.NOT_FOUND_ERR, name);
         }
     }
 }

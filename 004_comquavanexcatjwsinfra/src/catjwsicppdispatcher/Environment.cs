@@ -6,7 +6,7 @@ using java.util;
 
 namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 {
-	public abstract class Environment
+	public abstract partial class Environment
 	{
 		private Environment()
 		{

@@ -10,7 +10,7 @@ using java.net;
 namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 {
 	[JavaInterfaces("3;com/quavanex/catjwsinfra/catjwsicppdispatcher/IRemoteConnection;com/quavanex/catjsystem/CATIAlarmListener;com/quavanex/catjsystem/CATISessionListener;")]
-	public class RemoteConnection : IRemoteConnection, CATIAlarmListener, CATISessionListener
+	public partial class RemoteConnection : IRemoteConnection, CATIAlarmListener, CATISessionListener
 	{
 		/// <summary>
 		/// Zeroing the end time marks the connection busy until endService runs, which is what

@@ -9,7 +9,7 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 	/// Pool of remote connections keyed by SSO key, at most one entry per key; callers with no
 	/// entry wait on a queue until a background thread opens one or a timeout fires.
 	/// </summary>
-	public class RemoteConnectionPool
+	public partial class RemoteConnectionPool
 	{
 		/// <summary>
 		/// Returns false when the socket manager fails to init; the pool then has no port and the

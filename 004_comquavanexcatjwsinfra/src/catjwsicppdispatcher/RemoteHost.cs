@@ -13,7 +13,7 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 	/// </summary>
 	public class RemoteHost
 	{
-		private static CATIMonitor _monitor;
+		private static CATIMonitor _monitor = CATMonitorFactory.getInstance().getMonitor("JWS");
 
         public RemoteHost(String hostName, int hostPort, int maxInstances, String applicationName,
             String applicationInstance, String shell, String argument, String user, String password, int timeOut,int maxAttempts)

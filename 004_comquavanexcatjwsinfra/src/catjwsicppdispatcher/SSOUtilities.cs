@@ -4,7 +4,7 @@ using com.quavanex.catjsystem.catjsymonitor;
 
 namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 {
-    public class SSOUtilities
+    public partial class SSOUtilities
     {
         private static CATIMonitor _monitor = CATMonitorFactory.getInstance().getMonitor( "JWS" );
 

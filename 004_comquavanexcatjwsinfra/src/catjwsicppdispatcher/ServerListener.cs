@@ -7,7 +7,7 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 {
 	public partial class ServerListener : java.lang.Runnable
 	{
-	    private static CATTrace trace = null;
+	    private static CATTrace trace = CATTrace.getTrace("CppDispatcher");
 
 		/// <summary>
 		/// Static method that creates the Server Listener.

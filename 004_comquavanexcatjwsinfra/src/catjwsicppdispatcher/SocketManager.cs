@@ -6,7 +6,7 @@ using com.quavanex.catjsystem.catjsymonitor;
 
 namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 {
-    public class SocketManager : java.lang.Thread
+    public partial class SocketManager : java.lang.Thread
     {
         private static CATIMonitor mon = CATMonitorFactory.getInstance().getMonitor( "JWS" );
 

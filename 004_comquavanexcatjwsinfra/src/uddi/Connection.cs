@@ -67,7 +67,7 @@ public sealed partial class Connection {
 		    // The stored password is Base64 text and is decoded before use; the user name is
 		    // stored in plain text.
 		    if(publisherPwd != null)
-		    	publisherPwd = new System.String(CATBase64Utils.decode(publisherPwd));
+		    	publisherPwd = System.Text.Encoding.UTF8.GetString((byte[])(System.Array)CATBase64Utils.decode(publisherPwd));
 		    setPublisherUsr(publisherUsr);
 		    setPublisherPwd(publisherPwd);
 		}
@@ -103,7 +103,7 @@ public sealed partial class Connection {
 		// The password passed to this constructor must be Base64 encoded as well, just as in the
 		// settings.
 		if(publisherPwd != null)
-	    	publisherPwd = new System.String(CATBase64Utils.decode(publisherPwd));
+	    	publisherPwd = System.Text.Encoding.UTF8.GetString((byte[])(System.Array)CATBase64Utils.decode(publisherPwd));
 		setPublisherUsr(publisherUsr);
 		setPublisherPwd(publisherPwd);
 	}

@@ -77,17 +77,17 @@ namespace JalvoVan.Std.Gateway.Helper
                             RequestStatusEnum enmStatus = objGatewayRequest.Status;
                             switch (enmStatus)
                             {
-                                case RequestStatusEnum.sreNew:
-                                case RequestStatusEnum.sreRetry:
-                                    objGatewayRequest.Status = RequestStatusEnum.sreInProgress;
+                                case RequestStatusEnum.rsNew:
+                                case RequestStatusEnum.rsCanReproduce:
+                                    objGatewayRequest.Status = RequestStatusEnum.rsInWork;
                                     objGatewayRequest.Save();
                                     break;
-                                case RequestStatusEnum.sreInProgress:
+                                case RequestStatusEnum.rsInWork:
                                     break;
-                                case RequestStatusEnum.sreDone:
+                                case RequestStatusEnum.rsSuccess:
                                     objGatewayRequest.Delete();
                                     continue;
-                                case RequestStatusEnum.sreFailed:
+                                case RequestStatusEnum.rsFail:
                                     continue;
                                 default:
                                     continue;
@@ -123,7 +123,7 @@ namespace JalvoVan.Std.Gateway.Helper
                             catch (SystemException e)
                             {
                                 m_eventLog.LogError(e);
-                                objGatewayRequest.Status = RequestStatusEnum.sreFailed;
+                                objGatewayRequest.Status = RequestStatusEnum.rsFail;
                                 objGatewayRequest.Save();
                                 continue;
                             }

@@ -402,18 +402,18 @@ namespace JalvoVan.Std.Gateway.Helper
 						//Request is for me - HANDLE
 						switch(request.Status) //Ok, We have Handling() status now as well
 						{
-							case RequestStatusEnum.AwaitingProcessing:
-							case RequestStatusEnum.Pending:
+							case RequestStatusEnum.rsNew:
+							case RequestStatusEnum.rsCanReproduce:
 							{
 								// The claim is saved before exporting, so the stored status shows
 								// the request as taken.
-								request.Status = RequestStatusEnum.Handling;
+								request.Status = RequestStatusEnum.rsInWork;
 								request.Save();
 							}
 								break;
-							case RequestStatusEnum.Handling:
+							case RequestStatusEnum.rsInWork:
 								break;
-							case RequestStatusEnum.Completed:
+							case RequestStatusEnum.rsSuccess:
 							{
 								// Completed requests are purged, not exported.
 								request.Delete();
@@ -469,7 +469,7 @@ namespace JalvoVan.Std.Gateway.Helper
 						catch(BaseGatewayException gatewayException)
 						{
 							m_eventLog.LogWarning(gatewayException.Message, gatewayException.StackTrace);
-							request.Status = RequestStatusEnum.Failed;
+							request.Status = RequestStatusEnum.rsFail;
 							request.Save();
 						}
 					}//End handling each request

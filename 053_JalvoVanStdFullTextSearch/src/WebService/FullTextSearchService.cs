@@ -14,8 +14,10 @@ namespace JalvoVan.Std.FullTextSearch.WebService {
     public class FullTextSearchService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public FullTextSearchService() {
-            // Default endpoint; Search in the client overwrites it before every call.
-            this.Url = "http://localhost/SmartFTS-1.0/FullTextSearchService.asmx";
+            // The endpoint of this machine's setting (serviceUrl of jalvovan.std.fullTextSearch.config),
+            // else the default; Search in the client sets its host before every call.
+            string url = JalvoVan.Std.SystemConfiguration.Service.Client.Configuration.Create()["jalvovan.std.fullTextSearch.config", "serviceUrl"] as string;
+            this.Url = (url == null || url.Length == 0) ? "http://localhost/SmartFTS-1.0/FullTextSearchService.asmx" : url;
         }
         
         /// <summary>

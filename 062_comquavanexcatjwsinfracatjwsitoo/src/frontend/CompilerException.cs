@@ -8,24 +8,24 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 	/// Base for compiler errors, with an optional cause kept in its own field. ToString and the
 	/// stack-trace printers add the cause's output when one is set.
 	/// </summary>
-	public abstract class CompilerException : java.lang.Exception
+	public abstract class CompilerException : global::java.lang.Exception
 	{
 		[JavaFlags(0)]
-		public java.lang.Throwable _cause;
+		public global::java.lang.Throwable _cause;
 
 
 		/// <summary>
 		/// The default message is the empty string, and the cause is null.
 		/// </summary>
-		public CompilerException() : this("", (java.lang.Throwable)null)
+		public CompilerException() : this("", (global::java.lang.Throwable)null)
 		{
 		}
 
-		public CompilerException(string message) : this(message, (java.lang.Throwable)null)
+		public CompilerException(string message) : this(message, (global::java.lang.Throwable)null)
 		{
 		}
 
-		public CompilerException(string message, java.lang.Throwable cause) : base(message)
+		public CompilerException(string message, global::java.lang.Throwable cause) : base(message)
 		{
 			this._cause = cause;
 		}
@@ -34,7 +34,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		{
 			if (this._cause != null) {
 				// Puts the cause's text after a "cause:" line.
-				return new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(base.ToString()).append("\ncause:\n").ToString()).append((object)this._cause).ToString();
+				return new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(base.ToString()).append("\ncause:\n").ToString()).append((object)this._cause).ToString();
 			}
 			return base.ToString();
 		}
@@ -48,7 +48,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 			base.printStackTrace();
 		}
 
-		public override void printStackTrace(java.io.PrintStream s)
+		public override void printStackTrace(global::java.io.PrintStream s)
 		{
 			if (this._cause != null) {
 				this._cause.printStackTrace(s);
@@ -56,7 +56,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 			base.printStackTrace(s);
 		}
 
-		public override void printStackTrace(java.io.PrintWriter w)
+		public override void printStackTrace(global::java.io.PrintWriter w)
 		{
 			if (this._cause != null) {
 				this._cause.printStackTrace(w);

@@ -22,7 +22,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		/// Takes the collected options map, so it is meant to be called before parse.
 		/// </summary>
 		[JavaThrownExceptions("1;com/quavanex/catjwsinfra/catjwsitools/frontend/FrontendException;")]
-		public abstract void setOptions(java.util.Map options);
+		public abstract void setOptions(global::java.util.Map options);
 
 		public FrontendBase(FrontendSpec spec)
 		{

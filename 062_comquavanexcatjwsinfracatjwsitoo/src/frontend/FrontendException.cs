@@ -12,7 +12,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		{
 		}
 
-		public FrontendException(string message, java.lang.Throwable cause) : base(message, cause)
+		public FrontendException(string message, global::java.lang.Throwable cause) : base(message, cause)
 		{
 		}
 	}

@@ -10,7 +10,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 	public class FrontendSpec
 	{
 		[JavaFlags(4)]
-		public java.util.Map _options;
+		public global::java.util.Map _options;
 
 		[JavaFlags(4)]
 		public string _className;
@@ -22,7 +22,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		/// Null means any option name is accepted. Non-null means only its keys are allowed.
 		/// </summary>
 		[JavaFlags(4)]
-		public java.util.Map _validOptions;
+		public global::java.util.Map _validOptions;
 
 		[JavaFlags(4)]
 		public string _name;
@@ -31,7 +31,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		public FrontendSpec(string className)
 		{
 			this._className = className;
-			this._options = new java.util.HashMap();
+			this._options = new global::java.util.HashMap();
 		}
 
 		public virtual string getClassName()
@@ -47,17 +47,17 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		public virtual void addOption(string optionName, object optionValue)
 		{
 			if (this._validOptions != null && !this._validOptions.containsKey(optionName)) {
-				throw new FrontendException(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("Invalid option \"").append(optionName).ToString()).append("\" for frontend ").ToString()).append(this._name).ToString());
+				throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("Invalid option \"").append(optionName).ToString()).append("\" for frontend ").ToString()).append(this._name).ToString());
 			}
 			if (this._options.containsKey(optionName)) {
 				object oldValue = this._options.get(optionName);
 				// A first value that is itself a List is treated as an existing collection, and
 				// later values are added into it.
-				bool listValue = oldValue is java.util.List;
+				bool listValue = oldValue is global::java.util.List;
 				if (listValue) {
-					((java.util.List)oldValue).add(optionValue);
+					((global::java.util.List)oldValue).add(optionValue);
 				} else {
-					java.util.List newList = new java.util.ArrayList();
+					global::java.util.List newList = new global::java.util.ArrayList();
 					newList.add(oldValue);
 					newList.add(optionValue);
 					this._options.put(optionName, newList);
@@ -72,7 +72,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 			return this._name;
 		}
 
-		public virtual java.util.Map getOptions()
+		public virtual global::java.util.Map getOptions()
 		{
 			return this._options;
 		}
@@ -83,14 +83,14 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		/// </summary>
 		public virtual string getUserDescription()
 		{
-			java.lang.StringBuffer buffer = new java.lang.StringBuffer();
-			buffer.append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(this._name).append(" : ").ToString()).append(this._description).ToString());
+			global::java.lang.StringBuffer buffer = new global::java.lang.StringBuffer();
+			buffer.append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(this._name).append(" : ").ToString()).append(this._description).ToString());
 			if (this._validOptions.size() > 0) {
 				buffer.append("\nSupported options for this frontend are:");
-				java.util.Iterator i = this._validOptions.entrySet().iterator();
+				global::java.util.Iterator i = this._validOptions.entrySet().iterator();
 				while (i.hasNext()) {
-					java.util.Map.Entry entry = (java.util.Map.Entry)i.next();
-					buffer.append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("\n  ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
+					global::java.util.Map.Entry entry = (global::java.util.Map.Entry)i.next();
+					buffer.append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("\n  ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
 				}
 			} else {
 				buffer.append("\nThe frontend does not support any options");
@@ -103,22 +103,22 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		/// </summary>
 		public override string ToString()
 		{
-			java.lang.StringBuffer buffer = new java.lang.StringBuffer();
+			global::java.lang.StringBuffer buffer = new global::java.lang.StringBuffer();
 			buffer.append("<FrontendSpec");
-			buffer.append(new java.lang.StringBuffer().append("\n  name = ").append(this._name).ToString());
-			buffer.append(new java.lang.StringBuffer().append("\n  classname = ").append(this._className).ToString());
-			buffer.append(new java.lang.StringBuffer().append("\n  description = ").append(this._description).ToString());
+			buffer.append(new global::java.lang.StringBuffer().append("\n  name = ").append(this._name).ToString());
+			buffer.append(new global::java.lang.StringBuffer().append("\n  classname = ").append(this._className).ToString());
+			buffer.append(new global::java.lang.StringBuffer().append("\n  description = ").append(this._description).ToString());
 			buffer.append("\n  validOptions = ");
-			java.util.Iterator i = this._validOptions.entrySet().iterator();
+			global::java.util.Iterator i = this._validOptions.entrySet().iterator();
 			while (i.hasNext()) {
-				java.util.Map.Entry entry = (java.util.Map.Entry)i.next();
-				buffer.append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("\n    ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
+				global::java.util.Map.Entry entry = (global::java.util.Map.Entry)i.next();
+				buffer.append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("\n    ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
 			}
 			buffer.append("\n  options = ");
 			i = this._options.entrySet().iterator();
 			while (i.hasNext()) {
-				java.util.Map.Entry entry = (java.util.Map.Entry)i.next();
-				buffer.append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("\n    ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
+				global::java.util.Map.Entry entry = (global::java.util.Map.Entry)i.next();
+				buffer.append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("\n    ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
 			}
 			buffer.append(">");
 			return buffer.ToString();

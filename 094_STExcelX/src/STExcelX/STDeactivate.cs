@@ -7,7 +7,11 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Stl = System.Threading;
 
+#if STWORD
+namespace STWord
+#else
 namespace STExcelX
+#endif
 {
     /// <summary>
     /// Shutdown of the integration, called when the add-in deactivates.

@@ -349,7 +349,7 @@ namespace STExcelX
     }
 
     [StandardModule]
-    internal sealed class STOfficeShared
+    internal sealed partial class STOfficeShared
     {
         public static object gobjAppInstance;
         public static object ActiveDoc;

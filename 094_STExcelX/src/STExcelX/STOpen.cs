@@ -1,7 +1,11 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
+#if STWORD
+namespace STWord
+#else
 namespace STExcelX
+#endif
 {
     [StandardModule]
     internal sealed class STOpen

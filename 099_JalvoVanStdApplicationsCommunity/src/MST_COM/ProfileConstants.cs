@@ -1,16 +1,5 @@
 using System;
 using System.Web;
-using SmUtil;
-using SmartMST;
-using SmartMSTSetup;
-using SmartFlow.SFComponents;
-using SmartFlow.SFObjects;
-using SmartFlow.SFclasses;
-using SmartFlow;
-using SmRecList;
-using SmartInternal;
-using SmApplic;
-using SmMSTLifeCycleHelper;
 
 
 

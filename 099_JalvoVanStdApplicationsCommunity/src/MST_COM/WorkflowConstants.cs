@@ -1,8 +1,5 @@
 using System;
 
-using JalvoVan;
-using JalvoVan.Applic;
-using JalvoVan.SmartFlow;
 
 
 namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM

@@ -4,7 +4,6 @@ using JalvoVan.Std.Foundation.Data.Queries;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
 using JalvoVan.Std.Interop.JalvoVan.SmartQueryHelper;
-using JalvoVan.Std.SessionManagement;
 using JalvoVan.Std.SystemConfiguration;
 using JalvoVan.Std.Foundation.Data.DataSource;
 

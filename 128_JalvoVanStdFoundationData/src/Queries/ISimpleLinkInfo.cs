@@ -1,4 +1,5 @@
 using JalvoVan.Std.Constants;
+using BFCOMPUB = JalvoVan.Std.Constants.BFCOMPUB;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 namespace JalvoVan.Std.Foundation.Data.Queries
 {

@@ -74,7 +74,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public string Name { get { return "Microsoft Excel"; } }
-        public string Version { get { return "11.0"; } }
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; }
         public bool ScreenUpdating { get; set; }

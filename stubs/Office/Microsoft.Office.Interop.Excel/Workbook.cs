@@ -149,7 +149,6 @@ namespace Microsoft.Office.Interop.Excel
         public string Name { get; set; }
         public Workbook Parent { get; private set; }
         public Range Cells { get { return new Range(this, 1, 1, Rows, Columns); } }
-        public Range get_Range(object Cell1, object Cell2 = null) { return Range.Parse(this, (string)Cell1, Cell2 as string); }
 
         internal Cell At(int row, int col, bool create)
         {
@@ -201,32 +200,13 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     /// <summary>A block of cells; indexing it by (row, column) gives the cell relative to its top left corner.</summary>
-    public class Range : IEnumerable
+    public class Range
     {
         readonly Worksheet sheet;
         readonly int r1, c1, r2, c2;
         internal Range(Worksheet sheet, int r1, int c1, int r2, int c2) { this.sheet = sheet; this.r1 = r1; this.c1 = c1; this.r2 = r2; this.c2 = c2; }
 
-        internal static Range Parse(Worksheet sheet, string a, string b)
-        {
-            if (b == null && a.Contains(":")) { b = a.Substring(a.IndexOf(':') + 1); a = a.Substring(0, a.IndexOf(':')); }
-            int[] p = Ref(a), q = b == null ? p : Ref(b);
-            return new Range(sheet, p[0], p[1], q[0], q[1]);
-        }
-
-        static int[] Ref(string a)
-        {
-            int i = 0, col = 0;
-            a = a.Replace("$", "").ToUpperInvariant();
-            while (i < a.Length && char.IsLetter(a[i])) col = col * 26 + (a[i++] - 'A' + 1);
-            return new[] { int.Parse(a.Substring(i)), col };
-        }
-
         bool WholeSheet { get { return r1 == 1 && c1 == 1 && r2 == Worksheet.Rows && c2 == Worksheet.Columns; } }
-        public int Row { get { return r1; } }
-        public int Column { get { return c1; } }
-        public int Count { get { return (r2 - r1 + 1) * (c2 - c1 + 1); } }
-        public Worksheet Worksheet { get { return sheet; } }
 
         /// <summary>Getting gives the one-cell Range; setting stores the value in that cell.</summary>
         public object this[object RowIndex, object ColumnIndex = null]
@@ -267,10 +247,6 @@ namespace Microsoft.Office.Interop.Excel
                 }
             }
         }
-        public object Value { get { return Value2; } set { Value2 = value; } }
-        public object get_Value(object RangeValueDataType = null) { return Value2; }
-        public void set_Value(object RangeValueDataType, object value) { Value2 = value; }
-        public object Text { get { return Convert.ToString(Value2); } }
 
         public object NumberFormat
         {
@@ -294,11 +270,6 @@ namespace Microsoft.Office.Interop.Excel
 
         internal bool AllBold { get { foreach (var c in Each(false)) if (!c.Bold) return false; return sheet.At(r1, c1, false) != null; } set { foreach (var c in Each(true)) c.Bold = value; } }
         internal XlLineStyle Line { get { var c = sheet.At(r1, c1, false); return c == null ? XlLineStyle.xlLineStyleNone : c.LineStyle; } set { foreach (var c in Each(true)) c.LineStyle = value; } }
-
-        public IEnumerator GetEnumerator()
-        {
-            for (int r = r1; r <= r2; r++) for (int c = c1; c <= c2; c++) yield return new Range(sheet, r, c, r, c);
-        }
     }
 
     public class Font

@@ -1,7 +1,7 @@
 // Stand-in for Microsoft Word's object model (Microsoft.Office.Interop.Word Application, ApplicationClass, Documents,
-// Document, Template): one in-process "Word" holding its documents, their text and properties, its menus and the
+// Document, Template): one in-process "Word" holding its documents and their custom properties, its menus and the
 // normal template in memory, and raising the document events an add-in listens to. A saved document is written as a
-// small XML file (text and custom properties) that Open reads back.
+// small XML file of its custom properties that Open reads back.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace Microsoft.Office.Interop.Word
     public delegate void ApplicationEvents4_DocumentOpenEventHandler(Document Doc);
     public delegate void ApplicationEvents4_DocumentChangeEventHandler();
     public delegate void ApplicationEvents4_DocumentBeforeCloseEventHandler(Document Doc, ref bool Cancel);
-    public delegate void ApplicationEvents4_DocumentBeforeSaveEventHandler(Document Doc, ref bool SaveAsUI, ref bool Cancel);
 
     public interface Application
     {
@@ -30,7 +29,6 @@ namespace Microsoft.Office.Interop.Word
         event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
         event ApplicationEvents4_DocumentChangeEventHandler DocumentChange;
         event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
-        event ApplicationEvents4_DocumentBeforeSaveEventHandler DocumentBeforeSave;
     }
 
     public class ApplicationClass : Application
@@ -51,7 +49,6 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public string Name { get { return "Microsoft Word"; } }
-        public string Version { get { return "11.0"; } }
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; }
         public bool Quitted { get; private set; }
@@ -64,7 +61,6 @@ namespace Microsoft.Office.Interop.Word
         public event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
         public event ApplicationEvents4_DocumentChangeEventHandler DocumentChange;
         public event ApplicationEvents4_DocumentBeforeCloseEventHandler DocumentBeforeClose;
-        public event ApplicationEvents4_DocumentBeforeSaveEventHandler DocumentBeforeSave;
 
         internal void OnOpen(Document d, bool opened)
         {
@@ -72,7 +68,6 @@ namespace Microsoft.Office.Interop.Word
             if (DocumentChange != null) DocumentChange();
         }
         internal bool OnBeforeClose(Document d) { bool cancel = false; if (DocumentBeforeClose != null) DocumentBeforeClose(d, ref cancel); return cancel; }
-        internal bool OnBeforeSave(Document d, bool saveAsUI) { bool cancel = false; if (DocumentBeforeSave != null) DocumentBeforeSave(d, ref saveAsUI, ref cancel); return cancel; }
         internal void OnChange() { if (DocumentChange != null) DocumentChange(); }
 
         public void Quit(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
@@ -106,7 +101,7 @@ namespace Microsoft.Office.Interop.Word
             return d;
         }
 
-        /// <summary>Opens a file; one this stand-in saved gives back its text and custom properties.</summary>
+        /// <summary>Opens a file; one this stand-in saved gives back its custom properties.</summary>
         public Document Open(object FileName, object ConfirmConversions = null, object ReadOnly = null, object AddToRecentFiles = null,
             object PasswordDocument = null, object PasswordTemplate = null, object Revert = null, object WritePasswordDocument = null,
             object WritePasswordTemplate = null, object Format = null, object Encoding = null, object Visible = null)
@@ -132,20 +127,15 @@ namespace Microsoft.Office.Interop.Word
         readonly string docName;
         internal Document(ApplicationClass app, string fullName, string name)
         {
-            this.app = app; FullName = fullName; docName = name; Saved = true; Text = "";
+            this.app = app; FullName = fullName; docName = name; Saved = true;
             CustomDocumentProperties = new DocumentProperties();
-            BuiltInDocumentProperties = new DocumentProperties();
-            foreach (string p in new[] { "Title", "Subject", "Author", "Keywords", "Comments" }) ((DocumentProperties)BuiltInDocumentProperties).Add(p, false, MsoDocProperties.msoPropertyTypeString, "");
         }
         public string FullName { get; private set; }
         public string Name { get { return FullName == null ? docName : System.IO.Path.GetFileName(FullName); } }
         public string Path { get { return FullName == null ? "" : System.IO.Path.GetDirectoryName(FullName); } }
         public bool ReadOnly { get; internal set; }
         public bool Saved { get; set; }
-        /// <summary>The document's text (Content.Text in Word).</summary>
-        public string Text { get; set; }
         public object CustomDocumentProperties { get; private set; }
-        public object BuiltInDocumentProperties { get; private set; }
         public Application Application { get { return app; } }
 
         public void Activate() { app.Documents.Remove(this); app.Documents.Items.Add(this); app.OnChange(); }
@@ -157,7 +147,6 @@ namespace Microsoft.Office.Interop.Word
             object SaveNativePictureFormat = null, object SaveFormsData = null, object SaveAsAOCELetter = null)
         {
             string file = System.IO.Path.GetFullPath((string)FileName);
-            if (app.OnBeforeSave(this, false)) return;
             if (ReadOnly && string.Equals(file, FullName, StringComparison.OrdinalIgnoreCase))
                 throw new System.Runtime.InteropServices.COMException("This file is read-only.", unchecked((int)0x800A1066));
             using (XmlWriter w = XmlWriter.Create(file, new XmlWriterSettings { Indent = true }))
@@ -171,7 +160,6 @@ namespace Microsoft.Office.Interop.Word
                     w.WriteString(Convert.ToString(p.get_Value(), System.Globalization.CultureInfo.InvariantCulture));
                     w.WriteEndElement();
                 }
-                w.WriteElementString("text", Text);
                 w.WriteEndElement();
             }
             FullName = file; Saved = true; ReadOnly = false;
@@ -193,8 +181,6 @@ namespace Microsoft.Office.Interop.Word
                 else if (type == MsoDocProperties.msoPropertyTypeDate) value = DateTime.Parse(p.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                 props.Add(p.GetAttribute("name"), false, type, value);
             }
-            XmlNode text = x.DocumentElement.SelectSingleNode("text");
-            Text = text == null ? "" : text.InnerText;
         }
 
         /// <summary>Closes the document unless a DocumentBeforeClose handler cancels; SaveChanges true saves first.</summary>

@@ -76,7 +76,6 @@ namespace Microsoft.Office.Core
             Controls = new CommandBarControls(this);
         }
         public string Name { get; set; }
-        public string NameLocal { get { return Name; } set { Name = value; } }
         public MsoBarPosition Position { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
@@ -160,7 +159,6 @@ namespace Microsoft.Office.Core
         public string Tag { get; set; }
         public string OnAction { get; set; }
         public string Parameter { get; set; }
-        public string DescriptionText { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
         public bool BeginGroup { get; set; }

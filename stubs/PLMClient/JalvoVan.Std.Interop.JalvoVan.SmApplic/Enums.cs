@@ -34,6 +34,4 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public enum ConfirmOperationEnum { siConfirmOnNone = 0, msConfirmNo = 0, smmConfirmIgnoreWarnings = 1 }
     public enum CheckLinksOnDeleteEnum { smConfirmIgnoreWarnings = 1 }
     public enum ViewObjectAuthorizationEnum { siView = 1 }
-    public enum ExposedAttributeTypeEnum { ATTTYPE_STRING = 0, ATTTYPE_DATE = 1, ATTTYPE_BINARY = 2 }
-    public enum TDM_DBIdentification { TDM_DB_SQL_SERVER = 1, TDM_DB_MS_SQL_SERVER = 1, TDM_DB_ORACLE = 2 }
 }

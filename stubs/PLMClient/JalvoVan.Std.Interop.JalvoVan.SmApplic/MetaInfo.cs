@@ -22,7 +22,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         SmDataTypesEnum AttributeType { get; }
         int Size { get; }
         int ReferencedClassId { get; }
-        object ReferencedProjection { get; }
+        ISmProjection ReferencedProjection { get; }
         bool Service { get; }
     }
 
@@ -33,9 +33,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public SmDataTypesEnum AttributeType { get; set; }
         public int Size { get; set; }
         public int ReferencedClassId { get; set; }
-        public object ReferencedProjection { get; set; }
+        public ISmProjection ReferencedProjection { get; set; }
         public bool Service { get; set; }
     }
+
+    public interface ISmProjection { int Id { get; } }
+    public class SmProjectionClass : ISmProjection { public int Id { get; set; } }
 
     public interface ISmClassAttributes
     {
@@ -56,7 +59,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     public interface ISmRawClass { SmRecord Data { get; } }
 
-    public interface ISmLinks { ISmClasses GetLinkClasses(int classId); ISmClasses Classes { get; } }
+    public interface ISmGeneralLinks { ISmClasses GetLinkClasses(int classId); ISmClasses GetRelatedClasses(int linkClassId); ISmClasses Classes { get; } }
     public interface ISmObjectTree { ISmClasses GetChildClasses(int linkClassId); }
 
     public interface ISmClass
@@ -67,7 +70,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         string TableName { get; }
         ClassTypeEnum ClassType { get; }
         short SuperClassId { get; }
-        ISmClass ParentClass { get; }
+        short ParentClass { get; }
         bool HasChildren { get; }
         ISmClasses AllChildClasses { get; }
         ISmClasses DirectChildClasses { get; }
@@ -79,11 +82,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         bool IsService { get; }
         bool FileManaged { get; }
         bool RevisionManaged { get; }
-        ISmLinks GeneralLinks { get; }
+        ISmGeneralLinks GeneralLinks { get; }
         ISmObjectTree ObjectTree { get; }
         bool AttributeExists(string name);
         ISmClassAttribute GetAttribute(string name, bool inherited);
         bool ChildOf(int classId);
+        bool SubClassOf(int classId);
         bool ParentOf(int classId);
         bool MechanismManaged(int mechanismId);
         void GetIcons(out string smallIconUrl, out string largeIconUrl, out string thumbnailIconUrl);
@@ -94,7 +98,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     /// its super classes. Links between classes are link classes whose objects carry
     /// CLASS_ID1/OBJECT_ID1 (parent) and CLASS_ID2/OBJECT_ID2 (child).
     /// </summary>
-    public class SmClassClass : ISmClass, ISmRawClass, ISmLinks, ISmObjectTree
+    public class SmClassClass : ISmClass, ISmRawClass, ISmGeneralLinks, ISmObjectTree
     {
         internal SmMetaInfoClass meta;
         public short ClassId { get; set; }
@@ -115,7 +119,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public short FromClassId, ToClassId;
         public SmRecord Data { get; } = new SmRecordClass();
 
-        public ISmClass ParentClass { get { return meta.Find(SuperClassId); } }
+        /// <summary>The super class's id.</summary>
+        public short ParentClass { get { return SuperClassId; } }
         public bool HasChildren { get { return meta.classes.Values.Any(c => c.SuperClassId == ClassId); } }
         public ISmClasses AllChildClasses { get { return meta.Classes(c => c.ChildOf(ClassId)); } }
         public ISmClasses DirectChildClasses { get { return meta.Classes(c => c.SuperClassId == ClassId); } }
@@ -137,12 +142,20 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         {
             get { return new SmClassAttributesClass(PrimaryAttributeNames.Select(n => Attributes.ItemByName(n)).Where(a => a != null)); }
         }
-        public ISmLinks GeneralLinks { get { return this; } }
+        public ISmGeneralLinks GeneralLinks { get { return this; } }
         public ISmObjectTree ObjectTree { get { return this; } }
         /// <summary>The link classes that link this class (or a super class) with classId.</summary>
         public ISmClasses GetLinkClasses(int classId)
         {
             return meta.Classes(c => c.FromClassId != 0 && Related(c.FromClassId, ClassId) && Related(c.ToClassId, (short)classId));
+        }
+        /// <summary>The classes the link class links this class with (at its other end).</summary>
+        public ISmClasses GetRelatedClasses(int linkClassId)
+        {
+            SmClassClass link = meta.Find((short)linkClassId);
+            if (link == null) return meta.NewSmClasses();
+            short other = Related(link.FromClassId, ClassId) ? link.ToClassId : link.FromClassId;
+            return meta.Classes(c => c.ClassId == other);
         }
         public ISmClasses Classes { get { return meta.Classes(c => c.FromClassId != 0 && Related(c.FromClassId, ClassId)); } }
         /// <summary>The classes that the link class links this class to.</summary>
@@ -162,6 +175,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                 if (c.ClassId == classId) return true;
             return false;
         }
+        public bool SubClassOf(int classId) { return ChildOf(classId); }
         public bool ParentOf(int classId) { SmClassClass c = meta.Find((short)classId); return c != null && c.ChildOf(ClassId); }
         public bool MechanismManaged(int mechanismId) { return Mechanisms.Contains(mechanismId); }
         public void GetIcons(out string smallIconUrl, out string largeIconUrl, out string thumbnailIconUrl)
@@ -207,7 +221,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmClass GetCommonParentClass()
         {
             if (items.Count == 0) return null;
-            for (ISmClass c = items[0]; c != null; c = c.ParentClass)
+            for (ISmClass c = items[0]; c != null; c = meta.Find(c.SuperClassId))
                 if (items.All(i => i.ClassId == c.ClassId || i.ChildOf(c.ClassId))) return c;
             return null;
         }
@@ -221,7 +235,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmClasses SupportedClasses { get; }
     }
 
-    public class SmClassMechanismClass : ISmClassMechanism
+    public interface ISmRawClassMechanism { SmRecord Data { get; } }
+    public interface ISmDatabaseMechanism { int Id { get; } string Name { get; } }
+
+    public class SmClassMechanismClass : ISmClassMechanism, ISmRawClassMechanism, ISmDatabaseMechanism
     {
         internal SmMetaInfoClass meta;
         public int Id { get; set; }
@@ -283,7 +300,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         SmStdClassMechanismNames StdClassMechanismNames { get; }
         SmIndex<string, ISmClass> SmClassByName { get; }
         SmIndex<string, ISmClassMechanism> ClassMechanismByName { get; }
-        SmIndex<string, ISmClassMechanism> DatabaseMechanismByName { get; }
+        SmIndex<string, ISmDatabaseMechanism> DatabaseMechanismByName { get; }
         SmIndex<string, ISmOperation> SmOperationByName { get; }
         ISmClass get_SmClass(short classId);
         ISmClass SmClass(short classId);
@@ -294,12 +311,17 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmClasses GetSmClassesOfType(ClassTypeEnum type);
         bool IsClassInternal(short classId);
         ISmClassMechanism get_ClassMechanismByName(string name);
-        ISmClassMechanism get_DatabaseMechanismByName(string name);
+        ISmDatabaseMechanism get_DatabaseMechanismByName(string name);
         bool DatabaseMechanismManaged(string name);
         int MechanismId(string name);
         int get_MechanismId(string name);
         ISmOperation get_SmOperationByName(string name);
         ISmOperations get_OperationsForClass(short classId, bool all);
+        ISmObjects get_StatesForClass(short classId);
+        ISmObjects get_StatesForMechanism(int mechanismId);
+        ISmApplicationTools DefaultApplicationTools { get; }
+        ISmIntegrationFileTypes SmIntegrationFileTypes { get; }
+        ISmObjects SmIntegrations { get; }
     }
 
     public interface ISmRawMetaInfo
@@ -352,7 +374,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmClassMechanisms AllClassMechanisms { get { return new SmClassMechanismsClass(ClassMechanisms); } }
         public SmIndex<string, ISmClass> SmClassByName { get { return new SmIndex<string, ISmClass>(get_SmClassByName); } }
         public SmIndex<string, ISmClassMechanism> ClassMechanismByName { get { return new SmIndex<string, ISmClassMechanism>(get_ClassMechanismByName); } }
-        public SmIndex<string, ISmClassMechanism> DatabaseMechanismByName { get { return new SmIndex<string, ISmClassMechanism>(get_DatabaseMechanismByName); } }
+        public SmIndex<string, ISmDatabaseMechanism> DatabaseMechanismByName { get { return new SmIndex<string, ISmDatabaseMechanism>(get_DatabaseMechanismByName); } }
         public SmIndex<string, ISmOperation> SmOperationByName { get { return new SmIndex<string, ISmOperation>(get_SmOperationByName); } }
 
         public ISmClass get_SmClass(short classId) { return Find(classId); }
@@ -368,7 +390,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             return c != null && (c.ClassType == ClassTypeEnum.ClassType_InternalClass || c.ClassType == ClassTypeEnum.ClassType_InternalLookUp);
         }
         public ISmClassMechanism get_ClassMechanismByName(string name) { return ClassMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
-        public ISmClassMechanism get_DatabaseMechanismByName(string name) { return DatabaseMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        public ISmDatabaseMechanism get_DatabaseMechanismByName(string name) { return DatabaseMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
         public bool DatabaseMechanismManaged(string name) { return get_DatabaseMechanismByName(name) != null; }
         public int MechanismId(string name) { ISmClassMechanism m = get_ClassMechanismByName(name); return m == null ? -1 : m.Id; }
         public int get_MechanismId(string name) { return MechanismId(name); }
@@ -377,6 +399,24 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         {
             return new SmOperationsClass(Operations.Where(o => o.ClassIds.Count == 0 || o.ClassIds.Contains(classId)));
         }
+        /// <summary>The state objects of a class (or of a class mechanism), as the host lists them.</summary>
+        public readonly Dictionary<short, List<ISmObject>> ClassStates = new Dictionary<short, List<ISmObject>>();
+        public readonly Dictionary<int, List<ISmObject>> MechanismStates = new Dictionary<int, List<ISmObject>>();
+        public readonly List<ISmObject> Integrations = new List<ISmObject>();
+        public readonly SmApplicationToolsClass ApplicationTools = new SmApplicationToolsClass();
+        public readonly SmIntegrationFileTypesClass IntegrationFileTypes = new SmIntegrationFileTypesClass();
+        public ISmApplicationTools DefaultApplicationTools { get { return ApplicationTools; } }
+        public ISmIntegrationFileTypes SmIntegrationFileTypes { get { return IntegrationFileTypes; } }
+        public ISmObjects SmIntegrations { get { return ToObjects(Integrations); } }
+        public ISmObjects get_StatesForClass(short classId) { List<ISmObject> l; return ToObjects(ClassStates.TryGetValue(classId, out l) ? l : null); }
+        public ISmObjects get_StatesForMechanism(int mechanismId) { List<ISmObject> l; return ToObjects(MechanismStates.TryGetValue(mechanismId, out l) ? l : null); }
+        static ISmObjects ToObjects(List<ISmObject> list)
+        {
+            SmObjectsClass r = new SmObjectsClass(null);
+            if (list != null) foreach (ISmObject o in list) r.Add(o);
+            return r;
+        }
+
         public ISmClass get_SatelliteClassByCLB(short classId, int mechanismId)
         {
             short s;
@@ -415,4 +455,34 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             return current != null && !current.DeniedOperations.Contains(operationId) && CheckAuthorizationOnClass(smObject.ClassId);
         }
     }
+
+    public enum ApplicationToolTypeEnum
+    {
+        SmApplicationToolTypeOther = 0, SmApplicationToolTypeOfficeWord = 1, SmApplicationToolTypeOfficeExcel = 2,
+        SmApplicationToolTypeOfficeAccess = 3, smApplicationToolTypeOfficePowerPoint = 4, SmApplicationToolTypeOfficeProject = 5,
+    }
+
+    public interface ISmApplicationTool
+    {
+        string FileType { get; }
+        ApplicationToolTypeEnum ToolType { get; }
+        object get_Value(string name);
+    }
+
+    public class SmApplicationToolClass : ISmApplicationTool
+    {
+        public string FileType { get; set; }
+        public ApplicationToolTypeEnum ToolType { get; set; }
+        public readonly Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        public object get_Value(string name) { object v; return Values.TryGetValue(name, out v) ? v : null; }
+    }
+
+    public interface ISmApplicationTools { int Count { get; } ISmApplicationTool this[int index] { get; } }
+    public class SmApplicationToolsClass : List<ISmApplicationTool>, ISmApplicationTools { }
+
+    public interface ISmIntegrationFileTypes { int Count { get; } string this[int index] { get; } }
+    public class SmIntegrationFileTypesClass : List<string>, ISmIntegrationFileTypes { }
+
+    public enum SmObjectMechanismType { FileComponent = 1 }
+    public enum SmLinkServices { srvCONTEXTUAL = 1, srvCAD_SCM = 2 }
 }

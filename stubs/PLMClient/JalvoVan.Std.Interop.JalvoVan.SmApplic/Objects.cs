@@ -31,7 +31,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     public interface ISmObjectStore
     {
-        object Session { get; }
+        SmSession Session { get; }
         ISmBehavior DefaultBehavior { get; }
         ISmSequences Sequences { get; }
         ISmObject NewObject(short classId);
@@ -48,7 +48,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmObjects ObjectsFromData(ISmRecordList data, bool copy);
         ISmObjects ObjectsFromDataByGroup(ISmRecordList data, string role, bool copy);
         ISmCompositeObjects CompositeObjectsFromData(ISmRecordList data, bool copy);
-        ISmObjects GetLookUpList(short classId);
+        ISmLookUpObjects GetLookUpList(short classId);
+        ISmClassReferenceObjects GetSmClassReferenceList(short classId, int projectionId);
+        ISmClassReferenceObject GetSmClassReferenceObject(short classId, int objectId, int projectionId);
         ISmClasses GetPossibleLinkClassesForObject(ISmObject smObject, LinkQueryDirectionEnum direction);
         ISmClasses GetPossibleLinkedClasses(ISmObject smObject, short linkClassId, LinkQueryDirectionEnum direction);
         ISmObject RetrieveOneLevelLink(short linkClassId, short classId1, int objectId1, short classId2, int objectId2);
@@ -62,7 +64,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         internal int lastObjectId;
         internal SmObjectStoreClass(SmSessionClass session) { this.session = session; }
 
-        public object Session { get { return session; } }
+        public SmSession Session { get { return session; } }
         public ISmBehavior DefaultBehavior { get; } = new SmBehaviorClass();
         public ISmSequences Sequences { get; } = new SmSequencesClass();
         internal SmMetaInfoClass Meta { get { return session.MetaInfoObject; } }
@@ -171,11 +173,25 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             return result;
         }
 
-        public ISmObjects GetLookUpList(short classId)
+        /// <summary>The values of a look-up class: its stored objects; the default is the one with TDM_DEFAULT set.</summary>
+        public ISmLookUpObjects GetLookUpList(short classId)
         {
-            SmObjectsClass objects = new SmObjectsClass(this);
-            foreach (SmRecordClass r in Table(classId).Values) objects.Add(new SmObjectClass(this, r.Copy()));
-            return objects;
+            SmLookUpObjectsClass list = new SmLookUpObjectsClass();
+            foreach (SmRecordClass r in Table(classId).Values) list.Add(new SmLookUpObjectClass(new SmObjectClass(this, r.Copy())));
+            return list;
+        }
+
+        public ISmClassReferenceObjects GetSmClassReferenceList(short classId, int projectionId)
+        {
+            SmClassReferenceObjectsClass list = new SmClassReferenceObjectsClass();
+            foreach (SmRecordClass r in Table(classId).Values) list.Add(new SmClassReferenceObjectClass(new SmObjectClass(this, r.Copy())));
+            return list;
+        }
+
+        public ISmClassReferenceObject GetSmClassReferenceObject(short classId, int objectId, int projectionId)
+        {
+            ISmObject o = RetrieveObject(classId, objectId);
+            return o == null ? null : new SmClassReferenceObjectClass(o);
         }
 
         public ISmClasses GetPossibleLinkClassesForObject(ISmObject smObject, LinkQueryDirectionEnum direction)
@@ -235,12 +251,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public interface ISmObject
     {
         short ClassId { get; }
-        int ObjectId { get; }
+        int ObjectId { get; set; }
         SmRecord Data { get; }
         ISmClass SmClass { get; }
         ISmObjectStore ObjectStore { get; }
         ISmClassAttributes Attributes { get; }
-        object OptionalClassMechanisms { get; }
+        ISmSupportedClassMechanisms OptionalClassMechanisms { get; }
         object get_Value(string name);
         void set_Value(string name, object value);
         void AddAttributes(string names);
@@ -265,6 +281,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmCompositeObjects RetrieveChildrenAndLinksEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior);
     }
 
+    /// <summary>Implemented by lists that the client's grids show: their objects, and those with their links.</summary>
+    public interface ISmObjectsForGUI
+    {
+        ISmMultiObjects GetObjectsForGUI();
+        ISmMultiCompositeObjects GetLinkedObjectsForGUI();
+    }
+
     public interface ISmObjectForGUI { ISmCompositeObject LinkedObjectForGUI { get; } }
 
     /// <summary>An object: its record, saved to and read from the session's store.</summary>
@@ -275,12 +298,21 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         internal SmObjectClass(SmObjectStoreClass store, SmRecordClass record) { this.store = store; this.record = record; }
 
         public short ClassId { get { return record.get_ValueAsSmallInt("CLASS_ID"); } }
-        public int ObjectId { get { return record.get_ValueAsInteger("OBJECT_ID"); } }
+        public int ObjectId { get { return record.get_ValueAsInteger("OBJECT_ID"); } set { record.set_Value("OBJECT_ID", value); } }
         public SmRecord Data { get { return record; } }
         public ISmClass SmClass { get { return store.Meta.Find(ClassId); } }
         public ISmObjectStore ObjectStore { get { return store; } }
         public ISmClassAttributes Attributes { get { ISmClass c = SmClass; return c == null ? new SmClassAttributesClass() : c.Attributes; } }
-        public object OptionalClassMechanisms { get { return SmClass == null ? null : new List<int>(((SmClassClass)SmClass).Mechanisms); } }
+        public ISmSupportedClassMechanisms OptionalClassMechanisms
+        {
+            get
+            {
+                SmSupportedClassMechanismsClass r = new SmSupportedClassMechanismsClass();
+                SmClassClass c = (SmClassClass)SmClass;
+                if (c != null) r.AddRange(store.Meta.ClassMechanisms.Where(m => c.Mechanisms.Contains(m.Id)));
+                return r;
+            }
+        }
         /// <summary>The composite (this object under role "S", with its link under "L") the GUI shows for a linked object.</summary>
         public ISmCompositeObject LinkedObjectForGUI { get; set; }
 
@@ -429,6 +461,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmObjects this[int index] { get; }
         void Add(string key, ISmObjects objects);
         void AddObject(string key, ISmObject smObject);
+        ISmObjects ItemByClassId(short classId);
     }
 
     /// <summary>Object lists by key (usually the class id as text).</summary>
@@ -437,6 +470,18 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         readonly List<KeyValuePair<string, ISmObjects>> items = new List<KeyValuePair<string, ISmObjects>>();
         public int Count { get { return items.Count; } }
         public ISmObjects this[int index] { get { return items[index].Value; } }
+        /// <summary>The objects of that class (or a sub class) over all the lists.</summary>
+        public ISmObjects ItemByClassId(short classId)
+        {
+            SmObjectsClass r = new SmObjectsClass(null);
+            foreach (KeyValuePair<string, ISmObjects> p in items)
+                for (int i = 0; i < p.Value.Count; i++)
+                {
+                    ISmObject o = p.Value[i];
+                    if (o.ClassId == classId || (o.SmClass != null && o.SmClass.ChildOf(classId))) r.Add(o);
+                }
+            return r;
+        }
         public void Add(string key, ISmObjects objects) { items.Add(new KeyValuePair<string, ISmObjects>(key, objects)); }
         public void AddObject(string key, ISmObject smObject)
         {
@@ -583,10 +628,51 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         int Count { get; }
         ISmSequence this[int index] { get; }
         ISmSequence get_ItemByName(string name);
+        ISmSequence get_ItemByAttribute(ISmClassAttribute attribute);
     }
 
-    public class SmSequencesClass : List<ISmSequence>, ISmSequences
+    public interface ISmRawSequences { int Count { get; } ISmSequence this[int index] { get; } }
+
+    public class SmSequencesClass : List<ISmSequence>, ISmSequences, ISmRawSequences
     {
+        /// <summary>The sequence that numbers an attribute, by attribute name.</summary>
+        public readonly Dictionary<string, string> ByAttribute = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public ISmSequence get_ItemByAttribute(ISmClassAttribute attribute) { string n; return ByAttribute.TryGetValue(attribute.Name, out n) ? get_ItemByName(n) : null; }
         public ISmSequence get_ItemByName(string name) { return Find(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); }
     }
+
+    public interface ISmSupportedClassMechanisms { int Count { get; } ISmClassMechanism this[int index] { get; } }
+    public class SmSupportedClassMechanismsClass : List<ISmClassMechanism>, ISmSupportedClassMechanisms { }
+
+    public interface ISmLookUpObject { int Id { get; } string Name { get; } ISmObject SmObject { get; } bool IsDefault { get; } }
+
+    public class SmLookUpObjectClass : ISmLookUpObject
+    {
+        public SmLookUpObjectClass(ISmObject smObject) { SmObject = smObject; }
+        public ISmObject SmObject { get; }
+        public int Id { get { return SmObject.ObjectId; } }
+        public string Name { get { return SmRecordListClass.AsString(SmObject.get_Value("TDM_NAME")); } }
+        public bool IsDefault { get { return SmRecordListClass.AsInt(SmObject.get_Value("TDM_DEFAULT")) != 0; } }
+    }
+
+    public interface ISmLookUpObjects { int Count { get; } ISmLookUpObject this[int index] { get; } ISmLookUpObject DefaultObject { get; } }
+
+    public class SmLookUpObjectsClass : List<ISmLookUpObject>, ISmLookUpObjects
+    {
+        public ISmLookUpObject DefaultObject { get { return Find(o => o.IsDefault); } }
+    }
+
+    public interface ISmClassReferenceObject { int ID { get; } string DisplayValue { get; } ISmObject SmObject { get; } }
+
+    /// <summary>A referable object of a class, shown by its primary attributes.</summary>
+    public class SmClassReferenceObjectClass : ISmClassReferenceObject
+    {
+        public SmClassReferenceObjectClass(ISmObject smObject) { SmObject = smObject; }
+        public ISmObject SmObject { get; }
+        public int ID { get { return SmObject.ObjectId; } }
+        public string DisplayValue { get { return SmObject.PrimaryAttributesAsString(" "); } }
+    }
+
+    public interface ISmClassReferenceObjects { int Count { get; } ISmClassReferenceObject this[int index] { get; } }
+    public class SmClassReferenceObjectsClass : List<ISmClassReferenceObject>, ISmClassReferenceObjects { }
 }

@@ -146,8 +146,16 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         LinkQueryDirectionEnum LinkQueryDirection { get; set; }
     }
 
-    public class SmQueryDefinitionClass : ISmQueryDefinition
+    public interface ISmRawQueryDefinition
     {
+        ISmQuerySelect Select { get; }
+        object CustomFilters { get; set; }
+    }
+
+    public class SmQueryDefinitionClass : ISmQueryDefinition, ISmRawQueryDefinition
+    {
+        /// <summary>The custom filters (SmartCustomFilter) attached to the definition.</summary>
+        public object CustomFilters { get; set; }
         public ISmQueryRoles Roles { get; } = new SmQueryRolesClass();
         public ISmQuerySelect Select { get; } = new SmQuerySelectClass();
         public ISmQueryWhere Where { get; } = new SmQueryWhereClass();

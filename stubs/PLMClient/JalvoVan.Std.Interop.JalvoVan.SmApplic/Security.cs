@@ -9,7 +9,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public interface ISmUser { int Id { get; } string LogIn { get; } }
     public interface ISmRole { int Id { get; } string Name { get; } }
 
-    public class SmUserClass : ISmUser { public int Id { get; set; } public string LogIn { get; set; } }
+    public interface ISmRawUser { ISmObject SmObject { get; } }
+    public class SmUserClass : ISmUser, ISmRawUser { public int Id { get; set; } public string LogIn { get; set; } public ISmObject SmObject { get; set; } }
     public class SmRoleClass : ISmRole { public int Id { get; set; } public string Name { get; set; } }
 
     public interface ISmUsers { int Count { get; } ISmUser this[int index] { get; } }
@@ -66,6 +67,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     {
         ISmAuthorizationContext AuthorizationContextFromSmObject(ISmObject smObject);
         ISmAuthorizationContexts GetAuthorizationContextsOfSmObject(ISmObject smObject);
+        ISmUsers GetAllUsers();
         void AssignAuthorizationContextEx(ISmObject smObject, ISmAuthorizationContext context, ISmBehavior behavior);
     }
 
@@ -95,6 +97,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             foreach (var c in ObjectContexts.Where(c => c.Item1 == smObject.ClassId && c.Item2 == smObject.ObjectId))
                 r.Add(new SmAuthorizationContextClass { security = this, ClassId = c.Item3, ObjectId = c.Item4 });
             return r;
+        }
+        public ISmUsers GetAllUsers()
+        {
+            SmUsersClass users = new SmUsersClass();
+            foreach (SmUserMetaInfoClass.User u in session.UserMetaInfoObject.Users) users.Add(new SmUserClass { Id = u.Id, LogIn = u.Login });
+            return users;
         }
         public void AssignAuthorizationContextEx(ISmObject smObject, ISmAuthorizationContext context, ISmBehavior behavior)
         {

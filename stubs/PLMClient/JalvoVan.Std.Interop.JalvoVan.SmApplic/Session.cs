@@ -3,13 +3,19 @@
 // classes, users and services, and the parts then work on what it put in.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+
+// The services of the PLM client (other stand-in assemblies) work on the session's store directly.
+[assembly: InternalsVisibleTo("JalvoVan.Std.Interop.JalvoVan.SmUtil")]
+[assembly: InternalsVisibleTo("JalvoVan.Std.Interop.JalvoVan.SmartFlow")]
 
 namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 {
     public interface ISmDatabase
     {
+        string Name { get; }
         string Alias { get; }
         string Password { get; }
         string Identifier { get; }
@@ -18,8 +24,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         int DatabaseType { get; }
     }
 
-    public class SmDatabaseClass : ISmDatabase
+    [ComImport, Guid("A0F2D6C0-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmDatabaseClass))]
+    public interface SmDatabase : ISmDatabase { }
+
+    public class SmDatabaseClass : SmDatabase
     {
+        public string Name { get; set; }
         public string Alias { get; set; }
         public string Password { get; set; }
         public string Identifier { get; set; }
@@ -35,6 +45,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         bool ServerMode { get; set; }
         bool UseMultiLanguage { get; set; }
         bool DemoMode { get; }
+        int DatabasesCount { get; }
+        SmIndex<int, SmDatabase> Databases { get; }
         void Init(string configurationName);
         void Terminate();
         void AuthorizeAccess(string password);
@@ -64,7 +76,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     /// </summary>
     public class SmEngineClass : SmEngine, SmFreeThreadedEngine, ISmRawEngine
     {
-        public readonly List<SmDatabaseClass> Databases = new List<SmDatabaseClass>();
+        public readonly List<SmDatabaseClass> DatabaseList = new List<SmDatabaseClass>();
         public string ConfigurationName { get; set; }
         public string ApplicationName { get; set; }
         public bool ServerMode { get; set; }
@@ -76,10 +88,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public void Init(string configurationName) { ConfigurationName = configurationName; Initialized = true; }
         public void Terminate() { Initialized = false; }
         public void AuthorizeAccess(string password) { }
-        public ISmDatabase get_Databases(int index) { return Databases[index]; }
+        public int DatabasesCount { get { return DatabaseList.Count; } }
+        SmIndex<int, SmDatabase> ISmEngine.Databases { get { return new SmIndex<int, SmDatabase>(i => DatabaseList[i]); } }
+        public ISmDatabase get_Databases(int index) { return DatabaseList[index]; }
         public ISmDatabase FindDatabaseByReplicaIdentifier(string replicaIdentifier)
         {
-            return Databases.Find(d => d.ReplicaIdentifier == replicaIdentifier);
+            return DatabaseList.Find(d => d.ReplicaIdentifier == replicaIdentifier);
         }
         public ISmSession CreateSession(string applicationName, string configurationName)
         {
@@ -117,8 +131,11 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public interface SmConfig : ISmConfig { }
 
     /// <summary>Configuration values by key (the client's INI sections), as the host sets them.</summary>
-    public class SmConfigClass : SmConfig
+    public interface ISmRawConfig { object SystemConfiguration { get; } }
+
+    public class SmConfigClass : SmConfig, ISmRawConfig
     {
+        public object SystemConfiguration { get; set; }
         public readonly Dictionary<string, string> Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public string HomeDirectory { get; set; }
         public string get_Value(string key) { string v; return Values.TryGetValue(key, out v) ? v : string.Empty; }
@@ -151,7 +168,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         bool UserLoggedOn { get; }
         ISmEngine Engine { get; }
         ISmDatabase Database { get; }
-        ISmConfig Config { get; }
+        SmConfig Config { get; }
         ISmMetaInfo MetaInfo { get; }
         ISmUserMetaInfo UserMetaInfo { get; }
         ISmObjectStore ObjectStore { get; }
@@ -159,12 +176,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmOperationResults LastOperationResults { get; }
         SmDatabaseConnection DatabaseConnection { get; }
         void Init(ISmEngine engine, string applicationName, string configurationName);
-        void OpenDatabaseConnection(string alias, string password, bool exclusive);
+        SmDatabaseConnection OpenDatabaseConnection(string alias, string password, bool exclusive);
         bool UserLogin(string user, string password);
         void UserLogoff();
         void Close();
         object GetService(string progId);
         ISmStrings NewSmStrings();
+        ISmVariantList NewVariantList();
     }
 
     public interface ISmRawSession
@@ -220,7 +238,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public SmOperationResultsClass Results;
         public ISmEngine Engine { get { return EngineObject; } }
         public ISmDatabase Database { get { return DatabaseObject; } }
-        public ISmConfig Config { get { return ConfigObject; } }
+        public SmConfig Config { get { return ConfigObject; } }
         public ISmMetaInfo MetaInfo { get { return MetaInfoObject; } }
         public ISmUserMetaInfo UserMetaInfo { get { return UserMetaInfoObject; } }
         public ISmObjectStore ObjectStore { get { return Store; } }
@@ -236,12 +254,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         }
 
         /// <summary>Opens the engine's database of that alias; a wrong password is refused.</summary>
-        public void OpenDatabaseConnection(string alias, string password, bool exclusive)
+        public SmDatabaseConnection OpenDatabaseConnection(string alias, string password, bool exclusive)
         {
-            SmDatabaseClass db = EngineObject == null ? null : EngineObject.Databases.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
+            SmDatabaseClass db = EngineObject == null ? null : EngineObject.DatabaseList.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
             if (db == null || db.Password != password) throw new COMException("Cannot open database " + alias, unchecked((int)0x80004005));
             DatabaseObject = db;
             DatabaseConnection = new SmDatabaseConnectionClass(this);
+            return DatabaseConnection;
         }
 
         public bool UserLogin(string user, string password)
@@ -255,6 +274,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
         public object GetService(string progId) { object s; return Services.TryGetValue(progId, out s) ? s : null; }
         public ISmStrings NewSmStrings() { return new SmStringsClass(); }
+        public ISmVariantList NewVariantList() { return new SmVariantListClass(); }
 
         public void ValidateUser(string usid)
         {
@@ -273,6 +293,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     {
         ISmDatabase Database { get; }
         bool InTransaction { get; }
+        bool Connected { get; }
         void ExecSQL(string statement);
         void TransactionBegin(bool exclusive);
         void TransactionCommit();
@@ -291,6 +312,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         internal SmDatabaseConnectionClass(SmSessionClass session) { this.session = session; }
         public ISmDatabase Database { get { return session.Database; } }
         public bool InTransaction { get; private set; }
+        public bool Connected { get { return session != null && session.DatabaseConnection == this; } }
         public void ExecSQL(string statement)
         {
             if (session.SqlHandler == null) throw new COMException("No database behind this session", unchecked((int)0x80004005));
@@ -306,15 +328,57 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     {
         int Count { get; }
         void Add(string value);
-        string get_Item(int index);
+        string this[int index] { get; set; }
     }
 
-    public class SmStringsClass : ISmStrings
+    [ComImport, Guid("A0F2D6C6-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmStringsClass))]
+    public interface SmStrings : ISmStrings { }
+
+    public class SmStringsClass : SmStrings
     {
         readonly List<string> items = new List<string>();
         public int Count { get { return items.Count; } }
         public void Add(string value) { items.Add(value); }
-        public string get_Item(int index) { return items[index]; }
+        public string this[int index] { get { return items[index]; } set { items[index] = value; } }
+    }
+
+    public interface ISmVariantList
+    {
+        int Count { get; }
+        object this[string key] { get; set; }
+    }
+
+    /// <summary>Values by key, in the order first set.</summary>
+    public class SmVariantListClass : ISmVariantList
+    {
+        readonly List<KeyValuePair<string, object>> items = new List<KeyValuePair<string, object>>();
+        public int Count { get { return items.Count; } }
+        public object this[string key]
+        {
+            get { int i = items.FindIndex(p => p.Key == key); return i < 0 ? null : items[i].Value; }
+            set { int i = items.FindIndex(p => p.Key == key); if (i < 0) items.Add(new KeyValuePair<string, object>(key, value)); else items[i] = new KeyValuePair<string, object>(key, value); }
+        }
+    }
+
+    public interface ISmLogFile
+    {
+        string FileName { get; }
+        void SetUp(string fileName);
+        void Write(string text, int level);
+    }
+
+    [ComImport, Guid("A0F2D6C7-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmLogFileClass))]
+    public interface SmLogFile : ISmLogFile { }
+
+    /// <summary>Appends lines to the file set up.</summary>
+    public class SmLogFileClass : SmLogFile
+    {
+        public string FileName { get; private set; }
+        public void SetUp(string fileName) { FileName = fileName; }
+        public void Write(string text, int level)
+        {
+            if (FileName != null) System.IO.File.AppendAllText(FileName, DateTime.Now.ToString("s") + " " + text + Environment.NewLine);
+        }
     }
 
     public interface ISmOperationResults

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 
 // The other stand-in assemblies of the PLM client read the rows directly.
 [assembly: InternalsVisibleTo("JalvoVan.Std.Interop.JalvoVan.SmApplic")]
+[assembly: InternalsVisibleTo("JalvoVan.Std.Interop.JalvoVan.SmUtil")]
 
 namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
 {
@@ -56,6 +57,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         short get_ValueAsSmallInt(string name);
         void set_ValueAsSmallInt(string name, short value);
         bool get_ValueAsBoolean(string name);
+        double get_ValueAsDate(string name);
+        int ValueAsInteger(string name);
+        string ValueAsString(string name);
+        string get_ValueAsStringByIndex(int column);
     }
 
     [ComImport, Guid("6E1C37D3-4B52-11D2-A1C3-00104B27975F"), CoClass(typeof(SmRecordClass))]
@@ -76,11 +81,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         SmRecordList CloneHeaders(int capacity);
         void ClearValues();
         SmRecordList OneFieldFilter(bool equal, string name, object value);
+        object this[string name, int index] { get; set; }
         object get_Value(string name, int index);
         void set_Value(string name, int index, object value);
         string get_ValueAsString(string name, int index);
         void set_ValueAsString(string name, int index, string value);
         string get_ValueAsStringByIndex(int column, int index);
+        void set_ValueAsStringByIndex(int column, int index, string value);
         int get_ValueAsInteger(string name, int index);
         void set_ValueAsInteger(string name, int index, int value);
         void set_ValueAsIntegerByIndex(int column, int index, int value);
@@ -183,11 +190,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
             return r;
         }
 
+        public object this[string name, int index] { get { return get_Value(name, index); } set { set_Value(name, index, value); } }
         public object get_Value(string name, int index) { return Row(index)[headers.Require(name)]; }
         public void set_Value(string name, int index, object value) { Row(index)[headers.Require(name)] = value; }
         public string get_ValueAsString(string name, int index) { return AsString(get_Value(name, index)); }
         public void set_ValueAsString(string name, int index, string value) { set_Value(name, index, value); }
         public string get_ValueAsStringByIndex(int column, int index) { return AsString(Row(index)[column]); }
+        public void set_ValueAsStringByIndex(int column, int index, string value) { Row(index)[column] = value; }
         public int get_ValueAsInteger(string name, int index) { return AsInt(get_Value(name, index)); }
         public void set_ValueAsInteger(string name, int index, int value) { set_Value(name, index, value); }
         public void set_ValueAsIntegerByIndex(int column, int index, int value) { Row(index)[column] = value; }
@@ -216,13 +225,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
             return string.Equals(AsString(a), AsString(b), StringComparison.OrdinalIgnoreCase);
         }
 
-        internal static string AsString(object v)
+        public static string AsString(object v)
         {
             if (v == null || v is DBNull) return string.Empty;
             return Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 
-        internal static int AsInt(object v)
+        public static int AsInt(object v)
         {
             if (v == null || v is DBNull || (v is string && ((string)v).Length == 0)) return 0;
             if (v is bool) return (bool)v ? 1 : 0;
@@ -262,6 +271,16 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         public short get_ValueAsSmallInt(string name) { return (short)SmRecordListClass.AsInt(get_Value(name)); }
         public void set_ValueAsSmallInt(string name, short value) { set_Value(name, value); }
         public bool get_ValueAsBoolean(string name) { return SmRecordListClass.AsInt(get_Value(name)) != 0; }
+        /// <summary>The date as an OLE automation date; 0 when empty.</summary>
+        public double get_ValueAsDate(string name)
+        {
+            object v = get_Value(name);
+            if (v == null || v is DBNull || (v is string && ((string)v).Length == 0)) return 0;
+            return v is DateTime ? ((DateTime)v).ToOADate() : Convert.ToDouble(v, CultureInfo.InvariantCulture);
+        }
+        public int ValueAsInteger(string name) { return get_ValueAsInteger(name); }
+        public string ValueAsString(string name) { return get_ValueAsString(name); }
+        public string get_ValueAsStringByIndex(int column) { return SmRecordListClass.AsString(column < values.Length ? values[column] : null); }
 
         /// <summary>A record holding a copy of this record's headers and values.</summary>
         public SmRecordClass Copy()

@@ -230,7 +230,6 @@ namespace SolidWorks.Interop.sldworks
         public object GetNext() { return null; }
         public event DModelViewEvents_DestroyNotify2EventHandler DestroyNotify2;
         public event DModelViewEvents_RepaintNotifyEventHandler RepaintNotify;
-        public void Repaint() { if (RepaintNotify != null) RepaintNotify(0); }
         internal void Destroy() { if (DestroyNotify2 != null) DestroyNotify2(0); }
     }
 
@@ -245,7 +244,6 @@ namespace SolidWorks.Interop.sldworks
         readonly List<Configuration> configurations = new List<Configuration> { new Configuration { Name = "Default" } };
         public Configuration ActiveConfiguration { get; private set; }
         public ConfigurationManager() { ActiveConfiguration = configurations[0]; }
-        public Configuration AddConfiguration(string Name) { Configuration c = new Configuration { Name = Name }; configurations.Add(c); return c; }
         internal void Activate(string name)
         {
             Configuration c = configurations.Find(x => x.Name == name);
@@ -256,7 +254,6 @@ namespace SolidWorks.Interop.sldworks
     public class Feature
     {
         public string Name { get; set; }
-        public string TypeName { get; internal set; }
         /// <summary>Depth of an extrusion, metres.</summary>
         public double Depth { get; internal set; }
         /// <summary>Volume of the extruded profile, cubic metres.</summary>
@@ -286,7 +283,7 @@ namespace SolidWorks.Interop.sldworks
             foreach (double[] r in doc.Sketch) area += Math.Abs((r[3] - r[0]) * (r[4] - r[1]));
             double depth = D1 + (Sd ? 0 : D2);
             doc.Sketching = false;
-            Feature f = new Feature { Name = "Boss-Extrude" + (Features.Count + 1), TypeName = "Extrusion", Depth = depth, Volume = area * depth };
+            Feature f = new Feature { Name = "Boss-Extrude" + (Features.Count + 1), Depth = depth, Volume = area * depth };
             Features.Add(f);
             return f;
         }

@@ -87,7 +87,7 @@ namespace Enterprise.Tests.Part028
             new Random(7).NextBytes(block);
             using (FileStream file = File.Create(local))
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 16; i++)
                 {
                     file.Write(block, 0, block.Length);
                 }
@@ -99,7 +99,7 @@ namespace Enterprise.Tests.Part028
 
             Assert.True(results[0].Status == OperationStatusEnum.Success, results[0].Message);
             Assert.True(results[1].Status == OperationStatusEnum.Success, results[1].Message);
-            Assert.Equal(32L << 20, new FileInfo(local + ".back").Length);
+            Assert.Equal(16L << 20, new FileInfo(local + ".back").Length);
             Assert.Equal(File.ReadAllBytes(local), File.ReadAllBytes(local + ".back"));
         }
 

@@ -48,5 +48,30 @@ namespace Enterprise.Tests.Part073
                 Assert.Equal("7", users.SelectSingleNode("*/*").InnerText);
             }
         }
+    
+        [Fact]
+        public void DynamicValuesAreKeptAsItemsAndSavedWithAChangeNotice()
+        {
+            using (ConfigurationFolder folder = new ConfigurationFolder())
+            {
+                const string Legacy = "jalvovan.std.legacyPreferences.config";
+                folder.SetData("Default", Legacy, "<dynamicItems><item runTimeKey=\"GRID.width\" value=\"100\"/></dynamicItems>");
+                Configuration configuration = (Configuration)Configuration.Create("usid");
+                int notices = 0;
+                configuration.ConfigurationSetChanged += delegate { notices++; };
+                Assert.Equal("100", configuration.GetDynamicValue(Legacy, Configuration.DynamicItemsNodeName, "runTimeKey", "GRID.width", "value"));
+                Assert.Null(configuration.GetDynamicValue(Legacy, Configuration.DynamicItemsNodeName, "runTimeKey", "GRID.height", "value"));
+
+                configuration.SetDynamicValue(Legacy, Configuration.DynamicItemsNodeName, "runTimeKey", "value", "GRID.height", "40");
+                configuration.SetDynamicValue(Legacy, Configuration.DynamicItemsNodeName, "runTimeKey", "value", "GRID.width", "120");
+                configuration.SaveChanges();
+                Assert.Equal(1, notices);
+
+                IRawConfiguration reread = (IRawConfiguration)Configuration.Create("usid");
+                Assert.Equal("40", reread.GetDynamicValue(Legacy, Configuration.DynamicItemsNodeName, "runTimeKey", "GRID.height", "value"));
+                Assert.Equal("120", reread.GetDynamicValue(Legacy, Configuration.DynamicItemsNodeName, "runTimeKey", "GRID.width", "value"));
+                Assert.Equal("100", ((XmlElement)reread.GetDataByMaxLevel(Legacy, Configuration.DynamicItemsNodeName, ConfigurationOverrideLevel.Common)).FirstChild.Attributes["value"].Value);
+            }
+        }
     }
 }

@@ -19,10 +19,17 @@ namespace JalvoVan.Std.Gateway.Remoting.Objects
 		private SmGatewayInboundProcessor m_InboundProcessor = null;
 		private MiniEventLog m_eventLog;
 
+		public Receiver()
+		{
+			m_eventLog = new MiniEventLog("JalvoVan Gateway Service");
+		}
+
 		#region IRemotingObject Members
 
 		void IRemotingObject.Init(SmartHelper objSmartHelper)
 		{
+			m_InboundProcessor = new SmGatewayInboundProcessorClass();
+			((ISmGatewayInboundProcessorRaw)m_InboundProcessor).Init(null, null);
 		}
 		//---------------------End of Receiver::Init---------------------
 

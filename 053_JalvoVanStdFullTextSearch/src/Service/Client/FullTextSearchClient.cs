@@ -70,9 +70,11 @@ private void ValidateParameters(string serverName, string machineName, string ca
 				serverName = u.Host;
 			}
 			FullTextSearchService service = new FullTextSearchService();
-			// The scheme and path are always fixed here, so whatever the caller passed only
-			// chooses the host.
-			service.Url = "http://" + serverName + "/SmartFTS-1.0/FullTextSearchService.asmx";
+			// Scheme, port and path come from the service address setting, so whatever the
+			// caller passed only chooses the host.
+			UriBuilder address = new UriBuilder(service.Url);
+			address.Host = serverName;
+			service.Url = address.Uri.ToString();
 			return service.Search(machineName,catalogName,query);
 		}
 		#endregion

@@ -3,13 +3,13 @@ using com.quavanex.catjwsinfra.catjwsitools.frontend.java;
 using com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser;
 using com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser;
 using com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl;
-using com.quavanex.catserviceproxies.services;
+
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 {
 
 	/// <summary> Defines a Java front end for web service model generation.
 	/// </summary>
-	public class JavaFrontend:com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendBase
+	public partial class JavaFrontend:com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendBase
 	{
 		public JavaFactory _factory;
 		public global::java.util.List _urls;

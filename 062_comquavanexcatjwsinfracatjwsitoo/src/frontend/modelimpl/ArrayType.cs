@@ -22,7 +22,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// <param name="elementType">required</param>
 		/// <param name="elementName">required</param>
 		[JavaThrownExceptions("1;com/quavanex/catjwsinfra/catjwsitools/frontend/FrontendException;")]
-		public ArrayType(QName name, java.util.List dimensions, com.quavanex.catjwsinfra.catjwsitools.model.IType elementType, System.String elementName, System.String documentation):this(name, documentation, null, dimensions, elementName)
+		public ArrayType(QName name, global::java.util.List dimensions, com.quavanex.catjwsinfra.catjwsitools.model.IType elementType, System.String elementName, System.String documentation):this(name, documentation, null, dimensions, elementName)
 		{
 			setElementType(elementType);
 		}
@@ -32,16 +32,16 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// <itype>java.util.List</itype>
 		/// <param name="elementName">required</param>
 		[JavaThrownExceptions("1;com/quavanex/catjwsinfra/catjwsitools/frontend/FrontendException;")]
-		public ArrayType(QName name, java.util.List dimensions, System.String elementName):this(name, null, null, dimensions, elementName)
+		public ArrayType(QName name, global::java.util.List dimensions, System.String elementName):this(name, null, null, dimensions, elementName)
 		{
 		}
 
 		[JavaThrownExceptions("1;com/quavanex/catjwsinfra/catjwsitools/frontend/FrontendException;")]
-		public ArrayType(QName name, System.String documentation, java.util.List additionalDocumentation, java.util.List dimensions, System.String elementName) : base(name,documentation,additionalDocumentation)
+		public ArrayType(QName name, System.String documentation, global::java.util.List additionalDocumentation, global::java.util.List dimensions, System.String elementName) : base(name,documentation,additionalDocumentation)
 		{
 			if (dimensions.size() == 0)
 				throw new FrontendException("No array dimensions specified");
-			_dimensions = new java.util.ArrayList(dimensions);
+			_dimensions = new global::java.util.ArrayList(dimensions);
 			_id = ArrayType.id++;
 			_elementName = elementName;
 		}
@@ -63,7 +63,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		
 		/// <summary>Handler method for getDimensions</summary>
 		/// <returns itype="java.util.List">&lt;Integer&gt;</returns> 
-		public virtual java.util.List getDimensions()
+		public virtual global::java.util.List getDimensions()
 		{
 			return _dimensions;
 		}
@@ -85,9 +85,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			((TypeBase) _elementType).addReferent(this);
 		}
 		
-		public override java.util.Set getDirectTypes()
+		public override global::java.util.Set getDirectTypes()
 		{
-			java.util.Set set = new java.util.HashSet();
+			global::java.util.Set set = new global::java.util.HashSet();
 			set.add(_elementType);
 			return set;
 		}
@@ -117,7 +117,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		[JavaFlags(0)]
 		public com.quavanex.catjwsinfra.catjwsitools.model.IType _elementType;
 		[JavaFlags(0)]
-		public java.util.List _dimensions = null;
+		public global::java.util.List _dimensions = null;
 		[JavaFlags(0)]
 		public int _id;
 		[JavaFlags(0)]

@@ -11,7 +11,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 	using QName = javax.xml.@namespace.QName;
 
 	[JavaInterfaces("4;java/lang/Comparable;com/quavanex/catjwsinfra/catjwsitools/model/IModelElement;com/quavanex/catjwsinfra/catjwsitools/model/traversal/IVisitable;com/quavanex/catjwsinfra/catjwsitools/model/IIdentified;")]
-	public abstract class Base:java.lang.Comparable, com.quavanex.catjwsinfra.catjwsitools.model.IModelElement, com.quavanex.catjwsinfra.catjwsitools.model.traversal.IVisitable, com.quavanex.catjwsinfra.catjwsitools.model.IIdentified
+	public abstract class Base:global::java.lang.Comparable, com.quavanex.catjwsinfra.catjwsitools.model.IModelElement, com.quavanex.catjwsinfra.catjwsitools.model.traversal.IVisitable, com.quavanex.catjwsinfra.catjwsitools.model.IIdentified
 	{
 		/// <summary>Compares two elements by the text of their names</summary> 
 		/// <param name="o"></param>
@@ -45,9 +45,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		
 		/// <summary>Handler method for getAdditionalDocumentation</summary>
 		/// <returns itype="java.util.List">&lt;String&gt;</returns> 
-		public virtual java.util.List getAdditionalDocumentation()
+		public virtual global::java.util.List getAdditionalDocumentation()
 		{
-			return new java.util.ArrayList(_additionalDocummentation);
+			return new global::java.util.ArrayList(_additionalDocummentation);
 		}
 		
 		/// <summary>Handler method for getExtension</summary>
@@ -60,9 +60,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		
 		/// <summary>Handler method for getExtensions</summary>
 		/// <returns itype="java.util.List">&lt;ModelExtension&gt;</returns> 
-		public virtual java.util.List getExtensions()
+		public virtual global::java.util.List getExtensions()
 		{
-			return new java.util.ArrayList(_extensions.values());
+			return new global::java.util.ArrayList(_extensions.values());
 		}
 		
 		/// <summary>Handler method for addExtension</summary> 
@@ -89,28 +89,28 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		public abstract int getCaaLevel();
 		/// <summary> Handler method for getDirectTypes
 		/// </summary>
-		public abstract java.util.Set getDirectTypes();
+		public abstract global::java.util.Set getDirectTypes();
 		/// <summary> Handler method for getTypes
 		/// </summary>
-		public abstract java.util.Set getTypes();
+		public abstract global::java.util.Set getTypes();
 		
 		[JavaFlags(0)]
 		public QName _name = null;
 		[JavaFlags(0)]
-		public java.util.Map _extensions = null;
+		public global::java.util.Map _extensions = null;
 		[JavaFlags(0)]
 		public int _id;
 		[JavaFlags(0)]
 		public System.String _documentation;
 		[JavaFlags(0)]
-		public java.util.List _additionalDocummentation;
+		public global::java.util.List _additionalDocummentation;
 
-		public Base(QName name, System.String documentation, java.util.List additionalDocumentation)
+		public Base(QName name, System.String documentation, global::java.util.List additionalDocumentation)
 		{
 			this._name = name;
 			this._documentation = documentation;
-			_additionalDocummentation = (additionalDocumentation == null)?new java.util.ArrayList():new java.util.ArrayList(additionalDocumentation);
-			_extensions = new java.util.HashMap();
+			_additionalDocummentation = (additionalDocumentation == null)?new global::java.util.ArrayList():new global::java.util.ArrayList(additionalDocumentation);
+			_extensions = new global::java.util.HashMap();
 			_id = MainUtils.generateId();
 		}
 	}

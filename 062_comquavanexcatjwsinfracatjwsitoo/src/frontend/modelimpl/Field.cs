@@ -11,7 +11,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 	using FrontendException = com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException;
 	using MainUtils = com.quavanex.catjwsinfra.catjwsitools.frontend.MainUtils;
 	using QName = javax.xml.@namespace.QName;
-	using StringBuffer = java.lang.StringBuffer;
+	using StringBuffer = global::java.lang.StringBuffer;
 	
 	/// <itype>com.quavanex.catjwsinfra.catjwsitools.model.IField</itype>
 	[JavaInterfaces("1;com/quavanex/catjwsinfra/catjwsitools/model/IField;")]
@@ -28,10 +28,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// <param name="type">required</param>
 		[JavaFlags(0)]
 		[JavaThrownExceptions("1;com/quavanex/catjwsinfra/catjwsitools/frontend/FrontendException;")]
-		public Field(QName fieldName, System.String documentation, java.util.List additionalDocumentation, com.quavanex.catjwsinfra.catjwsitools.model.IType type):base(fieldName,documentation,additionalDocumentation)
+		public Field(QName fieldName, System.String documentation, global::java.util.List additionalDocumentation, com.quavanex.catjwsinfra.catjwsitools.model.IType type):base(fieldName,documentation,additionalDocumentation)
 		{
 			if (fieldName == null)
-				throw new java.lang.NullPointerException("Null field name");
+				throw new global::java.lang.NullPointerException("Null field name");
 			
 			_type = type;
 			((TypeBase) _type).addReferent(this);
@@ -79,15 +79,15 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		
 		/// <summary> Handler method for getTypes
 		/// </summary>
-		public override java.util.Set getTypes()
+		public override global::java.util.Set getTypes()
 		{
-			java.util.Set set = new java.util.HashSet();
+			global::java.util.Set set = new global::java.util.HashSet();
 			MainUtils.addAll(set, _type.getTypes());
 			return set;
 		}
 		/// <summary>Handler method for getDirectTypes</summary>
 		/// <returns itype="java.util.Set"/> 
-		public override java.util.Set getDirectTypes()
+		public override global::java.util.Set getDirectTypes()
 		{
 			return null;
 		}

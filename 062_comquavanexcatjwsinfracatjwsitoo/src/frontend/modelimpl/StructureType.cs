@@ -7,26 +7,26 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 	/// </summary>
 	public class StructureType : TypeBase, com.quavanex.catjwsinfra.catjwsitools.model.IStructureType
 	{
-		public java.util.Set _fields;
+		public global::java.util.Set _fields;
 		public int _caaLevel;
-		public StructureType(javax.xml.@namespace.QName name, string documentation, java.util.List additionalDocumentation, int caaLevel) : base(name, documentation, additionalDocumentation)
+		public StructureType(javax.xml.@namespace.QName name, string documentation, global::java.util.List additionalDocumentation, int caaLevel) : base(name, documentation, additionalDocumentation)
 		{
 			// Until setFields is called the structure has no fields; the empty set is shared and
 			// must not be modified.
-			_fields = java.util.Collections.EMPTY_SET;
+			_fields = global::java.util.Collections.EMPTY_SET;
 			_caaLevel = caaLevel;
 		}
-		public virtual java.util.List getFields()
+		public virtual global::java.util.List getFields()
 		{
 			// Returns a fresh list each call, so changes to it never reach the field set.
-			return new java.util.ArrayList((java.util.Collection) this._fields);
+			return new global::java.util.ArrayList((global::java.util.Collection) this._fields);
 		}
 		/// <exception cref="com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException"></exception>
-		public virtual void  setFields(java.util.List fields)
+		public virtual void  setFields(global::java.util.List fields)
 		{
 			// A TreeSet orders the fields and drops duplicates by their comparison, so fields must
 			// be mutually comparable.
-			this._fields = new java.util.TreeSet((java.util.Collection) fields);
+			this._fields = new global::java.util.TreeSet((global::java.util.Collection) fields);
 			// Every field in the given list, duplicates included, gets this structure as its
 			// owner.
 			for (int i = 0, c = fields.size(); i < c; i++)
@@ -35,11 +35,11 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 				f._struct = this;
 			}
 		}
-		public override java.util.Set getDirectTypes()
+		public override global::java.util.Set getDirectTypes()
 		{
 			// Field types that are equal by qualified name collapse to one entry.
-			java.util.Set types = new java.util.HashSet();
-			for (java.util.Iterator it = _fields.iterator(); it.hasNext(); )
+			global::java.util.Set types = new global::java.util.HashSet();
+			for (global::java.util.Iterator it = _fields.iterator(); it.hasNext(); )
 			{
 				Field f = (Field) it.next();
 				types.add(f.getType());

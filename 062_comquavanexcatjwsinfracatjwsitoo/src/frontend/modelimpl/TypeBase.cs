@@ -5,14 +5,14 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 {
 	public class TypeBase : Base, com.quavanex.catjwsinfra.catjwsitools.model.IType
 	{
-		public java.util.Set _referents;
-		public TypeBase(javax.xml.@namespace.QName name) : this(name, (string) null, (java.util.List) null)
+		public global::java.util.Set _referents;
+		public TypeBase(javax.xml.@namespace.QName name) : this(name, (string) null, (global::java.util.List) null)
 		{
 		}
-		public TypeBase(javax.xml.@namespace.QName name, string documentation, java.util.List additionalDocumentation) : base(name, documentation, additionalDocumentation)
+		public TypeBase(javax.xml.@namespace.QName name, string documentation, global::java.util.List additionalDocumentation) : base(name, documentation, additionalDocumentation)
 		{
-			_referents = new java.util.HashSet();
-			_referents = new java.util.HashSet();
+			_referents = new global::java.util.HashSet();
+			_referents = new global::java.util.HashSet();
 		}
 		/// <summary>
 		/// Types are equal when their qualified names are equal, whatever their kind or
@@ -35,7 +35,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		{
 			return this._name.ToString();
 		}
-		public virtual java.util.Set getReferents()
+		public virtual global::java.util.Set getReferents()
 		{
 			return _referents;
 		}
@@ -49,10 +49,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// excluding this type itself. The result set stops cycles: a type already seen is not
 		/// queued again.
 		/// </summary>
-		public override java.util.Set getTypes()
+		public override global::java.util.Set getTypes()
 		{
-			java.util.Set result = new java.util.HashSet();
-			java.util.List queue = new java.util.ArrayList();
+			global::java.util.Set result = new global::java.util.HashSet();
+			global::java.util.List queue = new global::java.util.ArrayList();
 			queue.add(this);
 			while (queue.size() > 0)
 			{
@@ -62,7 +62,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 				if (current is StructureType)
 				{
 					StructureType str = (StructureType) current;
-					for (java.util.Iterator it = str._fields.iterator(); it.hasNext(); )
+					for (global::java.util.Iterator it = str._fields.iterator(); it.hasNext(); )
 					{
 						Field f = (Field) it.next();
 						// A structure containing a field of its own type adds nothing for that
@@ -86,9 +86,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			}
 			return result;
 		}
-		public override java.util.Set getDirectTypes()
+		public override global::java.util.Set getDirectTypes()
 		{
-			return new java.util.HashSet();
+			return new global::java.util.HashSet();
 		}
 		/// <exception cref="com.quavanex.catjwsinfra.catjwsitools.frontend.CompilerException"></exception>
 		public override void  acceptVisitor(com.quavanex.catjwsinfra.catjwsitools.model.traversal.IVisitor visitor)

@@ -15,10 +15,15 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
     /// environment variable JALVOVAN_CONFIGURATION_FOLDER, else ConfigurationSettings in the
     /// application folder. Changes stay with this instance until SaveChanges writes them.
     /// </summary>
-    public class Configuration : IConfiguration, IRawConfiguration
+    public class Configuration : IConfiguration, IRawConfiguration, IDisposable
     {
         public const string FolderSetting = "JalvoVan.Std.SystemConfiguration.Folder";
         public const string FolderVariable = "JALVOVAN_CONFIGURATION_FOLDER";
+        /// <summary>
+        /// The key whose element holds the values stored at run time, one &lt;item&gt; element each,
+        /// found by a key attribute.
+        /// </summary>
+        public const string DynamicItemsNodeName = "dynamicItems";
         private const string XsdNamespace = "http://www.w3.org/2001/XMLSchema";
         /// <summary>The folder of each ConfigurationOverrideLevel, by its value.</summary>
         private static readonly string[] levelFolders = { "Default", "System", "Site", "Domain", "Application", "Group", "Machine", "User" };
@@ -116,6 +121,45 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
             return null;
         }
 
+        public string GetDynamicValue(string configurationSetUri, string itemsNodeName, string keyAttribute, string keyValue, string valueAttribute)
+        {
+            XmlElement item = FindItem(this[configurationSetUri, itemsNodeName] as XmlElement, keyAttribute, keyValue);
+            return item == null ? null : item.GetAttribute(valueAttribute);
+        }
+
+        /// <summary>
+        /// Sets the item's value in a copy of the items element, which goes to the user's level.
+        /// </summary>
+        public void SetDynamicValue(string configurationSetUri, string itemsNodeName, string keyAttribute, string valueAttribute, string keyValue, string value)
+        {
+            XmlElement current = this[configurationSetUri, itemsNodeName] as XmlElement;
+            XmlDocument doc = new XmlDocument();
+            XmlElement items = doc.CreateElement(itemsNodeName);
+            if (current != null)
+                items.InnerXml = current.InnerXml;
+            XmlElement item = FindItem(items, keyAttribute, keyValue);
+            if (item == null)
+            {
+                item = (XmlElement)items.AppendChild(doc.CreateElement("item", items.NamespaceURI));
+                item.SetAttribute(keyAttribute, keyValue);
+            }
+            item.SetAttribute(valueAttribute, value);
+            this[configurationSetUri, itemsNodeName] = items;
+        }
+
+        private static XmlElement FindItem(XmlElement items, string keyAttribute, string keyValue)
+        {
+            if (items != null)
+            {
+                foreach (XmlNode node in items.ChildNodes)
+                {
+                    if (node is XmlElement && ((XmlElement)node).GetAttribute(keyAttribute) == keyValue)
+                        return (XmlElement)node;
+                }
+            }
+            return null;
+        }
+
         public void SaveChanges()
         {
             ArrayList saved = new ArrayList();
@@ -145,6 +189,14 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
             {
                 changes.Clear();
             }
+        }
+
+        /// <summary>
+        /// Ends the client's use of this instance; unsaved changes are dropped.
+        /// </summary>
+        public void Dispose()
+        {
+            ClearUnsavedChanges();
         }
 
         private static string ChangeKey(string configurationSetUri, ConfigurationOverrideLevel level, string key)

@@ -20,5 +20,7 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
     {
         void SetDataByLevel(string configurationSetUri, string key, ConfigurationOverrideLevel level, object value);
         object GetDataByMaxLevel(string configurationSetUri, string key, ConfigurationOverrideLevel maxLevel);
+        string GetDynamicValue(string configurationSetUri, string itemsNodeName, string keyAttribute, string keyValue, string valueAttribute);
+        void SetDynamicValue(string configurationSetUri, string itemsNodeName, string keyAttribute, string valueAttribute, string keyValue, string value);
     }
 }

@@ -1,4 +1,4 @@
-using java.io;
+using global::java.io;
 using com.ms.vjsharp.cor;
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 {

@@ -1,7 +1,7 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using java.lang;
+using global::java.lang;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 {

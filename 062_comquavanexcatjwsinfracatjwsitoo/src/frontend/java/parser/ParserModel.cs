@@ -2,8 +2,8 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.quavanex.catjsystem;
-using java.io;
-using java.util;
+using global::java.io;
+using global::java.util;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 {
@@ -11,7 +11,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 	/// Holds the state shared by the parser: the Java parser, the set of source directories, and
 	/// the debug flag.
 	/// </summary>
-	public class ParserModel
+	public partial class ParserModel
 	{
 
 		[JavaFlags(0)]

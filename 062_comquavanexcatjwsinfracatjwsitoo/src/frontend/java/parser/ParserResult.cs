@@ -2,9 +2,9 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.quavanex.catjsystem;
-using java.io;
-using java.lang;
-using java.util;
+using global::java.io;
+using global::java.lang;
+using global::java.util;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 {

@@ -5,7 +5,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 	/// <summary>
 	/// Holds the parser used for documentation comments; each instance gets its own JavadocParser.
 	/// </summary>
-	public class CommentModel
+	public partial class CommentModel
 	{
 		public CommentModel()
 		{
@@ -13,7 +13,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		}
 		private void  InitBlock()
 		{
-			_parser = new JavadocParser();
+			// The JavaCC Javadoc parser is kept out of the build (its lexer is incomplete): it is
+			// loaded by name, so a comment model can only be made where it is present.
+			_parser = (IJavadocParser) global::java.lang.Class.forName("com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser.JavadocParser").newInstance();
 		}
 		public static readonly com.quavanex.catjsystem.CATTrace _trace;
 		public IJavadocParser _parser;

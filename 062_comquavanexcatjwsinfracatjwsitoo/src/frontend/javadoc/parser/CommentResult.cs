@@ -20,10 +20,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		{
 			// -1 means no level was given in the comment.
 			_caaLevel = - 1;
-			_otherComments = new java.util.ArrayList();
-			_parameterNameToDescription = new java.util.HashMap();
-			_nameToReplica = new java.util.HashMap();
-			_exceptionNameToDescription = new java.util.HashMap();
+			_otherComments = new global::java.util.ArrayList();
+			_parameterNameToDescription = new global::java.util.HashMap();
+			_nameToReplica = new global::java.util.HashMap();
+			_exceptionNameToDescription = new global::java.util.HashMap();
 		}
 		public virtual System.String getDescription()
 		{
@@ -33,38 +33,38 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		{
 			return _caaLevel;
 		}
-		public virtual java.util.Map getParametersDescription()
+		public virtual global::java.util.Map getParametersDescription()
 		{
 			return _parameterNameToDescription;
 		}
-		public virtual java.util.Map getReplicas()
+		public virtual global::java.util.Map getReplicas()
 		{
 			return _nameToReplica;
 		}
-		public virtual java.util.Map getExceptionsDescription()
+		public virtual global::java.util.Map getExceptionsDescription()
 		{
 			return _exceptionNameToDescription;
 		}
 		private static readonly CATTrace _intTrace;
 		private System.String _description;
 		private int _caaLevel;
-		private java.util.Map _parameterNameToDescription;
-		private java.util.Map _nameToReplica;
-		private java.util.Map _exceptionNameToDescription;
+		private global::java.util.Map _parameterNameToDescription;
+		private global::java.util.Map _nameToReplica;
+		private global::java.util.Map _exceptionNameToDescription;
 		private GUID _iid;
-		private java.util.List _otherComments;
+		private global::java.util.List _otherComments;
 		public virtual GUID getIid()
 		{
 			return _iid;
 		}
-		public virtual java.util.List getOtherComments()
+		public virtual global::java.util.List getOtherComments()
 		{
 			return _otherComments;
 		}
 		public override System.String ToString()
 		{
 			// Builds a multiline dump of every field; nulls print as "null".
-			return new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append(new java.lang.StringBuffer().append("[description: ").append(_description).ToString()).append("\ncaaLevel: ").ToString()).append(_caaLevel).ToString()).append("\nparameters: ").ToString()).append(_parameterNameToDescription).ToString()).append("\nreplicas: ").ToString()).append(_nameToReplica).ToString()).append("\nexceptions: ").ToString()).append(_exceptionNameToDescription).ToString()).append("\niid: ").ToString()).append(_iid).ToString()).append("\notherComments: ").ToString()).append(_otherComments).ToString()).append("]").ToString();
+			return new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("[description: ").append(_description).ToString()).append("\ncaaLevel: ").ToString()).append(_caaLevel).ToString()).append("\nparameters: ").ToString()).append(_parameterNameToDescription).ToString()).append("\nreplicas: ").ToString()).append(_nameToReplica).ToString()).append("\nexceptions: ").ToString()).append(_exceptionNameToDescription).ToString()).append("\niid: ").ToString()).append(_iid).ToString()).append("\notherComments: ").ToString()).append(_otherComments).ToString()).append("]").ToString();
 		}
 		/// <summary> Internal use only: Sets the description.
 		/// 
@@ -103,7 +103,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			// Each parameter may be described once; a second @param for the same name throws and
 			// leaves the first description in place.
 			if (_parameterNameToDescription.containsKey(parameterName))
-				throw new java.lang.IllegalArgumentException("A javadoc @param tag has already been specified for parameter " + parameterName);
+				throw new global::java.lang.IllegalArgumentException("A javadoc @param tag has already been specified for parameter " + parameterName);
 			_parameterNameToDescription.put(parameterName, description);
 		}
 		/// <summary> Internal use only: Sets the replica for the specified parameterName.
@@ -120,7 +120,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 				_intTrace.println("addReplica(" + parameterName + "," + replica + ")");
 			// Each parameter may have one replica; a second @replica for the same name throws.
 			if (_nameToReplica.containsKey(parameterName))
-				throw new java.lang.IllegalArgumentException("A javadoc @replica tag has already been specified for parameter " + parameterName);
+				throw new global::java.lang.IllegalArgumentException("A javadoc @replica tag has already been specified for parameter " + parameterName);
 			_nameToReplica.put(parameterName, replica);
 		}
 		/// <summary> Internal use only: Sets the exceptionDescription for the specified exceptionName.
@@ -137,7 +137,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 				_intTrace.println("addExceptionDescription(" + exceptionName + "," + description + ")");
 			// Each exception may be described once; a second @throws for the same name throws.
 			if (_exceptionNameToDescription.containsKey(exceptionName))
-				throw new java.lang.IllegalArgumentException("A javadoc @throws tag has already been specified for exception " + exceptionName);
+				throw new global::java.lang.IllegalArgumentException("A javadoc @throws tag has already been specified for exception " + exceptionName);
 			_exceptionNameToDescription.put(exceptionName, description);
 		}
 		/// <summary> Internal use only: Sets the iid.

@@ -30,7 +30,7 @@ namespace JalvoVan.Std.Web.Viewers.Markup.EventHandlers
 			try
 			{
 				string tempRoot = Path.GetTempPath();
-				string tempPath = tempRoot + HelperFunctions.UserIdFromAuthentication(userAuthentication) + "\\";
+				string tempPath = tempRoot + HelperFunctions.UserIdFromAuthentication(userAuthentication) + Path.DirectorySeparatorChar;
 				if (!IsDirectChild(tempPath, tempRoot))
 				{
 					return MarkupConstants.ERROR_CODE;
@@ -70,7 +70,7 @@ namespace JalvoVan.Std.Web.Viewers.Markup.EventHandlers
 				}
 
 				string fileName = HelperFunctions.GetMarkupFileNameForObject(smObject, type);
-				string strLocalVaultLocation = HelperFunctions.GetLocalFileStorageLocationForMarkups(this.smSession, this.viewerInstanceId) + "\\" + fileName;
+				string strLocalVaultLocation = HelperFunctions.GetLocalFileStorageLocationForMarkups(this.smSession, this.viewerInstanceId) + Path.DirectorySeparatorChar + fileName;
 				FileInfo fileInfo = new FileInfo(strLocalVaultLocation);
 				if ((!fileInfo.Exists) || VaultUtils.ModifiedOnVolt(this.smSessionUtil, smObject, strLocalVaultLocation))
 				{
@@ -169,7 +169,7 @@ namespace JalvoVan.Std.Web.Viewers.Markup.EventHandlers
 				}
 
 				string fileName = HelperFunctions.GetMarkupFileNameForObject(smObject, type);
-				string strLocalVaultLocation = HelperFunctions.GetLocalFileStorageLocationForMarkups(this.smSession, this.viewerInstanceId) + "\\" + fileName;
+				string strLocalVaultLocation = HelperFunctions.GetLocalFileStorageLocationForMarkups(this.smSession, this.viewerInstanceId) + Path.DirectorySeparatorChar + fileName;
 				FileInfo fileInfo = new FileInfo(strLocalVaultLocation);
 				if ((!fileInfo.Exists) || VaultUtils.ModifiedOnVolt(this.smSessionUtil, smObject, strLocalVaultLocation))
 				{
@@ -217,7 +217,7 @@ namespace JalvoVan.Std.Web.Viewers.Markup.EventHandlers
 				}
 
 				string fileName = HelperFunctions.GetMarkupFileNameForObject(smObject, type);
-				string strLocalVaultLocation = HelperFunctions.GetLocalFileStorageLocationForMarkups(this.smSession, this.viewerInstanceId) + "\\" + fileName;
+				string strLocalVaultLocation = HelperFunctions.GetLocalFileStorageLocationForMarkups(this.smSession, this.viewerInstanceId) + Path.DirectorySeparatorChar + fileName;
 				FileInfo fileInfo = new FileInfo(strLocalVaultLocation);
 				if ((!fileInfo.Exists) || VaultUtils.ModifiedOnVolt(this.smSessionUtil, smObject, strLocalVaultLocation))
 				{

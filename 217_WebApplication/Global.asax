@@ -1,0 +1,1 @@
+<%@ Application Inherits="JalvoVan.Std.Web.Viewers.Markup.Server.Global" Language="C#" %>

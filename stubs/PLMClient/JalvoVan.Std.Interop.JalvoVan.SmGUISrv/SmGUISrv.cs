@@ -1,0 +1,115 @@
+// Stand-in for the PLM client (SmGUISrv COM server): its GUI services. There is no client window:
+// each call records what it was asked and answers with what the host put in beforehand
+// (credentials, database, dialog results, control data).
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+
+namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
+{
+    public enum LoginTypeEnum { smLoginTypeRegular = 0, smLoginTypeSilent = 1 }
+    public enum ModalResultEnum { MrNone = 0, MrOK = 1, MrCancel = 2, MrYes = 6, MrNo = 7 }
+
+    public interface ISmView { int ProductViewId { get; } }
+    public interface ISmViewWindow { ISmView SmView { get; } }
+    public class SmViewClass : ISmView, ISmViewWindow
+    {
+        public int ProductViewId { get; set; }
+        public ISmView SmView { get { return this; } }
+    }
+
+    public interface ISmGUIStore
+    {
+        bool Login();
+        void SelectDatabaseFromConfig(out string database, out string password);
+        ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, string message);
+        ModalResultEnum Demote(ISmObjects objects, SmRecordList customFieldsData, SmRecordList multiClassCustomFieldsData, bool showDialog);
+        object GetMultiLanguageControlData(string context, ref string key, string language);
+    }
+
+    public interface ISmRawGUIStore
+    {
+        LoginTypeEnum LoginType { get; set; }
+        void OpenHelp(SmSession session, int helpContext);
+        void ProjectionMaintenance();
+    }
+
+    public class SmGUIStoreClass : ISmGUIStore, ISmRawGUIStore
+    {
+        internal SmGUIServicesClass services;
+        public string UserName, Password, DatabaseAlias, DatabasePassword;
+        /// <summary>The answers the dialogs give, in turn; MrOK once none is left.</summary>
+        public readonly Queue<ModalResultEnum> DialogResults = new Queue<ModalResultEnum>();
+        public readonly List<string> Messages = new List<string>();
+        public readonly List<int> HelpContexts = new List<int>();
+        public readonly List<ISmObjects> Demoted = new List<ISmObjects>();
+        public readonly Dictionary<string, object> ControlData = new Dictionary<string, object>();
+        public LoginTypeEnum LoginType { get; set; }
+
+        /// <summary>Logs the session in with the credentials the host put in.</summary>
+        public bool Login()
+        {
+            ISmSession s = services.Session;
+            if (s == null) return false;
+            if (s.Database == null) s.OpenDatabaseConnection(DatabaseAlias, DatabasePassword, false);
+            return s.UserLogin(UserName, Password);
+        }
+        public void SelectDatabaseFromConfig(out string database, out string password) { database = DatabaseAlias; password = DatabasePassword; }
+        ModalResultEnum Answer() { return DialogResults.Count > 0 ? DialogResults.Dequeue() : ModalResultEnum.MrOK; }
+        public ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, string message)
+        {
+            Messages.Add(message);
+            return Answer();
+        }
+        public ModalResultEnum Demote(ISmObjects objects, SmRecordList customFieldsData, SmRecordList multiClassCustomFieldsData, bool showDialog)
+        {
+            ModalResultEnum r = showDialog ? Answer() : ModalResultEnum.MrOK;
+            if (r == ModalResultEnum.MrOK) Demoted.Add(objects);
+            return r;
+        }
+        public object GetMultiLanguageControlData(string context, ref string key, string language) { object v; return ControlData.TryGetValue(key, out v) ? v : null; }
+        public void OpenHelp(SmSession session, int helpContext) { HelpContexts.Add(helpContext); }
+        public void ProjectionMaintenance() { Messages.Add("ProjectionMaintenance"); }
+    }
+
+    [Guid("C2F4B3E1-3D99-11D2-BD22-00104B27975F")]
+    public interface ISmGUIServices
+    {
+        ISmGUIStore GUIStore { get; }
+        SmSession Session { get; }
+        ISmViewWindow ActiveViewWindow { get; }
+    }
+
+    [ComImport, Guid("C2F4B3E1-3D99-11D2-BD22-00104B27975F"), CoClass(typeof(SmGUIServicesClass))]
+    public interface SmGUIServices : ISmGUIServices { }
+
+    public class SmGUIServicesClass : SmGUIServices
+    {
+        public SmGUIServicesClass() { Store = new SmGUIStoreClass { services = this }; }
+        public SmGUIStoreClass Store;
+        public ISmGUIStore GUIStore { get { return Store; } }
+        public SmSession Session { get; set; }
+        public ISmViewWindow ActiveViewWindow { get; set; }
+    }
+
+    public interface ISmRawCommonDialogs { void OpenJalvoVanAbout(SmSession session); }
+
+    public class SmCommonDialogsClass : ISmRawCommonDialogs
+    {
+        public int AboutShown { get; private set; }
+        public void OpenJalvoVanAbout(SmSession session) { AboutShown++; }
+    }
+
+    [Guid("C2F4B3E2-3D99-11D2-BD22-00104B27975F")]
+    public interface ISmCommonGUI { object Dialogs { get; } }
+
+    [ComImport, Guid("C2F4B3E2-3D99-11D2-BD22-00104B27975F"), CoClass(typeof(SmCommonGUIClass))]
+    public interface SmCommonGUI : ISmCommonGUI { }
+
+    public class SmCommonGUIClass : SmCommonGUI
+    {
+        public object Dialogs { get; } = new SmCommonDialogsClass();
+    }
+}

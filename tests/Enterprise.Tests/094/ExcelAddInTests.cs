@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using JalvoVan.Std.Interop.Microsoft.MSADDNDR;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.Excel;
+using STExcelX;
+using Xunit;
+
+namespace Enterprise.Tests.Part094
+{
+    /// <summary>Excel's part is played here: its stand-in loads the add-in as Office would and the tests click its menu.</summary>
+    public class ExcelAddInTests : IDisposable
+    {
+        readonly PlmClient plm = new PlmClient();
+        readonly ApplicationClass excel = new ApplicationClass();
+
+        public ExcelAddInTests()
+        {
+            STGlobalVars.goSmartApp = plm;
+            STGlobalVars.goSmSes = STGlobalVars.goSmCADInt = STGlobalVars.goSmEng = null;
+            STGlobalVars.gST_IntegrationActive = STGlobalVars.gInLFC = false;
+            STActivate.X = null;
+            Array custom = null;
+            new Connect().OnConnection(excel, ext_ConnectMode.ext_cm_AfterStartup, null, ref custom);
+        }
+
+        public void Dispose() { System.IO.Directory.Delete(plm.Folder, true); }
+
+        CommandBarControl Control(string tag) { return excel.CommandBars.FindControl(Type: null, Tag: tag); }
+        void Click(string tag) { Control(tag).Execute(); }
+
+        [Fact]
+        public void MenuAndToolbarAreEnabledFromTheStateAndTheUsersRights()
+        {
+            string book = plm.NewFile("Parts.xls");
+            plm.Store(book, 1);
+            plm.DeniedOperations.Add(7);
+            excel.Workbooks.Open(book);
+            Click("mniActivate");
+
+            Assert.Equal(12, ((CommandBarPopup)Control("mniJalvoVan")).Controls.Count);
+            Assert.True(excel.CommandBars["JalvoVanToolbar"].Visible);
+            Assert.False(Control("mniActivate").Enabled);
+            Assert.True(Control("mniDeactivate").Visible);
+            // Checked in: check-out as the rights allow, release is refused to this user, no save or check-in.
+            Assert.True(Control("mniCheckOut").Enabled);
+            Assert.False(Control("mniRelease").Enabled);
+            Assert.False(Control("mniCheckIn").Enabled);
+            Assert.False(Control("mniSave").Enabled);
+            Assert.True(Control("mniLocate").Enabled);
+        }
+
+        [Fact]
+        public void ActivateOpensTheSessionAndDeactivateClosesIt()
+        {
+            Click("mniActivate");
+            Assert.True(plm.Initialized);
+            Assert.Contains("Initialize Microsoft Excel", plm.Calls);
+            Assert.True(Control("mniLifeCycle").Visible);
+
+            Click("mniDeactivate");
+            Assert.False(plm.Initialized);
+            Assert.True(plm.SessionClosed);
+            Assert.False(STGlobalVars.gST_IntegrationActive);
+            Assert.True(Control("mniActivate").Enabled);
+            Assert.False(Control("mniLifeCycle").Visible);
+            Assert.False(excel.CommandBars["JalvoVanToolbar"].Visible);
+        }
+
+        [Fact]
+        public void LocateAndWhereUsedShowTheWorkbooksObject()
+        {
+            string book = plm.NewFile("Bom.xls");
+            plm.Store(book, 0);
+            excel.Workbooks.Open(book);
+            Click("mniActivate");
+            Click("mniLocate");
+            Click("mniWhereUsed");
+            Assert.Equal(new[] { "Locate Bom.xls", "WhereUsed Bom.xls" }, plm.Calls.GetRange(1, 2));
+        }
+
+        [Fact]
+        public void ObsoleteLeavesTheWorkbookClosed()
+        {
+            string book = plm.NewFile("Old.xls");
+            PlmDocument doc = plm.Store(book, 3);
+            excel.Workbooks.Open(book);
+            Click("mniActivate");
+            Click("mniObsolete");
+            Assert.Equal(4, doc.State);
+            Assert.Equal(0, excel.Workbooks.Count);
+        }
+
+        [Fact]
+        public void AWorkbookNotInTheVaultIsRefusedItsCommands()
+        {
+            string book = plm.NewFile("Loose.xls");
+            excel.Workbooks.Open(book);
+            Click("mniActivate");
+            Assert.False(Control("mniLocate").Enabled);
+            Assert.False(Control("mniWhereUsed").Enabled);
+            Assert.False(Control("mniCheckOut").Enabled);
+            Assert.False(Control("mniLoadProperties").Enabled);
+            Assert.True(Control("mniSave").Enabled);
+
+            Click("mniCheckOut");
+            Assert.Contains("CheckOut refused Loose.xls", plm.Calls);
+            Assert.Empty(plm.Vault);
+            Assert.Equal(book, excel.ActiveWorkbook.FullName);
+        }
+
+        [Fact]
+        public void AWorkbookInTheTemporaryFolderGetsNoVaultCommands()
+        {
+            string book = Path.Combine(plm.Folder, "temp", "Viewed.xls");
+            File.WriteAllText(book, "x");
+            plm.Store(book, 0);
+            excel.Workbooks.Open(book);
+            Click("mniActivate");
+            Assert.True(Control("mniLocate").Enabled);
+            Assert.False(Control("mniSave").Enabled);
+            Assert.False(Control("mniCheckIn").Enabled);
+            Assert.False(Control("mniRelease").Enabled);
+            Assert.False(Control("mniLoadProperties").Enabled);
+        }
+    }
+}
