@@ -50,11 +50,14 @@ namespace com.quavanex.catjwsinfra
     }
 
     /// <summary>An error raised by a web service or by the infrastructure while calling it.</summary>
+    [System.Serializable]
     public class CATServiceException : java.lang.Exception
     {
         public CATServiceException() { }
         public CATServiceException(string message) : base(message) { }
         public CATServiceException(string message, System.Exception cause) : base(message, cause) { }
+        // Thrown through the dynamic proxies, whose remoting runtime serializes it (message only).
+        protected CATServiceException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info.GetString("Message")) { }
     }
 
     /// <summary>The environment of the process when no session is current.</summary>

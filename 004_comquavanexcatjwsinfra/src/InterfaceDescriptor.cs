@@ -104,9 +104,9 @@ namespace com.quavanex.catjwsinfra
 					env = session.getEnv();
 				else
 					env = CATServiceUtilities.getInstance().getCurrentEnvironment();
-				// CATInstallPath may list several install roots joined by the platform path
-				// separator; they are scanned in that order, so earlier roots take precedence.
-				java.util.List installPaths = frontend.MainUtils.split(env.getValue("CATInstallPath", null), java.io.File.pathSeparator);
+				// CATInstallPath may list several install roots joined by ';' (as the framework
+				// reads it); they are scanned in that order, so earlier roots take precedence.
+				java.util.List installPaths = frontend.MainUtils.split(env.getValue("CATInstallPath", null), ";");
 				
 				java.util.Map filesHash = new java.util.HashMap();
 				// The order is important

@@ -172,9 +172,9 @@ public partial class ServiceDescriptor {
 			else
 				env = CATServiceUtilities.getInstance().getCurrentEnvironment();
 
-			// CATInstallPath holds several directories joined by the platform path separator, for
-			// example "A;B" on Windows, which gives two install roots scanned in that order.
-			java.util.List installPaths = MainUtils.split(env.getValue("CATInstallPath", null), System.IO.Path.PathSeparator.ToString());
+			// CATInstallPath holds several directories joined by ';' (as the framework reads it), for
+			// example "A;B", which gives two install roots scanned in that order.
+			java.util.List installPaths = MainUtils.split(env.getValue("CATInstallPath", null), ";");
 			// For each install root the public "descriptors" folder is read before
 			// "descriptors/internal", so on a clash the public file is kept.
 			System.String[] subDirectories = new System.String[] { "descriptors", "descriptors" + System.IO.Path.DirectorySeparatorChar + "internal" };

@@ -299,7 +299,7 @@ public class ENOVDTUExecutor : java.lang.Runnable
 
     private ENOVTranslationRequest request;
 
-    private static CATIMonitor _trace;
+    private static CATIMonitor _trace = CATMonitorFactory.getInstance().register("ENOVTranslationServices");
 }
 
 }

@@ -457,10 +457,10 @@ public class ENOVDTUResponseManager
         }
         else
         {
-            stack.add(request);
-            
             lock(request)
             {
+                stack.add(request);
+
                 try
                 {
                     ObjectImpl.wait(request);
@@ -565,7 +565,7 @@ public class ENOVDTUResponseManager
     
     private ENOVTranslationRequest request;
 
-    private static CATIMonitor _trace;
+    private static CATIMonitor _trace = CATMonitorFactory.getInstance().register("ENOVTranslationServices");
 
     private bool isODT;
 }

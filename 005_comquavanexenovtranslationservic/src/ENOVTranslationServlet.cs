@@ -11,7 +11,7 @@ namespace com.quavanex.enovtranslationservices
 	/// Parses each message and hands it to a response manager, which fills the response.
 	/// Starts the checker that works on the stack of requests.
 	/// </summary>
-	public class ENOVTranslationServlet : CATServlet
+	public class ENOVTranslationServlet : ENOVTranslationBaseServlet
 	{
 		private ENOVTranslationStack stack;
 		private ENOVTranslationStackChecker checker;
@@ -33,6 +33,9 @@ namespace com.quavanex.enovtranslationservices
 			// The parser is built before the try block so that parse failures below can be
 			// reported as a bad request instead of escaping.
 			ENOVTranslationServicesParser p = new ENOVTranslationServicesParser();
+			// The request's session gets the store path its replies are written to.
+			curSession = CATSession.getCurrentSession();
+			setSettings();
 			try
 			{
 
@@ -120,8 +123,7 @@ namespace com.quavanex.enovtranslationservices
 			{
 				destinationDirectory = "";
 			}
-			// The property is only written when a session exists; curSession is never assigned in
-			// this class.
+			// The property is only written when a session exists (none while init runs).
 			if ((System.Object) curSession != null)
 				curSession.setProperty("TSStorePath", destinationDirectory);
 		}

@@ -10,6 +10,8 @@ using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
 using JalvoVan.Std.Interop.JalvoVan.SmartFlow;
 using JalvoVan.Solutions.ElectronicSignature;
+using JalvoVan.Solutions.ESMechanismUpgrade;
+using JalvoVan.Std.RCF.Common;
 
 using System.Runtime.InteropServices;
 
@@ -81,9 +83,9 @@ namespace ESMechanismUpgrade
         }
         private string FailedWarning(csUpgradeUtil util)
         {
-            csUtil autility = new csUtil(Globals.smSession);
+            csUtil autility = new csUtil(Globals.SmSession);
             string[] parameters = new string[1];
-            parameters[0] = ((ISmLogFile)util.LogFile).FileName;            
+            parameters[0] = SystemLogger.LogFilePath("RCF_UPGRADE");            
             return autility.CreateNLSMessage("99",string.Empty,parameters, "jalvovan.std.NLS.Errors.FDA");
         }
 
@@ -92,7 +94,7 @@ namespace ESMechanismUpgrade
         {
             ISmRecordList records= new SmRecordListClass();
 
-            short? classId= Globals.smSession.MetaInfo.get_MechanismId(OldFdaESMechanismName);
+            short? classId= (short)Globals.SmSession.MetaInfo.get_MechanismId(OldFdaESMechanismName);
             short mechanismId;
             if (classId != null)
                 mechanismId = classId.Value;
@@ -101,7 +103,7 @@ namespace ESMechanismUpgrade
                 m_upgradeSuccessful = false;
                 return records;
             }
-            ISmClasses allClasses=Globals.smSession.MetaInfo.SmAllClasses;
+            ISmClasses allClasses=Globals.SmSession.MetaInfo.SmAllClasses;
             if (allClasses.Count > 0)
             {
                 if (allClasses[0].AttributeExists("CLASS_ID"))
@@ -112,7 +114,7 @@ namespace ESMechanismUpgrade
             }
             for (int i = 0; i < allClasses.Count; i++)
             {
-                if (!Globals.smSession.MetaInfo.IsClassInternal(allClasses[i].ClassId) && allClasses[i].MechanismManaged(mechanismId) && !allClasses[i].HasChildren)
+                if (!Globals.SmSession.MetaInfo.IsClassInternal(allClasses[i].ClassId) && allClasses[i].MechanismManaged(mechanismId) && !allClasses[i].HasChildren)
                 {
                     int newIndex = records.AddRecord();
                     records.set_ValueAsSmallIntByIndex(0, newIndex, allClasses[i].ClassId);
@@ -128,8 +130,8 @@ namespace ESMechanismUpgrade
 
             for (int i = 0; i < onClasses.RecordCount; i++)
             {
-                ISmClass onClass = Globals.smSession.MetaInfo.get_SmClass(onClasses.get_ValueAsSmallInt("CLASS_ID", i));
-                csUtil util = new csUtil(Globals.smSession);
+                ISmClass onClass = Globals.SmSession.MetaInfo.get_SmClass(onClasses.get_ValueAsSmallInt("CLASS_ID", i));
+                csUtil util = new csUtil(Globals.SmSession);
                 string[] parameters = new string[1];
                 parameters[0] = onClass.ExternalName;
                 WriteProgress(util.CreateNLSMessage("102", "Creating signatures for Class " + onClass.ExternalName, parameters, "jalvovan.std.NLS.Errors.FDA"), true);
@@ -313,7 +315,7 @@ namespace ESMechanismUpgrade
             int lastObjectID = 0;
             while (lastObjectID != -2147483647)
             {
-                records = GetObjects(smClass, Globals.smSession, lastObjectID);
+                records = GetObjects(smClass, Globals.SmSession, lastObjectID);
                 for (int i = 0; i < records.RecordCount; i++)
                 {
                     signatureCounter = 1;
@@ -331,7 +333,7 @@ namespace ESMechanismUpgrade
                             continueRunningOnSignatures = false;
                         }
                     }
-                    ISmObject onObject = Globals.smSession.ObjectStore.ObjectFromData(records.GetRecord(i), true);
+                    ISmObject onObject = Globals.SmSession.ObjectStore.ObjectFromData(records.GetRecord(i), true);
                     onObject.AddAttributes("TDM_MEANING_OF_SIGNATURE");
                     onObject.AddAttributes("TDMX_ES_DETAILS");
                     onObject.RetrieveAttributes();
@@ -375,7 +377,7 @@ namespace ESMechanismUpgrade
 
         private void CreateSignaturesForObject(ISmObject onObject)
         {
-            csUtil util = new csUtil(Globals.smSession);
+            csUtil util = new csUtil(Globals.SmSession);
             string[] parameters = new string[1];
             parameters[0] = onObject.PrimaryAttributesAsString(" ");
             WriteProgress(util.CreateNLSMessage("103", "Creating signatures for Object " + onObject.PrimaryAttributesAsString(" "),
@@ -454,25 +456,25 @@ namespace ESMechanismUpgrade
             m_lastSignatureObjectID++;
             toAdd.set_ValueAsInteger("OBJECT_ID", m_lastSignatureObjectID);
             m_newSignatures.CatSmRecord(toAdd);
-            ISmClass esClass = Globals.smSession.MetaInfo.get_SmClassByName("TDMX Signature");
-            Globals.smSession.DatabaseConnection.InsertIntoTableEx(esClass.TableName, (SmRecordList)m_newSignatures, 0);
+            ISmClass esClass = Globals.SmSession.MetaInfo.get_SmClassByName("TDMX Signature");
+            Globals.SmSession.DatabaseConnection.InsertIntoTableEx(esClass.TableName, (SmRecordList)m_newSignatures, 0);
             m_newSignatures.ClearValues();
         }
         private void UpdateLastObjectIDTableForES()
         {
-            ISmClass esClass = Globals.smSession.MetaInfo.get_SmClassByName("TDMX Signature");
+            ISmClass esClass = Globals.SmSession.MetaInfo.get_SmClassByName("TDMX Signature");
             string sql = "update TDM_LAST_OBJECT_ID set OBJECT_ID"
                 + " ='" + m_lastSignatureObjectID
                 + "' where CLASS_ID ='"
                 + esClass.ClassId + "'";
-            ISmDatabaseConnection dbc = Globals.smSession.DatabaseConnection;
+            ISmDatabaseConnection dbc = Globals.SmSession.DatabaseConnection;
             dbc.ExecSQL(sql);
             dbc.TransactionCommit();
         }        
         private int GetSignatureLastObjectID()
         {
-            ISmClass signatureClass = Globals.smSession.MetaInfo.get_SmClassByName("TDMX Signature");
-            ISmObject signatureObject = Globals.smSession.ObjectStore.NewObject(signatureClass.ClassId);
+            ISmClass signatureClass = Globals.SmSession.MetaInfo.get_SmClassByName("TDMX Signature");
+            ISmObject signatureObject = Globals.SmSession.ObjectStore.NewObject(signatureClass.ClassId);
             signatureObject.FillDefaults();
             signatureObject.InsertEx(Globals.Silent);
             int lastObjectId = signatureObject.ObjectId;
@@ -501,6 +503,7 @@ namespace ESMechanismUpgrade
         }
         #endregion
     }
+#if ES_UPGRADE_006_OLD_EMPTY_SIGNATURE // older copy of 041's OldEmptySignature.cs, which is the one built
     //this class will be instabntiat when a signature dateField is empty and the owner signature
     //was found by non empty name.
     //there is two situations: objects that are process managed and objects that are not process managed
@@ -575,7 +578,7 @@ namespace ESMechanismUpgrade
             DataTable dataTable = GetObjectNodesDataTable(relatedProcess);
             if (dataTable.Rows.Count > 0)
             {
-                newSignturesData = SignatureHandeling.CreatePreprationSignaturesRecordsForESUpgrade(dataTable, Globals.smSession);
+                newSignturesData = SignatureHandeling.CreatePreprationSignaturesRecordsForESUpgrade(dataTable, Globals.SmSession);
                 return true;
             }
             return false;
@@ -632,4 +635,5 @@ namespace ESMechanismUpgrade
 
         #endregion
     }
+#endif
 }

@@ -837,7 +837,7 @@ namespace com.quavanex.catjadministration.catjaddotnetsetup {
                 string[] files = System.IO.Directory.GetFiles(iInstallPaths[f], "*.XMLServlet");
                 int nfiles = files.Length;
                 for (var index = 0; index < nfiles; index++) {
-                    int lastIndex = files[index].LastIndexOf('\\');
+                    int lastIndex = files[index].LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     files[index] = files[index].Substring(lastIndex + 1);
                     // Descriptors are deduplicated by file name, so the first install path that
                     // contains a given descriptor decides whether it is secured.

@@ -23,7 +23,8 @@ namespace JalvoVan.Std.Foundation.Logger
 
         public void Write(string message, LogTypes logType, Context context)
         {
-            string output = DateTime.Now + "\t" + context.Name + "\t" + logType + "\t" + message + Environment.NewLine;
+            // The level is written by its first name, whichever other name the caller used.
+            string output = DateTime.Now + "\t" + context.Name + "\t" + new string[] { "Debug", "Warning", "Error", "Information" }[(int)logType] + "\t" + message + Environment.NewLine;
             lock (this)
             {
                 File.AppendAllText(m_filename, output);

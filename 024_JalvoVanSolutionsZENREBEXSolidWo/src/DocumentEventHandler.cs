@@ -171,7 +171,7 @@ namespace JalvoVan.Solutions.ZENREBEX.SolidWorks
     /// <summary>
     /// Handler for one model view. It keeps the owning DocumentEventHandler in parent.
     /// </summary>
-    public class DocView
+    public partial class DocView
     {
         ISldWorks iSwApp;
         ZENREBEXSolidWorks userAddin;

@@ -233,7 +233,7 @@ namespace JalvoVan.Solutions.ZENREBEX.SolidWorks
             return String.Empty;
         }
 
-        public string GetErrorMessage(string namespaceUri, short errorId, string defaultErrorMessage, object[] parameters)
+        public string GetErrorMessage(string namespaceUri, short errorId, string defaultErrorMessage, params object[] parameters)
         {
             // The backslash makes "e" a literal, and the zeros pad to at least five digits. For
             // example, 42 gives "e00042" and -5 gives "-e00005".

@@ -56,7 +56,10 @@ namespace JalvoVan.Solutions.ZENREBEX.SolidWorks
 
         #region Fields
 
-        private ISmSession mSmSession;
+        /// <summary>
+        /// Looked up once and shared by all helpers of the add-in, the input box's own included.
+        /// </summary>
+        private static ISmSession mSmSession;
         private ISmIntegrationStore mSmIntegrationStore;
         private JalvoVanNLS mJalvoVanNLS;
 
@@ -186,7 +189,7 @@ namespace JalvoVan.Solutions.ZENREBEX.SolidWorks
         #region Properties
 
         /// <summary>
-        /// Obtained once and kept for the life of this object.
+        /// Obtained once and kept for the life of the add-in.
         /// </summary>
         private ISmSession SmSession
         {

@@ -71,6 +71,7 @@ namespace JalvoVan.Solutions.ZENREBEX.SolidWorks
             addinID = cookie;
             //Setup callbacks
             iSwApp.SetAddinCallbackInfo(0, this, addinID);
+            AddMenus();
 
             // This must exist before AttachEventHandlers, which fills it.
             openDocs = new Hashtable();
@@ -84,6 +85,7 @@ namespace JalvoVan.Solutions.ZENREBEX.SolidWorks
 
         public bool DisconnectFromSW()
         {
+            RemoveMenus();
             DetachEventHandlers();
             iSwApp = null;
             SwEventPtr = null;

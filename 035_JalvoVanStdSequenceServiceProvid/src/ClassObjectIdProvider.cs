@@ -87,7 +87,7 @@ namespace JalvoVan.Std.Sequence.Service.Providers
                 {
                     for (int i = 0; i < m_serverCacheSize; i++)
                     {
-                        allocated.Add(smUtilSession.GetNextObjectId(clsId));
+                        allocated.Add(smUtilSession.GetNextObjectId((short)clsId));
                     }
                 }
                 catch (Exception ex)

@@ -70,7 +70,7 @@ namespace CaltaZo {
 			m_ConnectionPointContainer = (IConnectionPointContainer)RCWObjectType;
 		}
 		public void Dispose() {
-			Finalize();
+			Release();
 			System.GC.SuppressFinalize( this );
 		}
 	}

@@ -1,9 +1,9 @@
 namespace JalvoVan.Std.ErrorHandling
 {
     /// <summary>
-    /// Exceptions whose constructor takes no severity are FatalError.
+    /// Exceptions whose constructor takes no severity are FatalError (also named Fatal).
     /// </summary>
-    public enum ErrorSeverity { Error, FatalError }
+    public enum ErrorSeverity { Error, FatalError, Abort, RaiseException, Fatal = FatalError }
 
 
     /// <summary>

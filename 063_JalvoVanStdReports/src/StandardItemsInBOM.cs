@@ -90,15 +90,15 @@ namespace JalvoVan.Std.Reports
             smQueryDefinition.Select.Add("TDM_PROD_VIEW_CNTXT", "L", false);
             ISmCompositeObjects smChildrenAndLinks = smItem.RetrieveChildrenAndLinksEx(smQueryDefinition, SilentBehavior);
             if (smChildrenAndLinks == null || smChildrenAndLinks.Count == 0) return;
-            SmRecordList smData = smChildrenAndLinks.Data.OneFieldFilter(true, "L.TDM_PROD_VIEW_CNTXT", m_nProductViewId);
+            SmRecordList smData = smChildrenAndLinks.Data.OneFieldFilter(true, HierarchicalLinkId.ToString() + '.' + "TDM_PROD_VIEW_CNTXT", m_nProductViewId);
             if (smData == null || smData.RecordCount == 0) return;
             ISmCompositeObjects smInView = Session.ObjectStore.CompositeObjectsFromData(smData, false);
 
             nLevel++;
             for (int i = 0; i < smInView.Count; i++)
             {
-                ISmObject smChild = smInView[i].ItemByRole("S");
-                ISmObject smLink = smInView[i].ItemByRole("L");
+                ISmObject smChild = smInView[i].ItemByClassId(SuperClassId);
+                ISmObject smLink = smInView[i].ItemByClassId(HierarchicalLinkId);
                 bool bStandard = smChild.ClassId == m_smStandardItemClass.ClassId || smChild.SmClass.SubClassOf(m_smStandardItemClass.ClassId);
                 if (bStandard && (!TypedDataSource.LLI || smChild.Data.get_ValueAsBoolean(PLMDBConstants.Reports.NM_TDMX_LONG_LEAD_ITEM)))
                     AddItemToTable(smChild, smLink, smItem, nLevel);

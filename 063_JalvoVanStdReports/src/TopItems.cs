@@ -75,7 +75,7 @@ namespace JalvoVan.Std.Reports
             smQueryDefinition.Select.Add("TDM_PROD_VIEW_CNTXT", "L", false);
             ISmCompositeObjects smParentsAndLinks = smItem.RetrieveRelationsAndLinks(smQueryDefinition);
             SmRecordList smData = smParentsAndLinks == null || smParentsAndLinks.Count == 0 ? null :
-                smParentsAndLinks.Data.OneFieldFilter(true, "L.TDM_PROD_VIEW_CNTXT", m_nProductViewId);
+                smParentsAndLinks.Data.OneFieldFilter(true, HierarchicalLinkId.ToString() + '.' + "TDM_PROD_VIEW_CNTXT", m_nProductViewId);
             bool bTopFlag = smItem.Data.Headers.HeaderExists(PLMDBConstants.Reports.NM_TDMX_TOP_ITEM) && smItem.Data.get_ValueAsBoolean(PLMDBConstants.Reports.NM_TDMX_TOP_ITEM);
             if (smData == null || smData.RecordCount == 0 || bTopFlag)
             {
@@ -83,7 +83,7 @@ namespace JalvoVan.Std.Reports
                 if (!bTopFlag) return;
             }
             if (smData == null || smData.RecordCount == 0) return;
-            ISmObjects smParents = Session.ObjectStore.CompositeObjectsFromData(smData, false).ObjectsByRole("S");
+            ISmObjects smParents = Session.ObjectStore.CompositeObjectsFromData(smData, false).ObjectsByClassId(SuperClassId);
             for (int i = 0; i < smParents.Count; i++)
                 SearchForTopItems(Session.ObjectStore.RetrieveObject(smParents[i].ClassId, smParents[i].ObjectId), smTopItems, smVisited);
         }

@@ -409,7 +409,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 						splashOwner.ProgressBarY+15,
 						splashOwner.ProgressBarWidth,
 						splashOwner.ProgressBarHeight);
-					if (splashOwner.ProgressBarStyle == ProgressBarStyle.Continuous)
+					if (splashOwner.ProgressBarStyle == ProgressBarStyles.Flat)
 					{
 						// With width 200 and position 50, unit is 100, so 99 px are filled from
 						// X+1.
@@ -511,7 +511,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 						splashOwner.ProgressBarY+15,
 						splashOwner.ProgressBarWidth,
 						splashOwner.ProgressBarHeight);
-					if (splashOwner.ProgressBarStyle == ProgressBarStyle.Continuous)
+					if (splashOwner.ProgressBarStyle == ProgressBarStyles.Flat)
 					{
 						float unit			= splashOwner.ProgressBarWidth / 100f * splashOwner.ProgressBarPosition;
 						e.Graphics.FillRectangle(barBrush,

@@ -1,6 +1,4 @@
 using System;
-using SMRecordLib;
-using JalvoVan.Std.Foundation.Xp;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 
 namespace JalvoVan.Std.Foundation.Data.Integration

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using SMRecordLib;
-using JalvoVan.Std.Foundation.Xp;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
-
 
 namespace JalvoVan.Std.Foundation.Data.Integration
 {

@@ -10,14 +10,12 @@ namespace JalvoVan.Std.Foundation
 		private const string UserInfoSessionKey = "JalvoVan.Std.Foundation.UserInfo";
 		private static UserInfo processInstance;
 
-		private readonly string usid;
-		private readonly string systemId;
+		private SessionInfo sessionInfo;
 		private IPreferences preferences;
 
 		public UserInfo(string usid,string systemId)
 		{
-			this.usid = usid;
-			this.systemId = systemId;
+			this.sessionInfo = new SessionInfo(usid,systemId);
 		}
 
 		public static UserInfo GetInstance()
@@ -38,14 +36,48 @@ namespace JalvoVan.Std.Foundation
 			}
 		}
 
+		/// <summary>The user's session (USID) and system; set when the user signs in.</summary>
+		public SessionInfo SessionInfo
+		{
+			get { return sessionInfo; }
+			set
+			{
+				sessionInfo = value;
+				preferences = null;
+			}
+		}
+
 		public IPreferences Preferences
 		{
 			get
 			{
 				if (preferences == null)
-					preferences = JalvoVan.Std.Foundation.Preferences.NewInstance(usid,systemId);
+					preferences = JalvoVan.Std.Foundation.Preferences.NewInstance(sessionInfo.Usid,sessionInfo.SystemId);
 				return preferences;
 			}
+		}
+	}
+
+	/// <summary>A user session id and the system (database replica id) it works on.</summary>
+	public class SessionInfo
+	{
+		private readonly string usid;
+		private readonly string systemId;
+
+		public SessionInfo(string usid,string systemId)
+		{
+			this.usid = usid;
+			this.systemId = systemId;
+		}
+
+		public string Usid
+		{
+			get { return usid; }
+		}
+
+		public string SystemId
+		{
+			get { return systemId; }
 		}
 	}
 }

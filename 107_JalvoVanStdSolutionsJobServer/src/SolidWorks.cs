@@ -7,9 +7,7 @@ using System.Windows.Forms;
 
 using System.Globalization;
 
-using xServerObject;
 
-using JalvoVan.Std.Global;
 
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;

@@ -39,7 +39,8 @@ namespace JalvoVan.Std.Solutions.JobServer
         /// <returns></returns>
         public string GetDirectory(string Path)
         {
-            int pos = Path.LastIndexOf("\\");
+            // Both separators: the job server also runs where '/' separates the folders.
+            int pos = Path.LastIndexOfAny(new char[] { '\\', '/' });
             if (pos != -1)
                 return Path.Substring(0, pos);
             else
@@ -54,7 +55,7 @@ namespace JalvoVan.Std.Solutions.JobServer
         public string GetFileName(string Path)
         {
             int posPoint = Path.LastIndexOf(".");
-            int posDir = Path.LastIndexOf("\\");
+            int posDir = Path.LastIndexOfAny(new char[] { '\\', '/' });
             if (posPoint != -1)
             {
                 if (posDir != -1)
@@ -329,7 +330,7 @@ namespace JalvoVan.Std.Solutions.JobServer
                 }
             }
 
-            fileName = Globals.WorkDirecroty + "\\" + ((ISmRecord)docObject.Data).get_ValueAsString("CAD_REF_FILE_NAME");
+            fileName = Globals.WorkDirecroty + System.IO.Path.DirectorySeparatorChar + ((ISmRecord)docObject.Data).get_ValueAsString("CAD_REF_FILE_NAME");
             if (File.Exists(fileName))
             {
                 File.Delete(fileName);

@@ -63,7 +63,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
         /// Each resource is attached to the other task with its link data, then its access rights
         /// are set for the copy.
         /// </summary>
-        internal void LinkToOtherMainObject(WBSObject otherMainObject, Foundation.SecurityMakeFrom security)
+        internal void LinkToOtherMainObject(WBSObject otherMainObject, SecurityMakeFrom security)
         {
             int count = Count;
             for (int index = 0; index < count; index++)

@@ -38,7 +38,7 @@ namespace JalvoVan.Std.Nls.TranslationTool
 			AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 			SplashScreen splashScreen = new SplashScreen();
 			splashScreen.ProgressBarCaption = "Loading Nls Translation Utility...";
-			splashScreen.Show(SplashBitmapNames.Product);
+			splashScreen.Show(SplashBitmapNames.TranslationUtility);
 
 			Engine = new SmApplic.SmEngineClass();
 			Session = new SmApplic.SmSessionClass();

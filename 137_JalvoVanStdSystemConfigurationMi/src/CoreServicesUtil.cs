@@ -29,7 +29,11 @@ namespace JalvoVan.Std.SystemConfiguration.MigrationTool
     {
       // check for existance of core services on the machine
 
-      ServiceController[] services = ServiceController.GetServices();
+      ServiceController[] services;
+
+      // Mono offers no service control manager: there the service counts as absent.
+      try { services = ServiceController.GetServices(); }
+      catch (NotImplementedException) { services = new ServiceController[0]; }
 
       // Service names are compared case-insensitively because the service list may report a
       // different casing.

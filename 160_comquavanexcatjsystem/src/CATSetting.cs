@@ -10,7 +10,7 @@ namespace com.quavanex.catjsystem
 	/// in the environment's CATUserSettingPath, then CATReferenceSettingPath, then
 	/// &lt;CATInstallPath&gt;/resources/settings. The first file found wins.
 	/// </summary>
-	public class CATSetting
+	public partial class CATSetting
 	{
 		public const string EXTENSION = ".CATSetting";
 

@@ -114,6 +114,7 @@ namespace com.quavanex.catjdialog
 			CATDialog d = createCommand(iClass, iCommandName);
 			Command cmd = new Command(d, iCommandName, iDocument);
 			_stack.addElement(cmd);
+			d.refresh(d.getDocumentChangedNotification());
 			_internalSetActiveCommand(null, d.getName());
 			return cmd;
 		}

@@ -113,11 +113,11 @@ namespace com.quavanex.catjdialog
 		{
 			_model = iModel;
 			_firstLine = 0;
-			sendNotification(CATPrivate._refreshModel);
+			refresh(CATPrivate._refreshModel);
 		}
 
 		public virtual int getFirstLine() { return _firstLine; }
-		public virtual void setFirstLine(int iLine) { _firstLine = System.Math.Max(0, iLine); sendNotification(CATPrivate._refreshScrollbar); }
+		public virtual void setFirstLine(int iLine) { _firstLine = System.Math.Max(0, iLine); refresh(CATPrivate._refreshScrollbar); }
 		public virtual int getLineGroup() { return _lineGroup; }
 		public virtual void setLineGroup(int iLines) { _lineGroup = iLines; }
 		public virtual int getHeight() { return _height; }
@@ -132,7 +132,7 @@ namespace com.quavanex.catjdialog
 		public virtual void setSelectedKeys(string[] iKeys)
 		{
 			_selectedKeys = iKeys == null ? new string[0] : iKeys;
-			sendNotification(CATPrivate._refreshSelection);
+			refresh(CATPrivate._refreshSelection);
 		}
 
 		public virtual CATCellSelection getSelection() { return _selection; }
@@ -145,7 +145,7 @@ namespace com.quavanex.catjdialog
 				_filters.remove(iColumn);
 			else
 				_filters.put(iColumn, iFilter);
-			sendNotification(CATPrivate._refreshContent);
+			refresh(CATPrivate._refreshContent);
 		}
 
 		public virtual CATMenuModel getToolbar() { return _toolbar; }
@@ -360,7 +360,7 @@ namespace com.quavanex.catjdialog
 		public CATTree(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual CATKeyPathTreeModel getKeyPathModel() { return _model; }
-		public virtual void setKeyPathModel(CATKeyPathTreeModel iModel) { _model = iModel; sendNotification(CATPrivate._refreshTree); }
+		public virtual void setKeyPathModel(CATKeyPathTreeModel iModel) { _model = iModel; refresh(CATPrivate._refreshTree); }
 		public virtual bool isKeyPathMode() { return _keyPathMode; }
 		public virtual void setKeyPathMode(bool iMode) { _keyPathMode = iMode; }
 		public virtual bool getMultipleSelection() { return _multiple; }
@@ -421,7 +421,7 @@ namespace com.quavanex.catjdialog
 		public virtual void setSelectedKeyPaths(string[][] iPaths)
 		{
 			_selection = iPaths == null ? new string[0][] : iPaths;
-			sendNotification(CATPrivate._refreshSelection);
+			refresh(CATPrivate._refreshSelection);
 		}
 
 		public virtual void _internalSetSelectedKeyPaths(CATNotificationList iNotifications, string[][] iPaths)

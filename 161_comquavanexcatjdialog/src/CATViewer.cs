@@ -52,7 +52,7 @@ namespace com.quavanex.catjdialog
 		public virtual int getViewerType() { return _viewerType; }
 		public virtual void setViewerType(int iType) { _viewerType = iType; }
 		public virtual CATViewerAction getAction() { return _action; }
-		public virtual void setAction(CATViewerAction iAction) { _action = iAction; sendNotification(CATPrivate._refreshUrl); }
+		public virtual void setAction(CATViewerAction iAction) { _action = iAction; refresh(CATPrivate._refreshUrl); }
 
 		public virtual void addDescriptor(CATViewerDescriptor iDescriptor, bool i3D)
 		{

@@ -40,9 +40,11 @@ namespace com.quavanex.catjdialog
 			addCallback(getDocumentChangedNotification(), this, "onDocumentChanged", null);
 		}
 
-		public CATUserDialog(CATDialog iParent, string iName, string iCatalog) : this(iParent, iName)
+		/// <summary>A panel built from the dialog file iFile (see instanciate), which also names its message catalog.</summary>
+		public CATUserDialog(CATDialog iParent, string iName, string iFile) : this(iParent, iName)
 		{
-			setMessageCatalog(iCatalog);
+			setMessageCatalog(iFile);
+			instanciate(iFile, iName, this);
 		}
 
 		public virtual void onDocumentChanged(CATDialog iDialog, CATNotification iNotification, object iData) { }
@@ -105,7 +107,7 @@ namespace com.quavanex.catjdialog
 		public CATCheckBox(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual bool getState() { return _state; }
-		public virtual void setState(bool iState) { _state = iState; sendNotification(CATPrivate._refreshState); }
+		public virtual void setState(bool iState) { _state = iState; refresh(CATPrivate._refreshState); }
 		public virtual CATNotification getStateChangedNotification() { return _stateChanged; }
 
 		public virtual void _internalSetState(CATNotificationList iNotifications, bool iState)
@@ -150,7 +152,7 @@ namespace com.quavanex.catjdialog
 		public CATLabel(CATDialog iParent, string iName, int iLevel) : base(iParent, iName) { _level = iLevel; }
 
 		public virtual string getImage() { return _image; }
-		public virtual void setImage(string iImage) { _image = iImage; sendNotification(CATPrivate._refreshImage); }
+		public virtual void setImage(string iImage) { _image = iImage; refresh(CATPrivate._refreshImage); }
 		public virtual bool hasImage() { return _image != null && _image.Length > 0; }
 		public virtual bool hasTitle() { return getTitle() != null && getTitle().Length > 0; }
 		public virtual int getLevel() { return _level; }
@@ -165,7 +167,7 @@ namespace com.quavanex.catjdialog
 		public CATLiveLabel(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual string getKey() { return _key; }
-		public virtual void setKey(string iKey) { _key = iKey; sendNotification(CATPrivate._refreshText); }
+		public virtual void setKey(string iKey) { _key = iKey; refresh(CATPrivate._refreshText); }
 	}
 
 	/// <summary>A label that wraps a long text.</summary>
@@ -193,7 +195,7 @@ namespace com.quavanex.catjdialog
 		public CATWebLink(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual string getURL() { return _url; }
-		public virtual void setURL(string iURL) { _url = iURL; sendNotification(CATPrivate._refreshUrl); }
+		public virtual void setURL(string iURL) { _url = iURL; refresh(CATPrivate._refreshUrl); }
 		public virtual string getTarget() { return _target; }
 		public virtual void setTarget(string iTarget) { _target = iTarget; }
 	}
@@ -210,7 +212,7 @@ namespace com.quavanex.catjdialog
 		public CATTextField(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual string getText() { return _text; }
-		public virtual void setText(string iText) { _text = iText == null ? "" : iText; sendNotification(CATPrivate._refreshText); }
+		public virtual void setText(string iText) { _text = iText == null ? "" : iText; refresh(CATPrivate._refreshText); }
 		public virtual int getWidth() { return _width; }
 		public virtual void setWidth(int iWidth) { _width = iWidth; }
 		public virtual int getHeight() { return _height; }
@@ -245,7 +247,7 @@ namespace com.quavanex.catjdialog
 
 		public CATComboBox(CATDialog iParent, string iName) : base(iParent, iName) { }
 
-		public virtual void addItem(string iItem) { _items.addElement(iItem); sendNotification(CATPrivate._refreshContent); }
+		public virtual void addItem(string iItem) { _items.addElement(iItem); refresh(CATPrivate._refreshContent); }
 
 		public virtual void setItems(string[] iItems)
 		{
@@ -254,7 +256,7 @@ namespace com.quavanex.catjdialog
 				_items.addElement(s);
 			if (!_editable && !_items.contains(_selection))
 				_selection = null;
-			sendNotification(CATPrivate._refreshContent);
+			refresh(CATPrivate._refreshContent);
 		}
 
 		public virtual void removeAllItems() { setItems(new string[0]); }
@@ -270,14 +272,14 @@ namespace com.quavanex.catjdialog
 			if (iItem != null && !_editable && !_items.contains(iItem))
 				return false;
 			_selection = iItem;
-			sendNotification(CATPrivate._refreshSelection);
+			refresh(CATPrivate._refreshSelection);
 			return true;
 		}
 
 		public virtual bool setSelection(int iIndex) { return setSelection(iIndex < 0 ? null : getItem(iIndex)); }
 		/// <summary>The text of an editable combo: its selection.</summary>
 		public virtual string getText() { return _selection; }
-		public virtual void setText(string iText) { _selection = iText; sendNotification(CATPrivate._refreshText); }
+		public virtual void setText(string iText) { _selection = iText; refresh(CATPrivate._refreshText); }
 		public virtual int getWidth() { return _width; }
 		public virtual void setWidth(int iWidth) { _width = iWidth; }
 		public virtual bool getEditable() { return _editable; }
@@ -326,7 +328,7 @@ namespace com.quavanex.catjdialog
 			return _selection;
 		}
 
-		public virtual void setSelection(string iTab) { _selection = iTab; sendNotification(CATPrivate._refreshSelection); }
+		public virtual void setSelection(string iTab) { _selection = iTab; refresh(CATPrivate._refreshSelection); }
 		public virtual bool getTabVisibility() { return _tabVisibility; }
 		public virtual void setTabVisibility(bool iVisible) { _tabVisibility = iVisible; }
 		public virtual CATNotification getSelectionChangedNotification() { return _selectionChanged; }
@@ -449,7 +451,7 @@ namespace com.quavanex.catjdialog
 		public CATBrowser(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual string getURL() { return _url; }
-		public virtual void setURL(string iURL) { _url = iURL; sendNotification(CATPrivate._refreshUrl); }
+		public virtual void setURL(string iURL) { _url = iURL; refresh(CATPrivate._refreshUrl); }
 		public virtual CATDialog getTree() { return _tree; }
 		/// <summary>The widget shown under the tree (child Property), if any.</summary>
 		public virtual CATDialog getProperty() { return getChild("Property"); }
@@ -472,7 +474,7 @@ namespace com.quavanex.catjdialog
 		public CATDateEditor(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual com.quavanex.catjsystem.CATDate getDate() { return _date; }
-		public virtual void setDate(com.quavanex.catjsystem.CATDate iDate) { _date = iDate; _input = null; sendNotification(CATPrivate._refreshContent); }
+		public virtual void setDate(com.quavanex.catjsystem.CATDate iDate) { _date = iDate; _input = null; refresh(CATPrivate._refreshContent); }
 		public virtual string _internalGetInputValue() { return _input; }
 		public virtual CATNotification getDateModifiedNotification() { return _modified; }
 
@@ -537,7 +539,7 @@ namespace com.quavanex.catjdialog
 		public CATToolbar(CATDialog iParent, string iName) : base(iParent, iName) { }
 
 		public virtual CATMenuModel getModel() { return _model; }
-		public virtual void setModel(CATMenuModel iModel) { _model = iModel; sendNotification(CATPrivate._refreshModel); }
+		public virtual void setModel(CATMenuModel iModel) { _model = iModel; refresh(CATPrivate._refreshModel); }
 		public virtual int getLayout() { return _layout; }
 		public virtual void setLayout(int iLayout) { _layout = iLayout; }
 		public virtual CATNotification getCommandNotification() { return _command; }

@@ -1,5 +1,5 @@
-// The product's UDDI client factory: getInstance loads the implementation named by the Java system
-// property com.quavanex.uddiitf.UddiFactory, the Microsoft UDDI one (part 055) when it is unset.
+// The product's UDDI client factory: getInstance loads the implementation named (type, assembly) by
+// the Java system property com.quavanex.uddiitf.UddiFactory, the Microsoft UDDI one (part 055) when unset.
 using java.util;
 
 namespace com.quavanex.uddiitf
@@ -16,7 +16,7 @@ namespace com.quavanex.uddiitf
 		public static UddiFactory getInstance()
 		{
 			if (_instance == null)
-				_instance = (UddiFactory) java.lang.Class.forName(java.lang.System.getProperty("com.quavanex.uddiitf.UddiFactory", "com.quavanex.uddims.MsUddiFactory")).newInstance();
+				_instance = (UddiFactory) System.Activator.CreateInstance(System.Type.GetType(java.lang.System.getProperty("com.quavanex.uddiitf.UddiFactory", "com.quavanex.uddims.MsUddiFactory, com.quavanex.uddims"), true));
 			return _instance;
 		}
 

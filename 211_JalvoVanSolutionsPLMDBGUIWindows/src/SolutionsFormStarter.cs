@@ -23,22 +23,23 @@ namespace JalvoVan.Solutions.PLMDB.GUI.Windows
         public Form Gui { get { return m_oGui; } }
         public string LanguageID { get; set; }
 
-        /// <summary>The hook the form is shown for; its dialog requests come to PLMDB_ShowGUI.</summary>
+        /// <summary>The hook the form is shown for.</summary>
         public Hook PLMDBHook
         {
             get { return m_oHook; }
-            set
-            {
-                if (m_oHook != null) m_oHook.ShowGUI -= PLMDB_ShowGUI;
-                m_oHook = value;
-                if (m_oHook != null) m_oHook.ShowGUI += PLMDB_ShowGUI;
-            }
+            set { m_oHook = value; }
         }
 
+        /// <summary>Runs the hook; while it runs, its dialog requests come to PLMDB_ShowGUI.</summary>
         protected virtual void Perform()
         {
+            m_oHook.ShowGUI += PLMDB_ShowGUI;
             try { m_oHook.Perform(); }
-            finally { if (!m_oGui.IsDisposed) m_oGui.Dispose(); }
+            finally
+            {
+                m_oHook.ShowGUI -= PLMDB_ShowGUI;
+                if (!m_oGui.IsDisposed) m_oGui.Dispose();
+            }
         }
 
         protected virtual void PLMDB_ShowGUI(object sender, DialogEventArgs e)

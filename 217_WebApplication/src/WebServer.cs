@@ -106,7 +106,8 @@ namespace JalvoVan.Std.Web.Application
 		public override string GetQueryString() { string q = context.Request.Url.Query; return q.Length > 0 ? q.Substring(1) : q; }
 		public override string GetRawUrl() { return context.Request.RawUrl; }
 		public override string GetHttpVerbName() { return context.Request.HttpMethod; }
-		public override string GetHttpVersion() { return "HTTP/" + context.Request.ProtocolVersion; }
+		// The listener frames the response itself: the runtime must not chunk it (it does for HTTP/1.1).
+		public override string GetHttpVersion() { return "HTTP/1.0"; }
 		public override string GetRemoteAddress() { return context.Request.RemoteEndPoint.Address.ToString(); }
 		public override int GetRemotePort() { return context.Request.RemoteEndPoint.Port; }
 		public override string GetLocalAddress() { return context.Request.LocalEndPoint.Address.ToString(); }

@@ -130,7 +130,7 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 			{
 				string installPath = currentEnvironment.getValue("CATInstallPath", null);
 				// A null CATInstallPath value makes the StringTokenizer constructor throw.
-				StringTokenizer tokenizer = new StringTokenizer(installPath, File.pathSeparator);
+				StringTokenizer tokenizer = new StringTokenizer(installPath, ";");
 				while (tokenizer.hasMoreTokens())
 				{
 					File candidate = new File(tokenizer.nextToken(), new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append("resources").append(File.separator).ToString()).append("server").ToString()).append(File.separator).ToString()).append("ServerPool.xml").ToString());

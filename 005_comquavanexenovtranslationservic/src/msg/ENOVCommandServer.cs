@@ -132,7 +132,7 @@ namespace com.quavanex.enovtranslationservices.msg
 			return name;
 		}
 
-		public override bool handlesMultiCAD()
+		public virtual bool handlesMultiCAD()
 		{
 			return isMultiCAD;
 		}

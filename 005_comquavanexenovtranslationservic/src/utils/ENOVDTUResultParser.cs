@@ -16,6 +16,21 @@ namespace com.quavanex.enovtranslationservices.utils
 
 		private Document doc;
 
+		/// <summary>Parses the DTU's XML reply; a reply that is not XML leaves no document.</summary>
+		public ENOVDTUResultParser(System.String xml)
+		{
+			try
+			{
+				com.quavanex.xmlparser.xmlutils.XMLReader reader = new com.quavanex.xmlparser.xmlutils.XMLReader();
+				reader.parse(new org.xml.sax.InputSource(new java.io.StringReader(xml)));
+				doc = reader.getDocument();
+			}
+			catch (org.xml.sax.SAXException)
+			{
+				doc = null;
+			}
+		}
+
 		/// <returns>the type of the response. typically equal to (single | multisheet | error)</returns>
 		public virtual System.String getType()
 		{

@@ -33,7 +33,7 @@ namespace com.quavanex.enovtranslationservices.utils
 		/// <param name="data">the data to encode and add</param>
 		public virtual void addBinaryData(System.String nodeName, sbyte[] data)
 		{
-			addNode(nodeName, new System.String(CATBase64Utils.encode(data)));
+			addNode(nodeName, CATBase64Utils.encode(data));
 		}
 
 		/// <summary>

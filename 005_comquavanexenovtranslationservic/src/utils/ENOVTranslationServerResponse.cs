@@ -14,43 +14,42 @@ namespace com.quavanex.enovtranslationservices.utils
 		private Element root;
 
 		/// <summary>
-		/// These codes are declared without values here; addError skips the ErrorCode node for any
-		/// code that is still null.
+		/// The error codes a reply carries in its ErrorCode node (each code is its own name).
 		/// </summary>
-		public static System.String ERROR_BAD_REQUEST;
-		public static System.String ERROR_UNKNOWN_REQUEST;
-		public static System.String ERROR_EMPTY_REQUEST;
-		public static System.String ERROR_NO_POST_REQUEST;
-		public static System.String ERROR_INVALID_UID;
-		public static System.String ERROR_BAD_XML;
-		public static System.String ERROR_NOTHING_TO_SEND;
-		public static System.String ERROR_NO_MODEL_NAME;
-		public static System.String ERROR_NO_MODEL_EXTENSION;
-		public static System.String ERROR_INTERNAL;
-		public static System.String ERROR_CANNOT_CREATE_FILE;
-		public static System.String ERROR_NO_TESSELLATION_UID;
-		public static System.String ERROR_FILE_NOT_FOUND;
-		public static System.String ERROR_NO_DATA_TO_TESSELLATE;
-		public static System.String ERROR_NO_DTU;
-		public static System.String ERROR_NO_DTU_MATCH_SOURCE;
-		public static System.String ERROR_NO_DTU_MATCH_OS;
-		public static System.String ERROR_NO_DTU_MATCH_FORMAT_OS;
-		public static System.String ERROR_DIFFERENT_OS_REQS;
-		public static System.String ERROR_TESSELLATION_FAILED_WITH_CODE;
-		public static System.String ERROR_TESSELLATION_FAILED_NO_CODE;
-		public static System.String ERROR_TESSELLATION_NULL;
-		public static System.String ERROR_TESSELLATION_EMPTY;
-		public static System.String ERROR_TESSELLATION_IO;
-		public static System.String ERROR_TESSELLATION_DECODING;
-		public static System.String ERROR_TESSELLATION_NO_SHEET;
-		public static System.String ERROR_TESSELLATION_TIMEOUT;
-		public static System.String ERROR_NO_DTU_MULTICAD;
-		public static System.String ERROR_DOWNLOAD_FAILED;
-		public static System.String ERROR_NO_DOWNLOAD_URL;
-		public static System.String ERROR_NO_TEMP_DIR;
-		public static System.String ERROR_TESSELLATION_FAILED_NO_CONNECTION;
-		public static System.String ERROR_TESSELLATION_FAILED_NO_CONNECTION_UTILITY;
-		public static System.String ERROR_UNKNOWN_DEFINITION_TYPE;
+		public static System.String ERROR_BAD_REQUEST = "ERROR_BAD_REQUEST";
+		public static System.String ERROR_UNKNOWN_REQUEST = "ERROR_UNKNOWN_REQUEST";
+		public static System.String ERROR_EMPTY_REQUEST = "ERROR_EMPTY_REQUEST";
+		public static System.String ERROR_NO_POST_REQUEST = "ERROR_NO_POST_REQUEST";
+		public static System.String ERROR_INVALID_UID = "ERROR_INVALID_UID";
+		public static System.String ERROR_BAD_XML = "ERROR_BAD_XML";
+		public static System.String ERROR_NOTHING_TO_SEND = "ERROR_NOTHING_TO_SEND";
+		public static System.String ERROR_NO_MODEL_NAME = "ERROR_NO_MODEL_NAME";
+		public static System.String ERROR_NO_MODEL_EXTENSION = "ERROR_NO_MODEL_EXTENSION";
+		public static System.String ERROR_INTERNAL = "ERROR_INTERNAL";
+		public static System.String ERROR_CANNOT_CREATE_FILE = "ERROR_CANNOT_CREATE_FILE";
+		public static System.String ERROR_NO_TESSELLATION_UID = "ERROR_NO_TESSELLATION_UID";
+		public static System.String ERROR_FILE_NOT_FOUND = "ERROR_FILE_NOT_FOUND";
+		public static System.String ERROR_NO_DATA_TO_TESSELLATE = "ERROR_NO_DATA_TO_TESSELLATE";
+		public static System.String ERROR_NO_DTU = "ERROR_NO_DTU";
+		public static System.String ERROR_NO_DTU_MATCH_SOURCE = "ERROR_NO_DTU_MATCH_SOURCE";
+		public static System.String ERROR_NO_DTU_MATCH_OS = "ERROR_NO_DTU_MATCH_OS";
+		public static System.String ERROR_NO_DTU_MATCH_FORMAT_OS = "ERROR_NO_DTU_MATCH_FORMAT_OS";
+		public static System.String ERROR_DIFFERENT_OS_REQS = "ERROR_DIFFERENT_OS_REQS";
+		public static System.String ERROR_TESSELLATION_FAILED_WITH_CODE = "ERROR_TESSELLATION_FAILED_WITH_CODE";
+		public static System.String ERROR_TESSELLATION_FAILED_NO_CODE = "ERROR_TESSELLATION_FAILED_NO_CODE";
+		public static System.String ERROR_TESSELLATION_NULL = "ERROR_TESSELLATION_NULL";
+		public static System.String ERROR_TESSELLATION_EMPTY = "ERROR_TESSELLATION_EMPTY";
+		public static System.String ERROR_TESSELLATION_IO = "ERROR_TESSELLATION_IO";
+		public static System.String ERROR_TESSELLATION_DECODING = "ERROR_TESSELLATION_DECODING";
+		public static System.String ERROR_TESSELLATION_NO_SHEET = "ERROR_TESSELLATION_NO_SHEET";
+		public static System.String ERROR_TESSELLATION_TIMEOUT = "ERROR_TESSELLATION_TIMEOUT";
+		public static System.String ERROR_NO_DTU_MULTICAD = "ERROR_NO_DTU_MULTICAD";
+		public static System.String ERROR_DOWNLOAD_FAILED = "ERROR_DOWNLOAD_FAILED";
+		public static System.String ERROR_NO_DOWNLOAD_URL = "ERROR_NO_DOWNLOAD_URL";
+		public static System.String ERROR_NO_TEMP_DIR = "ERROR_NO_TEMP_DIR";
+		public static System.String ERROR_TESSELLATION_FAILED_NO_CONNECTION = "ERROR_TESSELLATION_FAILED_NO_CONNECTION";
+		public static System.String ERROR_TESSELLATION_FAILED_NO_CONNECTION_UTILITY = "ERROR_TESSELLATION_FAILED_NO_CONNECTION_UTILITY";
+		public static System.String ERROR_UNKNOWN_DEFINITION_TYPE = "ERROR_UNKNOWN_DEFINITION_TYPE";
 
 		/// <summary>
 		/// Generic constructor. Will initialize the doc variable to avoid empty objects

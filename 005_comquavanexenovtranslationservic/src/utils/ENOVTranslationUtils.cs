@@ -37,7 +37,7 @@ namespace com.quavanex.enovtranslationservices.utils
 			// File separator
 			String sep = System.IO.Path.DirectorySeparatorChar.ToString();
 
-			String tail = sep + "resources" + sep + "webviewer" + sep + "ViewerFormatSupport.properties";
+			String tail = "resources" + sep + "webviewer" + sep + "ViewerFormatSupport.properties";
 
 			java.io.File file = CATUtilities.searchFile(path, tail);
 			// A missing file returns null, but a read failure returns the entries read so far, so

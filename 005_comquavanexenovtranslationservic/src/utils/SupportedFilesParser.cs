@@ -27,7 +27,7 @@ namespace com.quavanex.enovtranslationservices.utils
 			{
 				String installPath = session.getEnv().getValue("CATInstallPath", ".");
 				String sep = System.IO.Path.DirectorySeparatorChar.ToString();
-				String tail = sep + "resources" + sep + "webviewer" + sep + "ViewerFormatSupport.properties";
+				String tail = "resources" + sep + "webviewer" + sep + "ViewerFormatSupport.properties";
 
 				java.io.File file = CATUtilities.searchFile(installPath, tail);
 				if (file == null || !file.exists())

@@ -3,7 +3,6 @@ namespace JalvoVan.Std.Web.Data
 	using System;
 
 	using JalvoVan.Std.Foundation;
-	using JalvoVan.Std.Foundation.Notifications;
 
 	using JalvoVan.Std.Web.Internal.Constants;
 

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Web.UI.WebControls.ContextIndicator;
 
 namespace JalvoVan.Std.Web.External

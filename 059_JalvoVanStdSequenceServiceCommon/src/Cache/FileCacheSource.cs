@@ -26,7 +26,7 @@ namespace JalvoVan.Std.Sequence.Service.Common.Cache
 			// The folder is per user, so different service accounts keep separate cache files.
 			string configPath = System.IO.Path.Combine(Environment.GetFolderPath(
 				System.Environment.SpecialFolder.ApplicationData), 
-				"QuavaNex\\JalvoVan");
+				System.IO.Path.Combine("QuavaNex", "JalvoVan"));
             m_cacheFilename = System.IO.Path.Combine(configPath, m_fileCacheSourceServices.CacheFilename); 
             if (Directory.Exists(configPath) == false)
             {

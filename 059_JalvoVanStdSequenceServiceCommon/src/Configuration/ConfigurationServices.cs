@@ -29,8 +29,9 @@ namespace JalvoVan.Std.Sequence.Service.Common.Configuration
         {
             get
             {
-                // check for connection with the DB
-                if (m_creationUsid != m_configurationUserSession.USID)
+                // check for connection with the DB; before the configuration user's session
+                // exists, the initial configuration (created without a session) is used
+                if (m_configurationUserSession != null && m_creationUsid != m_configurationUserSession.USID)
                 {
                     CreateReadWriteConfiguration(m_configurationUserSession);
                 }

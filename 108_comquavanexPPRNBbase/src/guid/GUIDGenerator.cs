@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNBbase.guid
         /// <summary>
         /// Trace used to report failures.
         /// </summary>
-        private static catjsystem.CATTrace _trace;
+        private static catjsystem.CATTrace _trace = new com.quavanex.catjsystem.CATTrace("PPRNBbase");
 
         /// <summary>
         /// Method to generate a GUID using the algorithm MD5.

@@ -18,7 +18,7 @@ namespace com.quavanex.PPRNBbase.icon
         /// <summary>
         /// Monitor to trace activity.
         /// </summary>
-        private static catjsystem.catjsymonitor.CATIMonitor _trace;
+        private static catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 
         /// <summary>
         /// The type used to specify the icon to return when no icon it found.

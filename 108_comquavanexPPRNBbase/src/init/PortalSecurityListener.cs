@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNBbase.init
         /// <summary>
         /// Monitor to trace activity.
         /// </summary>
-        private static catjsystem.catjsymonitor.CATIMonitor _trace;
+        private static catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 
         /// <summary>
         /// Method called when the portal is created.  Sets the Session property such that downstream services can

@@ -25,12 +25,12 @@ namespace com.quavanex.PPRNBbase.notification
 			_docsIn3DViewer = iDocs;
 		}
 
-		public override void  setDocumentsID(com.quavanex.PPRNBbase.uid.PortalUID[] iDocs)
+		public virtual void  setDocumentsID(com.quavanex.PPRNBbase.uid.PortalUID[] iDocs)
 		{
 			_docsIn3DViewer = iDocs;
 		}
 
-		public override com.quavanex.PPRNBbase.uid.PortalUID[] getDocumentsID()
+		public virtual com.quavanex.PPRNBbase.uid.PortalUID[] getDocumentsID()
 		{
 			return _docsIn3DViewer;
 		}

@@ -27,17 +27,17 @@ namespace com.quavanex.PPRNBbase.notification
 			_cmd = iCommand;
 		}
 
-		public override void  setDocumentsID(com.quavanex.PPRNBbase.uid.PortalUID[] iDocs)
+		public virtual void  setDocumentsID(com.quavanex.PPRNBbase.uid.PortalUID[] iDocs)
 		{
 			_docsIn3DViewer = iDocs;
 		}
 
-		public override com.quavanex.PPRNBbase.uid.PortalUID[] getDocumentsID()
+		public virtual com.quavanex.PPRNBbase.uid.PortalUID[] getDocumentsID()
 		{
 			return _docsIn3DViewer;
 		}
 		
-		public override System.String getCommandID()
+		public virtual System.String getCommandID()
 		{
 			return _cmd;
 		}

@@ -14,13 +14,13 @@ namespace com.quavanex.PPRNBbase.notification
 			_docsIn3DViewer = null;
 		}
 		
-		public override void  setDocumentsID(System.String[] docs)
+		public virtual void  setDocumentsID(System.String[] docs)
 		{
 			// The caller's array is kept by reference, and null is allowed.
 			_docsIn3DViewer = docs;
 		}
 		
-		public override System.String[] getDocumentsID()
+		public virtual System.String[] getDocumentsID()
 		{
 			return _docsIn3DViewer;
 		}

@@ -10,7 +10,7 @@ namespace com.quavanex.PPRNBbase.resource {
 /// </summary>
 public class JExtProperties : Properties {
     
-    private static com.quavanex.catjsystem.CATTrace _trace;
+    private static com.quavanex.catjsystem.CATTrace _trace = new com.quavanex.catjsystem.CATTrace("PPRNBbase");
     
     /// <summary>
     /// Fallback consulted by getProperty when a key is not set here; every constructor sets it to
@@ -66,13 +66,11 @@ public class JExtProperties : Properties {
     /// file that is not found leaves the properties empty.
     /// </summary>
     private void initProperties(com.quavanex.catjsystem.catjsyenv.CATEnvironment _env, string filename, java.util.Properties defaults) {
-        // _trace is never assigned here, so this call depends on it being set elsewhere before any
-        // environment-based constructor runs.
         JExtProperties._trace.println(("myEnv=" + ((_env != null) ? _env.ToString() : "null")));
         if ((_env != null)) {
             string path = _env.getValue("CATInstallPath", "\\");
             string sep = java.lang.System.getProperty("file.separator");
-            string resourceName = (sep + "resources" + sep + filename);
+            string resourceName = ("resources" + sep + filename);
             java.io.File f = CATUtilities.searchFile(path, resourceName);
             JExtProperties._trace.println(("??????????????????????? file " + resourceName + " found=" + ((f != null) ? f.ToString() : "null")));
             if ((f != null)) {
@@ -88,8 +86,9 @@ public class JExtProperties : Properties {
         return;
     }
 
-    public override int getIntProperty(string key) {
-        return this.getIntProperty(key, 0);
+    public virtual int getIntProperty(string key) {
+        int value;
+        return int.TryParse(this.getProperty(key), out value) ? value : 0;
     }
 
     /// <summary>

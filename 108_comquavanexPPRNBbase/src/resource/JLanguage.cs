@@ -110,7 +110,7 @@ public partial class JLanguage {
 
         java.lang.System.@out.println((">>>>>>>>>>>>>> JLanguage MyEnv=" + MyEnv));
         string sep = java.lang.System.getProperty("file.separator");
-        string resourceName = (sep + "resources"  + sep + "language" + sep + filename);
+        string resourceName = ("resources"  + sep + "language" + sep + filename);
         java.lang.System.@out.println(("New JLanguage find=" + resourceName));
         java.io.File ff = com.quavanex.catjsystem.CATUtilities.searchFile(MyEnv, resourceName);
         java.io.FileInputStream var_FileInputStream = null;
@@ -142,11 +142,11 @@ public partial class JLanguage {
             this._linkedPPRNBbaseLanguage = linkedPPRNBbaseLanguage;
         }
 
-        public override void setParentBundle(PropertyResourceBundle linked) {
+        public virtual void setParentBundle(PropertyResourceBundle linked) {
             this.setParent(linked);
         }
 
-        public override PropertyResourceBundle getParentBundle() {
+        public virtual PropertyResourceBundle getParentBundle() {
             return ((PropertyResourceBundle) (this.parent));
         }
     }

@@ -168,7 +168,7 @@ namespace com.quavanex.PPRNBbase.server
             return result ;
         }
 
-        public override bool checkAdapter( CATSession iSession, string iAdapter )
+        public virtual bool checkAdapter( CATSession iSession, string iAdapter )
         {
             bool result = checkAdapterLicense( iSession, iAdapter ) ;
 
@@ -178,7 +178,7 @@ namespace com.quavanex.PPRNBbase.server
             if (result && "Collaboration".Equals(iAdapter))
             {
               CATServer serv = CATServerManager.getServer( iSession.getEnv(), "CMYServicesSAStarter");
-              if ( (serv == null) || (serv.getServerStatus() != CATServer.CATSERVER_UP ))
+              if ( (serv == null) || (serv.getState() != CATServer.CATSERVER_UP ))
                 result = false ;
               else 
                 result = true;
@@ -238,9 +238,9 @@ namespace com.quavanex.PPRNBbase.server
           bool result = false ;
 
           // get session manager
-          CATSessionManager sessionManager = CATSessionManager.getSessionManager(iSession);
+          com.quavanex.catjdialog.CATSessionManager sessionManager = com.quavanex.catjdialog.CATSessionManager.getSessionManager(iSession);
           // if not null and if type is navigator type
-          if ( ( sessionManager != null ) && ( (sessionManager.getSessionType() & CATSessionManager.CATNavigatorSessionType) != 0 ) )
+          if ( ( sessionManager != null ) && ( (sessionManager.getSessionType() & com.quavanex.catjdialog.CATSessionManager.CATNavigatorSessionType) != 0 ) )
           {
              // get the current PPR portal
              string envName = PPRPortalServices.getCurrentPortal(iSession);
@@ -275,12 +275,12 @@ namespace com.quavanex.PPRNBbase.server
           return result;
         }
 
-        public override string[] getRawAdapters( CATSession iSession )
+        public virtual string[] getRawAdapters( CATSession iSession )
         {
             return _orderedAdapters;
         }
 
-        public override Enumeration getAdapterList( CATSession iSession )
+        public virtual Enumeration getAdapterList( CATSession iSession )
         {
             Enumeration result = null ;
             if ( _orderedAdapters != null )
@@ -300,7 +300,7 @@ namespace com.quavanex.PPRNBbase.server
             return result ;
         }
 
-        public override bool isWidgetSupported( CATSession iSession, string iWidgetId, string iAdapter, string iEnvironment, string iType )
+        public virtual bool isWidgetSupported( CATSession iSession, string iWidgetId, string iAdapter, string iEnvironment, string iType )
         {
             bool result = false ;
             Vector configured = getConfiguredAdapterList(iSession) ;
@@ -312,7 +312,7 @@ namespace com.quavanex.PPRNBbase.server
             return result ;
         }
 
-        public override string getCommandForWidget( CATSession iSession, string iWidgetId, string iAdapter, string iEnvironment, string iType )
+        public virtual string getCommandForWidget( CATSession iSession, string iWidgetId, string iAdapter, string iEnvironment, string iType )
         {
             string result = null ;
             Vector configured = getConfiguredAdapterList(iSession) ;
@@ -324,7 +324,7 @@ namespace com.quavanex.PPRNBbase.server
             return result ;
         }
 
-        public override PPRNLSStringArrayIF getAdaptersSupportingAccessWidget( CATSession iSession, string iAccessWidgetID )
+        public virtual PPRNLSStringArrayIF getAdaptersSupportingAccessWidget( CATSession iSession, string iAccessWidgetID )
         {
             PPRNLSStringArrayIF result = null ;
             if ( ( _orderedAdapters != null ) && ( iAccessWidgetID != null ) )
@@ -349,7 +349,7 @@ namespace com.quavanex.PPRNBbase.server
             return ( result == null ) ? new PPRNLSStringArray( new string[0] ) : result ;
         }
 
-        public override string getMessageCatalogNameForAdapter( CATSession iSession, string iAdapter )
+        public virtual string getMessageCatalogNameForAdapter( CATSession iSession, string iAdapter )
         {
             string result = null ;
             if ( ( _adapters != null ) && ( iAdapter != null ) )
@@ -363,7 +363,7 @@ namespace com.quavanex.PPRNBbase.server
             return result ;
         }
 
-        public override string getImplPropertyForAdapter( CATSession iSession, string iAdapter, string iImplId )
+        public virtual string getImplPropertyForAdapter( CATSession iSession, string iAdapter, string iImplId )
         {
             string result = null ;
             Vector configured = this.getConfiguredAdapterList(iSession) ;
@@ -375,7 +375,7 @@ namespace com.quavanex.PPRNBbase.server
             return result ;
         }
 
-        public override PPRNLSStringArrayIF getAdaptersSupportingAccessWidgets( CATSession iSession,
+        public virtual PPRNLSStringArrayIF getAdaptersSupportingAccessWidgets( CATSession iSession,
                                                                        string[] supportedAccessWidgetIDs,
                                                                        string[] excludedAccessWidgetIDs )
         {
@@ -433,7 +433,7 @@ namespace com.quavanex.PPRNBbase.server
             return new PPRNLSStringArray( l, nL ) ;
         }
 
-        public override string[] getSupportedAccessWidgets( CATSession iSession, string iAdapter )
+        public virtual string[] getSupportedAccessWidgets( CATSession iSession, string iAdapter )
         {
             string[] result = null ;
             Vector configured = this.getConfiguredAdapterList(iSession) ;
@@ -442,7 +442,7 @@ namespace com.quavanex.PPRNBbase.server
             return ( result == null ) ? new string[0] : result ;
         }
 
-        public override string[] getSupportedAccessWidgets( CATSession iSession, string iAdapter, string iEnvironment, string iType )
+        public virtual string[] getSupportedAccessWidgets( CATSession iSession, string iAdapter, string iEnvironment, string iType )
         {
             string[] result = null ;
             Vector configured = this.getConfiguredAdapterList(iSession) ;
@@ -451,7 +451,7 @@ namespace com.quavanex.PPRNBbase.server
             return ( result == null ) ? new string[0] : result ;
         }
 
-        public override Hashtable getSupportedAccessWidgetsWithCommand(CATSession iSession, string iAdapter)
+        public virtual Hashtable getSupportedAccessWidgetsWithCommand(CATSession iSession, string iAdapter)
         {
             Hashtable result = null ;
             Vector configured = this.getConfiguredAdapterList(iSession) ;
@@ -460,7 +460,7 @@ namespace com.quavanex.PPRNBbase.server
             return ( result != null ) ? result : new Hashtable() ;
         }
 
-        public override Hashtable getSupportedAccessWidgetsWithCommand(CATSession iSession, string iAdapter, string iEnvironment, string iType)
+        public virtual Hashtable getSupportedAccessWidgetsWithCommand(CATSession iSession, string iAdapter, string iEnvironment, string iType)
         {
             Hashtable result = null ;
             Vector configured = this.getConfiguredAdapterList(iSession) ;
@@ -469,7 +469,7 @@ namespace com.quavanex.PPRNBbase.server
             return ( result != null ) ? result : new Hashtable() ;
         }
 
-        public override CATXMLNode getSettingsLayout(CATSession iSession, string iAdapter)
+        public virtual CATXMLNode getSettingsLayout(CATSession iSession, string iAdapter)
         {
             CATXMLNode result = null;
             PPRAdapterAccessDefinition adapterDef = (PPRAdapterAccessDefinition)_adapters.get( iAdapter ) ;
@@ -477,7 +477,7 @@ namespace com.quavanex.PPRNBbase.server
             return result;
         }
 
-        public override Enumeration getSupportedPortals(CATSession iSession, string iAdapter)
+        public virtual Enumeration getSupportedPortals(CATSession iSession, string iAdapter)
         {
             Enumeration result = null;
             PPRAdapterAccessDefinition adapterDef = (PPRAdapterAccessDefinition)_adapters.get( iAdapter ) ;
@@ -494,7 +494,7 @@ namespace com.quavanex.PPRNBbase.server
 
         private Hashtable _adapters = null;
         private string[] _orderedAdapters = null ;
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = CATMonitorFactory.getInstance().register(typeof(CATPPRNavServer).FullName);
 
         private partial class PPRAdapterAccessDefinition
         {

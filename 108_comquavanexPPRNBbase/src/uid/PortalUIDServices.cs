@@ -2,7 +2,6 @@ using System;
 using java.lang;
 using java.util;
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.catjsystem.refer;
 using com.quavanex.PPRNBbase.utils;
 
 namespace com.quavanex.PPRNBbase.uid
@@ -13,7 +12,7 @@ namespace com.quavanex.PPRNBbase.uid
 	/// </summary>
 	public class PortalUIDServices
 	{
-		static CATIMonitor _trace = null;
+		static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 		public static string convertID(string adapter, string environment, string id, string type)
 		{
 			string tmp;

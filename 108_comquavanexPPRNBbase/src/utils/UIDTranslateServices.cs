@@ -1,8 +1,6 @@
 using System;
 using java.util;
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.catjsystem.catjsyihm;
-using com.quavanex.catjsystem.refer;
 using com.quavanex.PPRNBbase.utils;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.uid;
@@ -17,7 +15,7 @@ namespace com.quavanex.PPRNBbase.utils
 		public const int TRANSLATE_2D_SERVICE = 2;
 		public const int TRANSLATE_3D_SERVICE = 3;
 		const string COMPONENT_NAME = "PPRNBbase";
-		static CATIMonitor _trace = null;
+		static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 		static Hashtable translateClass = null;
 		public UIDTranslateServices()
 		{
@@ -47,8 +45,6 @@ namespace com.quavanex.PPRNBbase.utils
 				{
 					try
 					{
-						// _trace is never assigned in the shown code, so this call depends on it
-						// being set elsewhere before the first lookup.
 						_trace.traceText ("init file properties [" + List [ i] + "]");
 
 						JExtProperties props;

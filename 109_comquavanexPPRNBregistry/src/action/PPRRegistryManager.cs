@@ -24,7 +24,7 @@ namespace com.quavanex.PPRNBregistry.action
 	{
 		private const int READ_ONLY_SESSION = 2;
 
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		private static PPRRegistryManager inst;
 
@@ -245,7 +245,7 @@ namespace com.quavanex.PPRNBregistry.action
 					
 					if (ctrl is ActionControllerContextIF)
 					{
-						CATSessionManager csm = CATSessionManager.getSessionManager(iSession);
+						com.quavanex.catjdialog.CATSessionManager csm = com.quavanex.catjdialog.CATSessionManager.getSessionManager(iSession);
 						bool readonly1 = (csm.getSessionType() == READ_ONLY_SESSION);
 						ActionContext aActionContext = new ActionContext(PPRPortalServices.getCurrentPortal(iSession), readonly1);
 						aActionContext.setDialogContext(iWidgetContext);
@@ -306,7 +306,7 @@ namespace com.quavanex.PPRNBregistry.action
 		 */
 		public virtual bool isWPMode(CATSession iSession)
 		{
-			CATSessionManager csm = CATSessionManager.getSessionManager(iSession);
+			com.quavanex.catjdialog.CATSessionManager csm = com.quavanex.catjdialog.CATSessionManager.getSessionManager(iSession);
 			return (csm.getSessionType() == READ_ONLY_SESSION);
 		}
 	}

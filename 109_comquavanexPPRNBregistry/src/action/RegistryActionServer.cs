@@ -13,7 +13,7 @@ namespace com.quavanex.PPRNBregistry.action
             _registryConfiguration.init(iEnv);
         }
         
-        public override PPRRegistryManagerConfiguration getRegistryManagerConfiguration()
+        public virtual PPRRegistryManagerConfiguration getRegistryManagerConfiguration()
         {
             return _registryConfiguration;
         }

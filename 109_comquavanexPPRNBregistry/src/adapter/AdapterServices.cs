@@ -5,7 +5,6 @@ namespace com.quavanex.PPRNBregistry.adapter
 {
 	
 	using CATTrace						= com.quavanex.catjsystem.CATTrace;
-	using CATError						= com.quavanex.catjsystem.CATError;
 	using CATSession					= com.quavanex.catjsystem.CATSession;
 	using PortalUID						= com.quavanex.PPRNBbase.uid.PortalUID;
 	using WSRegisterManager				= com.quavanex.PPRNBregistry.services.register.WSRegisterManager;
@@ -17,7 +16,7 @@ namespace com.quavanex.PPRNBregistry.adapter
 	public partial class AdapterServices
 	{
 		[JavaFlags(8)]
-		public static CATTrace _trace;
+		public static CATTrace _trace = new com.quavanex.catjsystem.CATTrace("PPRNBregistry");
 		[JavaFlags(0)]
 		public java.util.Vector adaptersID;
 		[JavaFlags(0)]

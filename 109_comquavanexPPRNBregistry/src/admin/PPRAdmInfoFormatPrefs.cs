@@ -2,14 +2,8 @@ namespace com.quavanex.PPRNBregistry.admin {
     using com.quavanex.catjdialog;
     using com.quavanex.catjsystem;
     using com.quavanex.PPRNBbase;
-    using com.quavanex.PPRNBbase.messages;
-    using com.quavanex.PPRNBbase.props;
-    using com.quavanex.PPRNBbase.queries;
-    using com.quavanex.PPRNBbase.results;
-    using com.quavanex.PPRNBbase.session;
     using com.quavanex.PPRNBbase.uid;
     using com.quavanex.PPRNBbase.utils;
-    using com.quavanex.PPRNBbase.utils.tips;
     using com.quavanex.PPRNBregistry.services;
     using com.quavanex.PPRNBregistry.services.icon;
     using com.quavanex.PPRNBregistry.services.naming;

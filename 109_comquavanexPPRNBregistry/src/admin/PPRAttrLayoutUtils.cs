@@ -9,6 +9,7 @@ namespace com.quavanex.PPRNBregistry.admin {
     using com.quavanex.PPRNBregistry.services.icon;
     using com.quavanex.PPRNBregistry.services.naming;
     using System;
+    using GC = com.quavanex.catjdialog.GC;
 
     public class PPRAttrLayoutUtils {
         /// <summary>

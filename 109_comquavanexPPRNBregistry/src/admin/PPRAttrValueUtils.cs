@@ -4,10 +4,8 @@ namespace com.quavanex.PPRNBregistry.admin {
     using com.quavanex.catjsystem;
     using com.quavanex.catjsystem.catjsymonitor;
     using com.quavanex.PPRNBbase;
-    using com.quavanex.PPRNBbase.messages;
     using com.quavanex.PPRNBbase.uid;
     using com.quavanex.PPRNBbase.utils;
-    using com.quavanex.PPRNBbase.utils.tips;
     using com.quavanex.PPRNBregistry.services;
     using com.quavanex.PPRNBregistry.services.naming;
     using System;
@@ -17,11 +15,11 @@ namespace com.quavanex.PPRNBregistry.admin {
     using DateFormat = java.text.DateFormat;
     using ParseException = java.text.ParseException;
 
-    public class PPRAttrValueUtils {
+    public partial class PPRAttrValueUtils {
         //================================================================
         // Static attributes
         //================================================================
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
         //================================================================
         //  getters methods

@@ -1,13 +1,10 @@
 namespace com.quavanex.PPRNBregistry.admin {
 
     using com.quavanex.catjsystem;
-    using com.quavanex.catjsystem.catjsycollection;
     using com.quavanex.catjsystem.catjsymonitor;
-    using com.quavanex.catjsystem.catjsyregistry;
     using com.quavanex.catjsystem.catjsysetting;
     using com.quavanex.PPRNBbase.settings;
     using com.quavanex.PPRNBbase.utils;
-    using com.quavanex.PPRNBbase.utils.tips;
     using System;
     using Boolean = java.lang.Boolean;
     using Date = java.util.Date;
@@ -17,8 +14,8 @@ namespace com.quavanex.PPRNBregistry.admin {
     using NumberFormat = java.text.NumberFormat;
     using ParseException = java.text.ParseException;
 
-    public class PPRInfoFormatPrefs {
-        private static CATIMonitor _trace;
+    public partial class PPRInfoFormatPrefs {
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
         /// <summary>
         /// Repository name under which both the date and the number patterns are stored.

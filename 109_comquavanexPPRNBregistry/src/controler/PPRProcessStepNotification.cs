@@ -75,7 +75,7 @@ public class PPRProcessStepNotification : CATNotification
 	/// Gets the source of the notification.
 	/// </summary>
 	/// <returns>the source of the notification.</returns>
-	public override CATDialog getSource()
+	public virtual CATDialog getSource()
 	{
 		return _source;
 	}
@@ -84,7 +84,7 @@ public class PPRProcessStepNotification : CATNotification
 	/// Sets the source of the notification.
 	/// </summary>
 	/// <param name="source">the source of the notification.</param>
-	public override void setSource(CATDialog source)
+	public virtual void setSource(CATDialog source)
 	{
 		_source = source;
 	}
@@ -126,7 +126,7 @@ public class PPRProcessStepNotification : CATNotification
   /// <summary>
   /// Method used to get exception occured in source dialog object.
   /// </summary>
-  public override java.lang.Exception getException() 
+  public virtual java.lang.Exception getException() 
   {
     return _exception;
   }
@@ -134,7 +134,7 @@ public class PPRProcessStepNotification : CATNotification
   /// <summary>
   /// Method used to set exception in source dialog object.
   /// </summary>
-  public override void setException(java.lang.Exception exception) 
+  public virtual void setException(java.lang.Exception exception) 
   {
     _exception = exception;
   }
@@ -142,7 +142,7 @@ public class PPRProcessStepNotification : CATNotification
   /// <summary>
   /// Method used to get processKey.
   /// </summary>
-  public override String getProcessKey() 
+  public virtual String getProcessKey() 
   {
     return _processKey;
   }
@@ -150,7 +150,7 @@ public class PPRProcessStepNotification : CATNotification
   /// <summary>
   /// Method used to set _processKey.
   /// </summary>
-  public override void setProcessKey(String iProcessKey) 
+  public virtual void setProcessKey(String iProcessKey) 
   {
     _processKey = iProcessKey;
   }

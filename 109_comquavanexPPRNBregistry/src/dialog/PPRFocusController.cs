@@ -46,7 +46,7 @@ namespace com.quavanex.PPRNBregistry.dialog
 		/// Drops the callback before destroying the tab page so no onNewChild fires on a page being
 		/// torn down; providers are cleared but their focus callbacks are not removed here.
 		/// </summary>
-		public override void close(com.quavanex.catjsystem.CATSession session)
+		public virtual void close(com.quavanex.catjsystem.CATSession session)
 		{
 			if (mainTabPage != null)
 				{
@@ -60,7 +60,7 @@ namespace com.quavanex.PPRNBregistry.dialog
 			_focusProviders = null;
 		}
 
-		public override void setSettingsPath(string settingsPath)
+		public virtual void setSettingsPath(string settingsPath)
 		{
 			PPRFocusController qi_this = this;
 			_trace.traceText("****************** setDirectory="+settingsPath);
@@ -72,7 +72,7 @@ namespace com.quavanex.PPRNBregistry.dialog
 				qi_this.initEAppsGroup(CATSession.getCurrentSession());
 		}
 
-		public override string getSettingsPath()
+		public virtual string getSettingsPath()
 		{
 			_trace.traceText("****************** getSettingsPath="+_settingsPath);
 			return _settingsPath;
@@ -86,13 +86,13 @@ namespace com.quavanex.PPRNBregistry.dialog
 				mainTabPage.removeAndDestroyTab((string)qi_enum.nextElement());
 		}
 
-		public override void onNewChild(CATDialog iSource, CATNotification iNotification, object iData)
+		public virtual void onNewChild(CATDialog iSource, CATNotification iNotification, object iData)
 		{
 			PPRFocusController qi_this = this;
 			qi_this.initFocusProviders();
 		}
 
-		public override void onFocusRequired(CATDialog iSource, CATNotification iNotification, object iData)
+		public virtual void onFocusRequired(CATDialog iSource, CATNotification iNotification, object iData)
 		{
 			// Throws if no provider was ever registered, since _focusProviders stays null until
 			// initFocusProviders finds one.

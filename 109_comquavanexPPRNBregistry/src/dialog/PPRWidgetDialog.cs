@@ -34,7 +34,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     private String                  _widgetid;
     private CATNotification			_closeNotification;
 
-    public abstract override String getCtrlName();
+    public abstract String getCtrlName();
 
     /// <summary>
     /// Constructor.
@@ -64,7 +64,7 @@ namespace com.quavanex.PPRNBregistry.dialog
       initPPRWidgetEnvironment(CATSession.getCurrentSession());
     }
 
-    public override CATDialog getContainerWdg() 
+    public virtual CATDialog getContainerWdg() 
     {
       return this;
     }
@@ -89,7 +89,7 @@ namespace com.quavanex.PPRNBregistry.dialog
 
     ///<summary>Gets the Title of the PopupMenu to the window</summary>
     ///<returns> The title of the PopupMenu </returns>
-    public override String getNLSName() 
+    public virtual String getNLSName() 
     	{
             if (_trace.isTracing(1)) 
                 _trace.traceText(">>PPRWidgetDialog<< getNLSName=" +
@@ -99,7 +99,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     	}
     ///<summary>Gets Actions supported by the widget (any context)</summary>
     ///<returns>an array represented the supported actions</returns>
-    public override ActionDescription[] getSupportedActions() 
+    public virtual ActionDescription[] getSupportedActions() 
     	{
     		return null;
     	}
@@ -107,7 +107,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     ///<summary>Gets Actions supported by the widget (any context)</summary>
     // <param name="uids"> Array of uids </param>
     ///<returns>an array represented the supported actions</returns>
-    public override ActionDescription[] getSupportedActions(PortalUID[] uids) 
+    public virtual ActionDescription[] getSupportedActions(PortalUID[] uids) 
     	{
     		return null;
     	}
@@ -116,19 +116,19 @@ namespace com.quavanex.PPRNBregistry.dialog
     ///<summary>
     ///UnImplemented Method
     ///</summary>
-    public override ActionDescription[] getLocalActions() 
+    public virtual ActionDescription[] getLocalActions() 
     {
       return null;
     }
 
-    public override void activate() 
+    public virtual void activate() 
     {
     }
 
     /// <summary>
     /// Gets the Widget unique ID.
     /// @return The unique ID of the widget  </summary>
-    public override String getWidgetID() 
+    public virtual String getWidgetID() 
     {
       // The ID is computed on the first call and cached, so later changes to the path do not
       // change it.
@@ -140,7 +140,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     ///<summary>
     ///accesseur
     ///</summary>
-    public override ActionList[] getActionsList(String uid) 
+    public virtual ActionList[] getActionsList(String uid) 
     {
 		CATSession lSession=getSession();
       	if (lSession != null){
@@ -155,7 +155,7 @@ namespace com.quavanex.PPRNBregistry.dialog
         return null;
     }
 	// LD compatibility v4
-	public override String[] getActionsList(String[] uid) {
+	public virtual String[] getActionsList(String[] uid) {
 		CATSession lSession=getSession();
       	if (lSession != null)
       	{
@@ -167,7 +167,7 @@ namespace com.quavanex.PPRNBregistry.dialog
   ///<summary>
     ///method
     ///</summary>
-    public override void fireAction(String actionName, String[] uids) 
+    public virtual void fireAction(String actionName, String[] uids) 
     {
 		CATSession lSession=getSession();
       	if (lSession !=null) {
@@ -187,7 +187,7 @@ namespace com.quavanex.PPRNBregistry.dialog
       	}
     }
 
-    public override void fireAction(String actionName, String uid) 
+    public virtual void fireAction(String actionName, String uid) 
     {
 		CATSession lSession=getSession();
       	if (lSession != null) {
@@ -204,7 +204,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// @param iSource The object that sends the notification
     /// @param iNotification The notification
     /// @param iData The notification data </summary>
-    public sealed override void onDestroyWidget(CATDialog iSource, CATNotification iNotification, Object iData)
+    public virtual void onDestroyWidget(CATDialog iSource, CATNotification iNotification, Object iData)
     {
       if (_trace.isTracing(1)) 
           _trace.traceText("PPRWidgetDialog onDestroyWidget event");
@@ -220,7 +220,7 @@ namespace com.quavanex.PPRNBregistry.dialog
         listenDestroyEvent();
     }
 
-    public override void listenDestroyEvent() 
+    public virtual void listenDestroyEvent() 
     {
     	
     }
@@ -230,7 +230,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// @param iSource The object that sends the notification
     /// @param iNotification The notification
     /// @param iData The notification data </summary>
-    public override void onClose(CATDialog iSource, CATNotification iNotification, Object iData)
+    public virtual void onClose(CATDialog iSource, CATNotification iNotification, Object iData)
     {
       iSource.getSession().removeSessionListener(this);
       // Unstacks the document manager of the source dialog when it closes.
@@ -240,7 +240,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// <summary>
     /// Method used to close a dialog
     /// </summary>   
-    public override void close(CATSession session)
+    public virtual void close(CATSession session)
     {
       if (_trace.isTracing(1)) 
           _trace.traceText(">>PPRWidgetDialog<< close");
@@ -260,7 +260,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// <summary>
     /// Gets the widget CATNotification used to redisplay from the to front
     /// </summary>
-    public override CATNotification getFocusNotification()
+    public virtual CATNotification getFocusNotification()
     {
     	return PPRFocusInterface.focusNotification;
     }
@@ -268,7 +268,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// <summary>
     /// Redisplays  the widget from the to front dialog's window
     /// </summary>
-    public override void processFocusNotification()
+    public virtual void processFocusNotification()
     {
        // When show() returns false, the focus notification is sent so listeners can bring the
        // widget to the front.
@@ -279,7 +279,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// <summary>
     /// Gets the widget CATNotification used to close the  widget 
     /// </summary>
-    public override CATNotification getCloseNotification()
+    public virtual CATNotification getCloseNotification()
     {
     	return _closeNotification;
     }
@@ -287,7 +287,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// <summary>
     /// Closes the widget 
     /// </summary>
-    public override void processCloseNotification()
+    public virtual void processCloseNotification()
     {
     	// With no session, the close notification goes only to this dialog's own listeners and not
     	// to the hookup.
@@ -298,7 +298,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     /// Closes the widget 
     /// @param iSession 
     /// </summary>
-    public override void processCloseNotification(CATSession iSession)
+    public virtual void processCloseNotification(CATSession iSession)
     {
        sendNotification(_closeNotification) ;
        if (iSession != null)
@@ -307,14 +307,14 @@ namespace com.quavanex.PPRNBregistry.dialog
 
     /// Gets the flag used to know if the widget is the to front one
     /// @returns return true if top level dialog, false in other case 
-    public override bool isOnTop()
+    public virtual bool isOnTop()
     {
       return _isOnTop;
     }
 
   /// Sets the current to front flag
   /// @param isOnTop 
-    public override void setIsOnTop(bool isOnTop)
+    public virtual void setIsOnTop(bool isOnTop)
     {
       _isOnTop=isOnTop;
     }
@@ -322,7 +322,7 @@ namespace com.quavanex.PPRNBregistry.dialog
   /// <summary>
   /// Gets the context of the window's widget.
   /// </summary>
-  public override PPRWidgetDialogContextIF getWidgetContext() 
+  public virtual PPRWidgetDialogContextIF getWidgetContext() 
      { return new PPRWidgetDialogContext(this); }
 
 }

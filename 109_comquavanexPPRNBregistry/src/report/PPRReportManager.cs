@@ -18,7 +18,7 @@ namespace com.quavanex.PPRNBregistry.report
 	{
 		/// <summary> <b>Role:</b> Hook for trace
 		/// </summary>
-		public static CATTrace _trace;
+		public static CATTrace _trace = new com.quavanex.catjsystem.CATTrace("PPRNBregistry");
 		
 		/// <summary> Registers the manager on the session hookup to receive widget registrations.
 		/// </summary>

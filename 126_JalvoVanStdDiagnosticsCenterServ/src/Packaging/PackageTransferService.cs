@@ -46,7 +46,7 @@ namespace JalvoVan.Std.Diagnostics.Center.Services.Packaging
         public UploadPackageResponse Upload(UploadPackageRequest request)
         {
             IRawPackageManager packageManager = new PackageManager(null, this.configurationManager);
-            string packageTempClientPath = packageManager.PackageRootDirectory + "\\" + Guid.NewGuid().ToString() + "\\";
+            string packageTempClientPath = packageManager.PackageRootDirectory + Path.DirectorySeparatorChar + Guid.NewGuid().ToString() + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(packageTempClientPath);
 
             string fileNameWithPath;
@@ -66,7 +66,7 @@ namespace JalvoVan.Std.Diagnostics.Center.Services.Packaging
 
                 FolderZipper.Decompress(packageTempClientPath, packageTempClientPath, Path.GetFileName(fileNameWithPath));
 
-                Package package = new XmlFormatter<Package>().Deserialize(File.ReadAllText(packageTempClientPath + "\\PackageDefinition.xml"));
+                Package package = new XmlFormatter<Package>().Deserialize(File.ReadAllText(packageTempClientPath + Path.DirectorySeparatorChar + "PackageDefinition.xml"));
                 package.CreatorUserId = request.UserId;
                 package.IsImported = true;
 
@@ -108,14 +108,14 @@ namespace JalvoVan.Std.Diagnostics.Center.Services.Packaging
         public void UploadPackageItem(UploadPackageItemRequest request)
         {
             IRawPackageManager packageManager = new PackageManager(null, this.configurationManager);
-            string fileDirectoryPath = packageManager.GetExecutionHandlerDirectory(request.PackageName, request.ExecutionHandler) + "\\" + request.MachineName + "\\";
+            string fileDirectoryPath = packageManager.GetExecutionHandlerDirectory(request.PackageName, request.ExecutionHandler) + Path.DirectorySeparatorChar + request.MachineName + Path.DirectorySeparatorChar;
 
             if (!Directory.Exists(fileDirectoryPath))
                 Directory.CreateDirectory(fileDirectoryPath);
 
             string fileNameWithPath;
             int bytesRead;
-            using (FileStream fileStream = File.OpenWrite(fileNameWithPath = fileDirectoryPath + "\\" + new Guid().ToString() + ".tmp"))
+            using (FileStream fileStream = File.OpenWrite(fileNameWithPath = fileDirectoryPath + Path.DirectorySeparatorChar + new Guid().ToString() + ".tmp"))
             {
                 byte[] buffer = new byte[8 * 1024];
                 while ((bytesRead = request.FileContent.Read(buffer, 0, buffer.Length)) > 0)
@@ -136,7 +136,7 @@ namespace JalvoVan.Std.Diagnostics.Center.Services.Packaging
             string directory = packageManager.GetExecutionHandlerDirectory(request.PackageName, request.ExecutionHandler);
 
             if (new List<string>(PackagingConstants.AgentExecutionHandlers).Contains(request.ExecutionHandler))
-                directory += "\\" + request.MachineName;
+                directory += Path.DirectorySeparatorChar + request.MachineName;
 
             List<string> fileList = new List<string>();
 

@@ -125,7 +125,7 @@ namespace com.quavanex.catjsystem.catjsypersistency
 	}
 
 	/// <summary>The rows a select gave, read with next() then the getters (columns by 1-based index or by name).</summary>
-	public class CATResultSet
+	public partial class CATResultSet
 	{
 		private string[] _columns;
 		private java.util.Vector _rows;

@@ -412,7 +412,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmObjects get_StatesForMechanism(int mechanismId) { List<ISmObject> l; return ToObjects(MechanismStates.TryGetValue(mechanismId, out l) ? l : null); }
         static ISmObjects ToObjects(List<ISmObject> list)
         {
-            SmObjectsClass r = new SmObjectsClass(null);
+            SmObjectsClass r = new SmObjectsClass();
             if (list != null) foreach (ISmObject o in list) r.Add(o);
             return r;
         }

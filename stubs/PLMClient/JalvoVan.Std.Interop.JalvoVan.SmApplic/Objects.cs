@@ -104,7 +104,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             return o;
         }
 
-        public ISmObjects NewObjects() { return new SmObjectsClass(this); }
+        public ISmObjects NewObjects() { return new SmObjectsClass(); }
         public ISmMultiObjects NewMultiObjects() { return new SmMultiObjectsClass(); }
         public ISmCompositeObject NewCompositeObject() { return new SmCompositeObjectClass(); }
         public ISmCompositeObjects NewCompositeObjects() { return new SmCompositeObjectsClass(); }
@@ -127,7 +127,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
         public ISmObjects ObjectsFromData(ISmRecordList data, bool copy)
         {
-            SmObjectsClass objects = new SmObjectsClass(this);
+            SmObjectsClass objects = new SmObjectsClass();
             for (int i = 0; i < data.RecordCount; i++) objects.Add(ObjectFromData(data.GetRecord(i), true));
             return objects;
         }
@@ -135,7 +135,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>The objects of one role ("F", "L", "S") of a query result, each once.</summary>
         public ISmObjects ObjectsFromDataByGroup(ISmRecordList data, string role, bool copy)
         {
-            SmObjectsClass objects = new SmObjectsClass(this);
+            SmObjectsClass objects = new SmObjectsClass();
             foreach (SmCompositeObjectClass c in ((SmCompositeObjectsClass)CompositeObjectsFromData(data, copy)).items)
             {
                 ISmObject o = c.ItemByRole(role);
@@ -388,7 +388,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmObject RetrieveLastRevisionObject(RevisionFilterEnum filter) { return store.RetrieveObject(ClassId, ObjectId); }
         public ISmObjects RetrieveAllRevisionsSortedByHistory(ISmQueryDefinition queryDefinition)
         {
-            SmObjectsClass r = new SmObjectsClass(store);
+            SmObjectsClass r = new SmObjectsClass();
             ISmObject last = RetrieveLastRevisionObject(RevisionFilterEnum.smAllRevisions);
             if (last != null) r.Add(last);
             return r;
@@ -429,9 +429,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     public class SmObjectsClass : ISmObjects, System.Collections.IEnumerable
     {
-        readonly SmObjectStoreClass store;
         internal readonly List<ISmObject> items = new List<ISmObject>();
-        internal SmObjectsClass(SmObjectStoreClass store) { this.store = store; }
         public int Count { get { return items.Count; } }
         public ISmObject this[int index] { get { return items[index]; } }
         public short ClassId { get { return items.Count == 0 ? (short)0 : items[0].ClassId; } }
@@ -473,7 +471,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>The objects of that class (or a sub class) over all the lists.</summary>
         public ISmObjects ItemByClassId(short classId)
         {
-            SmObjectsClass r = new SmObjectsClass(null);
+            SmObjectsClass r = new SmObjectsClass();
             foreach (KeyValuePair<string, ISmObjects> p in items)
                 for (int i = 0; i < p.Value.Count; i++)
                 {
@@ -486,7 +484,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public void AddObject(string key, ISmObject smObject)
         {
             int i = items.FindIndex(p => p.Key == key);
-            if (i < 0) { Add(key, new SmObjectsClass(((SmObjectClass)smObject).store)); i = items.Count - 1; }
+            if (i < 0) { Add(key, new SmObjectsClass()); i = items.Count - 1; }
             items[i].Value.Add(smObject);
         }
     }
@@ -565,19 +563,17 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public void Add(ISmCompositeObject composite) { items.Add(composite); data = null; }
         public ISmObjects ObjectsByClassId(short classId)
         {
-            SmObjectsClass r = null;
+            SmObjectsClass r = new SmObjectsClass();
             foreach (ISmCompositeObject c in items)
             {
                 ISmObject o = c.ItemByClassId(classId);
-                if (o == null) continue;
-                if (r == null) r = new SmObjectsClass(((SmObjectClass)o).store);
-                r.Add(o);
+                if (o != null) r.Add(o);
             }
-            return r ?? new SmObjectsClass(null);
+            return r;
         }
         public ISmObjects ObjectsByRole(string role)
         {
-            SmObjectsClass r = new SmObjectsClass(null);
+            SmObjectsClass r = new SmObjectsClass();
             foreach (ISmCompositeObject c in items) { ISmObject o = c.ItemByRole(role); if (o != null) r.Add(o); }
             return r;
         }

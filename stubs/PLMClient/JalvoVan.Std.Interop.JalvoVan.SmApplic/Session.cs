@@ -36,6 +36,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public string ReplicaIdentifier { get; set; }
         public DateTime ModificationDate { get; set; }
         public int DatabaseType { get; set; }
+        /// <summary>What the host keeps in this database (users, classes, services), put into every session that opens it.</summary>
+        public Action<SmSessionClass> Content;
     }
 
     [Guid("A0F2D6C1-3B77-11D2-BD22-00104B27975F")]
@@ -259,6 +261,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             SmDatabaseClass db = EngineObject == null ? null : EngineObject.DatabaseList.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
             if (db == null || db.Password != password) throw new COMException("Cannot open database " + alias, unchecked((int)0x80004005));
             DatabaseObject = db;
+            if (db.Content != null) db.Content(this);
             DatabaseConnection = new SmDatabaseConnectionClass(this);
             return DatabaseConnection;
         }

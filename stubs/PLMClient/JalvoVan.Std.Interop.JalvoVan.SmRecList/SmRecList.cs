@@ -93,6 +93,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         void set_ValueAsIntegerByIndex(int column, int index, int value);
         short get_ValueAsSmallInt(string name, int index);
         void set_ValueAsSmallInt(string name, int index, short value);
+        /// <summary>For integer ids (operation ids of the stand-in's meta info are int).</summary>
+        void set_ValueAsSmallInt(string name, int index, int value);
         void set_ValueAsSmallIntByIndex(int column, int index, short value);
     }
 
@@ -202,6 +204,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         public void set_ValueAsIntegerByIndex(int column, int index, int value) { Row(index)[column] = value; }
         public short get_ValueAsSmallInt(string name, int index) { return (short)AsInt(get_Value(name, index)); }
         public void set_ValueAsSmallInt(string name, int index, short value) { set_Value(name, index, value); }
+        public void set_ValueAsSmallInt(string name, int index, int value) { set_Value(name, index, (short)value); }
         public void set_ValueAsSmallIntByIndex(int column, int index, short value) { Row(index)[column] = value; }
 
         object[] Row(int index)

@@ -29,6 +29,7 @@ namespace Enterprise.Tests.Part004
             copy(data, "CalcCaa.xmlsd", root, "resources/descriptors/CalcCaa.xmlsd");
             copy(data, "ICalc.xmlid", root, "resources/descriptors/CATJWSTest/Calc/ICalc.xmlid");
             copy(data, "ICalc.wsdl", root, "resources/wsdl/CATJWSTest/Calc/ICalc.wsdl");
+            File.WriteAllText(Path.Combine(root, "resources/descriptors/internal/Broken.xmlsd"), "<service><id>com:quavanex:test:Broken</id><poolSize>many</poolSize></service>");
             CATEnvironment env = new CATEnvironment("JWSTest");
             env.setValue("CATInstallPath", root);
             Session = new CATSession("jws", env);
@@ -36,6 +37,8 @@ namespace Enterprise.Tests.Part004
             Session.setProperty("HTTP.ContextPath", "/");
             CATSession.setCurrentSession(Session);
             InternalServiceManager.setServiceDirectory(Session);
+            // Published to the local directory; later lookups name this server's directory.
+            env.setValue("CATJWSServiceDirectory", Url);
         }
 
         private static void copy(string data, string name, string root, string rel)

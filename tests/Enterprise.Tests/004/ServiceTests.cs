@@ -7,8 +7,14 @@ using Xunit;
 
 namespace Enterprise.Tests.Part004
 {
-    public class ServiceTests
+    public class ServiceTests : IDisposable
     {
+        /// <summary>No session stays current on the test thread.</summary>
+        public void Dispose()
+        {
+            CATSession.setCurrentSession(null);
+        }
+
         private static string envelope(string operation)
         {
             return "<?xml version='1.0' encoding='UTF-8'?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"><soap:Body>"
@@ -32,7 +38,6 @@ namespace Enterprise.Tests.Part004
             Assert.Equal(Server.Url + "/servicerouter?service=com!quavanex!test!Calc", info.getAccessPoint());
             Assert.Equal(Server.InterfaceId, info.getInterface().getInterfaceId());
 
-            Server.Session.getEnv().setValue("CATJWSServiceDirectory", Server.Url);
             java.util.Hashtable categories = new java.util.Hashtable();
             categories.put("type", "calculator");
             java.util.Vector found = manager.findServices(categories);
@@ -43,6 +48,19 @@ namespace Enterprise.Tests.Part004
 
             ICalc calc = (ICalc)manager.findService(Server.ServiceId);
             Assert.Equal(5, calc.add(2, 3));
+        }
+
+        [Fact]
+        public void BrokenDescriptorIsSkippedAndLockedDirectoryRefusesChanges()
+        {
+            Server.Enter();
+            Assert.Null(ServiceDescriptor.getDescriptorById("com:quavanex:test:Broken"));
+            Assert.NotNull(ServiceDescriptor.getDescriptorById(Server.CaaServiceId));
+            ServiceInfo other = new ServiceInfo();
+            other.setServiceId("com:quavanex:test:Other");
+            CATServiceException e = Assert.Throws<CATServiceException>(() => new ServiceDirectoryRedirector().addServices(new ServiceInfo[] { other }));
+            Assert.Equal("The local service directory is locked", e.getMessage());
+            Assert.Null(((CATServiceManagerBase)CATServiceManager.getInstance()).getServiceDirectory().queryService("com:quavanex:test:Other"));
         }
 
         [Fact]
@@ -66,7 +84,7 @@ namespace Enterprise.Tests.Part004
         {
             Request r = post("com!quavanex!test!Calc", "<add><a>-1</a><b>1</b></add>");
             Assert.Equal(500, r.Status);
-            Assert.Contains("<faultcode>soap:Receiver</faultcode><faultstring>negative operand</faultstring>", r.Text);
+            Assert.True(r.Text.Contains("<faultcode>soap:Receiver</faultcode><faultstring>negative operand</faultstring>"), r.Text);
 
             r = post("com!quavanex!test!Calc", "<add><a>1</a></add>");
             Assert.Equal(500, r.Status);
@@ -95,7 +113,6 @@ namespace Enterprise.Tests.Part004
             Server.Enter();
             ServiceInfo info = ((CATServiceManagerBase)CATServiceManager.getInstance()).getServiceDirectory().queryService(Server.ServiceId);
             ICalc calc = (ICalc)GenericRemoteProxy.createProxy(InterfaceDescriptor.getDescriptor(info.getInterface().getInterfaceId()), info.getAccessPoint(), new IWsClientTransportDsSoapImpl());
-            try { calc.add(3, 4); } catch (Exception x) { Console.WriteLine("DBG " + x); }
             Assert.Equal(7, calc.add(3, 4));
             Assert.Equal("héllo <x>", calc.echo("héllo <x>"));
             CATServiceException e = Assert.Throws<CATServiceException>(() => calc.add(-2, 1));

@@ -43,10 +43,12 @@ namespace Enterprise.Tests.Part022
             Logger.Log(LogTypes.Debug, "hidden debug", new Context("Billing"));
             Logger.Log(LogTypes.Error, "hidden context", new Context("Other"));
             Logger.Log(LogTypes.Error, "hidden default");
+            Logger.Log(LogTypes.Info, "started", new Context("Billing"));
 
             string[] lines = File.ReadAllLines(log);
-            Assert.Single(lines);
+            Assert.Equal(2, lines.Length);
             Assert.EndsWith("\tBilling\tError\torder 42 failed", lines[0]);
+            Assert.EndsWith("\tBilling\tInformation\tstarted", lines[1]);
             Assert.True(Logger.IsLoggingEnabled(LogTypes.Warning, new Context("Billing")));
             Assert.False(Logger.IsLoggingEnabled(LogTypes.Debug));
         }

@@ -47,10 +47,13 @@ namespace Enterprise.Tests.Part217
                         Path.Combine(Folder, "bin/JalvoVan.Std.Web.Application.exe"), Port, Folder));
                     start.UseShellExecute = false;
                     start.RedirectStandardOutput = true;
+                    start.RedirectStandardError = true;
                     process = Process.Start(start);
+                    AppDomain.CurrentDomain.DomainUnload += delegate { try { process.Kill(); } catch { } };
                     AppDomain.CurrentDomain.ProcessExit += delegate { try { process.Kill(); } catch { } };
                     process.StandardOutput.ReadLine();
                     new Thread(delegate () { process.StandardOutput.ReadToEnd(); }) { IsBackground = true }.Start();
+                    new Thread(delegate () { process.StandardError.ReadToEnd(); }) { IsBackground = true }.Start();
                 }
             }
             return "http://127.0.0.1:" + Port + path;

@@ -4,7 +4,6 @@ namespace JalvoVan.Std.Web.External.Add
 
 	using JalvoVan.Std.Web.Internal.Constants;
 
-	using JalvoVan.Std.Foundation.Notifications;
 
 	/// <summary>
 	/// Read-only bundle handed to an add-on command: section, command list, session and the host

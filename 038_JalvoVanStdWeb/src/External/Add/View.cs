@@ -4,7 +4,6 @@ namespace JalvoVan.Std.Web.External.Add
 
 	using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 
-	using JalvoVan.Std.Foundation.Notifications;
 
 	using JalvoVan.Std.Web.Internal.Constants;
 

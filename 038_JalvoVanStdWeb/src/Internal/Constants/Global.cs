@@ -3,7 +3,6 @@
 
 using JalvoVan.Std.Foundation;
 
-using JalvoVan.Std.Foundation.Notifications;
 
 #endregion
 

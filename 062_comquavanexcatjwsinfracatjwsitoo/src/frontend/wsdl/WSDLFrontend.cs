@@ -69,7 +69,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.wsdl
 		private static model.IType type(java.JavaFactory factory, XmlElement part)
 		{
 			string t = part.GetAttribute("type");
-			return factory.createType(new QName(WSDLConstants.SOAP_NAMESPACE, t.Substring(t.IndexOf(':') + 1)));
+			t = t.Substring(t.IndexOf(':') + 1);
+			// The factory knows the scalar types by their Java names.
+			string javaName = t == "string" ? "java.lang.String" : t == "dateTime" ? "java.util.GregorianCalendar" : t;
+			return factory.createType(MainUtils.typeNameToQName(javaName));
 		}
 
 		private static global::java.util.Set direction(object d)

@@ -34,9 +34,6 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
         /// </summary>
         private static readonly Hashtable cache = new Hashtable();
 
-        private readonly string usid;
-        private readonly string groupId;
-        private readonly string applicationId;
         /// <summary>Unsaved values by set URI, level and key.</summary>
         private readonly Hashtable changes = new Hashtable();
 
@@ -45,11 +42,12 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
         /// </summary>
         public event ConfigurationSetChanged ConfigurationSetChanged;
 
+        /// <summary>
+        /// The folder holds one file a level for every user, group and application, so the
+        /// identity given here selects no other values.
+        /// </summary>
         protected Configuration(string usid, string groupId, string applicationId)
         {
-            this.usid = usid;
-            this.groupId = groupId;
-            this.applicationId = applicationId;
         }
 
         private static string Folder

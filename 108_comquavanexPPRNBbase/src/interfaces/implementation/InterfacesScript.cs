@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNBbase.interfaces.implementation
         /// Static and not assigned anywhere in this class, so it must be set before getDocumentURL
         /// or getDocumentStream is called, or the isTracing check throws.
         /// </summary>
-        public static catjsystem.catjsymonitor.CATIMonitor _trace;
+        public static catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 
         public PPRDocumentFileOpen()
         {
@@ -66,7 +66,7 @@ namespace com.quavanex.PPRNBbase.interfaces.implementation
         /// Static and not assigned anywhere in this class, so it must be set before either method
         /// runs, or the tracing check dereferences null.
         /// </summary>
-        public static catjsystem.catjsymonitor.CATIMonitor _trace;
+        public static catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 
         public PPRFactoryCommand()
         {
@@ -1041,7 +1041,7 @@ namespace com.quavanex.PPRNBbase.interfaces.implementation
         /// <summary>
         /// Static and not assigned here; it must be set before getTopWidgetCommand runs.
         /// </summary>
-        public static catjsystem.catjsymonitor.CATIMonitor _trace;
+        public static catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBbase");
 
         /// <summary>
         /// Default constructor.

@@ -45,7 +45,7 @@ namespace com.quavanex.PPRNBbase.interfaces.implementation
 			return null;
 		}
 		
-		public virtual System.String getAttributeInternalName(int numAttribute)
+		public virtual global::System.String getAttributeInternalName(int numAttribute)
 		{
 			PPRNLSStringIF attr = getAttributeName(numAttribute);
 			if (attr != null)

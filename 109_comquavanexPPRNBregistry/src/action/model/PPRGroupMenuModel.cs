@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		/// Trace monitor shared by all instances; every method that traces calls isTracing on it,
 		/// so it must be set before any of them runs.
 		/// </summary>
-		private static readonly CATIMonitor _trace;
+		private static readonly CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		/// <summary>
 		/// Joins a registered menu id to a command id of that menu. Example: menu "Edit" and

@@ -29,7 +29,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     /// Retourne le menu
     /// </summary>
     /// <returns>Menu</returns>
-    public override String getMenuId(){
+    public virtual String getMenuId(){
       return _menuId;
     }
 
@@ -37,7 +37,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     /// Change le menu
     /// </summary> 
     /// <param name="iMenuId">Identifiant de menu</param>
-    public override void setMenuId(String iMenuId){
+    public virtual void setMenuId(String iMenuId){
       _menuId = iMenuId;
     }
 
@@ -77,7 +77,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     /// Retourne une copie de cette notification sous forme d'Object
     /// </summary>
     /// <returns>La copie de cette notification</returns>
-    public override Object MemberwiseClone(){
+    public new virtual Object MemberwiseClone(){
       Object result = base.MemberwiseClone();
       return result;
     }

@@ -17,7 +17,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
       _table = iTable;
     }
 
-    public override void launchActions(CATDialog iSource, ActionCtrlIF[] iActionCtrls, PortalUID[] iUids){
+    public virtual void launchActions(CATDialog iSource, ActionCtrlIF[] iActionCtrls, PortalUID[] iUids){
       // Refreshes after the actions run, so the table shows what they changed.
       base.launchActions(iSource, iActionCtrls, iUids);
       _table.getKeyModel().refreshContent();

@@ -38,7 +38,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
       return result;
     }
 
-    public override void launchActions(CATDialog iSource, ActionCtrlIF[] iActionCtrls, PortalUID[] iUids){
+    public virtual void launchActions(CATDialog iSource, ActionCtrlIF[] iActionCtrls, PortalUID[] iUids){
       base.launchActions(iSource, iActionCtrls, iUids);
       // The table is refreshed even when nothing was selected.
       _table.getKeyModel().refreshContent();

@@ -20,7 +20,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     /// </summary>
     public String[] _adapter = null;
     public String[] _envrmnt = null;
-    public static CATIMonitor _trace;
+    public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
     /// <summary>
     /// Ctor(l).

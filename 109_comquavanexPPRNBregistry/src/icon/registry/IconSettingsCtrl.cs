@@ -4,15 +4,9 @@ using java.util;
 using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.catjsystem.exception;
 using com.quavanex.catjwsinfra.catjwsitype;
-using com.quavanex.catjwsinfra.catjwsserv;
-using com.quavanex.PPRGenericWS;
-using com.quavanex.PPRGenericWS.utils;
 using com.quavanex.PPRNBbase;
 using com.quavanex.PPRNBbase.icon;
-using com.quavanex.catjdgxml;
-using com.quavanex.catjdgxml.catjdgxmlcmd;
 using com.quavanex.PPRNBregistry.icon.registry.model;
 using com.quavanex.PPRNBregistry.icon.registry.toolbar;
 
@@ -40,17 +34,17 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 		public IconSettingsCtrl()
 		{}
 
-		public override string getSettingsName()
+		public virtual string getSettingsName()
 		{
 			return "IconsMTSettings";
 		}
 
-		public override void onCreate(CATDialog iSource, CATNotification iNotification, object iData)
+		public virtual void onCreate(CATDialog iSource, CATNotification iNotification, object iData)
 		{
 			onInit(iSource,iNotification,iData);
 		}
 
-		public override void OnToolBarCommand(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void OnToolBarCommand(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			CATMenuNotification qi_info = (CATMenuNotification)iNotification;
 
@@ -66,7 +60,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 				onDefault(iDialog,iNotification,iData);
 		}
 
-		public override void addAction(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void addAction(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			if (getValues()!=null)
 				{
@@ -81,11 +75,11 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 		/// Undo restores the rows from _type2icon and _types; it does not save, so the stored
 		/// settings stay as last saved until the next save.
 		/// </summary>
-		public override void onExit(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onExit(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
             _model.setDatas(_type2icon, _types);
 		}
-		public override void onDelete(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onDelete(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			// Keys are row indexes rendered as strings by the model, so they must be read before
 			// deleteRows shifts the remaining rows.
@@ -103,7 +97,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 				}
 		}
 
-		public override void onUpdate(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onUpdate(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			// Both fields must be non-empty and exactly one row must have been picked; otherwise
 			// the edit is silently ignored.
@@ -114,7 +108,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 				}
 		}
 
-		public override void rowSelected(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void rowSelected(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			// onModify fills the fields only for a single selection; the check below then clears
 			// them when nothing or several rows are selected.
@@ -128,7 +122,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 				}
 		}
 
-		public override void onModify(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onModify(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			string[] qi_selectedKey = settings.getSelectedKeys();
 			if (qi_selectedKey!=null && qi_selectedKey.Length==1)
@@ -145,7 +139,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 		/// Returns null unless both fields are non-empty, so callers treat null as "nothing to
 		/// store". Column 0 is the icon, column 1 the type.
 		/// </summary>
-		public override string[] getValues()
+		public virtual string[] getValues()
 		{
 			string[] qi_result = null;
 			if (qIcon.getText().Length>0 && qType.getText().Length>0)
@@ -156,7 +150,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry
 				}
 			return qi_result;
 		}
-		public override void onAfterSubmit(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onAfterSubmit(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			if (_trace.isTracing(1))
 				_trace.traceText("IconSettingsCtrl.onAfterSubmit");

@@ -3,7 +3,6 @@ using com.quavanex.catjsystem;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.interfaces.implementation;
 using com.quavanex.PPRNBbase.server;
-using com.quavanex.PPRNBbase.rep;
 
 namespace com.quavanex.PPRNBregistry.services.adapter {
     public class PPRAdapterServices  {

@@ -101,7 +101,7 @@ namespace com.quavanex.PPRNBregistry.services.adapter
 		
 		private static CATXMLNode createEmptySetting()
 		{
-			return new CATXMLNode("SettingsValues");
+			return new CATXmlDefaultNode("SettingsValues");
 		}
 		
 		/// <summary>
@@ -154,11 +154,11 @@ namespace com.quavanex.PPRNBregistry.services.adapter
 				attrNode.setAttr("value", value);
 			else
 			{
-				attrNode = new CATXMLNode("Setting");
+				attrNode = new CATXmlDefaultNode("Setting");
 				attrNode.setAttr("name", attributeName);
 				attrNode.setAttr("value", value);
 				attrNode.setAttr("visibility", "hidden");
-				((CATXmlDefaultNode)_adapterNode).addChild(attrNode);
+				((CATXmlDefaultNode)_adapterNode).addChild((CATXmlDefaultNode)attrNode);
 			}
 		}
 		

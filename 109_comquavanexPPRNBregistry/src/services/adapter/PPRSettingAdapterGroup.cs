@@ -58,14 +58,14 @@ namespace com.quavanex.PPRNBregistry.services.adapter
 		private CATXMLNode getAsXML()
 		{
 			// Writes the IDs in list order, so a load followed by a save keeps the order they had.
-			CATXMLNode adaptersXmlNode = new CATXMLNode("Adapters");
+			CATXMLNode adaptersXmlNode = new CATXmlDefaultNode("Adapters");
 
 			IEnumerator  iter = this.adapters.GetEnumerator();
 			while (iter.MoveNext())
 			{
 				String value = (String)iter.Current;
 
-				CATXMLNode valueXmlNode = new CATXMLNode("Adapter");
+				CATXmlDefaultNode valueXmlNode = new CATXmlDefaultNode("Adapter");
 
 				valueXmlNode.setAttr("Name", value);
 				((CATXmlDefaultNode)adaptersXmlNode).addChild(valueXmlNode);

@@ -3,11 +3,9 @@ using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.uid;
-using com.quavanex.PPRNBbase.dgbinding;
 using com.quavanex.PPRNBregistry.services.adapter;
 using com.quavanex.PPRNBregistry.services.icon;
 using com.quavanex.PPRNBregistry.services.register;
-using com.quavanex.PPRNBregistry.services.security;
 using com.quavanex.PPRNBregistry.services.type;
 using Microsoft.VisualJ.Runtime;
 

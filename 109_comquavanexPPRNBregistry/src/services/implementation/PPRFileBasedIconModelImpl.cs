@@ -11,7 +11,7 @@ namespace com.quavanex.PPRNBregistry.services.implementation {
     /// none, so the base icon lookup always has one to work with.
     /// </summary>
     public class PPRFileBasedIconModelImpl : PPRObjectIconModelImpl {
-        public override string getIconName(CATSession iSession, PortalUID iUID, int iSize) {
+        public virtual string getIconName(CATSession iSession, PortalUID iUID, int iSize) {
             if (iUID == null) return null;
             java.util.Hashtable parameters = iUID.extractParameters();
             if (parameters == null || parameters.containsKey("Extension") == false) {

@@ -4,7 +4,6 @@ using System.IO;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyxmlapp;
 using com.quavanex.PPRNBbase.interfaces;
-using com.quavanex.PPRNBregistry.services.nav;
 using com.quavanex.PPRNBregistry.services.type;
 
 namespace com.quavanex.PPRNBregistry.services.implementation {

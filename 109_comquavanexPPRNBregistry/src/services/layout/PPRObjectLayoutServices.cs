@@ -9,9 +9,9 @@ namespace com.quavanex.PPRNBregistry.services.layout
 	/// Holds the same argument guards as the naming services, with the error context set to this
 	/// class's name.
 	/// </summary>
-	public class PPRObjectLayoutServices
+	public partial class PPRObjectLayoutServices
 	{
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		private static void assertSession(CATSession iSession)
 		{

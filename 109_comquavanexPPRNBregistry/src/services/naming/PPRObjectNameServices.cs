@@ -9,7 +9,7 @@ namespace com.quavanex.PPRNBregistry.services.naming
 
 	public partial class PPRObjectNameServices
 	{
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		/// <summary>
 		/// Each assert traces the error before throwing, so failures show up in the monitor log

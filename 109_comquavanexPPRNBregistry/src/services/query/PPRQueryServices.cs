@@ -8,17 +8,15 @@ using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.interfaces.implementation;
 using com.quavanex.PPRNBbase.query;
-using com.quavanex.PPRNBbase.query.implementation;
 using com.quavanex.PPRNBbase.server;
 using com.quavanex.PPRNBbase.uid;
-using com.quavanex.PPRNBbase.user;
 using com.quavanex.PPRNBregistry.services.persistency.query;
 using com.quavanex.PPRNBregistry.services.register;
 namespace com.quavanex.PPRNBregistry.services.query
 {
 	public partial class PPRQueryServices
 	{
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 		
 		private static java.lang.Boolean _isOpennessEnabled;
 		

@@ -8,7 +8,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 {
 	public class PPRSearchResultsAdvFilterEditorSupport
 	{
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		//------------------------------------------
 		//gets the access widget from the dialog

@@ -46,18 +46,18 @@ namespace com.quavanex.PPRNBregistry.services.query
 		public static void contributeToOldXmlApplication(CATXmlElement element)
 		{
 			PPRXmlBase.contributeToXmlApplication(element);
-			element.addAttribute("Tag", "_tag", true);
-			element.addAttribute("XMLDlg", "_xmlDlg", false);
-			element.addAttribute("NLS", "_xmlNls", false);
+			element.addAttribute("Tag", "getTag", "setTag", true);
+			element.addAttribute("XMLDlg", "getXmlDlg", "setXmlDlg", false);
+			element.addAttribute("NLS", "getXmlNls", "setXmlNls", false);
 		}
 
 		public static void contributeToXmlApplication(CATXmlElement element)
 		{
 			PPRXmlBase.contributeToXmlApplication(element);
 
-			element.addAttribute("Tag", "_tag", true);
-			element.addAttribute("Adapter", "_adapter", true);
-			element.addAttribute("Widget", "_widget", true);
+			element.addAttribute("Tag", "getTag", "setTag", true);
+			element.addAttribute("Adapter", "getAdapter", "setAdapter", true);
+			element.addAttribute("Widget", "getWidget", "setWidget", true);
 		}
 
 		public PPRSettingQuery(ICATXml parent) : base(parent)
@@ -144,7 +144,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 
 		//------------------------------------------
 		//gets the query type of this query
-		public override int getSettingQueryType()
+		public virtual int getSettingQueryType()
 		{
 			int rep = -1;
 			// The order of the tests decides the kind when several fields are set: the
@@ -182,7 +182,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 		}
 
 		//gets queryType
-		public override int getQueryType()
+		public virtual int getQueryType()
 		{
 			int rep = -1;
 			// The widget name maps to a query type number: QuickSearch 1, AdvancedSearch 2,
@@ -204,14 +204,14 @@ namespace com.quavanex.PPRNBregistry.services.query
 		}
 
 		//sets queryType
-		public override void setQueryType(int queryType)
+		public virtual void setQueryType(int queryType)
 		{
 			_queryType = queryType;
 		}
 
 		//------------------------------------------
 		//gets the xmlDlg file used for a given queryType
-		public override String getLazyQueryXmlDlg()
+		public virtual String getLazyQueryXmlDlg()
 		{
 			String rep = null;
 			// Type 4 has a dialog here but getQueryType never returns 4 from a widget, only
@@ -267,14 +267,14 @@ namespace com.quavanex.PPRNBregistry.services.query
 		
 		//------------------------------------------
 		//gets the xmlDlg file used for the result dialogBoxes
-		public override String getLazyQueryResultsXmlDlg()
+		public virtual String getLazyQueryResultsXmlDlg()
 		{
 			return "PPRQueryResults";
 		}
 
 		//------------------------------------------
 		//gets the portal uid of this query
-		public override PortalUID getPortalUid()
+		public virtual PortalUID getPortalUid()
 		{
 			PortalUID rep = null;
 			// The tests run in a different order from getSettingQueryType, so a setting with both
@@ -305,7 +305,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 
 		//------------------------------------------
 		//gets the find in portalUid of this query
-		public override String getFindInPortalUid()
+		public virtual String getFindInPortalUid()
 		{
 			return _findInPortalUid;
 		}
@@ -390,61 +390,63 @@ namespace com.quavanex.PPRNBregistry.services.query
 
 		//------------------------------------------
 		//gets the tag name
-		public override String getTag() { return _tag; } 
+		public virtual String getTag() { return _tag; } 
 
 		//------------------------------------------
 		//gets the location of the xml resource embedded in the CATSettingQuery
-		public override String getXmlDlg() { return _xmlDlg; } 
+		public virtual String getXmlDlg() { return _xmlDlg; } 
+		public virtual String getXmlNls() { return _xmlNls; }
+		public virtual void setXmlNls(String xmlNls) { _xmlNls = xmlNls; }
 
 		//gets widget
-		public override String getWidget() { return _widget; } 
+		public virtual String getWidget() { return _widget; } 
 		
 		//gets adapter
-		public override String getAdapter() { return _adapter; } 
+		public virtual String getAdapter() { return _adapter; } 
 		
 		//------------------------------------------
 		//sets the find in portalUid
-		public override void setFindInPortalUid(String portalUid)
+		public virtual void setFindInPortalUid(String portalUid)
 		{
 			_findInPortalUid = portalUid;
 		}
 
 		//------------------------------------------
 		//sets the tag name
-		public override void setTag(String tag)
+		public virtual void setTag(String tag)
 		{
 			_tag = tag;
 		}
 
 		//------------------------------------------
 		//sets the location of the xml resource embedded in the CATSettingQuery
-		public override void setXmlDlg(String xmlDlg)
+		public virtual void setXmlDlg(String xmlDlg)
 		{
 			_xmlDlg = xmlDlg;
 		}
 
 		//sets widget
-		public override void setWidget(String widget)
+		public virtual void setWidget(String widget)
 		{
 			_widget = widget;
 		}
 
 		//sets adapter
-		public override void setAdapter(String adapter)
+		public virtual void setAdapter(String adapter)
 		{
 			_adapter = adapter;
 		}
 
 		//------------------------------------------
 		//gets the persistentQuery
-		public override PPRPersistencyQuery getPersistentQuery()
+		public virtual PPRPersistencyQuery getPersistentQuery()
 		{
 			return _persistentQuery;
 		}
 
 		//------------------------------------------
 		//sets the persistentQuery
-		public override void setPersistentQuery(PPRPersistencyQuery persistentQuery)
+		public virtual void setPersistentQuery(PPRPersistencyQuery persistentQuery)
 		{
 			_persistentQuery = persistentQuery;
 		}

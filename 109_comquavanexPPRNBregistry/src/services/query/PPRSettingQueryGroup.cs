@@ -1,5 +1,4 @@
 using System;
-using com.quavanex.PPRGenericWS;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.uid;
@@ -14,7 +13,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 {
 	public partial class PPRSettingQueryGroup : PPRXmlBase
 	{
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		//new setting must match tags in xml .dlg files in default setting
 		public const String SETTING_REPO_NAME = "PPRNavigator";
@@ -53,7 +52,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 
 		//------------------------------------------
 		//gets an enumeration of this group queries
-		public override java.util.Vector getQueries()
+		public virtual java.util.Vector getQueries()
 		{
 			java.util.Vector rep = new java.util.Vector();
 			java.util.Enumeration children = getChildren();
@@ -65,7 +64,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 		
 		//------------------------------------------
 		//gets a query from an id
-		public override PPRSettingQuery getSettingQuery(PortalUID portalUid)
+		public virtual PPRSettingQuery getSettingQuery(PortalUID portalUid)
 		{
 			PPRSettingQuery rep = null;
 			java.util.Enumeration children = getChildren();

@@ -13,7 +13,6 @@ using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.interfaces.implementation;
 using com.quavanex.PPRNBbase.server;
-using com.quavanex.PPRNBbase.user;
 using com.quavanex.PPRNBregistry;
 using com.quavanex.PPRNBregistry.controler;
 using com.quavanex.PPRNBregistry.services.adapter;
@@ -24,7 +23,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 		
 		[JavaFlags(32778)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		private static Class _classLiteral;
+		private static Class _classLiteral = Class.FromType(typeof(WSRegisterManager));
 		
 		[JavaFlags(0)]
 		public Hashtable _registry;
@@ -47,7 +46,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 		[JavaFlags(0)]
 		public PPRProcessStepNotification _processStepNotification;
 		
-		private static CATTrace _trace;
+		private static CATTrace _trace = new com.quavanex.catjsystem.CATTrace("PPRNBregistry");
 		
 		private static Class _clfn;
 		

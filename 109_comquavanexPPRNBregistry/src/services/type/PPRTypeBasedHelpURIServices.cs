@@ -4,7 +4,7 @@ namespace com.quavanex.PPRNBregistry.services.type {
     using java.lang;
 
     public partial class PPRTypeBasedHelpURIServices {
-        public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+        public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
         /// <summary>
         /// Throws a CATPPRAccessError with code no_session_error after tracing it, so _trace must
         /// already be set.

@@ -4,7 +4,7 @@ namespace com.quavanex.PPRNBregistry.services.type {
     using java.lang;
 
     public partial class PPRTypeServices {
-        public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+        public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
         /// <summary>
         ///The generic type key;
         /// </summary>

@@ -13,7 +13,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
         /// Used only when the format file fails to load. It is a public static that is never set
         /// here, so it must be assigned before that path runs.
         /// </summary>
-        public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+        public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
         /// <summary>
         ///Format type 3D;
         /// </summary>

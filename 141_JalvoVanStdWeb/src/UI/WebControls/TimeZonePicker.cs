@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using JalvoVan.Std.Web.Resources;
 using JalvoVan.Std.Foundation.Data;
 
 namespace JalvoVan.Std.Web.UI.WebControls

@@ -24,7 +24,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry.model
 		/// Rows are stored as { icon, type } and sorted by type; a type missing from the hashtable
 		/// gets a null icon. Null arguments leave the current rows untouched.
 		/// </summary>
-		public override void setDatas(Hashtable iType2icon, Vector iTypes)
+		public virtual void setDatas(Hashtable iType2icon, Vector iTypes)
 		{
 	        if (iType2icon!=null && iTypes!=null)
 	            {
@@ -44,12 +44,12 @@ namespace com.quavanex.PPRNBregistry.icon.registry.model
 	            refreshContent();
 	            }
 		}
-		public override void addRow(string[] row)
+		public virtual void addRow(string[] row)
 		{
 			v_datas.addElement(row);
 			refreshContent();
 		}
-		public override void updateRow(string[] row, string iKey)
+		public virtual void updateRow(string[] row, string iKey)
 		{
 			// The key is the row's index, e.g. key "2" replaces the third row in place.
 			v_datas.setElementAt(row,Int32.Parse(iKey));
@@ -106,7 +106,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry.model
 			}
 			return "??";
 		}
-		public override void deleteRows(string[] selectedKeys)
+		public virtual void deleteRows(string[] selectedKeys)
 		{
 			int[] qi_indexes = new int[selectedKeys.Length];
 			for (int i=0; i<selectedKeys.Length; i++)
@@ -118,7 +118,7 @@ namespace com.quavanex.PPRNBregistry.icon.registry.model
 				v_datas.removeElementAt(qi_indexes[i]);
 			refreshContent();
 		}
-		public override java.lang.StringBuffer getXMLDatas()
+		public virtual java.lang.StringBuffer getXMLDatas()
 		{
 	        // Icon names and types are inserted as-is, without XML escaping, so they must not
 	        // contain quotes or angle brackets.

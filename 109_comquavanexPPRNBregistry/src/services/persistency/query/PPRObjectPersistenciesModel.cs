@@ -22,7 +22,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 		/// Never assigned here, yet dereferenced without a null check; it must be set before any
 		/// lookup runs.
 		/// </summary>
-		private static CATIMonitor _trace = null;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		private catjsystem.CATSession _session;
 
@@ -107,7 +107,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 		{
 			PPRPersistencyQuery persistentQuery = null;
 			// Get the Persistency Query Server
-			catjsystem.catjsyenv.CATServer server = catjsystem.CATServerManager.getServer(iSession.getEnv(), "CATPPRPersistencyQuery");
+			catjsystem.CATServer server = catjsystem.CATServerManager.getServer(iSession.getEnv(), "CATPPRPersistencyQuery");
 			if (server != null)
 			{
 				// The cast assumes the server registered as "CATPPRPersistencyQuery" is a
@@ -132,7 +132,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 		{
 			selectunder.PPRPersistencySelectUnder sel = null;
 			// Get the Persistency Query Server
-			catjsystem.catjsyenv.CATServer server = catjsystem.CATServerManager.getServer(iSession.getEnv(), "CATPPRPersistencyQuery");
+			catjsystem.CATServer server = catjsystem.CATServerManager.getServer(iSession.getEnv(), "CATPPRPersistencyQuery");
 			if (server != null)
 			{
 				selectunder.PPRPersistencySelectUnderManager manager = ((PPRPersistencyQueryServer)(object)server).getPersistencySelectUnderManager();

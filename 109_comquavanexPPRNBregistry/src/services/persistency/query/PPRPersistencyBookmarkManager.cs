@@ -1,5 +1,4 @@
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.PPRNBbase.attributes;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.PPRNBbase.query;
@@ -20,7 +19,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 	{
 		//-------------------------------------------------------------------
 		[JavaFlags(12)]
-		public static CATIMonitor _trace = null;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		//-------------------------------------------------------------------
 		//-------------------------------------------------------------------

@@ -18,7 +18,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 	public partial class PPRPersistencyQueryManager
 	{
 		private const string COMPONENT_NAME = "PPRNBRegistry";
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 		private bool _valid;
 		private string _connectionName;
 
@@ -158,7 +158,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 				string[] whereClauseColumns;
 				string[] lstSelectColumn;
 				string[] orderByColumns;
-				int[] comparisonOperators;
+				string[] comparisonOperators;
 				object[] values;
 				bool[] ascendings;
 				Collator collator;
@@ -169,14 +169,14 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 
 				if (adapterId == null) {
 					whereClauseColumns = new string[] { "Username" };
-					comparisonOperators = new int[] { 0 };
+					comparisonOperators = new string[] { "=" };
 					values = new object[] { user };
 				} else {
 					// Filtering by adapter drops AdapterID from the selected columns, which shifts
 					// Queryname left, so the layout index moves from 0 to 1.
 					offset++;
 					whereClauseColumns = new string[] { "Username", "AdapterID", "Querytype" };
-					comparisonOperators = new int[] { 0, 0, 0 };
+					comparisonOperators = new string[] { "=", "=", "=" };
 					values = new object[] { user, adapterId, queryType };
 				}
 

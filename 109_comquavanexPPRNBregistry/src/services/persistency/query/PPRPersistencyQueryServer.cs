@@ -7,7 +7,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 
 	public partial class PPRPersistencyQueryServer : CATServer
 	{
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 		private PPRPersistencyQueryManager _persistencyQueryManager;
 		private PPRPersistencySelectUnderManager _persistencySelectUnderManager;
 		private PPRPersistencyBookmarkManager _bookmarkManager;
@@ -30,11 +30,11 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 		/// </summary>
 		public override void destroy() { _persistencyQueryManager.destroy(); _persistencyQueryManager = null; }
 
-		public override PPRPersistencyQueryManager getPersistencyQueryManager() {  return _persistencyQueryManager; }
+		public virtual PPRPersistencyQueryManager getPersistencyQueryManager() {  return _persistencyQueryManager; }
 
-		public override PPRPersistencySelectUnderManager getPersistencySelectUnderManager() {  return _persistencySelectUnderManager; }
+		public virtual PPRPersistencySelectUnderManager getPersistencySelectUnderManager() {  return _persistencySelectUnderManager; }
 
-		public override PPRPersistencyBookmarkManager getPersistencyBookmarkManager() {  return _bookmarkManager; }
+		public virtual PPRPersistencyBookmarkManager getPersistencyBookmarkManager() {  return _bookmarkManager; }
 	
 	}
 }

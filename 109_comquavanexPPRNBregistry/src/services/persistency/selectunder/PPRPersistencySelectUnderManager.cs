@@ -17,7 +17,7 @@ public partial class PPRPersistencySelectUnderManager
 {
   private const String COMPONENT_NAME = "PPRNBRegistry";
 
-  private static CATIMonitor _trace;
+  private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
   private bool _valid;
   private System.String _connectionName;
 
@@ -209,7 +209,7 @@ public partial class PPRPersistencySelectUnderManager
       int startIndex = ((isLightLoading)? 10 : 0);
       String[] columns = null;
       String[] columnsToSelect;
-      int[] columnTypes;
+      String[] columnTypes;
       Object[] values;
       String[] sortColumns;
       bool[] sortOrder;
@@ -218,7 +218,7 @@ public partial class PPRPersistencySelectUnderManager
       {
         columns = new String[] {"Username"};
         
-        columnTypes = new int[] {0};
+        columnTypes = new String[] {"="};
         values = new Object[] {username};
       }
       else
@@ -230,10 +230,7 @@ public partial class PPRPersistencySelectUnderManager
             "AdapterID",
             "CriterType"};
             
-        columnTypes = new int[] {
-            0,
-            0,
-            0};
+        columnTypes = new String[] {"=", "=", "="};
             
         values = new Object[] {username, adapterId, criteriaType};
       }

@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNBregistry.services.query.model
 {
 	public class PPRObjectSettingModel : PPRObjectModelIF
 	{
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().register("PPRNBregistry");
 
 		private CATSession _session;
 		private PortalUID _id;

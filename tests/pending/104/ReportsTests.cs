@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+using JalvoVan.Std.Interop.JalvoVan.SmartServerHook;
+using JalvoVan.Std.Reports.GUI.Windows;
+using Xunit;
+
+namespace Enterprise.Tests.Part104
+{
+    public class ReportsTests
+    {
+        /// <summary>Calls the entry class as the PLM client does: created by its ProgId, one method, the session and the selection.</summary>
+        static ErrorCodeEnum Run(Type ui, ReportsHost host, JalvoVan.Std.Interop.JalvoVan.SmRecList.ISmRecordList selection)
+        {
+            object entry = Activator.CreateInstance(ui);
+            MethodInfo report = ui.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)[0];
+            return host.OnUIThread(() => (ErrorCodeEnum)report.Invoke(entry, new object[] { host.Session, selection }));
+        }
+
+        [Theory]
+        [InlineData(typeof(DrawingListUI), ErrorCodeEnum.smcUIError)]
+        [InlineData(typeof(ECRInformationUI), ErrorCodeEnum.smcUIError)]
+        [InlineData(typeof(ItemByStateReportUI), ErrorCodeEnum.Error)]
+        [InlineData(typeof(ItemHistoryUI), ErrorCodeEnum.Error)]
+        [InlineData(typeof(ItemRelatedInformationUI), ErrorCodeEnum.Error)]
+        [InlineData(typeof(MultiLevelBOMReportUI), ErrorCodeEnum.ERR_OPERATION)]
+        [InlineData(typeof(PartListUI), ErrorCodeEnum.EC_FAIL)]
+        [InlineData(typeof(RelatedECRsInBOMUI), ErrorCodeEnum.Fail)]
+        [InlineData(typeof(StandardItemsInBOMReportUI), ErrorCodeEnum.Fail)]
+        [InlineData(typeof(TopItemsReportUI), ErrorCodeEnum.ERROR)]
+        public void EmptySelectionGivesTheFailureCodeAndTellsTheUser(Type ui, ErrorCodeEnum failure)
+        {
+            using (ReportsHost host = new ReportsHost())
+            {
+                host.Setting("ECMsetting", "ECRfolders", true, "Drawings", "Part");
+                Assert.Equal(failure, Run(ui, host, ReportsHost.Selection()));
+                Assert.Equal("No object is selected.", Assert.Single(host.Gui.Store.Messages));
+            }
+        }
+
+        static ReportsHost Structure(out ISmObject a, out ISmObject b)
+        {
+            ReportsHost host = new ReportsHost();
+            ISmObject t = host.Object(ReportsHost.Part, 5, "Top", "TDMX_ID", "T-1", "STATE", 1);
+            ISmObject u = host.Object(ReportsHost.Part, 6, "Unit", "TDMX_ID", "U-1", "STATE", 2);
+            a = host.Object(ReportsHost.Part, 1, "Assembly", "TDMX_ID", "A-1", "STATE", 1);
+            b = host.Object(ReportsHost.Part, 2, "Bracket", "TDMX_ID", "B-1", "STATE", 1);
+            ISmObject s = host.Object(ReportsHost.StdPart, 3, "Screw", "TDMX_ID", "S-1", "STATE", 1, "TDMX_LONG_LEAD_ITEM", 1);
+            ISmObject s2 = host.Object(ReportsHost.StdPart, 4, "Nut", "TDMX_ID", "S-2", "STATE", 1, "TDMX_LONG_LEAD_ITEM", 0);
+            host.Link(t, u); host.Link(u, a); host.Link(t, a); host.Link(a, b); host.Link(a, s); host.Link(b, s2);
+            host.Link(b, host.Object(ReportsHost.StdPart, 7, "Washer", "TDMX_ID", "S-3"), 2);
+            return host;
+        }
+
+        static XmlNodeList Rows(string file, string table)
+        {
+            XmlDocument report = new XmlDocument();
+            report.Load(file);
+            return report.DocumentElement.SelectNodes(table);
+        }
+
+        [Fact]
+        public void TopItemsReportListsTheTopsAboveTheItemOnce()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                host.Setting("TopItemsReport", "Header", true, "TDMX_ID;TDM_NAME");
+                host.Setting("TopItemsReport", "Table1", true, "TDMX_ID;TDM_NAME;STATE", "Top Items");
+                host.Setting("StandardReports", "TopItemsReport", false, "FALSE;FALSE");
+                string file = ReportsHost.ReportFile("B-1", "TopItemsReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.OK, Run(typeof(TopItemsReportUI), host, ReportsHost.Selection(b)));
+                Assert.Empty(host.Gui.Store.Messages);
+
+                XmlNodeList rows = Rows(file, "Top_x0020_Items");
+                Assert.Equal(1, rows.Count);
+                Assert.Equal("T-1", rows[0]["TDMX_ID"].InnerText);
+                Assert.Equal("B-1", Rows(file, "Header")[0]["TDMX_ID"].InnerText);
+            }
+        }
+
+        [Fact]
+        public void ItemRelatedInformationReportListsTheObjectsOfEachConfiguredLinkClass()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                SmMetaInfoClass meta = host.Session.MetaInfoObject;
+                meta.DefineClass(160, "Document", "TDMX_DOCUMENTS", ClassTypeEnum.SM_CLASS_NORMAL).Specific.Add(new SmClassAttributeClass { Name = "TDM_NAME", ExternalName = "Name" });
+                SmClassClass specDep = meta.DefineClass(161, "Spec Dep", "TDM_SPECIFICATION_DEP", ClassTypeEnum.SM_CLASS_LINK);
+                specDep.FromClassId = ReportsHost.Item; specDep.ToClassId = 160;
+                specDep.Mechanisms.Add(meta.DefineMechanism(6, "TDM_SPECIFICATION_DEP").Id);
+                meta.DefineMechanism(7, "TDM_PROD_VIEW_CNTXT");
+                ISmObject spec = host.Object(160, 1, "Spec sheet");
+                host.Object(160, 2, "Other sheet");
+                host.Object(161, 0, null, "CLASS_ID1", a.ClassId, "OBJECT_ID1", a.ObjectId, "CLASS_ID2", spec.ClassId, "OBJECT_ID2", spec.ObjectId);
+                host.Setting("ItemRelatedInformationReport", "Header", true, "TDMX_ID;TDM_NAME");
+                host.Setting("ItemRelatedInformationReport", "Spec Dep", true, "TDM_NAME");
+                host.Setting("StandardReports", "ItemRelatedInformationReport", false, "FALSE;FALSE");
+                string file = ReportsHost.ReportFile("A-1", "ItemRelatedInformationReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.NoError, Run(typeof(ItemRelatedInformationUI), host, ReportsHost.Selection(a)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal("Spec sheet", Assert.Single(Rows(file, "Spec_x0020_Dep").Cast<XmlNode>())["TDM_NAME"].InnerText);
+            }
+        }
+
+        [Fact]
+        public void ECRInformationReportListsTheECOsAndSignOffsOfTheChangeRequest()
+        {
+            using (ReportsHost host = new ReportsHost())
+            {
+                SmMetaInfoClass meta = host.Session.MetaInfoObject;
+                SmClassClass change = meta.DefineClass(129, "Change", "TDM_CHANGES", ClassTypeEnum.CTE_ABSTRACT);
+                foreach (string a in new[] { "TDM_ID", "TDM_NAME", "TDM_DESCRIPTION" })
+                    change.Specific.Add(new SmClassAttributeClass { Name = a, ExternalName = a, AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
+                meta.DefineClass(130, "ECR", "TDM_ECR", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                meta.DefineClass(131, "ECO", "TDM_ECO", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                SmClassClass ecrEco = meta.DefineClass(132, "ECR-ECO", "TDM_ECR_ECO", ClassTypeEnum.SM_CLASS_LINK);
+                ecrEco.FromClassId = 130; ecrEco.ToClassId = 131;
+                meta.DefineClass(120, "ECR Folder", "TDM_FOLDERS", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                meta.DefineClass(140, "Users", "USERS", ClassTypeEnum.ClassType_InternalClass).Specific.Add(new SmClassAttributeClass { Name = "TDM_NAME", ExternalName = "User" });
+                meta.DefineClass(150, "Role", "TDM_SF_NODES", ClassTypeEnum.ClassType_InternalClass, 129).Mechanisms.Add(meta.DefineMechanism(5, "SF_NODE").Id);
+                ISmObject ecr = host.Object(130, 1, "ECR-7", "TDM_ID", "ECR-7", "TDM_DESCRIPTION", "Stronger bracket");
+                ISmObject eco = host.Object(131, 2, "ECO-3", "TDM_ID", "ECO-3");
+                host.Object(132, 0, null, "CLASS_ID1", (short)130, "OBJECT_ID1", 1, "CLASS_ID2", (short)131, "OBJECT_ID2", 2);
+                JalvoVan.Std.Interop.JalvoVan.SmartFlow.SmFlowStoreClass flow = new JalvoVan.Std.Interop.JalvoVan.SmartFlow.SmFlowStoreClass(host.Session);
+                flow.AddProcess(130, 1, "ECR process").History.Add(new JalvoVan.Std.Interop.JalvoVan.SmartFlow.SmProcessHistoryItemClass
+                    { SmObject = host.Object(150, 1, "Reviewer"), Executor = host.Object(140, 1, "jdoe"), Date = DateTime.Today });
+                host.Session.Services["SmartFlow.SmFlowStore"] = flow;
+                host.Setting("ECMsetting", "ECRfolders", true, "Drawings", "ECR Folder");
+                host.Setting("StandardReports", "ECO", true, null, "ECO");
+                host.Setting("StandardReports", "ECR", true, null, "ECR");
+                foreach (string[] table in new[] { new[] { "Header", "TDM_ID" }, new[] { "General", "TDM_ID;TDM_DESCRIPTION" }, new[] { "Impact", "TDM_DESCRIPTION" },
+                    new[] { "Drawings", "TDM_NAME" }, new[] { "ECO", "TDM_ID" }, new[] { "Signoffs", "TDM_NAME;P.TDM_NAME" } })
+                    host.Setting("ECRInformationReport", table[0], true, table[1]);
+                host.Setting("StandardReports", "ECRInformationReport", false, "FALSE;FALSE");
+                string file = ReportsHost.ReportFile("ECR-7", "ECRInformationReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.smcOK, Run(typeof(ECRInformationUI), host, ReportsHost.Selection(ecr)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal("Stronger bracket", Rows(file, "General")[0]["TDM_DESCRIPTION"].InnerText);
+                Assert.Equal("ECO-3", Assert.Single(Rows(file, "ECO").Cast<XmlNode>())["TDM_ID"].InnerText);
+                XmlNode signoff = Assert.Single(Rows(file, "Signoffs").Cast<XmlNode>());
+                Assert.Equal(new[] { "jdoe", "Reviewer" }, new[] { signoff["TDM_NAME"].InnerText, signoff["P.TDM_NAME"].InnerText });
+            }
+        }
+
+        [Fact]
+        public void StandardItemsInBOMReportListsTheStandardPartsByLevelAndOpensItInExcel()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                host.Setting("StandardReports", "Standard Item", true, null, "Std Part");
+                host.Setting("StandardItemsInBOMReport", "Header", true, "TDMX_ID;TDM_NAME");
+                host.Setting("StandardItemsInBOMReport", "Table1-Detailed", true, "TDMX_ID;TDM_NAME;L.TDM_QUANTITY;P.TDMX_ID");
+                host.Setting("StandardItemsInBOMReport", "Table1-Summary", true, "TDMX_ID;TDM_NAME");
+                host.Setting("StandardReports", "StandardItemsInBOMReport", false, "FALSE;TRUE");
+                Microsoft.Office.Interop.Excel.ApplicationClass.Macros["OpenXML"] = (app, args) => app.Workbooks.OpenXML((string)args[0]);
+                string file = ReportsHost.ReportFile("A-1", "StandardItemsInBOMReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.Success, Run(typeof(StandardItemsInBOMReportUI), host, ReportsHost.Selection(a)));
+                Assert.Empty(host.Gui.Store.Messages);
+
+                XmlNodeList rows = Rows(file, "Table1-Detailed");
+                Assert.Equal(2, rows.Count);
+                Assert.Equal(new[] { "2", "S-2", "B-1" }, new[] { rows[0]["LEVEL"].InnerText, rows[0]["TDMX_ID"].InnerText, rows[0]["P.TDMX_ID"].InnerText });
+                Assert.Equal(new[] { "1", "S-1", "A-1" }, new[] { rows[1]["LEVEL"].InnerText, rows[1]["TDMX_ID"].InnerText, rows[1]["P.TDMX_ID"].InnerText });
+                Assert.True(File.Exists(ReportsHost.ReportFile("A-1", "StandardItemsInBOMReport", ".xls")));
+            }
+        }
+    }
+}
