@@ -3,14 +3,12 @@ using com.ms.vjsharp.lang;
 
 namespace com.quavanex.catjdialog.catjdghtml
 {
-    using CATDialog = com.quavanex.catjdialog.gui.CATDialog;
-    using CATCallbackSource = com.quavanex.catjsystem.system.CATCallbackSource;
-    using CATDocumentManager = com.quavanex.catjdialog.gui.CATDocumentManager;
+    using CATDialog = com.quavanex.catjdialog.CATDialog;
+    using CATCallbackSource = com.quavanex.catjdialog.CATCallbackSource;
+    using CATDocumentManager = com.quavanex.catjdialog.CATDocumentManager;
     using CATServlet = com.quavanex.catjsystem.CATServlet;
     using CATServletManager = com.quavanex.catjsystem.CATServletManager;
-    using CATHTMLRenderer = com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer;
-    using CATHTMLDocumentWriter = com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter;
-    using CATRect = com.quavanex.catjdialog.geom.CATRect;
+    using CATRect = com.quavanex.catjdialog.CATRect;
     using IOException = System.IO.IOException;
 
     /// <summary>

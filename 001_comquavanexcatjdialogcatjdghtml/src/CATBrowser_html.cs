@@ -5,19 +5,16 @@ namespace com.quavanex.catjdialog.catjdghtml
 {
     using CATBrowser = com.quavanex.catjdialog.CATBrowser;
 
-    using CATDialog = com.quavanex.catjdialog.gui.CATDialog;
-    using CATCallbackSource = com.quavanex.catjsystem.system.CATCallbackSource;
-    using CATHTMLRenderer = com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer;
-    using CATHTMLDocumentWriter = com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter;
-    using CATRect = com.quavanex.catjdialog.geom.CATRect;
-    using CATDocumentManager = com.quavanex.catjdialog.gui.CATDocumentManager;
+    using CATDialog = com.quavanex.catjdialog.CATDialog;
+    using CATCallbackSource = com.quavanex.catjdialog.CATCallbackSource;
+    using CATRect = com.quavanex.catjdialog.CATRect;
+    using CATDocumentManager = com.quavanex.catjdialog.CATDocumentManager;
     using CATJdgFrameImpl = com.quavanex.catjdialog.catjdghtml.impl.CATJdgFrameImpl;
     using CATIJdgFrame = com.quavanex.catjdialog.catjdghtml.impl.CATIJdgFrame;
     using CATIFrameStyleManager = com.quavanex.catjdialog.catjdghtml.impl.CATIFrameStyleManager;
-    using CATHTMLUtilities = com.quavanex.catjdialog.catjdghtml.CATHTMLUtilities;
     using CATServletManager = com.quavanex.catjsystem.CATServletManager;
-    using CATNotification = com.quavanex.catjdialog.gui.CATNotification;
-    using CATNotificationList = com.quavanex.catjdialog.gui.CATNotificationList;
+    using CATNotification = com.quavanex.catjdialog.CATNotification;
+    using CATNotificationList = com.quavanex.catjdialog.CATNotificationList;
 
     using System.IO;
     /// <summary>
@@ -70,7 +67,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			}
 			else
 			{
-				CATDialog root = ((CATDocumentManager) browser).getCommand();
+				CATDialog root = ((object) browser is CATDocumentManager) ? ((CATDocumentManager)(object) browser).getCommand() : null;
 				if (root != null)
 				{
 					System.Console.Out.WriteLine(" --> set Root: " + root);

@@ -3,17 +3,11 @@ using com.ms.vjsharp.lang;
 
 namespace com.quavanex.catjdialog.catjdghtml
 {
-    using CATDialog = com.quavanex.catjdialog.gui.CATDialog;
+    using CATDialog = com.quavanex.catjdialog.CATDialog;
     using CATButton = com.quavanex.catjdialog.CATButton;
 
-    using CATHTMLDocumentWriter = com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter;
-    using CATRect = com.quavanex.catjdialog.geom.CATRect;
-    using CATPosition = com.quavanex.catjdialog.geom.CATPosition;
-    using CATHTMLRenderer = com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer;
-    using CATNotificationList = com.quavanex.catjdialog.gui.CATNotificationList;
-    using CATSimpleImageGenerator = com.quavanex.catjdialog.catjdghtml.CATSimpleImageGenerator;
-    using CATHTMLUtilities = com.quavanex.catjdialog.catjdghtml.CATHTMLUtilities;
-    using CATHTMLBrowser = com.quavanex.catjdialog.catjdghtml.CATHTMLBrowser;
+    using CATRect = com.quavanex.catjdialog.CATRect;
+    using CATNotificationList = com.quavanex.catjdialog.CATNotificationList;
     using System.IO;
 
     /// <summary>

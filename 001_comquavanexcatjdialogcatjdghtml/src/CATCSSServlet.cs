@@ -7,7 +7,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
     /// from the session's theme and the client's browser type, then written in one piece.
     /// </summary>
     public class CATCSSServlet : CATServlet {
-        private static CATTrace _trace;
+        private static CATTrace _trace = new CATTrace("CATJDialog.CATCSSServlet");
 
         /// <summary>
         /// The path info names the theme and starts with a separator. Its first character is

@@ -3,14 +3,11 @@ using com.ms.vjsharp.lang;
 
 namespace com.quavanex.catjdialog.catjdghtml
 {
-    using CATDialog = com.quavanex.catjdialog.gui.CATDialog;
+    using CATDialog = com.quavanex.catjdialog.CATDialog;
     using CATCardContainer = com.quavanex.catjdialog.CATCardContainer;
-    using CATCallbackSource = com.quavanex.catjsystem.system.CATCallbackSource;
-    using CATHTMLRenderer = com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer;
-    using CATHTMLDocumentWriter = com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter;
-    using CATRect = com.quavanex.catjdialog.geom.CATRect;
-    using CATPosition = com.quavanex.catjdialog.geom.CATPosition;
-    using CATNotificationList = com.quavanex.catjdialog.gui.CATNotificationList;
+    using CATCallbackSource = com.quavanex.catjdialog.CATCallbackSource;
+    using CATRect = com.quavanex.catjdialog.CATRect;
+    using CATNotificationList = com.quavanex.catjdialog.CATNotificationList;
     using System.IO;
     /// <summary>
     /// Renders only the current card of a card container.

@@ -1,27 +1,20 @@
-using js.awt;
 using java.awt;
 using java.awt.@event;
 using java.lang;
 using java.util;
-using JS;
-using com.quavanex.catjdialog.catjsystem.exception;
-using com.quavanex.catjdialog.catjsystem.log;
-using com.quavanex.catjdialog.catjsystem.notification;
-using com.quavanex.catjdialog.catjdialog.dev;
-using com.quavanex.catjdialog.catjdialog.pref;
 using com.quavanex.catjdialog.theme;
 namespace com.quavanex.catjdialog.catjdghtml{
 public class CATComboBox_html : com.quavanex.catjdialog.catjdghtml.CATHTMLWidgetRenderer{
-public override void  render(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.catjdialog.dev.CATDialog iDialog, js.awt.CATRect iPosition){
-com.quavanex.catjdialog.catjdialog.dev.CATComboBox combo=(com.quavanex.catjdialog.catjdialog.dev.CATComboBox)iDialog;
+public override void  render(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATRect iPosition){
+com.quavanex.catjdialog.CATComboBox combo=(com.quavanex.catjdialog.CATComboBox)iDialog;
  // Theme the combo box
 string themeName="Theme_"+com.quavanex.catjdialog.theme.CATTheme.getThemeName(combo);
 
-string str=((com.quavanex.catjdialog.catjdialog.dev.CATComboBox)iDialog).getSelection();
+string str=((com.quavanex.catjdialog.CATComboBox)iDialog).getSelection();
 if(str==null) str="";
 string comboName=iRenderer.getName(iDialog);
 
-if(js.awt.CATPosition.isLooseConstr(iPosition)&&js.awt.CATPosition.isHJust(iPosition)) com.quavanex.catjdialog.catjdghtml.CATHTMLUtilities.renderMinWidth(iDocumentWriter,computeSize(combo).w);
+if(com.quavanex.catjdialog.catjdghtml.CATPosition.isLooseConstr(iPosition)&&com.quavanex.catjdialog.catjdghtml.CATPosition.isHJust(iPosition)) com.quavanex.catjdialog.catjdghtml.CATHTMLUtilities.renderMinWidth(iDocumentWriter,computeSize(combo).w);
 // Write the combo box
 if(combo.getItemTranslator()!=null)
 {
@@ -32,7 +25,7 @@ iDocumentWriter.addHiddenInput(comboName+"&Tag",str);
 str=combo.getItemTranslator().translate(combo,str);
 }
 iDocumentWriter.write("<table BORDER=0 CELLPADDING=0 CELLSPACING=0><tr><td");
-if(js.awt.CATPosition.isLooseConstr(iPosition)&&js.awt.CATPosition.isHJust(iPosition))
+if(com.quavanex.catjdialog.catjdghtml.CATPosition.isLooseConstr(iPosition)&&com.quavanex.catjdialog.catjdghtml.CATPosition.isHJust(iPosition))
 {
 iDocumentWriter.write(" width='100%'");
 }
@@ -53,7 +46,7 @@ if(combo.getEditable())
 {
 	// When the combo has its own activation callback, Return triggers it. Otherwise Return
 	// activates the nearest ancestor's default button, if there is one.
-	if(((com.quavanex.catjdialog.catjsystem.notification.CATCallbackSource)combo).hasCallback(combo.getComboActivatedNotification()))
+	if(((com.quavanex.catjdialog.CATCallbackSource)combo).hasCallback(combo.getComboActivatedNotification()))
 		iDocumentWriter.write(" onKeyPress='activateButtonOnReturn(event);'");
 	else
 	{
@@ -75,8 +68,8 @@ else
 }
 iDocumentWriter.write(" maxlength=10000");
 iDocumentWriter.write(" style='");
-if(js.awt.CATPosition.isLooseConstr(iPosition))
-	if(js.awt.CATPosition.isHJust(iPosition))
+if(com.quavanex.catjdialog.catjdghtml.CATPosition.isLooseConstr(iPosition))
+	if(com.quavanex.catjdialog.catjdghtml.CATPosition.isHJust(iPosition))
 		iDocumentWriter.write("width: 100%;");
 	else
 		{iDocumentWriter.write("width: ");iDocumentWriter.write((iPosition.w-22).ToString());iDocumentWriter.write(";");}
@@ -139,7 +132,7 @@ if(combo.getEnable()) //Don't even bother doing it if the combo is disabled
  bool returnCall=false;
  // Only read-only combos pass the activation callback flag to initCombo. Editable combos handle
  // Return through the onKeyPress attribute written above instead.
- if(!combo.getEditable() && ((com.quavanex.catjdialog.catjsystem.notification.CATCallbackSource)combo).hasCallback(combo.getComboActivatedNotification())) returnCall=true;
+ if(!combo.getEditable() && ((com.quavanex.catjdialog.CATCallbackSource)combo).hasCallback(combo.getComboActivatedNotification())) returnCall=true;
 
  scriptBuffer=new java.lang.StringBuffer("initCombo(");
  scriptBuffer.append("'");
@@ -156,7 +149,7 @@ if(combo.getEnable()) //Don't even bother doing it if the combo is disabled
  scriptBuffer.append(", ");
  scriptBuffer.append("[");
  bool first=true;
- for(java.util.Enumeration e=((com.quavanex.catjdialog.catjdialog.dev.CATComboBox)iDialog).getItems();e.hasMoreElements();)
+ for(java.util.Enumeration e=((com.quavanex.catjdialog.CATComboBox)iDialog).getItems();e.hasMoreElements();)
   {
   string item=(string)e.nextElement();
   if(first)
@@ -188,16 +181,16 @@ if(combo.getEnable()) //Don't even bother doing it if the combo is disabled
 /// set. Ancestors whose default button is null are passed over, and null is returned when no
 /// ancestor has one.
 /// </summary>
-public static com.quavanex.catjdialog.catjdialog.dev.CATButton getDefaultButton(com.quavanex.catjdialog.catjdialog.dev.CATDialog iDialog){
- for(com.quavanex.catjdialog.catjdialog.dev.CATDialog curParent=iDialog.getParent();curParent!=null;curParent=curParent.getParent())
+public static com.quavanex.catjdialog.CATButton getDefaultButton(com.quavanex.catjdialog.CATDialog iDialog){
+ for(com.quavanex.catjdialog.CATDialog curParent=iDialog.getParent();curParent!=null;curParent=curParent.getParent())
  {
-  if(curParent is com.quavanex.catjdialog.catjdialog.dev.CATIDefaultButton && ((com.quavanex.catjdialog.catjdialog.dev.CATIDefaultButton)curParent).getDefaultButton()!=null)
-   return ((com.quavanex.catjdialog.catjdialog.dev.CATIDefaultButton)curParent).getDefaultButton();
+  if(curParent is com.quavanex.catjdialog.CATIDefaultButton && ((com.quavanex.catjdialog.CATIDefaultButton)curParent).getDefaultButton()!=null)
+   return ((com.quavanex.catjdialog.CATIDefaultButton)curParent).getDefaultButton();
  }
  return null;
 }
-public override void  translateMessage(com.quavanex.catjdialog.catjsystem.notification.CATNotificationList iNotifications, com.quavanex.catjdialog.catjdialog.dev.CATDialog iDialog, string iMessage, string iMessageEx){
-com.quavanex.catjdialog.catjdialog.dev.CATComboBox combo=(com.quavanex.catjdialog.catjdialog.dev.CATComboBox)iDialog;
+public override void  translateMessage(com.quavanex.catjdialog.CATNotificationList iNotifications, com.quavanex.catjdialog.CATDialog iDialog, string iMessage, string iMessageEx){
+com.quavanex.catjdialog.CATComboBox combo=(com.quavanex.catjdialog.CATComboBox)iDialog;
 if(combo.getItemTranslator()!=null)
 {
  // Use the Tag to compute the selection
@@ -207,13 +200,13 @@ if(combo.getItemTranslator()!=null)
 else
  combo._internalSetSelection(iNotifications,iMessage);
 }
-public override js.awt.CATSize  computeSize(com.quavanex.catjdialog.catjdialog.dev.CATDialog iDialog){
- com.quavanex.catjdialog.catjdialog.dev.CATComboBox combo=(com.quavanex.catjdialog.catjdialog.dev.CATComboBox)iDialog;
+public override com.quavanex.catjdialog.CATSize  computeSize(com.quavanex.catjdialog.CATDialog iDialog){
+ com.quavanex.catjdialog.CATComboBox combo=(com.quavanex.catjdialog.CATComboBox)iDialog;
  com.quavanex.catjdialog.theme.CATTheme theme=com.quavanex.catjdialog.catjdghtml.CATHTMLTheme.getTheme(iDialog);
  com.quavanex.catjdialog.theme.CATIFont font=theme.getFont("Font");
 
  int oGreatestWidth=0;
- for(java.util.Enumeration e=((com.quavanex.catjdialog.catjdialog.dev.CATComboBox)iDialog).getItems();e.hasMoreElements();)
+ for(java.util.Enumeration e=((com.quavanex.catjdialog.CATComboBox)iDialog).getItems();e.hasMoreElements();)
  {
   string item=(string)e.nextElement();
   // Null items are skipped, and a null translation falls back to the raw item, so the width is
@@ -226,14 +219,14 @@ public override js.awt.CATSize  computeSize(com.quavanex.catjdialog.catjdialog.d
     if(translation!=null)
      item=translation;
    }
-   js.awt.CATSize s=font.getStringDimension(item);
+   com.quavanex.catjdialog.CATSize s=font.getStringDimension(item);
    oGreatestWidth=java.lang.Math.max(oGreatestWidth,s.w);
   }
 }
 
  // Width is the widest rendered item plus 48, and height is fixed at 22. For example, a widest
  // item of 100 gives a size of 148 by 22.
- return new js.awt.CATSize(oGreatestWidth+48,22);
+ return new com.quavanex.catjdialog.CATSize(oGreatestWidth+48,22);
 }
 /// <summary>
 /// Escapes backslashes, both quote characters and line breaks, so the text can sit inside a quoted

@@ -15,20 +15,20 @@ namespace com.quavanex.catjdialog.catjdghtml
         
         [JavaThrownExceptions(
             "1;java/io/IOException;")]
-        public override void render(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.catjdialog.CATRect iPosition)
+        public override void render(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATRect iPosition)
         {
-            com.quavanex.catjdialog.catjdialog.CATCommandContainer container = (com.quavanex.catjdialog.catjdialog.CATCommandContainer)iDialog;
+            com.quavanex.catjdialog.CATCommandContainer container = (com.quavanex.catjdialog.CATCommandContainer)iDialog;
             string themeDir = new java.lang.StringBuffer().append("Theme_").append(com.quavanex.catjdialog.theme.CATTheme.getThemeName(container)).ToString();
             com.quavanex.catjdialog.theme.CATTheme theme = com.quavanex.catjdialog.catjdghtml.CATHTMLTheme.getTheme(container);
             string containerId = iRenderer.getName(container);
-            ((com.quavanex.catjdialog.catjdialog.CATCallbackSource)container).addCallback(CATPrivate._refreshSelection, iRenderer, "onInternalChange", null);
-            com.quavanex.catjdialog.catjdialog.CATDialog subDialog = container.getActiveCommand();
+            ((com.quavanex.catjdialog.CATCallbackSource)container).addCallback(CATPrivate._refreshSelection, iRenderer, "onInternalChange", null);
+            com.quavanex.catjdialog.CATDialog subDialog = container.getActiveCommand();
             // With no active command, only an empty full-size cell is written. No title bar,
             // hidden action input or content is produced in that case.
             if (subDialog == null)
             {
                 /* CATJava - Attention request_floating_window problem : add renderWorkAreaScript() */
-                if ((container is com.quavanex.catjdialog.catjdialog.CATWorkArea.CATPersistentCmdContainer) || (container is com.quavanex.catjdialog.catjdialog.CATWorkArea.CATTransientCmdContainer))
+                if ((container is com.quavanex.catjdialog.CATWorkArea.CATPersistentCmdContainer) || (container is com.quavanex.catjdialog.CATWorkArea.CATTransientCmdContainer))
                     com.quavanex.catjdialog.catjdghtml.CATWorkArea_html.renderWorkAreaScript(false, iRenderer, iDocumentWriter, container);
 
                 iDocumentWriter.writeln("<table width='100%' height='100%' border=0 cellspacing=0 cellpadding=0>");
@@ -42,38 +42,38 @@ namespace com.quavanex.catjdialog.catjdghtml
             }
             
             bool isClosable = container.isClosable(subDialog.getName());
-            com.quavanex.catjdialog.catjdialog.CATDialog content;
+            com.quavanex.catjdialog.CATDialog content;
             content = subDialog;
-            if (subDialog is com.quavanex.catjdialog.catjdialog.CATIContainerDialog)
+            if (subDialog is com.quavanex.catjdialog.CATIContainerDialog)
             {
-                content = ((com.quavanex.catjdialog.catjdialog.CATIContainerDialog)subDialog).getContent();
+                content = ((com.quavanex.catjdialog.CATIContainerDialog)subDialog).getContent();
             }
-            com.quavanex.catjdialog.catjdialog.CATDialog cmdButtons = null;
-            if (subDialog is com.quavanex.catjdialog.catjdialog.CATICmdButtons)
+            com.quavanex.catjdialog.CATDialog cmdButtons = null;
+            if (subDialog is com.quavanex.catjdialog.CATICmdButtons)
             {
-                cmdButtons = ((com.quavanex.catjdialog.catjdialog.CATICmdButtons)subDialog).getCmdButtons();
+                cmdButtons = ((com.quavanex.catjdialog.CATICmdButtons)subDialog).getCmdButtons();
                 // Command buttons are hidden for a non-closable command whose buttons sit in a
                 // dialog box of style 3. A closable command always keeps its buttons.
                 if (
                     (cmdButtons != null)
                     && (!isClosable)
-                    && (cmdButtons.getParent() is com.quavanex.catjdialog.catjdialog.CATDialogBox)
-                    && (((com.quavanex.catjdialog.catjdialog.CATDialogBox)cmdButtons.getParent()).getStyle() == 3)
+                    && (cmdButtons.getParent() is com.quavanex.catjdialog.CATDialogBox)
+                    && (((com.quavanex.catjdialog.CATDialogBox)cmdButtons.getParent()).getStyle() == 3)
                     )
                 {
                     cmdButtons = null;
                 }
             }
-            com.quavanex.catjdialog.catjdialog.CATMenuModel toolbar = null;
-            if (subDialog is com.quavanex.catjdialog.catjdialog.CATIToolbarHolder)
-                toolbar = ((com.quavanex.catjdialog.catjdialog.CATIToolbarHolder)subDialog).getToolbar();
+            com.quavanex.catjdialog.CATMenuModel toolbar = null;
+            if (subDialog is com.quavanex.catjdialog.CATIToolbarHolder)
+                toolbar = ((com.quavanex.catjdialog.CATIToolbarHolder)subDialog).getToolbar();
             int browserType = iRenderer.getBrowser().getType();
             // On browser type 5 the title-bar cells sit directly in the outer row. Every later
             // full-width row then needs colspan to span them. For other browsers the title bar is
             // wrapped in a nested table inside a single cell, so no colspan is written.
             bool useMenuCombo = (browserType == 5) ? false : true;
             com.quavanex.catjdialog.theme.CATSkin titleBar = theme.getSkin("Portal.TitleBar.Background");
-            com.quavanex.catjdialog.catjdialog.CATRect margins = titleBar.getMargins();
+            com.quavanex.catjdialog.CATRect margins = titleBar.getMargins();
             // The height is never below MinTitleBarHeight. For example, a skin preferred height of
             // 14 gives 20, and 26 gives 26.
             int titleBarHeight = java.lang.Math.max(titleBar.getPreferredSize().h, MinTitleBarHeight);
@@ -192,7 +192,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             // Previous and next are shown only for containers that implement the scrollable
             // interface and report themselves scrollable. translateMessage casts to that interface
             // unchecked for "Next/" and "Previous/".
-            if ((container is com.quavanex.catjdialog.catjdialog.CATICmdContainerScrollable) && ((com.quavanex.catjdialog.catjdialog.CATICmdContainerScrollable)container).isScrollable())
+            if ((container is com.quavanex.catjdialog.CATICmdContainerScrollable) && ((com.quavanex.catjdialog.CATICmdContainerScrollable)container).isScrollable())
             { // next / previous command icons
                 noTitleBarIcon = false;
                 string previousImageURI = iRenderer.getIconURI(new java.lang.StringBuffer().append(themeDir).append("/PortletPrevious.gif").ToString());
@@ -206,7 +206,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             }
             // Work-area containers also get their window controls here. The same script call with
             // false is made in the empty case above.
-            if ((container is com.quavanex.catjdialog.catjdialog.CATWorkArea.CATPersistentCmdContainer) || (container is com.quavanex.catjdialog.catjdialog.CATWorkArea.CATTransientCmdContainer))
+            if ((container is com.quavanex.catjdialog.CATWorkArea.CATPersistentCmdContainer) || (container is com.quavanex.catjdialog.CATWorkArea.CATTransientCmdContainer))
             { // maximize / normalize / float icons
                 noTitleBarIcon = false;
                 com.quavanex.catjdialog.catjdghtml.CATWorkArea_html.renderWorkAreaScript(true, iRenderer, iDocumentWriter, container);
@@ -273,17 +273,17 @@ namespace com.quavanex.catjdialog.catjdghtml
                     // The toolbar display policy is read from the session settings each render.
                     // The same policy is passed to both the size and render calls so they agree.
                     com.quavanex.catjsystem.CATSetting setting = new com.quavanex.catjsystem.CATSetting(iDialog.getSession().getEnv(), false);
-                    int displayPolicy = com.quavanex.catjdialog.catjdialog.CATJDialogPrefs.getToolbarDisplayPolicy(setting);
-                    com.quavanex.catjdialog.catjdialog.CATSize toolbarSize = com.quavanex.catjdialog.catjdghtml.CATToolbar_html.getToolbarSize(iDialog, toolbar, displayPolicy, false, "Toolbar");
-                    com.quavanex.catjdialog.catjdialog.CATRect toolbarPosition = new com.quavanex.catjdialog.catjdialog.CATRect(0, 0, toolbarSize.w, toolbarSize.h);
+                    int displayPolicy = com.quavanex.catjdialog.CATJDialogPrefs.getToolbarDisplayPolicy(setting);
+                    com.quavanex.catjdialog.CATSize toolbarSize = com.quavanex.catjdialog.catjdghtml.CATToolbar_html.getToolbarSize(iDialog, toolbar, displayPolicy, false, "Toolbar");
+                    com.quavanex.catjdialog.CATRect toolbarPosition = new com.quavanex.catjdialog.CATRect(0, 0, toolbarSize.w, toolbarSize.h);
                     com.quavanex.catjdialog.catjdghtml.CATToolbar_html.renderToolbar(iRenderer, iDocumentWriter, iDialog, toolbar, toolbarPosition, displayPolicy, false, true, new CATCommandContainer_html.ToolbarScriptRenderer(inputName, iDocumentWriter.getFormName()), "Toolbar");
                     iDocumentWriter.write("</td>");
                 }
                 if (cmdButtons != null)
                 {
                     iDocumentWriter.write("<td align=right>");
-                    com.quavanex.catjdialog.catjdialog.CATSize cmdButtonsSize = iRenderer.getSize(cmdButtons);
-                    com.quavanex.catjdialog.catjdialog.CATRect cmdButtonsRect = new com.quavanex.catjdialog.catjdialog.CATRect(0, 0, cmdButtonsSize.w, cmdButtonsSize.h);
+                    com.quavanex.catjdialog.CATSize cmdButtonsSize = iRenderer.getSize(cmdButtons);
+                    com.quavanex.catjdialog.CATRect cmdButtonsRect = new com.quavanex.catjdialog.CATRect(0, 0, cmdButtonsSize.w, cmdButtonsSize.h);
                     iRenderer.render(iDocumentWriter, cmdButtons, cmdButtonsRect);
                     iDocumentWriter.writeln("</td>");
                 }
@@ -329,12 +329,12 @@ namespace com.quavanex.catjdialog.catjdghtml
             iDocumentWriter.writeln("</td></tr></table>");
         }
         
-        public override void translateMessage(com.quavanex.catjdialog.catjdialog.CATNotificationList iNotifications, com.quavanex.catjdialog.catjdialog.CATDialog iDialog, string iMessage, string iMessageEx)
+        public override void translateMessage(com.quavanex.catjdialog.CATNotificationList iNotifications, com.quavanex.catjdialog.CATDialog iDialog, string iMessage, string iMessageEx)
         {
             // Posted events arrive here with iMessageEx as the part after '&' in the input name:
             // "Tag" for the DIV dropdown, "Action" for the hidden input written by render, and
             // null for the native select, which is named by the container id alone.
-            com.quavanex.catjdialog.catjdialog.CATCommandContainer container = (com.quavanex.catjdialog.catjdialog.CATCommandContainer)iDialog;
+            com.quavanex.catjdialog.CATCommandContainer container = (com.quavanex.catjdialog.CATCommandContainer)iDialog;
             if (iMessageEx != null)
             {
                 if (this.useDIVCombo(container) && StringImpl.equals(iMessageEx, "Tag"))
@@ -358,25 +358,25 @@ namespace com.quavanex.catjdialog.catjdghtml
                     }
                     else if (StringImpl.startsWith(iMessage, "Toolbar/"))
                     { // name="containerId&Action"; value="Toolbar/<path>/<internalName>"
-                        com.quavanex.catjdialog.catjdialog.CATDialog subDialog = container.getActiveCommand();
+                        com.quavanex.catjdialog.CATDialog subDialog = container.getActiveCommand();
                         // The active command may have changed or closed since the page was
                         // rendered. The toolbar event is dropped unless the current command still
                         // holds a toolbar.
-                        if ((subDialog != null) && (subDialog is com.quavanex.catjdialog.catjdialog.CATIToolbarHolder))
+                        if ((subDialog != null) && (subDialog is com.quavanex.catjdialog.CATIToolbarHolder))
                         {
                             string toolbarEvent = StringImpl.substring(iMessage, 8);
-                            ((com.quavanex.catjdialog.catjdialog.CATIToolbarHolder)subDialog)._internalActivateToolbar(iNotifications, toolbarEvent);
+                            ((com.quavanex.catjdialog.CATIToolbarHolder)subDialog)._internalActivateToolbar(iNotifications, toolbarEvent);
                         }
                     }
                     else if (StringImpl.startsWith(iMessage, "Next/"))
                     { // name="containerId&Action"; value="Next/<internalName>"
                         string commandId = StringImpl.substring(iMessage, 5);
-                        ((com.quavanex.catjdialog.catjdialog.CATICmdContainerScrollable)container)._internalNextCommand(iNotifications);
+                        ((com.quavanex.catjdialog.CATICmdContainerScrollable)container)._internalNextCommand(iNotifications);
                     }
                     else if (StringImpl.startsWith(iMessage, "Previous/"))
                     { // name="containerId&Action"; value="Previous/<internalName>"
                         string commandId = StringImpl.substring(iMessage, 9);
-                        ((com.quavanex.catjdialog.catjdialog.CATICmdContainerScrollable)container)._internalPreviousCommand(iNotifications);
+                        ((com.quavanex.catjdialog.CATICmdContainerScrollable)container)._internalPreviousCommand(iNotifications);
                     }
                 }
             }
@@ -397,22 +397,22 @@ namespace com.quavanex.catjdialog.catjdghtml
         /// buttons. The toolbar height is not added. The active command is used without a null
         /// check, unlike in render.
         /// </summary>
-        public override com.quavanex.catjdialog.catjdialog.CATSize computeSize(com.quavanex.catjdialog.catjdialog.CATDialog iDialog)
+        public override com.quavanex.catjdialog.CATSize computeSize(com.quavanex.catjdialog.CATDialog iDialog)
         {
-            com.quavanex.catjdialog.catjdialog.CATCommandContainer container = (com.quavanex.catjdialog.catjdialog.CATCommandContainer)iDialog;
+            com.quavanex.catjdialog.CATCommandContainer container = (com.quavanex.catjdialog.CATCommandContainer)iDialog;
             com.quavanex.catjdialog.theme.CATTheme theme = com.quavanex.catjdialog.catjdghtml.CATHTMLTheme.getTheme(container);
-            com.quavanex.catjdialog.catjdialog.CATDialog subDialog = container.getActiveCommand();
+            com.quavanex.catjdialog.CATDialog subDialog = container.getActiveCommand();
 
-            com.quavanex.catjdialog.catjdialog.CATDialog content;
+            com.quavanex.catjdialog.CATDialog content;
             content = subDialog;
-            if (subDialog is com.quavanex.catjdialog.catjdialog.CATIContainerDialog)
+            if (subDialog is com.quavanex.catjdialog.CATIContainerDialog)
             {
-                content = ((com.quavanex.catjdialog.catjdialog.CATIContainerDialog)subDialog).getContent();
+                content = ((com.quavanex.catjdialog.CATIContainerDialog)subDialog).getContent();
             }
             // Unlike render, the style-3 hiding rule is not applied here, so buttons hidden at
             // render time still count toward the height.
-            com.quavanex.catjdialog.catjdialog.CATDialog cmdButtons = (subDialog is com.quavanex.catjdialog.catjdialog.CATICmdButtons) ? ((com.quavanex.catjdialog.catjdialog.CATICmdButtons)subDialog).getCmdButtons() : null;
-            com.quavanex.catjdialog.catjdialog.CATSize contentSize = this.getSize(content);
+            com.quavanex.catjdialog.CATDialog cmdButtons = (subDialog is com.quavanex.catjdialog.CATICmdButtons) ? ((com.quavanex.catjdialog.CATICmdButtons)subDialog).getCmdButtons() : null;
+            com.quavanex.catjdialog.CATSize contentSize = this.getSize(content);
             com.quavanex.catjdialog.theme.CATSkin titleBar = theme.getSkin("Portal.TitleBar.Background");
             int titleBarHeight = java.lang.Math.max(titleBar.getPreferredSize().h, MinTitleBarHeight);
             contentSize.h = contentSize.h+titleBarHeight;
@@ -422,13 +422,13 @@ namespace com.quavanex.catjdialog.catjdghtml
         }
         
         [JavaFlags(0x4)]
-        public virtual bool useDIVCombo(com.quavanex.catjdialog.catjdialog.CATCommandContainer container)
+        public virtual bool useDIVCombo(com.quavanex.catjdialog.CATCommandContainer container)
         {
             return false;
         }
         
         [JavaFlags(0x4)]
-        public virtual void renderPortletSelector(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.catjdialog.CATCommandContainer container)
+        public virtual void renderPortletSelector(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.CATCommandContainer container)
         {
             if (this.useDIVCombo(container))
                 this.renderPortletSelector_DIVDROPDOWN(iRenderer, iDocumentWriter, container);
@@ -437,7 +437,7 @@ namespace com.quavanex.catjdialog.catjdghtml
         }
         
         [JavaFlags(0x4)]
-        public virtual void renderPortletSelector_NATIVECOMBO(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.catjdialog.CATCommandContainer container)
+        public virtual void renderPortletSelector_NATIVECOMBO(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.CATCommandContainer container)
         {
             string containerId = iRenderer.getName(container);
             string activeName = container.getActiveCommand().getName();
@@ -448,7 +448,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             int activeIndex = 0;
             while (commandNames.hasMoreElements())
             {
-                string name = ((com.quavanex.catjdialog.catjdialog.CATDialog)commandNames.nextElement()).getName();
+                string name = ((com.quavanex.catjdialog.CATDialog)commandNames.nextElement()).getName();
                 if (StringImpl.equals(name, activeName))
                     activeIndex = names.size();
                 names.addElement(name);
@@ -478,7 +478,7 @@ namespace com.quavanex.catjdialog.catjdghtml
         }
         
         [JavaFlags(0x4)]
-        public virtual void renderPortletSelector_DIVDROPDOWN(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.catjdialog.CATCommandContainer container)
+        public virtual void renderPortletSelector_DIVDROPDOWN(com.quavanex.catjdialog.catjdghtml.CATHTMLRenderer iRenderer, com.quavanex.catjdialog.catjdghtml.CATHTMLDocumentWriter iDocumentWriter, com.quavanex.catjdialog.CATCommandContainer container)
         {
             string containerId = iRenderer.getName(container);
             string themeDir = new java.lang.StringBuffer().append("Theme_").append(com.quavanex.catjdialog.theme.CATTheme.getThemeName(container)).ToString();
@@ -488,7 +488,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             int activeIndex = 0;
             while (commandNames.hasMoreElements())
             {
-                string name = ((com.quavanex.catjdialog.catjdialog.CATDialog)commandNames.nextElement()).getName();
+                string name = ((com.quavanex.catjdialog.CATDialog)commandNames.nextElement()).getName();
                 if (StringImpl.equals(name, activeName))
                     activeIndex = names.size();
                 names.addElement(name);

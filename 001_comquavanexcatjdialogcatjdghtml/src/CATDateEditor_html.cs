@@ -7,7 +7,6 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.dll;
 using com.ms.com;
-using com.quavanex.catjdialog.widgets;
 namespace com.quavanex.catjdialog.catjdghtml {
 	/// <summary>
 	/// Renders a date editor as a text input followed by a calendar icon. The popup calendar reads

@@ -6,7 +6,6 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.dll;
 using com.ms.com;
-using com.quavanex.catjdialog.frames;
 namespace com.quavanex.catjdialog.catjdghtml {
 	/// <summary>
 	/// A dialog box whose buttons come from its "ButtonArea" child and whose packing follows the

@@ -7,8 +7,6 @@ using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.dll;
 using com.ms.com;
-using com.quavanex.catjdialog.widgets;
-using com.quavanex.catzhttpserver;
 using com.quavanex.catjdialog.catjdghtml;
 using com.quavanex.catjdialog.theme;
 using com.quavanex.catjsystem;

@@ -6,7 +6,6 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.dll;
 using com.ms.com;
-using com.quavanex.catjdialog.widgets;
 namespace com.quavanex.catjdialog.catjdghtml {
 	/// <summary>
 	/// Renders and sizes only the first child, and any further children are ignored. With no

@@ -6,7 +6,6 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.dll;
 using com.ms.com;
-using com.quavanex.catjdialog.frames;
 using com.quavanex.catjdialog.catjdghtml;
 namespace com.quavanex.catjdialog.catjdghtml {
 	public class CATDocumentManager_html : CATHTMLWidgetRenderer {

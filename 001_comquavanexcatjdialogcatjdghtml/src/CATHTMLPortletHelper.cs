@@ -1,12 +1,9 @@
 namespace com.quavanex.catjdialog.catjdghtml {
-	using CATSymTrace=com.quavanex.catjsystem.catjsymonitor.CATSymTrace;
 	using CATIMonitor=com.quavanex.catjsystem.catjsymonitor.CATIMonitor;
-	using CATSymTraceManager=com.quavanex.catjsystem.catjsymonitor.CATSymTraceManager;
 	using CATSession=com.quavanex.catjsystem.CATSession;
 	using CATBrowserProperties=com.quavanex.catjsystem.CATBrowserProperties;
 	using CATRuntimeError=com.quavanex.catjsystem.CATRuntimeError;
 	using CATLogoutServlet=com.quavanex.catjsystem.CATLogoutServlet;
-	using CATCommand=com.quavanex.catjsystem.CATCommand;
 	using System;
 	using Hashtable=java.util.Hashtable;
 
@@ -19,7 +16,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 		/// Never assigned in the shown code, so trace() depends on it being set elsewhere before
 		/// any helper method runs.
 		/// </summary>
-		private static CATIMonitor _trace=null;
+		private static CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATHTML");
 		private static void trace(System.String iMessage) {
 			_trace.traceText(iMessage);
 		}

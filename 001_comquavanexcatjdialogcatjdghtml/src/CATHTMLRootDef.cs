@@ -12,6 +12,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public const int FRAMESET = 1;
 
+		/// <summary>A page element rendered inside another page (no html/body/form).</summary>
+		public const int ELEMENT = 2;
+
 		void setType(int type);
 
 		/// <summary>

@@ -1,7 +1,5 @@
 namespace com.quavanex.catjdialog.catjdghtml {
-	using CATSymTrace=com.quavanex.catjsystem.catjsymonitor.CATSymTrace;
 	using CATIMonitor=com.quavanex.catjsystem.catjsymonitor.CATIMonitor;
-	using CATSymTraceManager=com.quavanex.catjsystem.catjsymonitor.CATSymTraceManager;
 	using CATSession=com.quavanex.catjsystem.CATSession;
 	using CATServlet=com.quavanex.catjsystem.CATServlet;
 	using CATServletRequest=com.quavanex.catjsystem.CATServletRequest;
@@ -12,6 +10,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 	using PrintWriter=java.io.PrintWriter;
 	using StringTokenizer=java.util.StringTokenizer;
 	using CATLogoutServlet=com.quavanex.catjsystem.CATLogoutServlet;
+	using CATServletManager=com.quavanex.catjsystem.CATServletManager;
 	using CATRuntimeError=com.quavanex.catjsystem.CATRuntimeError;
 	using System;
 
@@ -24,12 +23,41 @@ namespace com.quavanex.catjdialog.catjdghtml {
  * com.quavanex.catjdialog.CATDocumentManager
  */
 	public class CATHTMLServlet:CATServlet {
-		private static CATIMonitor _trace=null;
+		private static CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATHTML");
 		private static java.lang.Throwable THEME_INIT_ERROR=null;
 		/** 
 		 * Processes a client request from a portal
 		 */
-		public override void processRequest(System.String iPathInfo, CATSession iSession, CATServletRequest iReq, com.quavanex.catjdialog.catjdghtml.impl.CATDocWriterImpl docWriter) {
+		public override void request(System.String iPathInfo, CATSession iSession, CATServletRequest iReq) {
+			renderPage(this, iPathInfo, iSession, iReq);
+		}
+
+		/// <summary>
+		/// Runs the servlet's processRequest on a full-page writer and sends the page it wrote, posting
+		/// back to the same URI; an error gives the error page.
+		/// </summary>
+		internal static void renderPage(CATServlet iServlet, System.String iPathInfo, CATSession iSession, CATServletRequest iReq) {
+			com.quavanex.catjdialog.catjdghtml.impl.CATDocWriterImpl docWriter=new com.quavanex.catjdialog.catjdghtml.impl.CATDocWriterImpl(iSession, iReq.getBrowserProperties(), com.quavanex.catjdialog.catjdghtml.impl.CATDocWriterImpl.FULLPAGE_MODE);
+			try {
+				if (iServlet is CATHTMLServlet)
+					((CATHTMLServlet)iServlet).processRequest(iPathInfo, iSession, iReq, docWriter);
+				else if (iServlet is CATMenuServlet)
+					((CATMenuServlet)iServlet).processRequest(iPathInfo, iSession, iReq, docWriter);
+				else
+					((CATTreeServlet)iServlet).processRequest(iPathInfo, iSession, iReq, docWriter);
+			}
+			catch (java.lang.Throwable e) {
+				iReq.setContentType("text/html; charset=UTF-8");
+				new CATHTMLServlet().writeStackTrace(e, iReq.getOutput());
+				return;
+			}
+			iReq.setContentType("text/html; charset=UTF-8");
+			PrintWriter writer=iReq.getWriter();
+			docWriter.renderHTMLDocument(writer, CATServletManager.getURI(iSession, iServlet.getName())+(iPathInfo??""));
+			writer.flush();
+		}
+
+		public virtual void processRequest(System.String iPathInfo, CATSession iSession, CATServletRequest iReq, com.quavanex.catjdialog.catjdghtml.impl.CATDocWriterImpl docWriter) {
 			// ReInit drops the stored session manager, so the code below goes through the
 			// first-request path and builds a new one.
 			if (iReq.getParameter("ReInit")!=null) {

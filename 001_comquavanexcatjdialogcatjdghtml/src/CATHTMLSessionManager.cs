@@ -26,7 +26,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	public partial class CATHTMLSessionManager : CATSessionManager
 	{
 		public string _resourceURI;
-		private static CATIMonitor _trace = CATMonitorFactory.getMonitor("CATJDialog.CATHTMLUtilities");
+		private static CATIMonitor _trace = CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATHTMLUtilities");
 
 		private static string WIDGET_PREFIX = "JdgF_";
 		/// <summary>
@@ -146,14 +146,14 @@ namespace com.quavanex.catjdialog.catjdghtml
 		///             instead. 
 		/// <seealso cref= CATJdgSessionManager#translateMessage(CATIJdgFrameImpl,String,String,Hashtable,CATNotificationList,boolean) </seealso>
 		[Obsolete]
-		public override void translateMessage(CATIJdgFrame iFrame, string iPathInfo, string iDocMgrName, Hashtable iParams, CATNotificationList iList)
+		public virtual void translateMessage(CATIJdgFrame iFrame, string iPathInfo, string iDocMgrName, Hashtable iParams, CATNotificationList iList)
 		{
 			//Here we assume that client data have not been decoded (but this is deprecated
 			//so there is no problem with this assumption.
 			this.translateMessage(iFrame, iPathInfo, iDocMgrName, iParams, iList, true);
 		}
 
-		public override void translateMessage(CATIJdgFrame iFrame, string iPathInfo, string iDocMgrName, Hashtable iParams, CATNotificationList iList, bool iDecodeParams)
+		public virtual void translateMessage(CATIJdgFrame iFrame, string iPathInfo, string iDocMgrName, Hashtable iParams, CATNotificationList iList, bool iDecodeParams)
 		{
 			_trace.traceText("translateMessage(" + iParams.size() + " params)");
 
@@ -182,7 +182,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 				CATSession.getCurrentSession().setProperty("htmldebug", iParams.get("htmldebug"));
 			}
 
-			if (iFrame.isShowingURL())
+			// The URL activates its command only when it names another command than the running one
+			// (no URL: only when none runs), so posts to the same page keep its widgets.
+			if (iFrame.isShowingURL() && (iPathInfo == null ? ((CATDocumentManager) iFrame.getRoot()).getCommand() == null : ((CATJdgFrameImpl) iFrame).hasURLChanged(iPathInfo) != null))
 			{
 				iFrame.translateURL(iPathInfo);
 			}
@@ -263,7 +265,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 		}
 
 
-		public override void render(CATIJdgFrame iFrame, CATDialog iRoot, CATDocWriterImpl iWriter, string iPathInfo, Hashtable iParams)
+		public virtual void render(CATIJdgFrame iFrame, CATDialog iRoot, CATDocWriterImpl iWriter, string iPathInfo, Hashtable iParams)
 		{
 			_trace.traceText("render()");
 
@@ -422,7 +424,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public override void flushScripts(CATHTMLFrame iFromFrame, CATHTMLDocumentWriter iDocumentWriter)
+		public virtual void flushScripts(CATHTMLFrame iFromFrame, CATHTMLDocumentWriter iDocumentWriter)
 		{
 			_trace.traceText("flushScripts()");
 
@@ -474,7 +476,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 		}
 
 
-		public override CATIJdgFrame getTopWindow(string iName)
+		public virtual CATIJdgFrame getTopWindow(string iName)
 		{
 			if (iName == null)
 			{
@@ -494,7 +496,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 		}
 
 
-		public override CATIJdgFrame getJdgFrame(CATDialog iDialog)
+		public virtual CATIJdgFrame getJdgFrame(CATDialog iDialog)
 		{
 			// Find the first frame which has a dialog tree containing this dialog,
 			// then search its child frames, which may hold the target dialog.
@@ -539,7 +541,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 		/// <param name="iPath">
 		///  </param>
 		/// <seealso cref=  CATHTMLSessionManager#getJdgFrame(CATDialog) </seealso>
-		public override CATIJdgFrame getJdgFrame(string iPath)
+		public virtual CATIJdgFrame getJdgFrame(string iPath)
 		{
 			if (iPath == null)
 			{

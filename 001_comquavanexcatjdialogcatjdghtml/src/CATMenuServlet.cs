@@ -12,15 +12,16 @@ namespace com.quavanex.catjdialog.catjdghtml
 {
     public class CATMenuServlet : CATServlet
     {
-        /// <summary>
-        /// Both statics are used without initialisation here, so they must be set before the first
-        /// request.
-        /// </summary>
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATMenuServlet");
 
-        private static char QUOTE;
+        private static char QUOTE = '\'';
 
-        public override void processRequest(string iPath, CATSession iSession, CATServletRequest iRequest, CATHTMLDocumentWriter iWriter)
+        public override void request(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
+        {
+            CATHTMLServlet.renderPage(this, iPathInfo, iSession, iRequest);
+        }
+
+        public virtual void processRequest(string iPath, CATSession iSession, CATServletRequest iRequest, CATHTMLDocumentWriter iWriter)
         {
             CATHTMLSessionManager iSessionMgr =
                 (CATHTMLSessionManager)CATSessionManager.getSessionManager(iSession);

@@ -17,7 +17,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	/// enctype="multipart/form-data")
 	/// @version 1.5
 	/// </summary>
-	public class CATMultiPartUploadServlet:CATServlet
+	public partial class CATMultiPartUploadServlet:CATServlet
 	{
 		private static CATIMonitor _trace = CATMonitorManager.getMonitor(java.lang.Class.FromType(typeof(CATMultiPartUploadServlet)));
 
@@ -582,7 +582,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			private const String	HEADERSEP_CHARS	= "()<>@,;:\\\"/[]?=";
 			private static readonly String	RET_CHARS		= CR_ONLY + LF;		// "\r\n";
 			private const String	NULL_VALUE		= "\0";				// not a true null value because it cannot be added in Hashtable; 0 just as end-mark.
-			private const String	ENCODING			= "8859_1";
+			private const String	ENCODING			= "ISO-8859-1";
 			private const int		BUFFER_MAX_LEN	= 1024*4;			// bytes
 			#endregion
 			
@@ -728,7 +728,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		#region Inner Class IUploadPart
 		
-		private interface IUploadPart   : CATIUploadSupport
+		private interface IUploadPart   : com.quavanex.catjsystem.CATIUploadSupport
 		{
 			bool isFileUpload();
 			

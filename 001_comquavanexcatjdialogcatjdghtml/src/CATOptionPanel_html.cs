@@ -1,7 +1,6 @@
 using System;
 namespace com.quavanex.catjdialog.catjdghtml
 {
-    using com.quavanex.catjdialog.pref;
     using com.quavanex.catjdialog.theme;
 
 	public class CATOptionPanel_html : CATHTMLWidgetRenderer

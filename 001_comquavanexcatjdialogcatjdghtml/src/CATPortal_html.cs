@@ -10,7 +10,7 @@ namespace com.quavanex.catjdialog.catjdghtml
     /// <summary>
     /// HTML Renderer for the Portal.
     /// </summary>
-    public class CATPortal_html : CATHTMLWidgetRenderer
+    public partial class CATPortal_html : CATHTMLWidgetRenderer
     {
         private const int HGAP = 5;
         private const int VGAP = 10;
@@ -26,6 +26,7 @@ namespace com.quavanex.catjdialog.catjdghtml
         public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
         {
       	    CATPortal  d = (CATPortal) iDialog;
+            notifyCreated(d);
             CATTheme theme = CATHTMLTheme.getTheme(iDialog);
             // 1. write the head of the document
             iDocumentWriter.writeInHeader("<title>");

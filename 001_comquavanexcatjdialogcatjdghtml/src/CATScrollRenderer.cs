@@ -14,7 +14,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	[JavaInterfaces("1;com/quavanex/catjdialog/catjdghtml/CATIImageGenerator;")]
 	public class CATScrollRenderer : CATIImageGenerator
 	{
-		private static string _name;
+		private static string _name = "SCROLL";
 
 		/// <summary>
 		/// Returns the instance registered under _name, creating one if none is registered; the

@@ -17,7 +17,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	{
 		private string _group;
 
-		private static Hashtable _generators;
+		private static Hashtable _generators = new Hashtable();
 
 		/// <summary>
 		/// Lookup and insertion are done under one lock so two threads asking for a new group

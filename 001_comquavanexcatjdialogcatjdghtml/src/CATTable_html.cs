@@ -13,7 +13,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	[SuppressMessage("Microsoft.Globalization", "CA1303:DoNotPassLiteralsAsLocalizedParameters", MessageId = "CATJdgHTML.CATTable_html.#readInt()", Justification = "No localization this is parsing DataCachingModel")]
 	[SuppressMessage("Microsoft.Globalization", "CA1303:DoNotPassLiteralsAsLocalizedParameters", MessageId = "CATJdgHTML.CATTable_html.#readBoolean()", Justification = "No localization this is parsing DataCachingModel")]
 	[com.ms.vjsharp.cor.JavaInterfaces("2;com/quavanex/catjdialog/catjdghtml/CATIImageGenerator;com/quavanex/catjdialog/catjdghtml/CATIWidgetMenuSupport;")]
-	public class CATTable_html : CATHTMLWidgetRenderer, CATIImageGenerator, CATIWidgetMenuSupport
+	public partial class CATTable_html : CATHTMLWidgetRenderer, CATIImageGenerator, CATIWidgetMenuSupport
 	{
 
 		private class CallbackData
@@ -1659,7 +1659,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				this.unserialize();
 			}
 
-			public override string getState()
+			public virtual string getState()
 			{
 				return _state;
 			}

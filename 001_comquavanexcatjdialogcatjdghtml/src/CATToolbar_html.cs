@@ -234,7 +234,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 						if(bSubMenu)
 						{
-							CATHTMLSessionManager sessionManager = (CATHTMLSessionManager)CATSessionManager.getSessionManager(iDialog.getSession());
+							CATHTMLSessionManager sessionManager = (CATHTMLSessionManager)com.quavanex.catjdialog.CATSessionManager.getSessionManager(iDialog.getSession());
 							// The menu script and the popupExpandIcon variable are written only
 							// once per document, however many submenu buttons there are.
 							if(!iDocumentWriter.isScriptWritten("InitMenu"))
@@ -381,9 +381,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 		
 		#region Browser looks
 
-		static CATScrollRenderer _sr;
-		static ToolbarDrawer _tbd;
-		static String DEFAULT_TOOLBAR_ICON;
+		static CATScrollRenderer _sr = CATScrollRenderer.get();
+		static ToolbarDrawer _tbd = new ToolbarDrawer();
+		static String DEFAULT_TOOLBAR_ICON = "I_DefaultToolbar.gif";
 		BrowserToolbarImageGen _btig;
 
 		public CATToolbar_html()

@@ -13,7 +13,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 /// </summary>
 public class CATTreeServlet : CATServlet
 {
-private static CATIMonitor _trace = null;
+private static CATIMonitor _trace = CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATTreeServlet");
 #region Constructors
 public CATTreeServlet()
 {
@@ -21,7 +21,12 @@ public CATTreeServlet()
 #endregion
 #region Methods
 [JavaThrownExceptions("1;java/io/IOException;")]
-public override void processRequest(string iPath, CATSession iSession, CATServletRequest iRequest, CATHTMLDocumentWriter iWriter)
+public override void request(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
+{
+CATHTMLServlet.renderPage(this, iPathInfo, iSession, iRequest);
+}
+
+public virtual void processRequest(string iPath, CATSession iSession, CATServletRequest iRequest, CATHTMLDocumentWriter iWriter)
 {
 /*##BEGIN_NLS##*/
 iWriter.includeScript("CATJDialog.js");

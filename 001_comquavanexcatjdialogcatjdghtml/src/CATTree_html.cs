@@ -13,7 +13,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 /// </summary>
 public class CATTree_html : CATHTMLWidgetRenderer, CATIWidgetMenuSupport
 {
-private static CATIMonitor _trace;
+private static CATIMonitor _trace = CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATTree_html");
 
 /// <summary>
 /// Callback data compares equal by tree only, so registrations for the same tree match regardless

@@ -48,7 +48,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
       uri = CATServletManager.getURI (
                                iDialog.getSession(),
-                               ""
+                               "enoviaWebViewer"
                              );
 
       // The table id must equal the name passed to VIEWER_createIframe, which locates it by that
@@ -56,8 +56,8 @@ namespace com.quavanex.catjdialog.catjdghtml
       iWriter.write("<table id='"+iframe_name+"'></table>");
       iWriter.includeScript("CATViewer.js");
 
-      // Example: uri "/app/" and name "v1" give "/app/enoviaWebViewer?uuid=v1".
-      String current_uri = uri+"enoviaWebViewer"+"?uuid="+iframe_name;
+      // Example: name "v1" gives "/enoviaWebViewer.catservlet?uuid=v1".
+      String current_uri = uri+"?uuid="+iframe_name;
       iWriter.addBodyEventHandler("onLoad", "VIEWER_createIframe(" + "'" +iframe_name+ "', '" +current_uri+ "');");
     }
     

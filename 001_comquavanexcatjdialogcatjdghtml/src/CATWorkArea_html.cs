@@ -24,10 +24,10 @@ using StringBuffer = java.lang.StringBuffer;
 
 namespace com.quavanex.catjdialog.catjdghtml {
 public class CATWorkArea_html : CATHTMLWidgetRenderer {
-    static int WA_MIN_HEIGHT ;
+    static int WA_MIN_HEIGHT = 50;
 
     // Minimal height strategies.
-    static int WA_MIN_PERCENT ;
+    static int WA_MIN_PERCENT = 10;
 
     /** @roseuid 4624A07A02AC */
     [JavaThrownExceptions("1;java/io/IOException;")]

@@ -68,6 +68,7 @@ namespace ESMechanismUpgrade
             }
 
             util = csUpgradeUtil.Instance();
+            util.InitUpgradeUtil();//the instance may have been created before the session existed
             Globals.Silent.InvokeScripts = false;
             
             m_upgradeSuccessful = true;
@@ -390,7 +391,7 @@ namespace ESMechanismUpgrade
             util2.IncermentAttributeNames(ref signatureCounter, ref signerNameAttributeName, ref signDateAttributeName, ref nodeDescriptionAttributeName);
             while (util2.SignatureExists(onObject.Data, signerNameAttributeName, signDateAttributeName))
             {
-                OldSignature os = GetSignatureInstance(onObject.Clone(), signerNameAttributeName, signDateAttributeName, nodeDescriptionAttributeName, signatureCounter);
+                OldSignature os = GetSignatureInstance(onObject.Clone(), signerNameAttributeName, signDateAttributeName, nodeDescriptionAttributeName, signatureCounter - 1);//the counter already points at the next signature
                 if (!os.Create())
                 {
                     m_upgradeSuccessful = false;

@@ -64,12 +64,12 @@ namespace JalvoVan.Std.Filters.JalvoVan
 				allowOverLappingBool = true;
 			}
 
-			var effectivityType = DateEffectivityOptionsEnum.daterange;
+			var effectivityType = DateEffectivityOptionsEnum.Range;
 			// A missing value converts to DateTime.MinValue, so two missing dates also match here.
 			// Equal From and Until mean a single date.
 			if (dateFrom.Equals(dateUntil))
 			{
-				effectivityType = DateEffectivityOptionsEnum.date;
+				effectivityType = DateEffectivityOptionsEnum.Date;
 			}
 
 			var currentDate = configuration.get_ExpandValue(CurrentDateKey, envString);
@@ -79,7 +79,7 @@ namespace JalvoVan.Std.Filters.JalvoVan
 			{
 				dateFrom = DateTime.Now;
 				dateUntil = DateTime.Now;
-				effectivityType = DateEffectivityOptionsEnum.currentdate;
+				effectivityType = DateEffectivityOptionsEnum.Now;
 				
 			}
 
@@ -89,7 +89,7 @@ namespace JalvoVan.Std.Filters.JalvoVan
 			{
 				if (currentDate == null || currentDate.ToLower().Equals("no"))
 				{
-					effectivityType = DateEffectivityOptionsEnum.none;
+					effectivityType = DateEffectivityOptionsEnum.NoFilter;
 					dateFrom = DateTime.Now;
 					dateUntil = DateTime.Now;
 				}

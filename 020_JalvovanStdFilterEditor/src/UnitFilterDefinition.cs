@@ -34,9 +34,9 @@ namespace Jalvovan.Std.FilterEditor
 			// A record with no stored start or end opens with no filter option; any stored value
 			// opens as a range.
 			if (IsEmpty())
-				filterOptions = UnitEffectivityOptionsEnum.ueoNone;
+				filterOptions = UnitEffectivityOptionsEnum.NoFilter;
 			else
-				filterOptions = UnitEffectivityOptionsEnum.ueoBetween;
+				filterOptions = UnitEffectivityOptionsEnum.Range;
 
 			if (unitPattern != null)
 				this.unitPattern = unitPattern;
@@ -91,7 +91,7 @@ namespace Jalvovan.Std.FilterEditor
 		{
 			// With no option chosen, both stored bounds are cleared even if UnitFrom or UnitTo
 			// hold text, so the edited values are dropped.
-			if (filterOptions == UnitEffectivityOptionsEnum.ueoNone)
+			if (filterOptions == UnitEffectivityOptionsEnum.NoFilter)
 			{
 				rl.set_ValueAsString("TDM_UNIT_EFFECTIVITY_END", 0, string.Empty);
 				rl.set_ValueAsString("TDM_UNIT_EFFECTIVITY_START", 0, string.Empty);

@@ -3,7 +3,6 @@ using System.Drawing;
 
 namespace JalvoVan.Std.Admin.Legacy
 {
-    public delegate void OnCoseHandler();
 
     interface ILegacyAppletInformation
     {

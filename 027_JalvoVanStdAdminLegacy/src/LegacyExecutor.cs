@@ -88,7 +88,8 @@ namespace JalvoVan.Std.Admin.Legacy
 			if (session != null)
 			{
 				session.Close();
-				Marshal.ReleaseComObject(session);
+				// Only a COM session holds a reference to release (the PLM stand-in's sessions are managed objects).
+				if (Marshal.IsComObject(session)) Marshal.ReleaseComObject(session);
 			}
 		}
 

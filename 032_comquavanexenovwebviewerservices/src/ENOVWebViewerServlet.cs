@@ -6,6 +6,7 @@ using com.quavanex.catjsystem.catjsylm;
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.theme;
 using com.quavanex.catjdialog.catjdghtml;
+using CATSessionManager = com.quavanex.catjdialog.CATSessionManager;
 
 namespace com.quavanex.enovwebviewerservices
 {

@@ -15,6 +15,12 @@ namespace JalvoVan.Std.Web
 		{
 			get { return string.Equals(ConfigurationManager.AppSettings[DefaultStyleDefinedKey], "true", StringComparison.OrdinalIgnoreCase); }
 		}
+
+		/// <summary>The URL of the system images folder (webEditor configuration, systemImagePath), ending in its separator.</summary>
+		public static string GetSystemImagePath()
+		{
+			return Internal.Constants.Global.ImagesFolder;
+		}
 	}
 
 	/// <summary>What the requesting browser can render.</summary>

@@ -1,8 +1,8 @@
 namespace JalvoVan.Std.Bom.Maps
 {
     using System.Collections.Generic;
-    using JalvoVan.Std.Bom.Maps.Interfaces;
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Bom.Maps.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
     /// <summary>
     /// Collects the parts of one node mapping that failed validation: its mappers, link mappings

@@ -106,7 +106,7 @@ namespace JalvoVan.Std.Bom.Maps
 						valid = !valid;
 					}
 				}
-				else if ( condition.Operator == ConditionOperator.GrearerThan )
+				else if ( condition.Operator == ConditionOperator.Greater )
 				{
 					// Comparer uses the current culture, so ordering of strings can differ between
 					// machines.
@@ -123,7 +123,7 @@ namespace JalvoVan.Std.Bom.Maps
 						valid = comparer.Compare( ( (DateTime) otherValue ).ToShortDateString() , ( (DateTime)conditionValue ).ToShortDateString() ) > 0;						
 					}				
 				}
-				else if ( condition.Operator == ConditionOperator.LessThan )
+				else if ( condition.Operator == ConditionOperator.Smaller )
 				{
 					IComparer comparer = new Comparer( CultureInfo.CurrentCulture );
 					
@@ -209,7 +209,7 @@ namespace JalvoVan.Std.Bom.Maps
 			{
 				// Assumes that any ICloneable condition set is the concrete AttributesConditions
 				// type; any other cloneable type throws here.
-				JalvoVan.Std.Data.AttributesConditions attributesConditionsCloned = (JalvoVan.Std.Data.AttributesConditions)((JalvoVan.Std.Data.AttributesConditions)attributesConditions).Clone();
+				IAttributesConditions attributesConditionsCloned = (IAttributesConditions)((ICloneable)attributesConditions).Clone();
 				newAttributesConditions = attributesConditionsCloned;
 			}
 			else

@@ -4,7 +4,7 @@ namespace JalvoVan.Std.Bom.Maps
 
 	using System;
 
-	using JalvoVan.Std.Bom.Maps.Interfaces;
+	using global::JalvoVan.Std.Bom.Maps.Interfaces;
 
 	#endregion
 

@@ -5,7 +5,7 @@ namespace JalvoVan.Std.Bom.Maps
 	using System;
 	using System.Collections;
 
-	using JalvoVan.Std.Bom.Maps.Interfaces;
+	using global::JalvoVan.Std.Bom.Maps.Interfaces;
 
 	#endregion
 

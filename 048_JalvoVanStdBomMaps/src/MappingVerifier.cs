@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using JalvoVan.Std.Bom.Maps.Decorators;
 using JalvoVan.Std.Bom.Maps.Interfaces;
 using JalvoVan.Std.Bom.Maps.Mappers;
 using JalvoVan.Std.Data.Interfaces;
@@ -64,9 +63,9 @@ namespace JalvoVan.Std.Bom.Maps
                 {
                     // When the node type could not be resolved, only its stored name is left to
                     // report.
-                    if ( nodeMapping is NodeMappingDecorator )
+                    if ( nodeMapping is NodeMapping )
                     {
-                        notValidNodeMapping.NotValidSourceNodeTypeName = ( (NodeMappingDecorator)nodeMapping ).sourceNodeTypeName;
+                        notValidNodeMapping.NotValidSourceNodeTypeName = ( (NodeMapping)nodeMapping ).sourceNodeTypeName;
                     }
                     else
                     {
@@ -85,9 +84,9 @@ namespace JalvoVan.Std.Bom.Maps
 
                 if ( nodeMapping.TargetNodeType == null )
                 {
-                    if ( nodeMapping is NodeMappingDecorator )
+                    if ( nodeMapping is NodeMapping )
                     {
-                        notValidNodeMapping.NotValidTargetNodeTypeName = ( (NodeMappingDecorator)nodeMapping ).targetNodeTypeName;
+                        notValidNodeMapping.NotValidTargetNodeTypeName = ( (NodeMapping)nodeMapping ).targetNodeTypeName;
                     }
                     else
                     {
@@ -123,9 +122,9 @@ namespace JalvoVan.Std.Bom.Maps
 
                     if ( linkNodeMapping.SourceNodeType == null )
                     {
-                        if ( linkNodeMapping is NodeMappingDecorator )
+                        if ( linkNodeMapping is NodeMapping )
                         {
-                            notValidLinkNodeMapping.NotValidSourceNodeTypeName = ( (NodeMappingDecorator)linkNodeMapping ).sourceNodeTypeName;
+                            notValidLinkNodeMapping.NotValidSourceNodeTypeName = ( (NodeMapping)linkNodeMapping ).sourceNodeTypeName;
                         }
                         else
                         {
@@ -148,9 +147,9 @@ namespace JalvoVan.Std.Bom.Maps
 
                     if ( linkNodeMapping.TargetNodeType == null )
                     {
-                        if ( linkNodeMapping is NodeMappingDecorator )
+                        if ( linkNodeMapping is NodeMapping )
                         {
-                            notValidLinkNodeMapping.NotValidTargetNodeTypeName = ( (NodeMappingDecorator)linkNodeMapping ).targetNodeTypeName;
+                            notValidLinkNodeMapping.NotValidTargetNodeTypeName = ( (NodeMapping)linkNodeMapping ).targetNodeTypeName;
                         }
                         else
                         {

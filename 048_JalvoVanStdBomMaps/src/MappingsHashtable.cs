@@ -9,6 +9,9 @@ namespace JalvoVan.Std.Bom.Maps
 {
 	public class MappingsHashtable : PositionalHashtable
 	{
+		/// <summary>The keys in the order the mappings were added.</summary>
+		public System.Collections.ICollection PositionedKeys { get { return Keys; } }
+
 		/// <summary>
 		/// Moves a mapping under a new key and updates its Name to match. It fails when the new key
 		/// is taken or the old key is missing.

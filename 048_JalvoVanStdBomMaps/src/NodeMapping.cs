@@ -11,7 +11,7 @@ namespace JalvoVan.Std.Bom.Maps
 	/// Maps nodes of one source type to a target type; conditions decide which link mappings apply
 	/// to a given link, and mappers copy or fill attribute values in list order.
 	/// </summary>
-	public class NodeMapping : INodeMapping
+	public class NodeMapping : INodeMapping, ICloneable
 	{
         private INodeType sourceNodeType;
         private INodeType targetNodeType;

@@ -11,7 +11,7 @@ namespace com.quavanex.enovwebpublishservlet
 	/// Rewrites published viewer files so that embedded file names are replaced by the entries
 	/// looked up in vaultIdTable, keyed by bare file name.
 	/// </summary>
-	public class ENOVWebPublish : CATServlet
+	public partial class ENOVWebPublish : CATServlet
 	{
 		private static string utf8="utf-8";
 		private const int ANNOTATION=1;
@@ -29,7 +29,7 @@ namespace com.quavanex.enovwebpublishservlet
 		/// entry for its fixed file name. Each such element needs a text child, and a missing key
 		/// writes a null value.
 		/// </summary>
-		public override sbyte[] chgENOVWebProperties(Hashtable vaultIdTable, sbyte[] fileStream)
+		public virtual sbyte[] chgENOVWebProperties(Hashtable vaultIdTable, sbyte[] fileStream)
 		{
 			string fileStreamStr=bytesToString(fileStream);
 			Document doc=parse(fileStreamStr);
@@ -55,7 +55,7 @@ namespace com.quavanex.enovwebpublishservlet
 			return stringToBytes(toString(doc));
 		}
 
-		public override sbyte[] ChangePublishSrc(Hashtable vaultIdTable,sbyte[] fileStream){
+		public virtual sbyte[] ChangePublishSrc(Hashtable vaultIdTable,sbyte[] fileStream){
 			string actualfile=null;
 
 			string fileStreamStr=bytesToString(fileStream);
@@ -102,7 +102,7 @@ namespace com.quavanex.enovwebpublishservlet
 			return stringToBytes(docBuf);
 		}
 
-		public override sbyte[] chgJavaScript(Hashtable vaultIdTable, sbyte[] fileStream)
+		public virtual sbyte[] chgJavaScript(Hashtable vaultIdTable, sbyte[] fileStream)
 		{
 			string fileStreamStr=bytesToString(fileStream);
 			string code="ENOVIAWebViewer.jar";
@@ -162,7 +162,7 @@ namespace com.quavanex.enovwebpublishservlet
 		/// For each direct child element named Path, swaps its text for the vault entry keyed by
 		/// the text after the last forward slash, so a/b/c.jpg is looked up as c.jpg.
 		/// </summary>
-		public override void chgRepresentationPath(NodeList list, Hashtable vaultIdTable){
+		public virtual void chgRepresentationPath(NodeList list, Hashtable vaultIdTable){
 			int size=list.getLength();
 			for(int i=0;i<size;i++){
 				Node node=list.item(i);
@@ -187,7 +187,7 @@ namespace com.quavanex.enovwebpublishservlet
 			}
 		}
 
-		public override string toString(Document doc)
+		public virtual string toString(Document doc)
 		{
 			java.io.ByteArrayOutputStream outStr = new java.io.ByteArrayOutputStream();
 			XMLWriter writer = new XMLWriter(outStr);

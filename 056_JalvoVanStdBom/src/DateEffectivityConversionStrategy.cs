@@ -1,5 +1,6 @@
 using JalvoVan.Std.Filters.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
+using JalvoVan.Std.Bom.Interfaces;
 namespace JalvoVan.Std.Bom
 {
     /// <summary>
@@ -11,7 +12,7 @@ namespace JalvoVan.Std.Bom
         public void UpdateQueryCondition(IFilterDefinition filterDefinition, IQueryCondition queryCondition)
         {
             IDateEffectivityDefinition dateEffectivityDefinition = (IDateEffectivityDefinition)filterDefinition;
-            if (dateEffectivityDefinition.DateOptions != DateEffectivityOptionsEnum.NoEffectivity)
+            if (dateEffectivityDefinition.DateOptions != DateEffectivityOptionsEnum.NoFilter)
             {
                 // The condition must be a date effectivity condition when the filter uses dates,
                 // or the cast throws.

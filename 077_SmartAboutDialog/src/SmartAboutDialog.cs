@@ -242,7 +242,7 @@ namespace SmartAboutDialog
 	[ComSourceInterfaces("SmartAboutDialog.IJalvovanAboutEvents\0\0")]
 	[TypeLibType(34)]
 	[ClassInterface((short)0)]
-	public class JalvovanAboutClass : IJalvovanAbout, JalvovanAbout, IJalvovanAboutEvents_Event
+	public partial class JalvovanAboutClass : IJalvovanAbout, JalvovanAbout, IJalvovanAboutEvents_Event
 	{
 		/// <summary>
 		/// Members are extern and bound by the runtime to the COM object; their DispIds must match

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Constants;
+using BFCOMPUB = JalvoVan.Std.Constants.BFCOMPUB;
 
 namespace Jalvovan.Std.Applications.DataModelDesign.DBLayer
 {

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
 using JalvoVan.Std.Constants;
+using BFCOMPUB = JalvoVan.Std.Constants.BFCOMPUB;
 
 namespace Jalvovan.Std.Applications.DataModelDesign.DBLayer
 {

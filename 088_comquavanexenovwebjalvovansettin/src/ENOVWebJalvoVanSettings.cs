@@ -10,7 +10,7 @@ using java.io;
 using java.lang;
 
 namespace com.quavanex.enovwebjalvovansettings {
-    public class ENOVWebJalvoVanSettings {
+    public partial class ENOVWebJalvoVanSettings {
         [JavaFlags(4227073)]
         public override string ToString() => ObjectImpl.jloToString(this);
         

@@ -7,10 +7,6 @@ namespace com.quavanex.PPRNBJdialog
 	using CATLink = com.quavanex.catjdialog.CATLink;
 	using CATUserDialog = com.quavanex.catjdialog.CATUserDialog;
 	using GC = com.quavanex.catjdialog.GC;
-	using CATExceptionDestructionError = com.quavanex.catjsystem.CATExceptionDestructionError;
-	using CATExceptionInit = com.quavanex.catjsystem.CATExceptionInit;
-	using CATExceptionInitAlreadyDone = com.quavanex.catjsystem.CATExceptionInitAlreadyDone;
-	using CATExceptionInvalidIndex = com.quavanex.catjsystem.CATExceptionInvalidIndex;
 	using CATSession = com.quavanex.catjsystem.CATSession;
 	using CATTrace = com.quavanex.catjsystem.CATTrace;
 	using PortalUID = com.quavanex.PPRNBbase.uid.PortalUID;
@@ -36,7 +32,7 @@ namespace com.quavanex.PPRNBJdialog
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public ActionRepSet setOfActions;
 		[com.ms.vjsharp.cor.JavaFlags(0)]
-		public CATTrace _trace;
+		public CATTrace _trace = new CATTrace("PPRNBJdialog");
 		public ActionListControler(CATDialog iParent, System.String iName):base(iParent, iName, "PPRActionListWidget")
 		{
 			setOfActions = null;
@@ -48,12 +44,12 @@ namespace com.quavanex.PPRNBJdialog
 			setOfActions = null;
 			_trace = CATTrace.getTrace("ActionListControler");
 		}
-		public override void  setObjects(PortalUID[] uids)
+		public virtual void  setObjects(PortalUID[] uids)
 		{
 			// An empty category is passed when the caller gives none.
 			buildActionList(uids, "");
 		}
-		public override void  setObject(PortalUID uid)
+		public virtual void  setObject(PortalUID uid)
 		{
 			// A single object is wrapped in a one-element array so both forms go through
 			// buildActionList.
@@ -62,11 +58,11 @@ namespace com.quavanex.PPRNBJdialog
 			buildActionList(newUids, "");
 		}
         
-		public override void  setObjects(PortalUID[] uids, System.String category)
+		public virtual void  setObjects(PortalUID[] uids, System.String category)
 		{
 			buildActionList(uids, category);
 		}
-		public override void  setObject(PortalUID uid, System.String category)
+		public virtual void  setObject(PortalUID uid, System.String category)
 		{
 			PortalUID[] newUids = new PortalUID[1];
 			newUids[0] = uid;
@@ -74,7 +70,7 @@ namespace com.quavanex.PPRNBJdialog
 		}
         
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public override void  clear()
+		public virtual void  clear()
 		{
 			Enumeration enumeration = ((CATDialog)zone).getChildren();
 			if (enumeration != null)
@@ -87,7 +83,7 @@ namespace com.quavanex.PPRNBJdialog
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public override void  buildActionList(PortalUID[] uids, System.String category)
+		public virtual void  buildActionList(PortalUID[] uids, System.String category)
 		{
 			// Old links are destroyed first so a second call does not stack new links below the
 			// previous ones.

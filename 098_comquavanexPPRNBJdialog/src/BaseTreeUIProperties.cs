@@ -2,13 +2,7 @@ using System;
 namespace com.quavanex.PPRNBJdialog
 {
 	using CATSession = com.quavanex.catjsystem.CATSession;
-	using CATExceptionDestructionError = com.quavanex.catjsystem.CATExceptionDestructionError;
-	using CATExceptionInit = com.quavanex.catjsystem.CATExceptionInit;
-	using CATExceptionInitAlreadyDone = com.quavanex.catjsystem.CATExceptionInitAlreadyDone;
-	using CATExceptionInvalidIndex = com.quavanex.catjsystem.CATExceptionInvalidIndex;
-	using CATExceptionFunctionNotActivated = com.quavanex.PPRNBbase.exception.CATExceptionFunctionNotActivated;
 	using CATPPRAccessError = com.quavanex.PPRNBbase.exception.CATPPRAccessError;
-	using PPRReservedWords = com.quavanex.PPRNBbase.interfaces.PPRReservedWords;
 	using JExtProperties = com.quavanex.PPRNBbase.resource.JExtProperties;
 	using EncodeDecodeString = com.quavanex.PPRNBbase.utils.EncodeDecodeString;
 	using PPRTreeRootList = com.quavanex.PPRNBregistry.services.tree.PPRTreeRootList;

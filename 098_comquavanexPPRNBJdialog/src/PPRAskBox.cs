@@ -9,7 +9,6 @@ namespace com.quavanex.PPRNBJdialog
 	using CATUserDialog = com.quavanex.catjdialog.CATUserDialog;
 	using ParametersServices = com.quavanex.PPRNBbase.utils.ParametersServices;
 	using CATMessageCatalog = com.quavanex.catjsystem.CATMessageCatalog;
-	using CATISO = com.quavanex.catjsystem.catjsymonitor.CATISO;
 	using CATIMonitor = com.quavanex.catjsystem.catjsymonitor.CATIMonitor;
 	using CloneNotSupportedException = java.lang.CloneNotSupportedException;
 	using InstantiationException = java.lang.InstantiationException;
@@ -31,7 +30,7 @@ namespace com.quavanex.PPRNBJdialog
 		public CATLabel _lblMsg;
 		private System.String _userAnswerClassName;
 		private Hashtable _inputs;
-		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog");
 		public PPRAskBox(CATDialog iParent, System.String iName):base(iParent, iName, "PPRAskBox")
 		{
 			_userAnswerClassName = null;
@@ -106,19 +105,19 @@ namespace com.quavanex.PPRNBJdialog
 		{
 			return _dialogBox.getTitle();
 		}
-		public override void  setMessage(System.String iMsg)
+		public virtual void  setMessage(System.String iMsg)
 		{
 			_lblMsg.setTitle(iMsg);
 		}
-		public override System.String getMessage()
+		public virtual System.String getMessage()
 		{
 			return _lblMsg.getTitle();
 		}
-		public override void  setUserAnswerClassName(System.String className)
+		public virtual void  setUserAnswerClassName(System.String className)
 		{
 			_userAnswerClassName = className;
 		}
-		public override System.String setUserAnswerClassName()
+		public virtual System.String setUserAnswerClassName()
 		{
 			return _userAnswerClassName;
 		}

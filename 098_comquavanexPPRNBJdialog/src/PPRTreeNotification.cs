@@ -39,11 +39,11 @@ namespace com.quavanex.PPRNBJdialog
 			this._node = curIds;
 			this._action = action;
 		}
-		public override int getAction()
+		public virtual int getAction()
 		{
 			return this._action;
 		}
-		public override PortalUID[] getNodeIds()
+		public virtual PortalUID[] getNodeIds()
 		{
 			return this._node;
 		}

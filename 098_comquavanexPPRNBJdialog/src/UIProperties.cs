@@ -26,7 +26,7 @@ namespace com.quavanex.PPRNBJdialog
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public System.String _repoName;
 		[com.ms.vjsharp.cor.JavaFlags(12)]
-		public static CATTrace _trace;
+		public static CATTrace _trace = new CATTrace("PPRNBJdialog");
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public Hashtable _propTable;
 		public UIProperties(System.String propertyName):this(CATSession.getCurrentSession(), propertyName)

@@ -1,7 +1,6 @@
 using System;
 using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
-using JalvoVan.Std.Data.DataRecord;
 
 using System.Text;
 using System.Collections.Generic;
@@ -305,7 +304,7 @@ namespace JalvoVan.Std.Bom
 					// The list is sorted after the hook runs, so the attribute order in the
 					// designation does not depend on the hook's order.
 					primaryAttributeDefinitionCollection = (IAttributeDefinitionCollection)FixPrimaryAttributesDefinitions(node, primaryAttributeDefinitionCollection, isLeftSide);
-					primaryAttributeDefinitionCollection.Sort();
+					primaryAttributeDefinitionCollection.Sort(new AttributeDefinitionNameComparer());
 				}
                // The key is known to be missing here, so Add does not throw for a duplicate.
                cache.Add(cacheKey,primaryAttributeDefinitionCollection);

@@ -35,7 +35,7 @@ namespace JalvoVan.Std.Bom
             IQueryDefinitionFactory queryDefinitionFactory, 
             IConditionTypeFactory conditionTypeFactory,
             IBaseLinkNodeType linkNodeType)
-            : this(linkNodeType, queryDefinitionFactory, conditionTypeFactory, storage, LinkDirectionEnum.Parent)
+            : this(linkNodeType, queryDefinitionFactory, conditionTypeFactory, storage, LinkDirectionEnum.Forward)
 		{}
 
 	    /// <summary>

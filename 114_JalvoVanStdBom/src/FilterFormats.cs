@@ -5,7 +5,7 @@ namespace JalvoVan.Std.Bom
 	/// <summary>
 	/// Holds format strings given at construction; both values are stored and returned unchanged.
 	/// </summary>
-	public class FilterFormats : IFormats
+	public class FilterFormats : IFormats, Interfaces.IBomFormats
 	{
 		#region Constructor
 		/// <summary>

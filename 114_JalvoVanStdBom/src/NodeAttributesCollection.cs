@@ -31,7 +31,7 @@ namespace JalvoVan.Std.Bom
         /// <summary>
         /// Not supported; always throws.
         /// </summary>
-        public bool Contains(JalvoVan.Std.Data.Interfaces.INodeAttributes neededAttributes)
+        public bool Contains(global::JalvoVan.Std.Data.Interfaces.INodeAttributes neededAttributes)
         {
             throw new NotSupportedException();
         }

@@ -37,14 +37,14 @@ namespace JalvoVan.Std.Bom
 			// value must convert to Int32 or Convert.ToInt32 throws.
 			if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).PartPhase != null ) revQueryCondition.PhaseId = Convert.ToInt32( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).PartPhase );
 			if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).PartState != null ) revQueryCondition.StateId = Convert.ToInt32( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).PartState );
-			if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).Options == RevisionEffectivityOptionsEnum.SelectedAsOf )
-				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.SelectedAsOf;
-			else if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).Options == RevisionEffectivityOptionsEnum.LatestEffective )
-				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.LatestEffective;
-			else if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).Options == RevisionEffectivityOptionsEnum.ActiveRevision )
-				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.ActiveRevision;
+			if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).Options == RevisionEffectivityOptionsEnum.All )
+				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.All;
+			else if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).Options == RevisionEffectivityOptionsEnum.CurrentRevision )
+				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.CurrentRevision;
+			else if ( ( (Filters.Interfaces.IRevisionEffectivityDefinition)filterDefinition ).Options == RevisionEffectivityOptionsEnum.LastReleased )
+				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.LastReleased;
 			else
-				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.SelectedAsOf;
+				revQueryCondition.RevisionFilter = RevisionEffectivityOptionsEnum.All;
 		}
 	}
 

@@ -12,7 +12,7 @@ namespace JalvoVan.Std.Bom
 		/// <summary>
 		/// Specification items are reached by following links backwards from the node.
 		/// </summary>
-		public SpecificationsNodeRetriever( INodesStorage nodesStorage, IQueryDefinitionFactory queryDefinitionFactory, IBaseLinkNodeType specificationsLinkNodeType ) : base( nodesStorage, queryDefinitionFactory, LinkDirectionEnum.BackwardLinked )
+		public SpecificationsNodeRetriever( INodesStorage nodesStorage, IQueryDefinitionFactory queryDefinitionFactory, IBaseLinkNodeType specificationsLinkNodeType ) : base( nodesStorage, queryDefinitionFactory, LinkDirectionEnum.Reverse )
 		{
 			this.linkNodeType = specificationsLinkNodeType;
 		}
@@ -21,7 +21,7 @@ namespace JalvoVan.Std.Bom
 		{
 			IQueryDefinition queryDefinition = queryDefinitionFactory.NewQueryDefinition();
 			// childNodeType stays null until SelectNodeType is called.
-			AddRetrieveLinksCondition( queryDefinition, linkNodeType, childNodeType, LinkDirectionEnum.BackwardLinked );
+			AddRetrieveLinksCondition( queryDefinition, linkNodeType, childNodeType, LinkDirectionEnum.Reverse );
 			return queryDefinition;
 		}
 

@@ -24,6 +24,6 @@ namespace JalvoVan.Std.Bom.Copy
 
 	// All asynchronous mode sessions will use the same delegate that will
 	// warp the query on the desired thread.
-	public delegate System.Collections.ICollection RetrieveNodesCollection(JalvoVan.Std.Data.Interfaces.IQueryDefinition queryDefinition);
+	public delegate System.Collections.ICollection RetrieveNodesCollection(global::JalvoVan.Std.Data.Interfaces.IQueryDefinition queryDefinition);
 
 }

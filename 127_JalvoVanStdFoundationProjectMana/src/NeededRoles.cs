@@ -1,4 +1,5 @@
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 
 
 namespace JalvoVan.Std.Foundation.ProjectManagement

@@ -1,8 +1,8 @@
 namespace JalvoVan.Std.VC.Data.JalvoVan
 {
-    using JalvoVan.Std.Interop.JalvoVan.SmApplic;
-    using JalvoVan.Std.Interop.JalvoVan.SmRecList;
-    using JalvoVan.Std.VC.Common;
+    using global::JalvoVan.Std.Interop.JalvoVan.SmApplic;
+    using global::JalvoVan.Std.Interop.JalvoVan.SmRecList;
+    using global::JalvoVan.Std.VC.Common;
     using System;
 
     /// <summary>

@@ -1,8 +1,8 @@
 namespace JalvoVan.Std.VC.Data.JalvoVan
 {
-    using JalvoVan.Std.Interop.JalvoVan.SmApplic;
-    using JalvoVan.Std.VC.Common;
-    using JalvoVan.Std.VC.Common.Utilities;
+    using global::JalvoVan.Std.Interop.JalvoVan.SmApplic;
+    using global::JalvoVan.Std.VC.Common;
+    using global::JalvoVan.Std.VC.Common.Utilities;
     using System;
 
     [Serializable]

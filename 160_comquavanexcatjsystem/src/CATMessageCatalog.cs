@@ -23,14 +23,14 @@ namespace com.quavanex.catjsystem
 			_catalogs.clear();
 		}
 
-		public virtual java.util.Hashtable getCatalog(string iCatalog)
+		public virtual java.util.Properties getCatalog(string iCatalog)
 		{
 			string install = _env == null ? null : _env.getValue("CATInstallPath", null);
 			string key = install + "|" + iCatalog;
-			java.util.Hashtable cat = (java.util.Hashtable)_catalogs.get(key);
+			java.util.Properties cat = (java.util.Properties)_catalogs.get(key);
 			if (cat != null)
 				return cat;
-			cat = new java.util.Hashtable();
+			cat = new java.util.Properties();
 			java.io.File f = install == null ? null : CATUtilities.searchFile(install, "resources/msgcatalog/" + iCatalog + ".CATNls");
 			if (f != null)
 				foreach (string raw in File.ReadAllLines(f.getPath()))

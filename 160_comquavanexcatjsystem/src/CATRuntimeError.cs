@@ -1,7 +1,7 @@
 namespace com.quavanex.catjsystem
 {
 	/// <summary>An error of the framework at run time (bad parameter, internal error, timeout).</summary>
-	public class CATRuntimeError : java.lang.RuntimeException
+	public partial class CATRuntimeError : java.lang.RuntimeException
 	{
 		public CATRuntimeError(string iMessage) : base(iMessage)
 		{

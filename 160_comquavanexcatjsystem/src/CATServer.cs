@@ -9,7 +9,7 @@ namespace com.quavanex.catjsystem
 	/// descriptor &lt;CATInstallPath&gt;/resources/servers/&lt;name&gt;.XMLServer (attribute Class) and
 	/// initialised with the environment. Servers that prepare tests also answer the ODT calls.
 	/// </summary>
-	public class CATServer
+	public partial class CATServer
 	{
 		public const int CATSERVER_DOWN = 0;
 		public const int CATSERVER_UP = 1;
@@ -82,6 +82,9 @@ namespace com.quavanex.catjsystem
 				string className = node == null ? null : node.getAttr("Class", null);
 				if (className == null)
 					throw new CATServerNotFoundException("No server " + iName + " (" + SUBDIR + "/" + iName + EXTENSION + ")");
+				string assembly = node.getAttr("Assembly", null);
+				if (assembly != null)
+					System.Reflection.Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.RelativeSearchPath ?? AppDomain.CurrentDomain.BaseDirectory, assembly));
 				server = (CATServer)CATServletManager.newInstance(className);
 				server.init(iEnv);
 				server.setState(CATServer.CATSERVER_UP);

@@ -9,7 +9,7 @@ namespace com.quavanex.catjsystem
 	/// for each HTTP request with the caller's session; by default GET goes to requestGet and POST to
 	/// requestPost, which answer 405 unless overridden.
 	/// </summary>
-	public class CATServlet
+	public partial class CATServlet
 	{
 		private string _name;
 		private CATEnvironment _env;
@@ -90,7 +90,7 @@ namespace com.quavanex.catjsystem
 	}
 
 	/// <summary>What the framework knows of the caller's browser, from its User-Agent.</summary>
-	public class CATBrowserProperties
+	public partial class CATBrowserProperties
 	{
 		public const int OTHER = 0;
 		public const int IE = 1;

@@ -10,7 +10,7 @@ namespace com.quavanex.catjsystem
 	/// yet), makes each on its first request, initialises it with the environment and hands it each
 	/// request with the caller's session, which is the thread's current session meanwhile.
 	/// </summary>
-	public class CATServletManager
+	public partial class CATServletManager
 	{
 		public const string SUBDIR = "resources/servlets";
 		public const string EXTENSION = ".XMLServlet";
@@ -67,6 +67,7 @@ namespace com.quavanex.catjsystem
 					Assembly.LoadFrom(System.IO.Path.Combine(AppDomain.CurrentDomain.RelativeSearchPath ?? AppDomain.CurrentDomain.BaseDirectory, assembly));
 				servlet = (CATServlet)newInstance(node.getAttr("Class", null));
 				servlet.setName(iName);
+				servlet._manager = this;
 				servlet.init(_env);
 				_servlets.put(iName, servlet);
 				return servlet;

@@ -18,6 +18,8 @@ namespace com.quavanex.catjsystem
 		/// <summary>The first file iRelativePath found under one of the folders, or null.</summary>
 		public static java.io.File searchFile(string iPaths, string iRelativePath)
 		{
+			// "/resources/..." is relative to each folder as well.
+			iRelativePath = iRelativePath.TrimStart('/', '\\');
 			foreach (string p in split(iPaths))
 			{
 				string f = Path.Combine(p, iRelativePath);

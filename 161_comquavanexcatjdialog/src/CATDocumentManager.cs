@@ -9,7 +9,7 @@ namespace com.quavanex.catjdialog
 	/// A command name is a class (or the environment value CATJdgCommand.&lt;name&gt; names it), built with
 	/// (parent, name). Its document is the string it was started on.
 	/// </summary>
-	public class CATDocumentManager : CATDialog
+	public partial class CATDocumentManager : CATDialog
 	{
 		public const int INFORMATION = 0;
 		public const int WARNING = 1;

@@ -144,6 +144,8 @@ namespace com.quavanex.catjdialog
 	/// <summary>Told of a portal session's start and end.</summary>
 	public interface CATIPortalLifeCycleListener
 	{
+		void onCreatePortal(com.quavanex.catjsystem.CATSession iSession, CATDialog iCommand, string[] iGroups);
+		void onDestroyPortal(com.quavanex.catjsystem.CATSession iSession, CATDialog iCommand, string[] iGroups);
 	}
 
 	/// <summary>A part of an uploaded form.</summary>

@@ -186,7 +186,7 @@ namespace JalvoVan.Solutions.PLMDB
             }
         }
 
-        /// <summary>The objects of the class (or its sub classes) linked with the object, latest revisions only when asked.</summary>
+        /// <summary>The objects of the class (or its sub classes) linked with the object either way, latest revisions only when asked.</summary>
         ISmObjects RetrieveRelated(ISmObject smObject, short nClassId, RevisionFilterEnum eRevisionFilter)
         {
             ISmObjects smResult = Session.ObjectStore.NewObjects();
@@ -196,6 +196,7 @@ namespace JalvoVan.Solutions.PLMDB
                 ISmQueryDefinition smQueryDefinition = Session.ObjectStore.NewQueryDefinition();
                 smQueryDefinition.Roles.Add(smLinkClasses[l].ClassId, "L");
                 smQueryDefinition.Roles.Add(nClassId, "S");
+                smQueryDefinition.LinkQueryDirection = LinkQueryDirectionEnum.QUERY_LINKS_BOTH;
                 ISmObjects smRelated = smObject.RetrieveRelationsEx(smQueryDefinition, SilentBehavior);
                 for (int i = 0; smRelated != null && i < smRelated.Count; i++)
                 {

@@ -70,8 +70,13 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.STRealHandlers
         private IObjectIdentifier ObjectIdentifierOf(ISmClass smClass, ISmRecord data)
         {
             string[] names = PrimaryNames(smClass);
-            object[] values = Array.ConvertAll(names, n => data.get_Value(n));
+            object[] values = Array.ConvertAll(names, n => Value(data, n));
             return Factory.NewObjectIdentifier(Factory.NewClassIdentifier(smClass.Name), names, values);
+        }
+
+        private static object Value(ISmRecord data, string name)
+        {
+            return data.Headers.HeaderExists(name) ? data.get_Value(name) : null;
         }
 
         private static bool IsExchanged(ISmClassAttribute attribute)
@@ -96,7 +101,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.STRealHandlers
                 ISmClassAttribute attribute = smClass.Attributes[i];
                 if (!IsExchanged(attribute))
                     continue;
-                object value = data == null ? null : data.get_Value(attribute.Name);
+                object value = data == null ? null : Value(data, attribute.Name);
                 IAttributeIdentifier referenced = null;
                 if (data != null && attribute.ReferencedClassId != 0)
                 {
@@ -152,7 +157,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.STRealHandlers
                 IAdjustedAttribute adjusted = Factory.NewAdjustedAttribute(attribute.Identifier, value, attribute.GroupId, false);
                 adjusted.CantResolveNow = !resolved;
                 result.Add(adjusted);
-                if (target != null && Convert.ToString(target.get_Value(attribute.Identifier.AttributeName)) != Convert.ToString(value))
+                if (target != null && Convert.ToString(Value(target, attribute.Identifier.AttributeName)) != Convert.ToString(value))
                     action = SaveObjectAction.Modified;
             }
             result.SaveObjectAction = action;

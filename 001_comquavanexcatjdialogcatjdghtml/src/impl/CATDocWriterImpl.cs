@@ -48,7 +48,7 @@ public class CATDocWriterImpl : CATHTMLDocumentWriter, CATHTMLRootDef {
     //                               TRACE
     //------------------------------------------------------------------
 
-    [JavaFlags(12)]public static CATTrace _trace;
+    [JavaFlags(12)]public static CATTrace _trace = new CATTrace("CATJDialog.CATHTMLDocumentWriter");
 
     //------------------------------------------------------------------
     //                            CONSTANTS
@@ -276,8 +276,8 @@ public class CATDocWriterImpl : CATHTMLDocumentWriter, CATHTMLRootDef {
     /// FILENOTFOUND is compared by reference and serves as the negative cache marker. A cached path
     /// string that happens to be equal to it is never confused with it.
     /// </summary>
-    private static string FILENOTFOUND;
-    private static Hashtable scriptFilesCache;
+    private static string FILENOTFOUND = new string('?', 1);
+    private static Hashtable scriptFilesCache = new Hashtable();
 
     private string findScript(string scriptFileName) {
         // Build the relative path if any

@@ -1,8 +1,6 @@
 using com.quavanex.catjdialog.catjdghtml.impl;
-using com.quavanex.catjdialog.widgets.impl;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.catjsystem.impl;
 using com.ms.icor;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -20,13 +18,13 @@ namespace com.quavanex.catjdialog.catjdghtml.impl
 		/// A frame is either a top-level window (no parent) or a named child of another frame, and
 		/// is found by name under its parent.
 		/// </summary>
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = CATMonitorFactory.getInstance().getMonitor("CATJDialog.CATJdgFrameImpl");
 
-		private static string HIDE_URL_OPTIONS;
+		private static string HIDE_URL_OPTIONS = ",toolbar=no,location=no,menubar=no,status=no,scrollbars=yes,resizable=yes";
 
-		private static string SHOW_URL_OPTIONS;
+		private static string SHOW_URL_OPTIONS = ",toolbar=yes,location=yes,menubar=yes,status=yes,scrollbars=yes,resizable=yes";
 
-		private static CATSize MIN_WIN_SIZE;
+		private static CATSize MIN_WIN_SIZE = new CATSize(200, 150);
 
 		private CATJdgFrameImpl _parent;
 

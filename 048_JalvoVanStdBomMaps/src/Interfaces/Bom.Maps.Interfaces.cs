@@ -2,7 +2,7 @@ namespace JalvoVan.Std.Bom.Maps.Interfaces
 {
     using System.Collections;
     using System.Collections.Generic;
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
     /// <summary>
     /// Carries the node mapping together with the condition just added to it, so a handler can

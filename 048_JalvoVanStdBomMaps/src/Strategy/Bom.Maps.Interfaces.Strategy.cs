@@ -1,7 +1,7 @@
 namespace JalvoVan.Std.Bom.Maps.Strategy
 {
-    using JalvoVan.Std.Bom.Maps.Interfaces;
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Bom.Maps.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
     using System.Xml;
 
     /// <summary>

@@ -45,7 +45,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
                xmlTextWriter.EndElement();
 
                xmlTextWriter.StartElement("ConditionOperator");
-               xmlTextWriter.StringElement(JalvoVan.Std.Data.Interfaces.ConditionOperatorConvertor.ConvertToString(attributesCondition.Operator));
+               xmlTextWriter.StringElement(global::JalvoVan.Std.Data.Interfaces.ConditionOperatorConvertor.ConvertToString(attributesCondition.Operator));
                xmlTextWriter.EndElement();
 
                xmlTextWriter.EndElement();
@@ -96,7 +96,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
             }
                         
             IAttributesCondition attributesCondition = new AttributesCondition(attributeName);
-            attributesCondition.Operator = JalvoVan.Std.Data.Interfaces.ConditionOperatorConvertor.ConvertToConditionOperator(conditionOperator);
+            attributesCondition.Operator = global::JalvoVan.Std.Data.Interfaces.ConditionOperatorConvertor.ConvertToConditionOperator(conditionOperator);
             attributesCondition.ConditionalValue = conditionValue;
             attributesConditions.Add(attributesCondition);            
          }

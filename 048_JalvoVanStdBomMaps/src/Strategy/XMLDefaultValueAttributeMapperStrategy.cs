@@ -51,7 +51,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
 
             if (defaultValueMapper.TargetAttribute != null)
             {
-                if (defaultValueMapper.TargetAttribute.AttributeType.Type == JalvoVan.Std.Data.Interfaces.AttributeTypeEnum.Date)
+                if (defaultValueMapper.TargetAttribute.AttributeType.Type == global::JalvoVan.Std.Data.Interfaces.AttributeTypeEnum.Date)
                 {
                     // A Date attribute whose value is not a DateTime is written with plain
                     // ToString.

@@ -4,7 +4,6 @@ using System.Collections;
 using JalvoVan.Std.Data;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Bom.Maps.Interfaces;
-using JalvoVan.Std.Bom.Maps.Strategy.Stragies;
 
 namespace JalvoVan.Std.Bom.Maps.Strategy
 {

@@ -6,8 +6,6 @@ using JalvoVan.Std.Data;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Bom.Maps.Interfaces;
 using JalvoVan.Std.Bom.Maps.Mappers;
-using JalvoVan.Std.Bom.Maps.Attributes;
-using JalvoVan.Std.Bom.Maps.Strategy.Stragies;
 using JalvoVan.Std.Bom.Exceptions;
 
 namespace JalvoVan.Std.Bom.Maps.Strategy

@@ -3,8 +3,6 @@ using System.Xml;
 using JalvoVan.Std.Data;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Bom.Maps.Interfaces;
-using JalvoVan.Std.Bom.Maps.Attributes;
-using JalvoVan.Std.Bom.Maps.Strategy.Stragies;
 using JalvoVan.Std.Bom.Exceptions;
 
 namespace JalvoVan.Std.Bom.Maps.Strategy

@@ -14,10 +14,10 @@ namespace com.quavanex.enovwebpublishservlet.ObjectAction
 		public ActionAdapterWVPublish()
 		{
 		}
-		public virtual com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet getActionsOn(com.quavanex.catjsystem.CATSession iSession, com.quavanex.PPRNBbase.uid.PortalUID[] iUids)
+		public virtual ActionRepIF[] getActionsOn(com.quavanex.catjsystem.CATSession iSession, com.quavanex.PPRNBbase.uid.PortalUID[] iUids)
 		{
 			
-			com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet actions_set = new com.quavanex.PPRNBregistry.action.defaultkit.ActionRepSet();
+			java.util.Vector actions_set = new java.util.Vector();
 			// Only the first selected UID is checked, so the result for a mixed selection depends
 			// on which object comes first.
 			if(iUids!=null&&iUids.Length>0)
@@ -33,11 +33,13 @@ namespace com.quavanex.enovwebpublishservlet.ObjectAction
 					{
 						com.quavanex.PPRNBregistry.action.defaultkit.ActionRep c_actionRep = 
 							new com.quavanex.PPRNBregistry.action.defaultkit.ActionRep("OpenPublishInIE",iSession.getMessageCatalog().get("OpenPublish", "open.Alias"), "","$/I_CMD_PNROpen.gif", true);
-						actions_set.addActionRep(c_actionRep);
+						actions_set.addElement(c_actionRep);
 					}
 				}
 			}
-			return actions_set ;
+			ActionRepIF[] actions = new ActionRepIF[actions_set.size()];
+			actions_set.copyInto(actions);
+			return actions;
 		}
 	}
 }

@@ -23,25 +23,25 @@ namespace JalvoVan.Std.Bom.Copy
             bool isAllowed;
             // Copy checks the right to add nodes of the type, because the new node does not exist
             // yet; other operations check the node itself.
-            if(nodeOperation == NodeOperations.Copy)
+            if(nodeOperation == NodeOperations.AddNode)
             {
-                isAllowed = this.securityWrapper.IsAddOperationAllowed(node.NodeType);
+                isAllowed = this.securityWrapper.IsOperationAllowed(NodeOperations.AddNode, node, null);
             }
             else
             {
-                isAllowed = this.securityWrapper.IsOperationAllowed(nodeOperation, node);
+                isAllowed = this.securityWrapper.IsOperationAllowed(nodeOperation, node, null);
             }
             if (isAllowed == false)
             {
                 string nodeName;
                 string nodeValue = string.Empty;
                 // Copy errors carry no node value, only the operation name and type.
-                if(nodeOperation != NodeOperations.Copy)
+                if(nodeOperation != NodeOperations.AddNode)
                 {
                     nodeValue = node.DisplayValue;
                 }
                 nodeName = this.operationNameFactory.GetOperationName(nodeOperation);
-                throw new BomException(208, new object[] {nodeName, node.NodeType.DisplayName, nodeValue});
+                throw new BomException((BomMessage)208, new object[] {nodeName, node.NodeType.DisplayName, nodeValue});
             }
         }
 

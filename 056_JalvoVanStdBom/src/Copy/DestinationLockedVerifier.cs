@@ -42,7 +42,7 @@ namespace JalvoVan.Std.Bom.Copy
                     {
                         if (node.NodeType.Name.Equals(this.specificationLinkNodeType.Name))
                         {
-                            if (nodeOperation == NodeOperations.Copy)
+                            if (nodeOperation == NodeOperations.AddNode)
                             {
                                 isSpecificationLink = true;
                                 isAllowed = this.specificationLinkLockingWrapper.AddOperationAllowed(node);
@@ -50,11 +50,11 @@ namespace JalvoVan.Std.Bom.Copy
                         }
                         else
                         {
-                            if (nodeOperation == NodeOperations.Copy)
+                            if (nodeOperation == NodeOperations.AddNode)
                             {
                                 isAllowed = this.lockingWrapper.AddOperationAllowed(node);
                             }
-                            if (nodeOperation == NodeOperations.Delete)
+                            if (nodeOperation == NodeOperations.DeleteNode)
                             {
                                 isAllowed = this.lockingWrapper.DeleteOperationAllowed(node);
                             }
@@ -62,11 +62,11 @@ namespace JalvoVan.Std.Bom.Copy
                     }
                     else
                     {
-                        if (nodeOperation == NodeOperations.Copy)
+                        if (nodeOperation == NodeOperations.AddNode)
                         {
                             isAllowed = this.lockingWrapper.AddOperationAllowed(node);
                         }
-                        if (nodeOperation == NodeOperations.Delete)
+                        if (nodeOperation == NodeOperations.DeleteNode)
                         {
                             isAllowed = this.lockingWrapper.DeleteOperationAllowed(node);
                         }
@@ -83,15 +83,15 @@ namespace JalvoVan.Std.Bom.Copy
                 {
                     number = 29111;
                 }
-                else if (nodeOperation == NodeOperations.Copy)
+                else if (nodeOperation == NodeOperations.AddNode)
                 {
                     number = 29112;
                 }
-                else if (nodeOperation == NodeOperations.Delete)
+                else if (nodeOperation == NodeOperations.DeleteNode)
                 {
                     number = 29110;
                 }
-                throw new BomException(number, new object[] {((ILink) node).ChildNode.DisplayValue, ((ILink) node).ParentNode.DisplayValue});
+                throw new BomException((BomMessage)number, new object[] {((ILink) node).ChildNode.DisplayValue, ((ILink) node).ParentNode.DisplayValue});
             }
         }
 

@@ -1,6 +1,7 @@
 using JalvoVan.Std.Bom.Exceptions;
 using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Nls;
+using ITranslator = JalvoVan.Std.Nls.ITranslator;
 
 namespace JalvoVan.Std.Bom.JalvoVan
 {

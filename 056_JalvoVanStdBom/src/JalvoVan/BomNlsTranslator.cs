@@ -1,5 +1,6 @@
 using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Nls;
+using ITranslator = JalvoVan.Std.Nls.ITranslator;
 
 namespace JalvoVan.Std.Bom.JalvoVan
 {

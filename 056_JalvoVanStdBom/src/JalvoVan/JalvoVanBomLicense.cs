@@ -23,7 +23,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
                 // Any failure, including a session that is not ISmRawSession, is reported as an
                 // invalid licence.
                 ISmRawSession rawSession = smSession as ISmRawSession;
-                rawSession.AllocateLicenseEx(bomProductCode, smSession.Engine.DemoMode);
+                rawSession.AllocateLicenseEx(bomProductCode.ToString(), smSession.Engine.DemoMode);
             }
             catch (Exception)
             {

@@ -2,7 +2,6 @@ using JalvoVan.Std.Bom.Interfaces;
 
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Data.JalvoVan.Interfaces;
-using JalvoVan.Std.Foundation.SmPartBehavior;
 using JalvoVan.Std.Interop.JalvoVan.SmObjectExtension;
 
 namespace JalvoVan.Std.Bom.JalvoVan

@@ -23,7 +23,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
         public IQueryDefinition NewQueryDefinition()
         {
 
-            JalvoVanQueryDefinition q = new JalvoVanQueryDefinition(smObjectStore.NewQueryDefinition());
+            JalvoVanQueryDefinition q = new JalvoVanLinksQueryDefinition(smObjectStore.NewQueryDefinition());
              ISmRawQueryDefinition smQueryDef =(ISmRawQueryDefinition) q.SmQueryDefinition;
 
             //attaching custom filters needs to be done transparent

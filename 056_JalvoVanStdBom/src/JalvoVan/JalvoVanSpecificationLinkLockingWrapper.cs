@@ -1,6 +1,5 @@
 using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
-using JalvoVan.Std.Foundation.SmPartBehavior;
 using JalvoVan.Std.Data.JalvoVan.Interfaces;
 using JalvoVan.Std.Interop.JalvoVan.SmObjectExtension;
 

@@ -72,7 +72,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
                 }
                 if (nodeFactory == null)
                 {
-                    nodeFactory = JalvoVanNodeFactory.Create(session,nodeTypeFactory);
+                    nodeFactory = new JalvoVanNodeFactory(nodeTypeFactory);
                 }
                 return nodeFactory.CreateNodeFromSmObject(smObject);
             }

@@ -22,11 +22,11 @@ namespace JalvoVan.Std.Bom.JalvoVan
             this.initialFilter = string.Empty;
         }
 
-        public IFilterDefinition GetValue()
+        public override IFilterDefinition GetValue()
         {
             ReadFromSysConfig();
 
-            return filterDefinitionFactory.GetSavedQueryFilterEffectivity(showPublicFilters, savedQueryFilterProvider, initialFilter);
+            return filterDefinitionFactory.GetSavedQueryFilterEffectivity(showPublicFilters, savedQueryFilterProvider, int.TryParse(initialFilter, out int filterId) ? filterId : 0);
         }
 
         private void ReadFromSysConfig()

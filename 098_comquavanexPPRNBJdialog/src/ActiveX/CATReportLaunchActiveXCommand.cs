@@ -33,35 +33,35 @@ namespace com.quavanex.PPRNBJdialog.ActiveX
     {
       return "com.quavanex.PPRNBJdialog.ActiveX." + iExtension + "." + com.ms.vjsharp.lang.StringImpl.substring(iClass, (com.ms.vjsharp.lang.StringImpl.lastIndexOf(iClass, 46) + 1)) + "_" + iExtension;
     }
-    public override bool isState()
+    public virtual bool isState()
     {
       return state;
     }
-    public override void setState(bool state)
+    public virtual void setState(bool state)
     {
       this.state = state;
     }
-    public override string get_command()
+    public virtual string get_command()
     {
       return _command;
     }
-    public override string get_viewerId()
+    public virtual string get_viewerId()
     {
       return _viewerId;
     }
-    public override void set_command(string _command)
+    public virtual void set_command(string _command)
     {
       this._command = _command;
     }
-    public override void set_viewerId(string _viewerId)
+    public virtual void set_viewerId(string _viewerId)
     {
       this._viewerId = _viewerId;
     }
-    public override string get_cab()
+    public virtual string get_cab()
     {
       return _cab;
     }
-    public override void set_cab(string _cab)
+    public virtual void set_cab(string _cab)
     {
       this._cab = _cab;
     }

@@ -49,12 +49,12 @@ namespace com.quavanex.PPRNBJdialog.component
 			_width = iWidth;
 		}
 		
-		public override int getHeight()
+		public virtual int getHeight()
 		{
 			return _height;
 		}
 		
-		public override void  setHeight(int iHeight)
+		public virtual void  setHeight(int iHeight)
 		{
 			_height = iHeight;
 		}

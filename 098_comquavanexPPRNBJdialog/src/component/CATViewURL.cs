@@ -25,13 +25,13 @@ namespace com.quavanex.PPRNBJdialog.component
         /// <summary>
         /// Sends a refresh notification so the renderer picks up the new URL.
         /// </summary>
-        public override void  setURL(System.String url)
+        public virtual void  setURL(System.String url)
         {
             _url = url;
             sendNotification(CATPrivate._refreshState);
         }
 
-        public override System.String getURL()
+        public virtual System.String getURL()
         {
             return _url;
         }

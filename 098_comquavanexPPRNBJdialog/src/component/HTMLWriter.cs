@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNBJdialog.component
 	{
 		private static int instanceCount = 0;
 		
-		public abstract override void  writeHTML(java.io.Writer iWriter);
+		public abstract void  writeHTML(java.io.Writer iWriter);
 		public HTMLWriter(CATDialog iDialog, System.String iName):base(iDialog, iName)
 		{
 		}
@@ -27,7 +27,7 @@ namespace com.quavanex.PPRNBJdialog.component
 			return "com.quavanex.PPRNBJdialog.component." + iExtension + "." + lClass;
 		}
 		
-		public override void  translateMessage(CATNotificationList iNotifications, HTMLWriter iDialog, System.String iMessage, System.String iMessageEx)
+		public virtual void  translateMessage(CATNotificationList iNotifications, HTMLWriter iDialog, System.String iMessage, System.String iMessageEx)
 		{
 		}
 	}

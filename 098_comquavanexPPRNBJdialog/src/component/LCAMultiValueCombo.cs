@@ -22,7 +22,7 @@ namespace com.quavanex.PPRNBJdialog.component
 		/// Blank entries are dropped and the rest are joined with CRLF. A null array leaves the
 		/// text unchanged.
 		/// </summary>
-		public override void  setValues(System.String[] iValues)
+		public virtual void  setValues(System.String[] iValues)
 		{
 			if (iValues != null)
 			{
@@ -43,7 +43,7 @@ namespace com.quavanex.PPRNBJdialog.component
 			}
 		}
 		
-		public override System.String[] getValues()
+		public virtual System.String[] getValues()
 		{
 			System.String[] result = null;
 			System.String s = getText();
@@ -60,12 +60,12 @@ namespace com.quavanex.PPRNBJdialog.component
 			return result;
 		}
 		
-		public override System.String[] getAllowedValues()
+		public virtual System.String[] getAllowedValues()
 		{
 			return _allowed;
 		}
 		
-		public override void  setAllowedValues(System.String[] iAllowedValues)
+		public virtual void  setAllowedValues(System.String[] iAllowedValues)
 		{
 			_allowed = iAllowedValues;
 		}

@@ -3,7 +3,8 @@ using System;
 using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.PPRNBbase.interfaces;
 using com.quavanex.catjdialog;
-using com.quavanex.catjdialog.catjdmsy;
+using GC = com.quavanex.catjdialog.GC;
+using com.quavanex.PPRNBregistry.dialog.interfaces;
 
 
 namespace com.quavanex.PPRNBJdialog.component
@@ -20,7 +21,7 @@ namespace com.quavanex.PPRNBJdialog.component
         /// Tracing is only done through isTracing checks; onButtonActivated reads this field
         /// without a null test, so it must be set before any button fires.
         /// </summary>
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog");
 
         #endregion TRACE
 
@@ -64,7 +65,7 @@ namespace com.quavanex.PPRNBJdialog.component
         /**
          * Returns the command notification.
          */
-        public override CATToolbarCommandNotification getCommandNotification()
+        public virtual CATToolbarCommandNotification getCommandNotification()
         {
             return this._command;
         }
@@ -72,7 +73,7 @@ namespace com.quavanex.PPRNBJdialog.component
         /**
          * Returns the model.
          */
-        public override CATMenuModel getModel()
+        public virtual CATMenuModel getModel()
         {
             return this._model;
         }
@@ -86,7 +87,7 @@ namespace com.quavanex.PPRNBJdialog.component
          * the renderer. However, the model is still stored in the
          * toolbar object and can be acceded by getModel.
          */
-        public override void setModel(CATMenuModel iModel)
+        public virtual void setModel(CATMenuModel iModel)
         {
             _model = iModel;
         }
@@ -94,7 +95,7 @@ namespace com.quavanex.PPRNBJdialog.component
         /**
          * Removes all the buttons present in the frame.
          */
-        public override void clearFrame()
+        public virtual void clearFrame()
         {
             // _frame is public and assigned from outside; clearFrame, getFirstButton and
             // addMenuItem all assume it is set before they run.
@@ -114,7 +115,7 @@ namespace com.quavanex.PPRNBJdialog.component
         /**
          * Clears the frame and adds one button per item of the model.
          */
-        public override void activate()
+        public virtual void activate()
         {
             // Clearing first keeps repeated activation from piling up duplicate buttons; a null
             // model or null item list leaves the toolbar empty.
@@ -145,7 +146,7 @@ namespace com.quavanex.PPRNBJdialog.component
         }
 
         #region public methods :
-        public override CATButton getFirstButton()
+        public virtual CATButton getFirstButton()
         {
             // Returns null when the frame has no children; otherwise the first child, which is
             // cast to CATButton, so the frame must hold only buttons.
@@ -163,7 +164,7 @@ namespace com.quavanex.PPRNBJdialog.component
 
 
 
-        public override void onButtonActivated(CATDialog iDialog,
+        public virtual void onButtonActivated(CATDialog iDialog,
                                                CATNotification iNotification,
                                                Object iData)
         {

@@ -19,7 +19,7 @@ namespace com.quavanex.PPRNBJdialog.dialog
         private int _maxHeight;
         private bool _hasLink;
 
-        public static CATNotification _navigate;
+        public static CATNotification _navigate = new CATNotification("Navigate");
 
         public CATResizeLabel(CATDialog iDialog, string iName)
             : this(iDialog, iName, 0)
@@ -91,7 +91,7 @@ namespace com.quavanex.PPRNBJdialog.dialog
         /// The level read here replaces the one given to the constructor; a non-numeric Level
         /// attribute makes parseInt throw.
         /// </summary>
-        public override void initFromXML(CATXMLNode iNode)
+        public virtual void initFromXML(CATXMLNode iNode)
         {
             _level = java.lang.Integer.parseInt(iNode.getAttr("Level", "0"));
 
@@ -190,7 +190,7 @@ namespace com.quavanex.PPRNBJdialog.dialog
         /// Index order is level, title, image, tooltip; the level is stored as text, and entries
         /// may be null.
         /// </summary>
-        public override object saveState()
+        public virtual object saveState()
         {
             string[] result = new string[4];
             result[0] = "" + _level;

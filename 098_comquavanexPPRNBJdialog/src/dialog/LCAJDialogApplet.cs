@@ -208,7 +208,7 @@ namespace com.quavanex.PPRNBJdialog.dialog
         /// Only Item children are read and the tag match ignores case; an Item without a Name is
         /// skipped.
         /// </summary>
-        public override void initFromXML(CATXMLNode iNode)
+        public virtual void initFromXML(CATXMLNode iNode)
         {
             java.util.Enumeration nodesList = ((CATXmlDefaultNode)iNode).getChildren();
             while (nodesList.hasMoreElements())

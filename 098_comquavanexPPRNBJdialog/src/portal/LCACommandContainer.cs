@@ -70,7 +70,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/* (non-Javadoc)
 		* @see com.quavanex.catjdialog.CATDocumentManager#isCommandAccessible(...)
 		*/
-		public override bool isCommandAccessible(System.String iCommandName)
+		public virtual bool isCommandAccessible(System.String iCommandName)
 		{
 			for (Enumeration e = getAccessibleCommands(); e.hasMoreElements(); )
 			{
@@ -188,7 +188,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/* (non-Javadoc)
 		* @see com.quavanex.catjdialog.CATDocumentManager#_triggerCloseButton(...)
 		*/
-		public override bool _triggerCloseButton(CATDialog iDialog)
+		public virtual bool _triggerCloseButton(CATDialog iDialog)
 		{
 			if (iDialog == null)
 				return false;

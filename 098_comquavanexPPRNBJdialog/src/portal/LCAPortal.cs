@@ -18,15 +18,15 @@ namespace com.quavanex.PPRNBJdialog.portal
 			extras = new StringBuffer().append(extras).append(iExtension).ToString();
 			return new StringBuffer().append(new StringBuffer().append(new StringBuffer().append("com.quavanex.PPRNBJdialog.portal.").append(iExtension).ToString()).append(".").ToString()).append(extras).ToString();
 		}
-		public override void constructWorkArea(string iName)
+		public virtual void constructWorkArea(string iName)
 		{
 			new LCAWorkArea(this, iName);
 		}
-		public override CATDialog getHeader()
+		public virtual CATDialog getHeader()
 		{
 			return this.getChild("Header");
 		}
-		public override LCAWorkArea getWorkArea()
+		public virtual LCAWorkArea getWorkArea()
 		{
 			return (LCAWorkArea)this.getChild("WorkArea");
 		}
@@ -34,7 +34,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/// Counts children named Starter0, Starter1, ... and stops at the first gap, so a missing
 		/// Starter1 hides Starter2 and later ones.
 		/// </summary>
-		public override int countStarterAreas()
+		public virtual int countStarterAreas()
 		{
 			int count = 0;
 			while (true)
@@ -48,7 +48,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			}
 			return count;
 		}
-		public override CATDialog getStarterArea(int iArea)
+		public virtual CATDialog getStarterArea(int iArea)
 		{
 			return this.getChild("Starter" + iArea);
 		}
@@ -133,7 +133,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			}
 			return view;
 		}
-		public override object MemberwiseClone()
+		public virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
 			return base.MemberwiseClone();

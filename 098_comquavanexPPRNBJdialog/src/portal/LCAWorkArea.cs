@@ -31,11 +31,11 @@ namespace com.quavanex.PPRNBJdialog.portal
 			extras = new StringBuffer().append(extras).append(iExtension).ToString();
 			return new StringBuffer().append(new StringBuffer().append(new StringBuffer().append("com.quavanex.PPRNBJdialog.portal.").append(iExtension).ToString()).append(".").ToString()).append(extras).ToString();
 		}
-		public override LCACommandContainer createTransientCmdContainer(string iName)
+		public virtual LCACommandContainer createTransientCmdContainer(string iName)
 		{
 			return new LCAWorkArea.LCATransientStackContainer(this, this, iName);
 		}
-		public override void onDestroy(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onDestroy(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			// Removal must use the same notification shape, target and method name as the
 			// registration in the constructor, or the callbacks stay attached.
@@ -43,11 +43,11 @@ namespace com.quavanex.PPRNBJdialog.portal
 			pageHookup.removeCallback(new CATPrivate.CATActivateNotification(null, true, null, null), this, "onActivate", null);
 			pageHookup.removeCallback(new CATPrivate.CATStackFromClassNotification(null, null, null), this, "onStackFromClass", null);
 		}
-		public override CATDialog getPersistentArea()
+		public virtual CATDialog getPersistentArea()
 		{
 			return _persistentCmdContainer;
 		}
-		public override CATDialog getTransientArea()
+		public virtual CATDialog getTransientArea()
 		{
 			return _transientCmdContainer;
 		}
@@ -55,14 +55,14 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/// A stack request goes to the transient panel and any other request goes to the persistent
 		/// one; consuming the notification keeps other handlers from creating the command again.
 		/// </summary>
-		public override void onActivate(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onActivate(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			CATPrivate.CATActivateNotification notification = (CATPrivate.CATActivateNotification)iNotification;
 			CATDialog cmdInstance = !notification.isStack() ? addPersistent(notification.getCommand(), notification.getDocument()) : addTransient(notification.getCommand(), notification.getDocument());
 			notification.setCommandInstance(cmdInstance);
 			notification.consume();
 		}
-		public override void onStackFromClass(CATDialog iDialog, CATNotification iNotification, object iData)
+		public virtual void onStackFromClass(CATDialog iDialog, CATNotification iNotification, object iData)
 		{
 			CATPrivate.CATStackFromClassNotification notification = (CATPrivate.CATStackFromClassNotification)iNotification;
 			CATDialog cmdInstance = addTransient(notification.getCommandClass(), notification.getDocument());
@@ -76,11 +76,11 @@ namespace com.quavanex.PPRNBJdialog.portal
 			getSession().setProperty(new StringBuffer().append(iArea.getPath()).append("@VISIBILITY").ToString(), (object)StringImpl.valueOf(iDisplay));
 			return true;
 		}
-		public override bool displayChild(CATDialog iChild)
+		public virtual bool displayChild(CATDialog iChild)
 		{
 			return this._internalSetAreaVisibility(iChild, true);
 		}
-		public override CATDialog addPersistent(string iCommand, string iDocument)
+		public virtual CATDialog addPersistent(string iCommand, string iDocument)
 		{
 			return addPersistent(iCommand, iDocument, true);
 		}
@@ -88,9 +88,10 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/// The command is marked unclosable only when activation succeeded; activating it again
 		/// without iClosable adds its name a second time.
 		/// </summary>
-		public override CATDialog addPersistent(string iCommand, string iDocument, bool iClosable)
+		public virtual CATDialog addPersistent(string iCommand, string iDocument, bool iClosable)
 		{
-			CATDialog activeCommand = _persistentCmdContainer.activate(iCommand, iDocument);
+			// Straight to the container: its activate would ask the page, that is this work area, again.
+			CATDialog activeCommand = _persistentCmdContainer._internalDoActivate(true, iCommand, iDocument);
 			if (activeCommand != null && !iClosable)
 			{
 				this._persistentCmdContainer.setUnclosable(activeCommand.getName());
@@ -101,7 +102,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/// When the transient panel supports views, each new command opens its own view rather than
 		/// being pushed onto the current one.
 		/// </summary>
-		public override CATDialog addTransient(string iCommand, string iDocument)
+		public virtual CATDialog addTransient(string iCommand, string iDocument)
 		{
 			if (_transientCmdContainer is LCAMultiStackIF && ((LCAMultiStackIF)_transientCmdContainer).allowsViews())
 			{
@@ -109,7 +110,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			}
 			return _transientCmdContainer.stack(iCommand, iDocument);
 		}
-		public override CATDialog addTransient(java.lang.Class iClass, string iDocument)
+		public virtual CATDialog addTransient(java.lang.Class iClass, string iDocument)
 		{
 			if (_transientCmdContainer is LCAMultiStackIF && ((LCAMultiStackIF)_transientCmdContainer).allowsViews())
 			{
@@ -117,13 +118,13 @@ namespace com.quavanex.PPRNBJdialog.portal
 			}
 			return _transientCmdContainer.stack(iClass, iDocument);
 		}
-		public override object MemberwiseClone()
+		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone((object)this);
 			return base.MemberwiseClone();
 		}
 		private const bool AUTO_AREAS_VISIBILITY = true;
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog");
 		private LCAWorkArea.LCAPersistentCmdContainer _persistentCmdContainer;
 		private LCACommandContainer _transientCmdContainer;
 		/// <summary>
@@ -364,13 +365,13 @@ namespace com.quavanex.PPRNBJdialog.portal
 					return false;
 				}
 			}
-			public override bool isScrollable()
+			public virtual bool isScrollable()
 			{
 				this.clearEmptyStacks();
 				bool result = (_stacks.size() > 1 ? true : false);
 				return result;
 			}
-			public override void _internalNextCommand(CATNotificationList iNotifications, string iName)
+			public virtual void _internalNextCommand(CATNotificationList iNotifications, string iName)
 			{
 				// Moves forward and wraps to the first view after the last one. getActiveCommand
 				// may remove empty views and change _stack before the name is read, and it throws
@@ -399,7 +400,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 				}
 				getSession().setVolatileProperty(PREVIOUS_NEXT_NAVIGATION, iName);
 			}
-			public override void _internalPreviousCommand(CATNotificationList iNotifications, string iName)
+			public virtual void _internalPreviousCommand(CATNotificationList iNotifications, string iName)
 			{
 				// Moves backward and wraps to the last view from the first; otherwise the same as
 				// the next-command step.
@@ -445,7 +446,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			/// <summary>
 			/// Duplicate names are allowed; contains only tests membership, so they do no harm.
 			/// </summary>
-			public override void setUnclosable(string iCommandName)
+			public virtual void setUnclosable(string iCommandName)
 			{
 				if (_unclosable == null)
 				{
@@ -493,7 +494,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 				// nothing to do
 				return false;
 			}
-			public override void _internalDestroyCommand(string iName)
+			public virtual void _internalDestroyCommand(string iName)
 			{
 			}
 			private java.util.Vector _unclosable;

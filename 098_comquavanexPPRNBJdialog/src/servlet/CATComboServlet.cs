@@ -2,6 +2,7 @@ using System;
 using com.quavanex.catjsystem;
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdghtml;
+using CATSessionManager = com.quavanex.catjdialog.CATSessionManager;
 using com.quavanex.PPRNBJdialog.component;
 
 namespace com.quavanex.PPRNBJdialog.servlet
@@ -12,9 +13,20 @@ namespace com.quavanex.PPRNBJdialog.servlet
 
 	public class CATComboServlet:CATServlet
 	{
-    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace=null;
+    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog");
 
-    public override void processRequest(System.String iPath, CATSession iSession, CATServletRequest iRequest, java.io.StringWriter iWriter)
+    /// <summary>Answers the refilled items as text/xml.</summary>
+    public override void request(System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+    {
+      java.io.StringWriter writer = new java.io.StringWriter();
+      processRequest(iPathInfo, iSession, iRequest, writer);
+      iRequest.setContentType("text/xml; charset=UTF-8");
+      java.io.PrintWriter output = iRequest.getWriter();
+      output.print(writer.ToString());
+      output.flush();
+    }
+
+    public virtual void processRequest(System.String iPath, CATSession iSession, CATServletRequest iRequest, java.io.StringWriter iWriter)
     {
       CATHTMLSessionManager manager = (CATHTMLSessionManager)CATSessionManager.getSessionManager(iSession);
 

@@ -5,6 +5,7 @@ namespace com.quavanex.PPRNBJdialog.servlet
 	using com.quavanex.catjsystem;
 	using com.quavanex.catjdialog;
 	using com.quavanex.catjdialog.catjdghtml;
+	using CATSessionManager = com.quavanex.catjdialog.CATSessionManager;
 
 	/// <summary>
 	/// Fixes the order of a download: path check, optional redirect, content type,
@@ -14,37 +15,37 @@ namespace com.quavanex.PPRNBJdialog.servlet
 	{
 
 		//A trace mechanism
-		public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace=null;
+		public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog.DownloadServlet");
 
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#getMimeType(...)
 		*/
-		public abstract override string getMimeType(ServletRequestInfo iRequestInfo);
+		public abstract string getMimeType(ServletRequestInfo iRequestInfo);
 
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#getFilename(...)
 		*/
-		public abstract override string getFilename(ServletRequestInfo iRequestInfo);
+		public abstract string getFilename(ServletRequestInfo iRequestInfo);
 
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#sendData(...)
 		*/
-		public abstract override void  sendData(ServletRequestInfo iRequestInfo);
+		public abstract void  sendData(ServletRequestInfo iRequestInfo);
 
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#getMsgCatalog(...)
 		*/
-		public abstract override string getMsgCatalog(ServletRequestInfo iRequestInfo);
+		public abstract string getMsgCatalog(ServletRequestInfo iRequestInfo);
 
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#parsePathInfo(...)
 		*/
-		public override bool parsePathInfo(ServletRequestInfo iRequestInfo)
+		public virtual bool parsePathInfo(ServletRequestInfo iRequestInfo)
 		{
 			return true;
 		}
 
-		public override URL getURL(ServletRequestInfo iRequestInfo)
+		public virtual URL getURL(ServletRequestInfo iRequestInfo)
 		{
 			return null;
 		}
@@ -52,7 +53,7 @@ namespace com.quavanex.PPRNBJdialog.servlet
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#forceDownload(...)
 		*/
-		public override bool forceDownload(ServletRequestInfo iRequestInfo)
+		public virtual bool forceDownload(ServletRequestInfo iRequestInfo)
 		{
 			// Only the parameter value "true", in any letter case, forces an attachment; a missing
 			// or other value shows the file inline.
@@ -168,7 +169,7 @@ namespace com.quavanex.PPRNBJdialog.servlet
 		/* (non-Javadoc)
 		* @see com.quavanex.catjsystem.CATServlet#writeError(...)
 		*/
-		public override void  writeError(ServletRequestInfo iRequestInfo, System.String iTitleKey)
+		public virtual void  writeError(ServletRequestInfo iRequestInfo, System.String iTitleKey)
 		{
 			// try-catch handles any IOException
 			// during the normal rendering process
@@ -192,9 +193,9 @@ namespace com.quavanex.PPRNBJdialog.servlet
 				// The stacked message box has an empty body.
 				docMgr.stack("lcaMessageBox", messageBody.ToString());
 
-				_trace.traceText("_name = " + _name);
+				_trace.traceText("_name = " + getName());
 
-				CATHTMLRenderer renderer = (CATHTMLRenderer) sessMgr.getRenderer(docMgr, "html");
+				CATHTMLRenderer renderer = (CATHTMLRenderer) sessMgr.getJdgFrame(docMgr);
 
 				_trace.traceText("renderer = " + renderer);
 

@@ -6,6 +6,7 @@ using java.net;
 using com.quavanex.catjsystem;
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdghtml;
+using CATSessionManager = com.quavanex.catjdialog.CATSessionManager;
 using com.quavanex.catjdialog.catjdghtml.impl;
 
 namespace com.quavanex.PPRNBJdialog.servlet
@@ -15,7 +16,21 @@ namespace com.quavanex.PPRNBJdialog.servlet
 	/// </summary>
 	public class PPRQuickOpenServlet:CATServlet
 	{
-		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace=null;
+		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog.PPRQuickOpenServlet");
+
+		/// <summary>
+		/// Opens the portal of the session on its home page (parameters Application, HomePage), or with
+		/// Command (and Document) activates that command in it, then sends the browser to the portal page.
+		/// </summary>
+		public override void request(System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
+		{
+			CATDocumentManager docMgr = getDocumentManager(iSession, iRequest);
+			CATDocumentManager portal = getPortalDocumentManager(iSession, docMgr, iRequest.getParameter("Application"), iRequest.getParameter("HomePage"));
+			System.String command = iRequest.getParameter("Command");
+			if (command != null && portal != null)
+				portal.activate(command, iRequest.getParameter("Document"));
+			iRequest.sendRedirect(CATServletManager.getURI(iSession, "html"));
+		}
 
 		private static CATDocumentManager getDocumentManager(CATSession iSession, CATServletRequest iRequest) 
 		{

@@ -15,7 +15,8 @@ namespace com.quavanex.PPRNBJdialog.servlet
 		{
 			// removeProperty makes the stored MIME type single-use: a second request for the same
 			// path falls back to text/plain.
-			System.String mimeType = (System.String) iRequestInfo._session.removeProperty(iRequestInfo._pathInfo + ".mimetype");
+			System.String mimeType = (System.String) iRequestInfo._session.getProperty(iRequestInfo._pathInfo + ".mimetype");
+			iRequestInfo._session.removeProperty(iRequestInfo._pathInfo + ".mimetype");
 
 			if (mimeType == null)
 				mimeType = "text/plain";

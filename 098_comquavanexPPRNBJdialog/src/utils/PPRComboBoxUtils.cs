@@ -1,7 +1,5 @@
 using System;
 using com.quavanex.catjsystem.catjsymonitor;
-using com.quavanex.catjsystem.catjsymonitor.serviceMDL;
-using com.quavanex.catjsystem.catjsynls;
 using com.quavanex.catjsystem;
 using com.quavanex.catjdialog;
 using com.quavanex.PPRNBbase.interfaces;
@@ -13,7 +11,7 @@ namespace com.quavanex.PPRNBJdialog.utils
 	/// </summary>
 	public partial class PPRComboBoxUtils
 	{
-		private static CATIMonitor _trace=null;
+		private static CATIMonitor _trace=CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog.PPRComboBoxUtils");
 
 		// retruned value for selectInComboBox
 		public const int SELECTION_NOT_FOUND=-1;

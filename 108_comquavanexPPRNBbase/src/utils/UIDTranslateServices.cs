@@ -189,7 +189,7 @@ namespace com.quavanex.PPRNBbase.utils
 	/// Builds one XML request document; each init method or errorMessage appends its own
 	/// TranslateDocument root, so call only one per instance.
 	/// </summary>
-	public class UIDTranslateUtils01
+	public partial class UIDTranslateUtils01
 	{
 
 		public const string defType_Path = "Path";

@@ -1,7 +1,6 @@
 using System;
 
 using JalvoVan.Std.Data.Interfaces;
-using JalvoVan.Std.Data.DataRecord;
 
 namespace JalvoVan.Std.Bom.Interfaces
 {

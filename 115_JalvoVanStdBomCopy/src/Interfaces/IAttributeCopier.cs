@@ -5,7 +5,7 @@ namespace JalvoVan.Std.Bom.Copy.Interfaces
     /// </summary>
     public interface IAttributeCopier
     {
-        void CopyNodeAttributes(JalvoVan.Std.Data.Interfaces.INode sourceNode, JalvoVan.Std.Data.Interfaces.INode destinationNode, JalvoVan.Std.Bom.Maps.Interfaces.INodeMapping nodeMapping);
+        void CopyNodeAttributes(global::JalvoVan.Std.Data.Interfaces.INode sourceNode, global::JalvoVan.Std.Data.Interfaces.INode destinationNode, global::JalvoVan.Std.Bom.Maps.Interfaces.INodeMapping nodeMapping);
     }
 
 }

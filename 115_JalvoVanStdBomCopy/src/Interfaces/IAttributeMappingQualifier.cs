@@ -5,6 +5,6 @@ namespace JalvoVan.Std.Bom.Copy.Interfaces
     /// </summary>
     public interface IAttributeMappingQualifier
     {
-        bool IsSupported(JalvoVan.Std.Data.Interfaces.IAttributeDefinition attributeDefinition);
+        bool IsSupported(global::JalvoVan.Std.Data.Interfaces.IAttributeDefinition attributeDefinition);
     }
 }

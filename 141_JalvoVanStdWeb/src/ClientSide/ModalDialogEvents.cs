@@ -5,8 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using JalvoVan.Std.SessionManagement;
-using JalvoVan.Std.SessionMangement.SessionData;
-using JalvoVan.Std.SessionMangement.Persistency;
 
 using JalvoVan.Std.Security;
 using JalvoVan.Std.Web.UI.WebControls;

@@ -4,8 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using JalvoVan.Std.SessionManagement;
-using JalvoVan.Std.SessionMangement.SessionData;
-using JalvoVan.Std.SessionMangement.Persistency;
 
 using JalvoVan.Std.Security;
 

@@ -7,7 +7,7 @@ namespace com.quavanex.catjsystem.catjsyenv
 	/// A named set of NAME=value pairs. The process environment gives the defaults (CATInstallPath
 	/// among them); the environment file &lt;CATInstallPath&gt;/resources/env/&lt;name&gt;.CATEnv overrides them.
 	/// </summary>
-	public class CATEnvironment
+	public partial class CATEnvironment
 	{
 		public const string SUBDIR = "resources/env";
 		public const string EXTENSION = ".CATEnv";

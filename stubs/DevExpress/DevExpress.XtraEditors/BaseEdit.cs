@@ -85,7 +85,7 @@ namespace DevExpress.XtraEditors
         protected virtual void ApplyAppearance()
         {
             var a = properties.Appearance;
-            if (a.Options.UseBackColor) BackColor = a.BackColor;
+            if (a.Options.UseBackColor && a.BackColor != Color.Transparent) BackColor = a.BackColor;
             if (a.Options.UseForeColor) ForeColor = a.ForeColor;
             if (a.Options.UseFont && a.Font != null) Font = a.Font;
         }

@@ -16,7 +16,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Copies the used colours and font of an appearance onto a control.</summary>
         public static void Apply(Control control, AppearanceObject a)
         {
-            if (a.Options.UseBackColor) control.BackColor = a.BackColor;
+            // A transparent back colour is skipped: WinForms controls without that style refuse it.
+            if (a.Options.UseBackColor && a.BackColor != Color.Transparent) control.BackColor = a.BackColor;
             if (a.Options.UseForeColor) control.ForeColor = a.ForeColor;
             if (a.Options.UseFont && a.Font != null) control.Font = a.Font;
             control.Invalidate();

@@ -1,8 +1,10 @@
 // Stand-in for the PLM client's application object (type library JalvoVan, ProgId
-// "JalvoVan.SmApplication"): its engine and the sessions it holds.
+// "JalvoVan.SmApplication", also reached as "JalvoVan.Application" by the Office add-ins): its engine,
+// the sessions it holds and the record lists it hands out.
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 
 namespace JalvoVan.Std.Interop.JalvoVan.JalvoVan
 {
@@ -22,5 +24,14 @@ namespace JalvoVan.Std.Interop.JalvoVan.JalvoVan
         public readonly Dictionary<SmSessionEnum, SmSession> SessionList = new Dictionary<SmSessionEnum, SmSession>();
         public ISmApplicationEngine Engine { get { return this; } }
         public SmIndex<SmSessionEnum, SmSession> Sessions { get { return new SmIndex<SmSessionEnum, SmSession>(k => { SmSession s; return SessionList.TryGetValue(k, out s) ? s : null; }); } }
+        public bool Visible { get; private set; }
+        public SmRecordList NewRecordList() { return new SmRecordListClass(); }
+        /// <summary>The client's logged-on session; none (null) when the user did not log in.</summary>
+        public void InitializeJalvoVanSession(ref object session)
+        {
+            SmSession s;
+            session = SessionList.TryGetValue(SmSessionEnum.siConstSession, out s) && s.UserLoggedOn ? s : null;
+        }
+        public void Show() { Visible = true; }
     }
 }

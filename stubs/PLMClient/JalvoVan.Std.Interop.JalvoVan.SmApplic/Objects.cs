@@ -224,6 +224,21 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
         internal IEnumerable<SmRecordClass> Links(short linkClassId) { return Extent(linkClassId); }
 
+        /// <summary>Revision families: (class, object) to the first revision's object id.</summary>
+        readonly Dictionary<Tuple<short, int>, int> families = new Dictionary<Tuple<short, int>, int>();
+        /// <summary>Makes the (stored) object next a later revision of previous (host side).</summary>
+        public void AddRevision(ISmObject previous, ISmObject next)
+        {
+            families[Tuple.Create(next.ClassId, next.ObjectId)] = Family(previous.ClassId, previous.ObjectId);
+        }
+        int Family(short classId, int objectId) { int f; return families.TryGetValue(Tuple.Create(classId, objectId), out f) ? f : objectId; }
+        /// <summary>The stored revisions of the object's family, latest (highest object id) first.</summary>
+        internal List<ISmObject> Revisions(short classId, int objectId)
+        {
+            int family = Family(classId, objectId);
+            return Table(classId).Keys.Where(id => Family(classId, id) == family).OrderByDescending(id => id).Select(id => RetrieveObject(classId, id)).ToList();
+        }
+
         internal void Insert(SmObjectClass o)
         {
             if (o.ObjectId == 0) o.record.set_Value("OBJECT_ID", ++lastObjectId);
@@ -384,13 +399,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             return SmRecordListClass.AsString(v);
         }
 
-        /// <summary>The stand-in keeps one revision of each object: this one, as stored.</summary>
-        public ISmObject RetrieveLastRevisionObject(RevisionFilterEnum filter) { return store.RetrieveObject(ClassId, ObjectId); }
+        /// <summary>The latest stored revision of the object (the object itself when the host made no other revisions of it).</summary>
+        public ISmObject RetrieveLastRevisionObject(RevisionFilterEnum filter) { return store.Revisions(ClassId, ObjectId).FirstOrDefault(); }
+        /// <summary>All stored revisions, latest first.</summary>
         public ISmObjects RetrieveAllRevisionsSortedByHistory(ISmQueryDefinition queryDefinition)
         {
             SmObjectsClass r = new SmObjectsClass();
-            ISmObject last = RetrieveLastRevisionObject(RevisionFilterEnum.smAllRevisions);
-            if (last != null) r.Add(last);
+            foreach (ISmObject o in store.Revisions(ClassId, ObjectId)) r.Add(o);
             return r;
         }
 

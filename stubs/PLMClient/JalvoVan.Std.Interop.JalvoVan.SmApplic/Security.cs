@@ -112,6 +112,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         {
             Assignments.Add(Tuple.Create(classId, objectId, userId, roleId));
         }
+        /// <summary>Whether the logged-on user may run the operation on the object (its class not denied).</summary>
+        public bool IsOperationAllowedById(int operationId, ref short classId, ref int objectId)
+        {
+            SmUserMetaInfoClass.User u = session.UserMetaInfoObject.Users.Find(x => x.Id == session.UserMetaInfoObject.UserId);
+            return session.UserLoggedOn && u != null && !u.DeniedOperations.Contains(operationId) && !u.DeniedClasses.Contains(classId);
+        }
         public bool IsClassAuthorized(int userId, short classId)
         {
             SmUserMetaInfoClass.User u = session.UserMetaInfoObject.Users.Find(x => x.Id == userId);

@@ -87,7 +87,40 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public bool Initialized { get; private set; }
         public bool LicenseAlocated { get; private set; }
 
-        public void Init(string configurationName) { ConfigurationName = configurationName; Initialized = true; }
+        /// <summary>
+        /// Loads the databases the host configured in the configuration's INI file (beside the application, unless the
+        /// name is a full path): one section "[Database ALIAS]" a database, with Name, Password, Identifier and
+        /// ReplicaIdentifier values. No file: no databases.
+        /// </summary>
+        public void Init(string configurationName)
+        {
+            ConfigurationName = configurationName;
+            Initialized = true;
+            string file = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, configurationName);
+            if (!System.IO.File.Exists(file)) return;
+            SmDatabaseClass db = null;
+            foreach (string raw in System.IO.File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.StartsWith("["))
+                {
+                    string section = line.Trim('[', ']');
+                    db = section.StartsWith("Database ", StringComparison.OrdinalIgnoreCase) ? new SmDatabaseClass { Alias = section.Substring(9).Trim() } : null;
+                    if (db != null) { db.Name = db.Alias; DatabaseList.Add(db); }
+                    continue;
+                }
+                int eq = line.IndexOf('=');
+                if (db == null || eq < 0) continue;
+                string value = line.Substring(eq + 1).Trim();
+                switch (line.Substring(0, eq).Trim().ToUpperInvariant())
+                {
+                    case "NAME": db.Name = value; break;
+                    case "PASSWORD": db.Password = value; break;
+                    case "IDENTIFIER": db.Identifier = value; break;
+                    case "REPLICAIDENTIFIER": db.ReplicaIdentifier = value; break;
+                }
+            }
+        }
         public void Terminate() { Initialized = false; }
         public void AuthorizeAccess(string password) { }
         public int DatabasesCount { get { return DatabaseList.Count; } }
@@ -208,6 +241,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public class SmSessionClass : SmSession, ISmRawSession
     {
         static int sessions;
+        /// <summary>The logged-on sessions of the process by USID, which other sessions attach to (ValidateUser).</summary>
+        static readonly Dictionary<string, SmSessionClass> loggedOn = new Dictionary<string, SmSessionClass>();
         public readonly Dictionary<string, object> Services = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         public Func<string, ISmRecordList, SmRecordList> SqlHandler;
         public object NLS_Translator { get; set; }
@@ -269,19 +304,42 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public bool UserLogin(string user, string password)
         {
             UserLoggedOn = DatabaseObject != null && UserMetaInfoObject.LogIn(user, password);
+            if (UserLoggedOn) lock (loggedOn) loggedOn[USID] = this;
             return UserLoggedOn;
         }
 
-        public void UserLogoff() { UserLoggedOn = false; }
-        public void Close() { UserLoggedOn = false; DatabaseConnection = null; DatabaseObject = null; }
+        public void UserLogoff()
+        {
+            UserLoggedOn = false;
+            lock (loggedOn) { SmSessionClass s; if (loggedOn.TryGetValue(USID, out s) && s == this) loggedOn.Remove(USID); }
+        }
+        public void Close() { UserLogoff(); DatabaseConnection = null; DatabaseObject = null; }
 
         public object GetService(string progId) { object s; return Services.TryGetValue(progId, out s) ? s : null; }
         public ISmStrings NewSmStrings() { return new SmStringsClass(); }
         public ISmVariantList NewVariantList() { return new SmVariantListClass(); }
 
+        /// <summary>
+        /// Takes this session over to the user logged on under that USID on the same database: it then works as that
+        /// user on that session's data (classes, users, objects, configuration, services, SQL).
+        /// </summary>
         public void ValidateUser(string usid)
         {
-            if (usid != USID || !UserLoggedOn) throw new COMException("Invalid session " + usid, unchecked((int)0x80004005));
+            if (usid == USID && UserLoggedOn) return;
+            SmSessionClass s;
+            lock (loggedOn) loggedOn.TryGetValue(usid ?? string.Empty, out s);
+            if (s == null || !s.UserLoggedOn || DatabaseObject == null || s.DatabaseObject == null
+                || !string.Equals(s.DatabaseObject.Alias, DatabaseObject.Alias, StringComparison.OrdinalIgnoreCase))
+                throw new COMException("Invalid session " + usid, unchecked((int)0x80004005));
+            USID = usid;
+            ConfigObject = s.ConfigObject;
+            MetaInfoObject = s.MetaInfoObject;
+            UserMetaInfoObject = s.UserMetaInfoObject;
+            Store = s.Store;
+            Security = s.Security;
+            SqlHandler = s.SqlHandler;
+            foreach (KeyValuePair<string, object> service in s.Services) Services[service.Key] = service.Value;
+            UserLoggedOn = true;
         }
 
         /// <summary>No licence server stands behind the stand-in: allocation is always refused.</summary>
@@ -298,6 +356,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         bool InTransaction { get; }
         bool Connected { get; }
         void ExecSQL(string statement);
+        void InsertIntoTableEx(string tableName, SmRecordList records, int index);
         void TransactionBegin(bool exclusive);
         void TransactionCommit();
         void TransactionRollBack();
@@ -320,6 +379,21 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         {
             if (session.SqlHandler == null) throw new COMException("No database behind this session", unchecked((int)0x80004005));
             session.SqlHandler(statement, null);
+        }
+        /// <summary>Stores the records from index on as objects of the class of that table.</summary>
+        public void InsertIntoTableEx(string tableName, SmRecordList records, int index)
+        {
+            ISmClass c = session.MetaInfoObject.get_SmClassByTableName(tableName);
+            if (c == null) throw new COMException("No table " + tableName, unchecked((int)0x80004005));
+            for (int i = index; i < records.RecordCount; i++)
+            {
+                SmRecordClass r = ((SmRecordClass)records.GetRecord(i)).Copy();
+                r.AddHeader("CLASS_ID", 0, SmDataTypesEnum.smTypeInteger);
+                r.set_Value("CLASS_ID", c.ClassId);
+                int id = r.get_ValueAsInteger("OBJECT_ID");
+                session.Store.Table(c.ClassId)[id] = r;
+                session.Store.lastObjectId = Math.Max(session.Store.lastObjectId, id);
+            }
         }
         public void TransactionBegin(bool exclusive) { InTransaction = true; }
         public void TransactionCommit() { InTransaction = false; }

@@ -14,10 +14,21 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
 
     public interface ISmView { int ProductViewId { get; } }
     public interface ISmViewWindow { ISmView SmView { get; } }
+    /// <summary>A view window of the client: what it shows, its state (1 minimized); closing takes it off the list it is in.</summary>
     public class SmViewClass : ISmView, ISmViewWindow
     {
         public int ProductViewId { get; set; }
         public ISmView SmView { get { return this; } }
+        public string Caption;
+        public int WindowState { get; set; }
+        internal SmViewWindowsClass windows;
+        public void Close() { if (windows != null) windows.Remove(this); windows = null; }
+    }
+
+    /// <summary>The client's open view windows (Count, Item(index)).</summary>
+    public class SmViewWindowsClass : List<ISmViewWindow>
+    {
+        public SmViewClass Open(string caption) { SmViewClass v = new SmViewClass { Caption = caption, windows = this }; Add(v); return v; }
     }
 
     public interface ISmGUIStore
@@ -92,6 +103,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
         public ISmGUIStore GUIStore { get { return Store; } }
         public SmSession Session { get; set; }
         public ISmViewWindow ActiveViewWindow { get; set; }
+        public SmViewWindowsClass SmViewWindows { get; } = new SmViewWindowsClass();
     }
 
     public interface ISmRawCommonDialogs { void OpenJalvoVanAbout(SmSession session); }

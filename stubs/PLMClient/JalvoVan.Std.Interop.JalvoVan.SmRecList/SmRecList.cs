@@ -144,6 +144,22 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         public int HeaderCount { get { return headers.Count; } }
         public int RecordCount { get { return rows.Count; } }
         public int CapacityIncrement { get; set; }
+        /// <summary>Cells by (name, index), as late-bound (VB) callers read and write them: Value, ValueAsInteger, ValueAsSmallInt.</summary>
+        public SmCells Value { get { return new SmCells(this, v => v); } }
+        public SmCells ValueAsInteger { get { return new SmCells(this, v => AsInt(v)); } }
+        public SmCells ValueAsSmallInt { get { return new SmCells(this, v => (short)AsInt(v)); } }
+
+        public class SmCells
+        {
+            readonly SmRecordListClass list;
+            readonly Func<object, object> convert;
+            internal SmCells(SmRecordListClass list, Func<object, object> convert) { this.list = list; this.convert = convert; }
+            public object this[string name, int index]
+            {
+                get { return convert(list.get_Value(name, index)); }
+                set { list.set_Value(name, index, convert(value)); }
+            }
+        }
 
         public void AddHeader(string name, int size, SmDataTypesEnum type)
         {
@@ -166,11 +182,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
             for (int c = 0; c < r.headers.Count; c++) rows[n][headers.IndexOf(r.headers.Items[c].Name)] = r.values[c];
         }
 
+        /// <summary>Empties the list and takes the record's headers (no values).</summary>
         public void CreateFromRecord(ISmRecord record)
         {
             headers = new SmHeadersClass();
             rows.Clear();
-            CatSmRecord(record);
+            foreach (SmHeaderClass h in ((SmRecordClass)record).headers.Items) AddHeader(h.Name, h.Size, h.DataType);
         }
 
         public SmRecordList CloneHeaders(int capacity)
@@ -194,7 +211,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
 
         public object this[string name, int index] { get { return get_Value(name, index); } set { set_Value(name, index, value); } }
         public object get_Value(string name, int index) { return Row(index)[headers.Require(name)]; }
-        public void set_Value(string name, int index, object value) { Row(index)[headers.Require(name)] = value; }
+        /// <summary>Sets the value; setting at the index just past the last record appends a record.</summary>
+        public void set_Value(string name, int index, object value)
+        {
+            if (index == rows.Count) AddRecord();
+            Row(index)[headers.Require(name)] = value;
+        }
         public string get_ValueAsString(string name, int index) { return AsString(get_Value(name, index)); }
         public void set_ValueAsString(string name, int index, string value) { set_Value(name, index, value); }
         public string get_ValueAsStringByIndex(int column, int index) { return AsString(Row(index)[column]); }

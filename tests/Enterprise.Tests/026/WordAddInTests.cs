@@ -1,5 +1,6 @@
 using System;
 using JalvoVan.Std.Interop.Microsoft.MSADDNDR;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using Enterprise.Tests.Part094;
@@ -11,12 +12,12 @@ namespace Enterprise.Tests.Part026
     /// <summary>Word's part is played here: its stand-in loads the add-in as Office would, opens documents and the tests click its menu.</summary>
     public class WordAddInTests : IDisposable
     {
-        readonly PlmClient plm = new PlmClient();
+        readonly PlmHost plm = new PlmHost();
         readonly ApplicationClass word = new ApplicationClass();
 
         public WordAddInTests()
         {
-            STGlobalVars.goSmartApp = plm;
+            STGlobalVars.goSmartApp = plm.App;
             STGlobalVars.goSmSes = STGlobalVars.goSmCADInt = STGlobalVars.goSmEng = null;
             STGlobalVars.gST_IntegrationActive = STGlobalVars.gInLFC = false;
             STGlobalFunc.gIgnoreCheckInOnClose = STGlobalFunc.gIgnoreCloseOnCheckIn = false;
@@ -55,7 +56,7 @@ namespace Enterprise.Tests.Part026
         public void OpeningADocumentLoadsItsVaultProperties()
         {
             string file = plm.NewFile("Spec.doc");
-            plm.Store(file, 1).Props["Material"] = "Steel";
+            plm.Store(file, 1, "Material", "Steel");
             Click("mniActivate");
             Document doc = word.Documents.Open(file);
             Assert.Equal("Steel", Prop(doc, "Material"));
@@ -69,8 +70,8 @@ namespace Enterprise.Tests.Part026
             ((DocumentProperties)doc.CustomDocumentProperties).Add("Customer", false, MsoDocProperties.msoPropertyTypeString, "ACME");
             doc.Saved = false;
             Click("mniSave");
-            Assert.Equal(0, plm.Vault[doc.FullName].State);
-            Assert.Equal("ACME", plm.Vault[doc.FullName].Props["Customer"]);
+            Assert.Equal(0, plm.State(doc.FullName));
+            Assert.Equal("ACME", plm.Stored(doc.FullName).get_Value("Customer"));
             Assert.True(doc.Saved);
         }
 
@@ -80,8 +81,7 @@ namespace Enterprise.Tests.Part026
             Click("mniActivate");
             Document doc = Open("Draft.doc", 0);
             Click("mniCheckIn");
-            Assert.Equal(new[] { "Save Draft.doc", "CheckIn Draft.doc" }, plm.Calls.GetRange(1, 2));
-            Assert.Equal(1, plm.Vault[doc.FullName].State);
+            Assert.Equal(1, plm.State(doc.FullName));
         }
 
         [Fact]
@@ -89,9 +89,11 @@ namespace Enterprise.Tests.Part026
         {
             Click("mniActivate");
             Document doc = Open("Manual.doc", 1);
-            plm.Vault[doc.FullName].Props["Revision"] = "B";
+            ISmObject stored = plm.Stored(doc.FullName);
+            stored.set_Value("Revision", "B");
+            stored.UpdateEx(plm.Session.ObjectStore.DefaultBehavior);
             Click("mniCheckOut");
-            Assert.Equal(2, plm.Vault[doc.FullName].State);
+            Assert.Equal(2, plm.State(doc.FullName));
             Assert.Equal(1, word.Documents.Count);
             Assert.NotSame(doc, word.ActiveDocument);
             Assert.Equal("B", Prop(word.ActiveDocument, "Revision"));
@@ -103,7 +105,7 @@ namespace Enterprise.Tests.Part026
             Click("mniActivate");
             Document doc = Open("Norm.doc", 3);
             Click("mniNewRelease");
-            Assert.Equal(2, plm.Vault[doc.FullName].State);
+            Assert.Equal(2, plm.State(doc.FullName));
             Assert.Equal(doc.FullName, word.ActiveDocument.FullName);
         }
 
@@ -113,7 +115,7 @@ namespace Enterprise.Tests.Part026
             Click("mniActivate");
             Document doc = Open("Plan.doc", 2);
             Click("mniRelease");
-            Assert.Equal(3, plm.Vault[doc.FullName].State);
+            Assert.Equal(3, plm.State(doc.FullName));
             Assert.Same(doc, word.ActiveDocument);
         }
 
@@ -121,13 +123,14 @@ namespace Enterprise.Tests.Part026
         public void FindRunsEachSearchAndOpensWhatIsPicked()
         {
             string file = plm.NewFile("Found.doc");
-            plm.Store(file, 1);
+            plm.Cad.Picked.Add(plm.Store(file, 1));
             Click("mniActivate");
-            Click("mniFindObject");
-            Click("mniFindByAttributes");
-            Click("mniFindByExample");
-            Assert.Equal(new[] { "FindObjects QEditor", "FindObjects QBA", "FindObjects QBE" }, plm.Calls.GetRange(1, 3));
-            Assert.Equal(file, word.ActiveDocument.FullName);
+            foreach (string search in new[] { "mniFindObject", "mniFindByAttributes", "mniFindByExample" })
+            {
+                Click(search);
+                Assert.Equal(file, word.ActiveDocument.FullName);
+                word.ActiveDocument.Close();
+            }
         }
 
         [Fact]
@@ -136,12 +139,12 @@ namespace Enterprise.Tests.Part026
             Click("mniActivate");
             Document kept = Open("Kept.doc", 2);
             kept.Close();
-            Assert.Equal(2, plm.Vault[kept.FullName].State);
+            Assert.Equal(2, plm.State(kept.FullName));
 
-            plm.Config["$Local\\Microsoft Word\\CheckInOnClose"] = "yes";
+            plm.Session.ConfigObject.Values["$Local\\Microsoft Word\\CheckInOnClose"] = "yes";
             Document doc = Open("Closed.doc", 2);
             doc.Close();
-            Assert.Equal(1, plm.Vault[doc.FullName].State);
+            Assert.Equal(1, plm.State(doc.FullName));
         }
     }
 }

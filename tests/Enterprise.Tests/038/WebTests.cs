@@ -62,6 +62,7 @@ namespace Enterprise.Tests.Part038
             Assert.Equal("False", Saved("smartBoxBarVisible"));
             Assert.True(ApplicationBar.Visible);
             Assert.False(SmartBoxBar.Visible);
+            UserInfo.GetInstance().SessionInfo = new SessionInfo(null, null);
         }
     }
 }

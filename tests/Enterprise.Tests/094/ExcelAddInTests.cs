@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using JalvoVan.Std.Interop.Microsoft.MSADDNDR;
+using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using STExcelX;
@@ -11,12 +12,12 @@ namespace Enterprise.Tests.Part094
     /// <summary>Excel's part is played here: its stand-in loads the add-in as Office would and the tests click its menu.</summary>
     public class ExcelAddInTests : IDisposable
     {
-        readonly PlmClient plm = new PlmClient();
+        readonly PlmHost plm = new PlmHost();
         readonly ApplicationClass excel = new ApplicationClass();
 
         public ExcelAddInTests()
         {
-            STGlobalVars.goSmartApp = plm;
+            STGlobalVars.goSmartApp = plm.App;
             STGlobalVars.goSmSes = STGlobalVars.goSmCADInt = STGlobalVars.goSmEng = null;
             STGlobalVars.gST_IntegrationActive = STGlobalVars.gInLFC = false;
             STActivate.X = null;
@@ -34,7 +35,7 @@ namespace Enterprise.Tests.Part094
         {
             string book = plm.NewFile("Parts.xls");
             plm.Store(book, 1);
-            plm.DeniedOperations.Add(7);
+            plm.User.DeniedOperations.Add(7);
             excel.Workbooks.Open(book);
             Click("mniActivate");
 
@@ -54,13 +55,12 @@ namespace Enterprise.Tests.Part094
         public void ActivateOpensTheSessionAndDeactivateClosesIt()
         {
             Click("mniActivate");
-            Assert.True(plm.Initialized);
-            Assert.Contains("Initialize Microsoft Excel", plm.Calls);
+            Assert.Equal("Microsoft Excel", plm.Cad.ApplicationName);
             Assert.True(Control("mniLifeCycle").Visible);
 
             Click("mniDeactivate");
-            Assert.False(plm.Initialized);
-            Assert.True(plm.SessionClosed);
+            Assert.Null(plm.Cad.ApplicationName);
+            Assert.False(plm.Session.UserLoggedOn);
             Assert.False(STGlobalVars.gST_IntegrationActive);
             Assert.True(Control("mniActivate").Enabled);
             Assert.False(Control("mniLifeCycle").Visible);
@@ -76,18 +76,18 @@ namespace Enterprise.Tests.Part094
             Click("mniActivate");
             Click("mniLocate");
             Click("mniWhereUsed");
-            Assert.Equal(new[] { "Locate Bom.xls", "WhereUsed Bom.xls" }, plm.Calls.GetRange(1, 2));
+            Assert.Equal(new[] { "Locate Bom.xls", "Where Used Bom.xls" }, plm.Gui.SmViewWindows.ConvertAll(w => ((SmViewClass)w).Caption));
         }
 
         [Fact]
         public void ObsoleteLeavesTheWorkbookClosed()
         {
             string book = plm.NewFile("Old.xls");
-            PlmDocument doc = plm.Store(book, 3);
+            plm.Store(book, 3);
             excel.Workbooks.Open(book);
             Click("mniActivate");
             Click("mniObsolete");
-            Assert.Equal(4, doc.State);
+            Assert.Equal(4, plm.State(book));
             Assert.Equal(0, excel.Workbooks.Count);
         }
 
@@ -104,8 +104,7 @@ namespace Enterprise.Tests.Part094
             Assert.True(Control("mniSave").Enabled);
 
             Click("mniCheckOut");
-            Assert.Contains("CheckOut refused Loose.xls", plm.Calls);
-            Assert.Empty(plm.Vault);
+            Assert.Null(plm.Stored(book));
             Assert.Equal(book, excel.ActiveWorkbook.FullName);
         }
 

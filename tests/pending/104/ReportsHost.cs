@@ -101,14 +101,14 @@ namespace Enterprise.Tests.Part104
                 "TDM_QUANTITY", "1", "TDM_PROD_VIEW_CNTXT", productView);
         }
 
-        /// <summary>An admin (user -1) or user setting record of the subject.</summary>
-        public void Setting(string section, string subject, bool admin, string longValue, string value1 = null)
+        /// <summary>An admin (user -1) or user setting record of the subject: its long value and values 1, 2 ...</summary>
+        public void Setting(string section, string subject, bool admin, string longValue, params string[] values)
         {
             SettingsFunctions settings = new SettingsFunctions(Session);
-            SmRecordList values = settings.GetEmptySettingData(admin);
-            values.set_ValueAsString(JalvoVan.Solutions.Infrastructure.Globals.VBS_LONG_VALUE, 0, longValue);
-            values.set_ValueAsString(JalvoVan.Solutions.Infrastructure.Globals.VBS_VALUE_1, 0, value1);
-            settings.SetSettingValues(section, subject, admin, Session.UserMetaInfo.UserId, values);
+            SmRecordList record = settings.GetEmptySettingData(admin);
+            record.set_ValueAsString(JalvoVan.Solutions.Infrastructure.Globals.VBS_LONG_VALUE, 0, longValue);
+            for (int i = 0; i < values.Length; i++) record.set_ValueAsString("VALUE_" + (i + 1), 0, values[i]);
+            settings.SetSettingValues(section, subject, admin, Session.UserMetaInfo.UserId, record);
         }
 
         /// <summary>The records of the objects the user selected.</summary>

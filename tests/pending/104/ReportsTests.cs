@@ -86,6 +86,82 @@ namespace Enterprise.Tests.Part104
         }
 
         [Fact]
+        public void DrawingListReportListsTheItemsDrawingsDirectAndThroughTheirModels()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                SmMetaInfoClass meta = host.Session.MetaInfoObject;
+                int cad = meta.DefineMechanism(8, "CAD").Id, fileControl = meta.DefineMechanism(9, "FILE_CONTROL").Id;
+                SmClassClass documents = meta.DefineClass(160, "Documents", "TDMX_DOCUMENTS", ClassTypeEnum.CTE_ABSTRACT);
+                documents.Specific.Add(new SmClassAttributeClass { Name = "TDM_NAME", ExternalName = "Name" });
+                meta.DefineClass(161, "Model", "TDMX_MODEL", ClassTypeEnum.SM_CLASS_NORMAL, 160).Mechanisms.AddRange(new[] { cad, fileControl });
+                meta.DefineClass(162, "Drawing", "TDMX_DRAWING", ClassTypeEnum.SM_CLASS_NORMAL, 160).Mechanisms.AddRange(new[] { cad, fileControl });
+                meta.DefineClass(163, "Sketch", "TDMX_SKETCH", ClassTypeEnum.SM_CLASS_NORMAL, 160).Mechanisms.Add(fileControl);
+                meta.DefineClass(164, "Note", "TDMX_NOTE", ClassTypeEnum.SM_CLASS_NORMAL, 160);
+                SmClassClass specDep = meta.DefineClass(170, "Spec Dep", "TDM_SPECIFICATION_DEP", ClassTypeEnum.SM_CLASS_LINK);
+                specDep.FromClassId = ReportsHost.Item; specDep.ToClassId = 160;
+                SmClassClass cadStructure = meta.DefineClass(171, "CAD Structure", "TDM_CAD_STRUCTURE", ClassTypeEnum.SM_CLASS_LINK);
+                cadStructure.FromClassId = 160; cadStructure.ToClassId = 160;
+                meta.ClassStates[160] = new System.Collections.Generic.List<ISmObject> { host.Object(ReportsHost.State, 3, "Released") };
+                Action<short, int, short, int> link = (c1, o1, c2, o2) => host.Object(c1 == ReportsHost.Part ? (short)170 : (short)171, 0, null, "CLASS_ID1", c1, "OBJECT_ID1", o1, "CLASS_ID2", c2, "OBJECT_ID2", o2);
+                host.Object(161, 1, "Model A"); host.Object(162, 2, "Drawing A"); host.Object(163, 3, "Sketch B"); host.Object(164, 4, "Note B");
+                link(ReportsHost.Part, 1, 161, 1); link(162, 2, 161, 1); link(ReportsHost.Part, 2, 163, 3); link(ReportsHost.Part, 2, 164, 4);
+                host.Setting("DrawingListReport", "Header", true, "TDMX_ID");
+                host.Setting("DrawingListReport", "Table1", true, "TDM_NAME;P.TDMX_ID");
+                host.Setting("StandardReports", "DrawingListReport", false, "FALSE;FALSE", "-1", "False", "3");
+                string file = ReportsHost.ReportFile("A-1", "DrawingListReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.smcOK, Run(typeof(DrawingListUI), host, ReportsHost.Selection(a)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(new[] { "Sketch B B-1", "Drawing A A-1" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["TDM_NAME"].InnerText + " " + r["P.TDMX_ID"].InnerText));
+            }
+        }
+
+        [Fact]
+        public void MultiLevelBOMReportListsTheStructureInTheActiveViewWithLevels()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                host.Setting("MultiLevelBOMReport", "Header", true, "TDMX_ID");
+                host.Setting("MultiLevelBOMReport", "Table1", true, "TDMX_ID;L.TDM_QUANTITY");
+                host.Setting("StandardReports", "MultiLevelBOMReport", false, "FALSE;FALSE", "-1", "0");
+                string file = ReportsHost.ReportFile("A-1", "MultiLevelBOMReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.ERR_SUCCESS, Run(typeof(MultiLevelBOMReportUI), host, ReportsHost.Selection(a)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(new[] { "0 A-1", "1 B-1", "2 S-2", "1 S-1" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["LEVEL"].InnerText + " " + r["TDMX_ID"].InnerText));
+            }
+        }
+
+        [Fact]
+        public void ItemByStateReportListsTheChildrenInTheCheckedStates()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                host.Setting("ItemsByStateReport", "Header", true, "TDMX_ID");
+                host.Setting("ItemsByStateReport", "Table1-Detailed", true, "TDMX_ID;L.TDM_QUANTITY;P.TDMX_ID");
+                host.Setting("ItemsByStateReport", "Table1-Summary", true, "TDMX_ID");
+                host.Setting("StandardReports", "ItemsByStateReport", false, "FALSE;FALSE", "-1", "False;False", "1", "");
+                ISmObject u = host.Session.ObjectStore.RetrieveObject(ReportsHost.Part, 6);
+                string file = ReportsHost.ReportFile("U-1", "ItemsByStateReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.NoError, Run(typeof(ItemByStateReportUI), host, ReportsHost.Selection(u)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(new[] { "1 A-1 U-1", "2 B-1 A-1", "3 S-2 B-1", "2 S-1 A-1" },
+                    Rows(file, "Table1-Detailed").Cast<XmlNode>().Select(r => r["LEVEL"].InnerText + " " + r["TDMX_ID"].InnerText + " " + r["P.TDMX_ID"].InnerText));
+            }
+        }
+
+        [Fact]
         public void ItemRelatedInformationReportListsTheObjectsOfEachConfiguredLinkClass()
         {
             ISmObject a, b;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using JalvoVan.Std.Bom.Exceptions;
 using JalvoVan.Std.Bom.Interfaces;
-using JalvoVan.Std.Bom.Model.Interfaces;
 using JalvoVan.Std.Data;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Data.JalvoVan.Interfaces;
@@ -31,7 +30,7 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
         /// one catalogue item per node found, in the order storage returned them.
         /// </summary>
         public IPartCatalogItem[] GetPartsByMask(INodeType parentNodeType, INodeType nodeType,
-                                                 NameValueCollection searchCriteria, string[] resultAttributes)
+                                                 IDictionary searchCriteria, string[] resultAttributes)
         {
             ValidateNodeTypes(parentNodeType, nodeType);
             ICollection collectionFromDb = SearchParts(parentNodeType, nodeType, searchCriteria);
@@ -52,15 +51,15 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
         {
             if (parentNodeType is IJalvoVanNodeType == false)
             {
-                throw new NodeTypeNotSupportedException(9609);
+                throw new NodeTypeNotSupportedException((BomMessage)9609);
             }
             if(nodeType != null && nodeType is IJalvoVanNodeType == false)
             {
-                throw new NodeTypeNotSupportedException(9609);
+                throw new NodeTypeNotSupportedException((BomMessage)9609);
             }
         }
 
-        private ICollection SearchParts(INodeType parentNodeType, INodeType nodeType, NameValueCollection searchCriteria)
+        private ICollection SearchParts(INodeType parentNodeType, INodeType nodeType, IDictionary searchCriteria)
         {
 
             IQueryDefinition qd = this.queryDefinitionFactory.NewQueryDefinition();
@@ -76,10 +75,10 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
                 (INodeAttributesCondition)qd.AddQueryCondition(SupportedConditionsTypes.nodeAttributesConditionType);
             // Each criterion name must exist in the search type's attribute definitions; an empty
             // collection leaves only the node type condition.
-            foreach (string attrName in searchCriteria)
+            foreach (string attrName in searchCriteria.Keys)
             {
                 IAttributeDefinition attrDefinition = attributeDefinitions[attrName];
-                string attrValue = searchCriteria[attrName];
+                string attrValue = (string)searchCriteria[attrName];
                 AddAttributeSearchCondition(nac, searchNodeType, attrDefinition, attrValue);
 
             }
@@ -94,7 +93,7 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
                                                         IAttributeDefinition attributeDefinition, string attributeValue)
         {
             object attrValue = attributeValue;
-            if (attributeDefinition.AttributeType.Equals(AttributeTypeEnum.StringType))
+            if (attributeDefinition.AttributeType.Type == AttributeTypeEnum.String)
             {
                 attrValue = string.Format("{0}*", attributeValue);
             }
@@ -107,7 +106,7 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
         /// </summary>
         private static IPartCatalogItem GetPartCatalogItem(IJalvoVanNode node, string[] attributes)
         {
-            IPartCatalogItem catalogItem = new JalvovanPartCatalogItem(node);
+            IPartCatalogItem catalogItem = new global::JalvoVan.Std.Bom.JalvoVan.JalvovanPartCatalogItem(new global::JalvoVan.Std.Bom.JalvoVan.JalvovanIdentifier(node.SmObject.ObjectId, node.SmObject.ClassId), (ISmSession)node.SmObject.ObjectStore.Session);
 
             foreach (string attr in attributes)
             {

@@ -1,3 +1,4 @@
+using JalvoVan.Std.Data;
 using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Bom.JalvoVan;
 using JalvoVan.Std.Filters.Interfaces;
@@ -27,7 +28,7 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
         /// <summary>
         /// Always rereads configuration; nothing is cached between calls.
         /// </summary>
-        public IFilterDefinition GetValue()
+        public override IFilterDefinition GetValue()
         {
             return GetFromSysConfig();
         }

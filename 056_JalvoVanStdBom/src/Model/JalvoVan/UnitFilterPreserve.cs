@@ -21,7 +21,7 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
         /// Configuration is read until afterSet turns true; after that the last fromUnit and toUnit
         /// are reused.
         /// </summary>
-        public IFilterDefinition GetValue()
+        public override IFilterDefinition GetValue()
         {
             IFilterDefinition result;
             if (!afterSet)
@@ -61,10 +61,10 @@ namespace JalvoVan.Std.Bom.Model.JalvoVan
             {
                 toUnit = string.Empty;
             }
-            UnitEffectivityOptionsEnum unitOptions = UnitEffectivityOptionsEnum.UseFilter;
+            UnitEffectivityOptionsEnum unitOptions = UnitEffectivityOptionsEnum.Range;
             if (fromUnit == string.Empty && toUnit == string.Empty)
             {
-                unitOptions = UnitEffectivityOptionsEnum.NoEffectivity;
+                unitOptions = UnitEffectivityOptionsEnum.NoFilter;
             }
             return filterDefinitionFactory.GetUnitEffectivity(fromUnit, toUnit, unitOptions, formats.UnitEffectivityPattern);
         }

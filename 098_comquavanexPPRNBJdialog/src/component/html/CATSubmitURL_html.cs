@@ -2,7 +2,6 @@ using System;
 
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdghtml;
-using com.quavanex.catjdialog.catjdmsy;
 using com.quavanex.catjdialog.theme;
 using com.quavanex.catjsystem;
 using com.quavanex.PPRNBJdialog.component;
@@ -17,7 +16,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
     {
         private static CATSize _size = new CATSize(0, 0);
 
-        public override void SendDatas(CATDialog iDialog,
+        public virtual void SendDatas(CATDialog iDialog,
                                        CATNotification iNotification,
                                        Object iData)
         {

@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNBJdialog.component.html
      */
     public class CATViewURL_html : CATHTMLWidgetRenderer
     {
-        public override void openURL(CATDialog iDialog,
+        public virtual void openURL(CATDialog iDialog,
                                      CATNotification iNotification,
                                      Object iData)
         {

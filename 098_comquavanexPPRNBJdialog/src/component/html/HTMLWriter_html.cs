@@ -3,7 +3,6 @@ using System.IO;
 using com.quavanex.catjsystem;
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdghtml;
-using com.quavanex.catjdialog.catjdmsy;
 using com.quavanex.catjdialog.theme;
 
 namespace com.quavanex.PPRNBJdialog.component.html

@@ -3,7 +3,7 @@ namespace com.quavanex.PPRNBregistry.action.defaultkit
 	using com.quavanex.PPRNBregistry.action.interfaces;
 
 	/// <summary>The custom actions found for a selection, one row (adapter, action) each, read by fetch then getRow.</summary>
-	public class ActionRepSet
+	public partial class ActionRepSet
 	{
 		private java.util.Vector _rows = new java.util.Vector();
 		private int _current = -1;

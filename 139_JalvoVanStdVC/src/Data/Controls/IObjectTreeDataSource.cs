@@ -1,5 +1,4 @@
 using JalvoVan.Std.VC.Data.Object;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.VC.MetaInfo.Controls;
 
 namespace JalvoVan.Std.VC.Data.Controls

@@ -1,5 +1,4 @@
 using System.Collections;
-using JalvoVan.Std.Foundation.Specialized;
 
 namespace JalvoVan.Std.VC.Data.Controls
 {

@@ -1,4 +1,5 @@
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Foundation.Data.Queries;
 
 namespace JalvoVan.Std.VC.Data.Object
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 
-using JalvoVan.Std.VC.BusinessLogic.CollectionBase;
 
 namespace JalvoVan.Std.VC.MetaInfo.Controls
 {

@@ -1,5 +1,4 @@
 using JalvoVan.Std.VC.MetaInfo.Controls;
-using JalvoVan.Std.VC.UI.Controls.TableControl;
 
 namespace JalvoVan.Std.VC.UI.Controls
 {

@@ -1,4 +1,3 @@
-using JalvoVan.Foundation;
 
 using Unit = JalvoVan.Std.VC.MetaInfo.Controls.Unit;
 using HorizontalAlign = JalvoVan.Std.VC.MetaInfo.Controls.HorizontalAlign;

@@ -1,6 +1,5 @@
 using System;
 
-using JalvoVan.Foundation;
 
 using ListItem = JalvoVan.Std.VC.MetaInfo.Controls.ListItem;
 using ListItemCollection = JalvoVan.Std.VC.MetaInfo.Controls.ListItemCollection;

@@ -5,7 +5,6 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 	using System.Web;
 	using System.Web.UI;
 	using JalvoVan.Std.Web;
-	using JalvoVan.Std.Foundation.SessionUtility;
 	using System.Xml.XPath;
 	using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 	using System.Configuration;
@@ -38,7 +37,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanUserName()
 		{
-			string smUserName = SmSession.UserMetaInfo.UserLogin;
+			string smUserName = SessionUtility.SmSession.UserMetaInfo.UserLogin;
 			return smUserName;
 		}
 
@@ -50,7 +49,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanUserPass()
 		{
-			string smPass = SmSession.UserMetaInfo.UserPassword;
+			string smPass = SessionUtility.SmSession.UserMetaInfo.UserPassword;
 			return smPass;
 		}
 
@@ -62,7 +61,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanDBName()
 		{
-			string smDB = SmSession.Database.Name;
+			string smDB = SessionUtility.SmSession.Database.Name;
 			return smDB;
 		}
 
@@ -74,7 +73,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanUSID()
 		{
-			string smUSID = SmSession.USID;
+			string smUSID = SessionUtility.SmSession.USID;
 			return smUSID;
 		}
 

@@ -19,7 +19,7 @@ namespace com.quavanex.catjdialog.wp
     public CATFrame _tools;
     private java.util.Hashtable _groups;
     private int _id;
-    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog");
     public CATGenericStarterController()
     {
     }

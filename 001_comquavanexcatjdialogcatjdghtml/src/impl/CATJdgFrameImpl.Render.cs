@@ -1,0 +1,28 @@
+// The frame's page rendering (CATIJdgFrame.renderFrame): the form is named after the frame and
+// carries its path (JdgFrame) so the next post finds it; the style manager, when set, dresses the
+// page, then the root dialog fills the window size the client sent (wWidth, wHeight) or its own.
+using java.util;
+
+namespace com.quavanex.catjdialog.catjdghtml.impl
+{
+	public partial class CATJdgFrameImpl
+	{
+		public virtual void renderFrame(CATDialog iRoot, CATDocWriterImpl iWriter, string iPathInfo, Hashtable iParams)
+		{
+			_curWriter = iWriter;
+			setRefreshed();
+			if (iWriter.getFormName() == null)
+				iWriter.setFormName(getName());
+			iWriter.addHiddenInput("JdgFrame", getPath());
+			if (_styleManager != null)
+				_styleManager.renderFrameRoot(iRoot, this, iWriter, iPathInfo, iParams);
+			CATSize size = getSize(iRoot);
+			int w, h;
+			if (iParams != null && int.TryParse((string)iParams.get("wWidth"), out w))
+				size.w = w;
+			if (iParams != null && int.TryParse((string)iParams.get("wHeight"), out h))
+				size.h = h;
+			render(iWriter, iRoot, new CATPosition(0, 0, size.w, size.h, CATPosition.FILL));
+		}
+	}
+}

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("JalvoVan.Std.VC.Web")]
+[assembly: InternalsVisibleTo("Enterprise.Tests")]
