@@ -18,6 +18,7 @@
   <asp:DataGrid id="Grid" runat="server" AutoGenerateColumns="false">
     <Columns><asp:BoundColumn DataField="Name" /></Columns>
   </asp:DataGrid>
+  <asp:PlaceHolder id="Built" runat="server" />
   <input type="submit" value="Apply" />
 </form>
 </body>
@@ -28,5 +29,54 @@
     Grid.Columns.AddAt(0, new JalvoVan.Std.Web.UI.WebControls.HtmlInputCheckBoxColumn.HtmlInputCheckBoxColumn());
     Grid.DataSource = new[] { new { Name = "Part A" }, new { Name = "Part B" } };
     Grid.DataBind();
+
+    // The controls that hold others or take client scripts, built as a page of the web editor builds them.
+    var tabs = new JalvoVan.Std.Web.UI.WebControls.Tabs.TabSet();
+    tabs.ID = "Tabs";
+    Built.Controls.Add(tabs);
+    tabs.Tabs.Add("General").Controls.Add(new LiteralControl("general panel"));
+    tabs.Tabs.Add("History").Controls.Add(new LiteralControl("history panel"));
+    tabs.SelectedIndex = 1;
+
+    var tree = new JalvoVan.Std.Web.UI.WebControls.Tree.Tree();
+    tree.ID = "Tree";
+    Built.Controls.Add(tree);
+    var root = tree.Roots.Add("P-100");
+    root.Text = "Assembly P-100";
+    root.Children.Add("P-110").Text = "Bracket P-110";
+    root.Images.Add("part.gif");
+    root.Expand();
+
+    var table = new System.Data.DataTable();
+    table.Columns.Add("Name");
+    table.Columns.Add("Url");
+    for (int i = 1; i <= 3; i++) table.Rows.Add("Doc " + i, "Object.aspx?id=" + i);
+    var treeGrid = new JalvoVan.Std.Web.UI.WebControls.TreeGrid.TreeGrid();
+    treeGrid.ID = "Documents";
+    var name = new JalvoVan.Std.Web.UI.WebControls.TreeGrid.ColumnInfo.HyperLinkColumnInfo();
+    name.HeaderText = "Name";
+    name.DataTextField = "Name";
+    name.DataNavigateUrlField = "Url";
+    treeGrid.Columns.Add(name);
+    treeGrid.AllowPaging = true;
+    treeGrid.PageSize = 2;
+    treeGrid.DataSource = table;
+    Built.Controls.Add(treeGrid);
+
+    var date = new JalvoVan.Std.Web.UI.WebControls.DatePicker();
+    date.ID = "Due";
+    Built.Controls.Add(date);
+    date.Value = new DateTime(2026, 12, 24);
+    date.SelectDateDialog.DialogUrl = "SelectDate.aspx";
+    date.ClientSideSupport.Events.AddToOnEnterEvent("saveDue();");
+    date.ClientSideSupport.Events.AddToOnChangeEvent("dueChanged();");
+
+    var list = new JalvoVan.Std.Web.UI.WebControls.CustomControls.DropDownList();
+    list.ID = "Kind";
+    Built.Controls.Add(list);
+    list.Items.Add("Part");
+    list.Items.Add("Document");
+    list.SelectedValue = "Document";
+    list.ReadOnly = true;
   }
 </script>

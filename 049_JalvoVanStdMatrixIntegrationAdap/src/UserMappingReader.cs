@@ -90,9 +90,8 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager
             // Set before reading, so a read that throws is not retried on the next lookup.
             m_mappingRead = true;
 
-            // The file name is appended with a backslash, so FilePath must not end with one; for
-            // example "C:\cfg" gives "C:\cfg\UserMapping.xml".
-            m_userMappingFileFullPath = m_userMappingFilePath + @"\UserMapping.xml";
+            // The file UserMapping.xml in the folder FilePath.
+            m_userMappingFileFullPath = Path.Combine(m_userMappingFilePath, Constants.UserMappingFileName);
 
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreWhitespace = true;

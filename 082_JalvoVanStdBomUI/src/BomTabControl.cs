@@ -1,4 +1,5 @@
 using DevExpress.XtraEditors;
+using JalvoVan.Std.Bom.UI.Interfaces;
 using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using Pabo.MozBar;
 using System.Collections;

@@ -543,7 +543,7 @@ namespace JalvoVan.Std.Bom.UI
 
 		#region IDateFilterUI Members
 
-		bool JalvoVan.Std.Filters.UI.Logic.Interfaces.IDateFilterUI.Disabled
+		bool global::JalvoVan.Std.Filters.UI.Logic.Interfaces.IDateFilterUI.Disabled
 		{
 			get
 			{
@@ -559,7 +559,7 @@ namespace JalvoVan.Std.Bom.UI
 
 		#region IUnitFilterUI Members
 
-		bool JalvoVan.Std.Filters.UI.Logic.Interfaces.IUnitFilterUI.Disabled
+		bool global::JalvoVan.Std.Filters.UI.Logic.Interfaces.IUnitFilterUI.Disabled
 		{
 			get
 			{
@@ -574,7 +574,7 @@ namespace JalvoVan.Std.Bom.UI
 
 		#region IRevisionFilterUI Members
 
-		bool JalvoVan.Std.Filters.UI.Logic.Interfaces.IRevisionFilterUI.Disabled
+		bool global::JalvoVan.Std.Filters.UI.Logic.Interfaces.IRevisionFilterUI.Disabled
 		{
 			get
 			{

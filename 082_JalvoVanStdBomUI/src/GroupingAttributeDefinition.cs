@@ -38,7 +38,7 @@ namespace JalvoVan.Std.Bom.UI
 
         public AttributeTypeEnum AttributeType
         {
-            get { return AttributeTypeEnum.TEXT; }
+            get { return AttributeTypeEnum.Text; }
         }
 
         public string Name

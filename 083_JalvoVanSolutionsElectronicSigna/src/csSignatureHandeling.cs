@@ -63,8 +63,7 @@ namespace JalvoVan.Solutions.ElectronicSignature
                     signature.set_Value(POLICY, column.DefaultValue);
                     if (records.HeaderCount == 0)
                         records.CreateFromRecord(signature.Data);
-                    else
-                        records.CatSmRecord(signature.Data);
+                    records.CatSmRecord(signature.Data);
                 }
             }
             return records;

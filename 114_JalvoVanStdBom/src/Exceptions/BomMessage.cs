@@ -8,6 +8,8 @@ namespace JalvoVan.Std.Bom.Exceptions
 	public enum BomMessage
 	{
 		DefaultMessage = 0,
+		/// <summary>BOM copy: a node of the source structure has no node mapping ({0}: the node, {1}: its type).</summary>
+		NodeNotMapped,
 		Cancel,
 		CaptionError,
 		CheckChecked,

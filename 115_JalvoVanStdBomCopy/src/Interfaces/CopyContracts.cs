@@ -25,10 +25,14 @@ namespace JalvoVan.Std.Bom.Copy.Interfaces
 		INode CopiedNode { get; }
 	}
 
-	/// <summary>Makes the new node of a source node, its attributes set by the node mapping.</summary>
+	/// <summary>
+	/// Makes the new node of a source node (its type and attributes from the node mapping), and
+	/// the new, not yet stored link between two copies (attributes from the link mapping, if any).
+	/// </summary>
 	public interface INodeCopier
 	{
 		INode CopyNode(INode sourceNode, INodeMapping nodeMapping);
+		ILink CopyLink(ILink sourceLink, INode parentCopy, INode childCopy, INodeMapping linkMapping);
 	}
 
 	/// <summary>Where a copied structure goes.</summary>

@@ -1,5 +1,6 @@
 using System.Collections;
 
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 namespace JalvoVan.Std.Bom.UI.Interfaces
 {
     /// <summary>

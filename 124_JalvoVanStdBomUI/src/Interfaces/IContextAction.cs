@@ -1,4 +1,4 @@
-namespace JalvoVan.Std.Bom.UI.Interfaces
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
 {
     /// <summary>
     /// An executable action. AllowOperation reports whether it may currently run.

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace JalvoVan.Std.Bom.UI.Interfaces
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
 {
     /// <summary>
     /// Pairs an image with the name used to identify it.

@@ -1,5 +1,6 @@
 using JalvoVan.Std.Data.Interfaces;
 
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 namespace JalvoVan.Std.Bom.UI.Interfaces
 {
     /// <summary>

@@ -1,4 +1,4 @@
-namespace JalvoVan.Std.Bom.UI.Interfaces
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
 {
     /// <summary>
     /// A tab with separate icons for its normal and pressed looks.

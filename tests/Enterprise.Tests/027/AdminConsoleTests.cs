@@ -49,7 +49,7 @@ namespace Enterprise.Tests.Part027
 
             // The form stays open: under Mono a message loop cannot be ended from another thread, so the tool's
             // thread (ended by the program's exit, on a pool thread) keeps waiting and reports the close only at unload.
-            var form = Console = new AdminConsoleForm(root);
+            var form = OpenConsole = new AdminConsoleForm(root);
             form.Show();
             form.AppletList.Items[0].Selected = true;
             Application.DoEvents();
@@ -66,7 +66,7 @@ namespace Enterprise.Tests.Part027
             Assert.True(File.Exists(marker));
         }
 
-        static AdminConsoleForm Console;
+        static AdminConsoleForm OpenConsole;
 
         [Fact]
         public void AdminToolsAreDisabledForAUserWhoIsNoAdministrator()

@@ -38,9 +38,16 @@ namespace Enterprise.Tests.Part050
             Assert.Equal("load('vault:13'); open('vault:13', 'vault:14');", text(new ENOVWebPublish().chgJavaScript(vault(), bytes(script))));
         }
 
+        /// <summary>The registry is one a process and reads its configuration once, from the first session's install path.</summary>
+        private static void freshRegistry()
+        {
+            typeof(PPRRegistryManager).GetField("inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+
         [Fact]
         public void OpenPublishActionRegistersAndOpensTheConvertedURL()
         {
+            freshRegistry();
             // The plug-ins are found by class name among the loaded assemblies, as in the web application.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(com.quavanex.enovwebpublishservlet.ObjectAction.ActionAdapterWVPublish).TypeHandle);
             CATSession s = Web.Session(new[] { "050", "109", "108" }, null);
@@ -61,7 +68,7 @@ namespace Enterprise.Tests.Part050
                 Assert.Equal(uids[0].ToString(), ctrl[0].getID());
                 Assert.Equal("JDialog", ctrl[0].getMotor());
             }
-            finally { CATSession.setCurrentSession(null); }
+            finally { CATSession.setCurrentSession(null); freshRegistry(); }
         }
     }
 }

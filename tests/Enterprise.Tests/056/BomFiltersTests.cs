@@ -54,7 +54,7 @@ namespace Enterprise.Tests.Part056
             IFilterDefinition date = Read(new DateFilterPreserve(session, formats));
 
             QueryConvertor convertor = JalvoVan.Std.Bom.QueryConvertorFactory.CreateQueryConvertor(new JalvoVanConditionTypeFactory());
-            IQueryDefinition query = new JalvoVanQueryDefinitionFactory(session.ObjectStore).NewQueryDefinition();
+            IQueryDefinition query = new JalvoVan.Std.Bom.JalvoVan.JalvoVanQueryDefinitionFactory(session.ObjectStore).NewQueryDefinition();
             JalvoVanRevisionQueryCondition revisionCondition = (JalvoVanRevisionQueryCondition)convertor.GetConditionFromDefinition(query, revision);
             JalvoVanUnitEffectivityQueryCondition unitCondition = (JalvoVanUnitEffectivityQueryCondition)convertor.GetConditionFromDefinition(query, unit);
             JalvoVanDateEffectivityQueryCondition dateCondition = (JalvoVanDateEffectivityQueryCondition)convertor.GetConditionFromDefinition(query, date);
@@ -77,7 +77,7 @@ namespace Enterprise.Tests.Part056
             Assert.Equal("####", unit.UnitEffectivityPattern);
 
             QueryConvertor convertor = JalvoVan.Std.Bom.QueryConvertorFactory.CreateQueryConvertor(new JalvoVanConditionTypeFactory());
-            IQueryDefinition query = new JalvoVanQueryDefinitionFactory(session.ObjectStore).NewQueryDefinition();
+            IQueryDefinition query = new JalvoVan.Std.Bom.JalvoVan.JalvoVanQueryDefinitionFactory(session.ObjectStore).NewQueryDefinition();
             JalvoVanUnitEffectivityQueryCondition condition = (JalvoVanUnitEffectivityQueryCondition)convertor.GetConditionFromDefinition(query, unit);
             Assert.Null(condition.From);
             Assert.Null(condition.To);

@@ -27,13 +27,23 @@ namespace Enterprise.Tests.Part098
         }
     }
 
+    /// <summary>An LCA portal with its banner and one starter.</summary>
+    public class HomePortal : LCAPortal
+    {
+        public HomePortal(CATDialog iParent, string iName) : base(iParent, iName)
+        {
+            new CATLabel(this, "Header").setTitle("Home");
+            new CATLabel(this, "Starter0").setTitle("Start");
+        }
+    }
+
     public class LcaServletTests
     {
         private static CATSession session()
         {
             CATSession s = Web.Session(new[] { "001", "098" }, new[] {
                 "CATJdgCommand.Search=Enterprise.Tests.Part098.SearchCommand",
-                "CATJdgCommand.Home=com.quavanex.PPRNBJdialog.portal.LCAPortal",
+                "CATJdgCommand.Home=Enterprise.Tests.Part098.HomePortal",
                 "CATJdgCommand.Form=Enterprise.Tests.Part001.FormCommand" });
             Web.UseMetrics(s, "Font", "Button.Normal.Font", "Button.Highlight.Font", "Portal.TitleBar.Font", "Banner.Font");
             return s;
@@ -72,12 +82,12 @@ namespace Enterprise.Tests.Part098
             Req open = Web.Run(new PPRQuickOpenServlet(), "PPRQuickOpen", s, null, new Req("HomePage", "Home", "Command", "Form"));
             Assert.Equal("/html.catservlet", open.Redirect);
             CATDocumentManager root = ((CATHTMLSessionManager)CATSessionManager.getSessionManager(s)).getCommandWindow(null);
-            LCAPortal portal = Assert.IsType<LCAPortal>(root.getActiveCommand());
-            Assert.IsType<FormCommand>(portal.getActiveCommand());
+            HomePortal portal = Assert.IsType<HomePortal>(root.getActiveCommand());
+            Assert.IsType<FormCommand>(((CATDocumentManager)portal.getWorkArea().getPersistentArea()).getActiveCommand());
 
             Req page = Web.Run(new CATHTMLServlet(), "html", s, null, new Req());
-            Assert.Contains("<html>", page.Text);
-            Assert.DoesNotContain("System Error", page.Text);
+            Assert.Contains("<FRAMESET", page.Text);
+            Assert.Contains("NAME='Banner'", page.Text);
         }
     }
 }

@@ -10,6 +10,7 @@ using JalvoVan.Std.Filters;
 using JalvoVan.Std.Filters.JalvoVan;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartCustomFilter;
+using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 using Xunit;
 
 namespace Enterprise.Tests.Part114
@@ -38,7 +39,7 @@ namespace Enterprise.Tests.Part114
 
             car = New("Car");
             ISmObject wheelA = New("Wheel A"), wheelB = New("Wheel B"), engine = New("Engine"), seat = New("Seat");
-            session.ObjectStore.AddRevision(wheelA, wheelB);
+            session.Store.AddRevision(wheelA, wheelB);
             Link(car, wheelA, "1", "", null, null);
             Link(car, wheelB, "1", "", null, null);
             Link(car, engine, "1", "500", new DateTime(2024, 1, 1), new DateTime(2024, 12, 31));
@@ -48,7 +49,7 @@ namespace Enterprise.Tests.Part114
 
             types = new JalvoVanNodeTypeFactory(session.MetaInfo);
             JalvoVanNodesStorage storage = new JalvoVanNodesStorage(session.ObjectStore, new JalvoVanNodeFactory(types));
-            retriever = new BomNodeRetriever(storage, new JalvoVanQueryDefinitionFactory(session.ObjectStore), new JalvoVanConditionTypeFactory(), new JalvoVanLinkNodeType(session.MetaInfo.get_SmClass(13), types));
+            retriever = new BomNodeRetriever(storage, new JalvoVan.Std.Bom.JalvoVan.JalvoVanQueryDefinitionFactory(session.ObjectStore), new JalvoVanConditionTypeFactory(), new JalvoVanLinkNodeType(session.MetaInfo.get_SmClass(13), types));
         }
 
         private ISmObject New(string name)

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="JalvoVan.Std.MatrixIntegration.PriveZo.JalvoVanAdaplet, JalvoVan.Std.MatrixIntegration.PriveZo" %>
