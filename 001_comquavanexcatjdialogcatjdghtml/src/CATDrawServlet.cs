@@ -1,6 +1,6 @@
 // Draws the themed images (buttons, banners, tabs, scrollers, toolbars) the pages point at. An image
 // URI names the theme, the registered CATIImageGenerator, the size and the generator's arguments:
-//   draw.catservlet/<theme>/<generator>?w=..&h=..&a=arg0&a=arg1...
+//   draw.catservlet/<theme>/<generator>?w=..&h=..&a0=arg0&a1=arg1...
 // and the servlet answers a PNG drawn by the generator.
 using System.Text;
 using com.quavanex.catjdialog.theme;
@@ -38,8 +38,8 @@ namespace com.quavanex.catjdialog.catjdghtml
 			uri.Append('/').Append(System.Uri.EscapeDataString(CATTheme.getThemeName(iSession)));
 			uri.Append('/').Append(System.Uri.EscapeDataString(iGenerator.getName()));
 			uri.Append("?w=").Append(iSize.w).Append("&h=").Append(iSize.h);
-			foreach (string arg in iArgs)
-				uri.Append("&a=").Append(System.Uri.EscapeDataString(arg ?? ""));
+			for (int i = 0; i < iArgs.Length; i++)
+				uri.Append("&a").Append(i).Append('=').Append(System.Uri.EscapeDataString(iArgs[i] ?? ""));
 			return uri.ToString();
 		}
 
@@ -75,12 +75,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 				iRequest.sendError(404);
 				return;
 			}
-			string query = iRequest.getRequestURI();
-			query = query.IndexOf('?') < 0 ? "" : query.Substring(query.IndexOf('?') + 1);
 			java.util.Vector args = new java.util.Vector();
-			foreach (string pair in query.Split('&'))
-				if (pair.StartsWith("a="))
-					args.addElement(System.Uri.UnescapeDataString(pair.Substring(2).Replace('+', ' ')));
+			for (int i = 0; iRequest.getParameter("a" + i) != null; i++)
+				args.addElement(iRequest.getParameter("a" + i));
 			string[] argArray = new string[args.size()];
 			args.copyInto(argArray);
 

@@ -17,6 +17,8 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
             // Key is "user,oid", so two users reading the same object keep separate copies.
             string key = string.Format("{0},{1}", user, mxObject.oid);
 
+            // Mono's cache loses track of a NotRemovable item that Insert replaces: the old one goes first.
+            HttpContext.Current.Cache.Remove(key);
             HttpContext.Current.Cache.Insert(key, mxObject,
                 null, ExpirationTime, Cache.NoSlidingExpiration,
                 CacheItemPriority.NotRemovable, null);
@@ -46,6 +48,8 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
         {
             string key = string.Format("{0},{1},file", user, oid );
 
+            // Mono's cache loses track of a NotRemovable item that Insert replaces: the old one goes first.
+            HttpContext.Current.Cache.Remove(key);
             HttpContext.Current.Cache.Insert(key, fileName,
                 null, ExpirationTime, Cache.NoSlidingExpiration,
                 CacheItemPriority.NotRemovable, null);
@@ -98,6 +102,8 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
         /// </summary>
         public static void AddQueryObjectIdList(string user, string[] oids, DateTime ExpirationTime)
         {
+            // Mono's cache loses track of a NotRemovable item that Insert replaces: the old one goes first.
+            HttpContext.Current.Cache.Remove(user);
             HttpContext.Current.Cache.Insert(user, oids, 
                 null, ExpirationTime, Cache.NoSlidingExpiration,
                 CacheItemPriority.NotRemovable, null);
@@ -123,6 +129,8 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
         {
             string key = string.Format("{0},{1}", oid, AttributeName);
 
+            // Mono's cache loses track of a NotRemovable item that Insert replaces: the old one goes first.
+            HttpContext.Current.Cache.Remove(key);
             HttpContext.Current.Cache.Insert(key, AttributeValue,
                 null, ExpirationTime, Cache.NoSlidingExpiration,
                 CacheItemPriority.NotRemovable, null);

@@ -976,7 +976,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 				if (FilesObject != null)
 				{
 					string vaultFilesPath = System.IO.Path.GetTempPath() + "VaultFiles";
-					string tempUserFilesPath = vaultFilesPath + "\\" + session.USID;
+					string tempUserFilesPath = Path.Combine(vaultFilesPath, session.USID);
 					// fileName is checked before any directory is created or any file is written,
 					// so a relative segment such as ".." cannot place the file outside the session
 					// folder.
@@ -988,7 +988,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 					{
 						Directory.CreateDirectory(tempUserFilesPath);
 					}
-					temporaryName = tempUserFilesPath + "\\" + fileName;
+					temporaryName = Path.Combine(tempUserFilesPath, fileName);
 					//Execute Retrieve File
 					FileAdapletService.RetrieveFile(session, FilesObject, fileName, tempUserFilesPath);
 					// Only one cleanup entry is kept in the cache. When it expires after 10

@@ -24,13 +24,13 @@ namespace JalvoVan.Std.Web
 			}
 		}
 
-		private static string Key(ISmSession session, short classId, int objectId)
+		private static string Key(ISmSession session, int classId, int objectId)
 		{
 			return session.USID + "|" + classId + "|" + objectId;
 		}
 
 		/// <summary>The object, or null when the ids name none (a negative id never does).</summary>
-		public static ISmObject GetObject(ISmSession session, short classId, int objectId)
+		public static ISmObject GetObject(ISmSession session, int classId, int objectId)
 		{
 			if (classId < 0 || objectId < 0) return null;
 			Hashtable objects = Objects;
@@ -38,14 +38,14 @@ namespace JalvoVan.Std.Web
 			ISmObject smObject = objects == null ? null : (ISmObject)objects[key];
 			if (smObject == null)
 			{
-				smObject = session.ObjectStore.RetrieveObject(classId, objectId);
+				smObject = session.ObjectStore.RetrieveObject((short)classId, objectId);
 				if (objects != null && smObject != null) objects[key] = smObject;
 			}
 			return smObject;
 		}
 
 		/// <summary>Drops the object so the next GetObject retrieves it again (after it changed).</summary>
-		public static void RemoveObject(ISmSession session, short classId, int objectId)
+		public static void RemoveObject(ISmSession session, int classId, int objectId)
 		{
 			Hashtable objects = Objects;
 			if (objects != null) objects.Remove(Key(session, classId, objectId));

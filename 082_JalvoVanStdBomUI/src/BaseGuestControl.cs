@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using JalvoVan.Std.Bom.Model.UI;
 using JalvoVan.Std.Bom.UI.Logic;
 
 namespace Jalvovan.Std.Bom.UI

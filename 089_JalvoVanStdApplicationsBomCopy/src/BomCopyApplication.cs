@@ -21,17 +21,19 @@ namespace JalvoVan.Std.Applications.Bom.Copy
 	{
 		private readonly ISmSession smSession;
 		private readonly ApplicationsContext context;
+		private readonly JalvoVanNodeTypeFactory nodeTypeFactory;
 
-		public BomCopyApplication(ISmSession smSession, ApplicationsContext context)
+		/// <summary>The node types are the program's (those its mappings were read with).</summary>
+		public BomCopyApplication(ISmSession smSession, ApplicationsContext context, JalvoVanNodeTypeFactory nodeTypeFactory)
 		{
 			this.smSession = smSession;
 			this.context = context;
+			this.nodeTypeFactory = nodeTypeFactory;
 		}
 
 		public INode Copy(INode source, IMapping mapping, IBaseLinkNodeType linkNodeType, EvaluationReport report)
 		{
 			new JalvoVanBomLicense(smSession, BomConstants.OptSmartBomEnterprise).ValidateLicense();
-			JalvoVanNodeTypeFactory nodeTypeFactory = new JalvoVanNodeTypeFactory(smSession.MetaInfo);
 			JalvoVanNodeFactory nodeFactory = new JalvoVanNodeFactory(nodeTypeFactory);
 			JalvoVanNodesStorage storage = new JalvoVanNodesStorage(smSession.ObjectStore, nodeFactory);
 			BomNodeRetriever retriever = new BomNodeRetriever(storage, new JalvoVan.Std.Bom.JalvoVan.JalvoVanQueryDefinitionFactory(smSession.ObjectStore), new JalvoVanConditionTypeFactory(), linkNodeType);

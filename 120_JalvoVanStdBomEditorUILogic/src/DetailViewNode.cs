@@ -1,3 +1,4 @@
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using System.Collections;
 using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.UI.Interfaces;

@@ -69,7 +69,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             {
                 ITreeViewUILogic treeViewUILogic = treeViewUILogicManager.GetActiveTreeViewLogic();
                 ITreeViewNode treeViewNode = treeViewNodes[0];
-                JalvoVan.Std.Data.Interfaces.INode node = treeDataStorage.GetINodeForTreeNode(treeViewNode);
+                global::JalvoVan.Std.Data.Interfaces.INode node = treeDataStorage.GetINodeForTreeNode(treeViewNode);
                 treeViewUILogic.ExpandChainOfNode(node, treeViewNode, true);
                 treeViewUILogic.SetSelectedTreeNode(treeViewNode);
                 treeViewUILogic.SetFocusedTreeNode(treeViewNode);

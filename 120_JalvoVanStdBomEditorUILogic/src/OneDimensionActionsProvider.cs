@@ -1,3 +1,4 @@
+using JalvoVan.Std.Bom.UI.Interfaces;
 using JalvoVan.Std.Bom.UI.Logic;
 using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 

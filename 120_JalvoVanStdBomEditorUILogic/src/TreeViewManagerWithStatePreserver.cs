@@ -1,7 +1,7 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic
 {
     using System;
-    using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 
     /// <summary>
     /// Overrides the basic TreeViewManager and adding a functionality to preserve specific tree view state.

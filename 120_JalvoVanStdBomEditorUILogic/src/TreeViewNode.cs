@@ -1,9 +1,9 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic
 {
     using System;
-    using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
-    using JalvoVan.Std.Bom.UI.Logic;
-    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Bom.UI.Logic;
+    using global::JalvoVan.Std.Bom.UI.Logic.Interfaces;
 
     /// <summary>
     /// Represents the abstract node that wraps a DisplayNode instance.

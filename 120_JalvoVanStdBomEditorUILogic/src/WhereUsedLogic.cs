@@ -7,9 +7,9 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
     /// Delegates every ILinksViewLogic member to the wrapped logic; its own work is only deciding,
     /// once at construction, whether the product-view panel is shown.
     /// </summary>
-    public class WhereUsedLogic : JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic
+    public class WhereUsedLogic : global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic
     {
-        private readonly JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic linksViewLogic;
+        private readonly global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic linksViewLogic;
 
         #region ILinksViewLogic Members
 
@@ -30,7 +30,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
 
         #endregion
 
-        public WhereUsedLogic(JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.IWhereUsedUI whereUsedUI, JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic linksViewLogic, IProductView[] productViews)
+        public WhereUsedLogic(global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.IWhereUsedUI whereUsedUI, global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic linksViewLogic, IProductView[] productViews)
         {
             this.linksViewLogic = linksViewLogic;
 

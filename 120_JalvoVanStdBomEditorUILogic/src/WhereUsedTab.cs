@@ -2,10 +2,10 @@ using System.Windows.Forms;
 
 namespace JalvoVan.Std.Bom.Editor.UI.Logic
 {
-    public class WhereUsedTab : BaseWhereUsedTab, JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.IBomEditorTab
+    public class WhereUsedTab : BaseWhereUsedTab, global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.IBomEditorTab
     {
         private TabPage tabPage;
-        public WhereUsedTab(JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic whereUsedLogic):base(whereUsedLogic)
+        public WhereUsedTab(global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces.ILinksViewLogic whereUsedLogic):base(whereUsedLogic)
         {
             // The page takes its text and name from the base tab, so both must already be set when
             // this constructor runs.

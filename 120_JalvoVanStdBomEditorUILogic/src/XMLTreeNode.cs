@@ -1,6 +1,6 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic
 {
-    using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
     using System;
 
     /// <summary>

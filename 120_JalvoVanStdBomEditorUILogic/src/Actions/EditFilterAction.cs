@@ -1,3 +1,4 @@
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Editor.Interfaces;
 using JalvoVan.Std.Bom.UI.Interfaces;
 

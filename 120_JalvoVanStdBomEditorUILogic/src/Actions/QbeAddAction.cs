@@ -8,7 +8,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Actions
 		private const string QBEAddCommand = "stdDirectBOMAddFromQBE";
 
 		public QbeAddAction(ISelectionManager selectionManager, INodesSelector nodesSelector
-			, ITopologyManagement topologyManagement,  JalvoVan.Std.Data.Interfaces.IBaseLinkNodeType hierLinkNodeType)
+			, ITopologyManagement topologyManagement,  global::JalvoVan.Std.Data.Interfaces.IBaseLinkNodeType hierLinkNodeType)
 			: base(selectionManager, nodesSelector, topologyManagement,hierLinkNodeType)
 		{}
 

@@ -2,8 +2,8 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
     using System.ComponentModel;
     using System.Drawing;
-    using JalvoVan.Std.Bom.Interfaces;
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Bom.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
     public delegate void AcceptOptionsChangesEventHandler();
 

@@ -1,7 +1,7 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
     using System.Windows.Forms;
-    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Bom.UI.Logic.Interfaces;
 
     public interface IAttributeValueComparer
     {

@@ -1,7 +1,7 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
-    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
     public interface IBomEditorAttributeValueConvertor : IAttributeValueConvertor
     {

@@ -1,6 +1,6 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
 
     /// <summary>

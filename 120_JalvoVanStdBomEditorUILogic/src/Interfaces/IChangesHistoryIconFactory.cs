@@ -1,6 +1,6 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
-    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Bom.UI.Logic.Interfaces;
     /// <summary>
     /// Provides the capability to serve icons associated with changes made to nodes while
     /// users were using the bom editor.

@@ -1,8 +1,8 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
     using System.Windows.Forms;
-    using JalvoVan.Std.Bom.UI.Logic.Interfaces;
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Bom.UI.Logic.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
     /// <summary>
     /// Receives a batch of change entries at once, so one call may carry several changes.

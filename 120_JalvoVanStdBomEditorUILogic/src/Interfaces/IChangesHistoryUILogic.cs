@@ -1,6 +1,6 @@
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
 {
-    using JalvoVan.Std.Data.Interfaces;
+    using global::JalvoVan.Std.Data.Interfaces;
 
     /// <summary>
     /// Provides the logic for the UI used by the manager to represent changes history.

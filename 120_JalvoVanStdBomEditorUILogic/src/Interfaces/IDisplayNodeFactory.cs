@@ -1,7 +1,6 @@
 using JalvoVan.Std.Bom;
 using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
-using JalvoVan.Std.Data.DataProvider;
 
 
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces

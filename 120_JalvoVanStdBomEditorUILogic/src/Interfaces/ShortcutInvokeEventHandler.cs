@@ -1,3 +1,4 @@
+using JalvoVan.Std.Bom.UI.Interfaces;
 using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 
 namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces

@@ -264,12 +264,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     public interface ISmOperation
     {
-        int Id { get; }
+        short Id { get; }
         string Name { get; }
     }
 
     public class SmOperationClass : ISmOperation
     {
+        short ISmOperation.Id { get { return (short)Id; } }
         public int Id { get; set; }
         public string Name { get; set; }
         /// <summary>The classes the operation applies to; empty for all.</summary>
@@ -314,7 +315,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmDatabaseMechanism get_DatabaseMechanismByName(string name);
         bool DatabaseMechanismManaged(string name);
         int MechanismId(string name);
-        int get_MechanismId(string name);
+        short get_MechanismId(string name);
         ISmOperation get_SmOperationByName(string name);
         ISmOperations get_OperationsForClass(short classId, bool all);
         ISmObjects get_StatesForClass(short classId);
@@ -393,7 +394,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmDatabaseMechanism get_DatabaseMechanismByName(string name) { return DatabaseMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
         public bool DatabaseMechanismManaged(string name) { return get_DatabaseMechanismByName(name) != null; }
         public int MechanismId(string name) { ISmClassMechanism m = get_ClassMechanismByName(name); return m == null ? -1 : m.Id; }
-        public int get_MechanismId(string name) { return MechanismId(name); }
+        public short get_MechanismId(string name) { return (short)MechanismId(name); }
         public ISmOperation get_SmOperationByName(string name) { return Operations.Find(o => string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase)); }
         public ISmOperations get_OperationsForClass(short classId, bool all)
         {

@@ -241,7 +241,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
         internal void Insert(SmObjectClass o)
         {
-            if (o.ObjectId == 0) o.record.set_Value("OBJECT_ID", ++lastObjectId);
+            if (o.ObjectId <= 0) o.record.set_Value("OBJECT_ID", ++lastObjectId);
             else lastObjectId = Math.Max(lastObjectId, o.ObjectId);
             Table(o.ClassId)[o.ObjectId] = o.record.Copy();
         }
@@ -294,6 +294,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmCompositeObjects RetrieveRelationsAndLinks(ISmQueryDefinition queryDefinition);
         ISmCompositeObjects RetrieveChildrenAndLinks(ISmQueryDefinition queryDefinition);
         ISmCompositeObjects RetrieveChildrenAndLinksEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior);
+        ISmCompositeObjects RetrieveRelationsAndLinksEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior);
+        object this[string name] { get; set; }
     }
 
     /// <summary>Implemented by lists that the client's grids show: their objects, and those with their links.</summary>
@@ -417,13 +419,24 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmCompositeObjects RetrieveRelationsAndLinks(ISmQueryDefinition queryDefinition) { return RunLinks(queryDefinition, true); }
         public ISmCompositeObjects RetrieveChildrenAndLinks(ISmQueryDefinition queryDefinition) { return RunLinks(queryDefinition, false); }
         public ISmCompositeObjects RetrieveChildrenAndLinksEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior) { return RunLinks(queryDefinition, false); }
+        public ISmCompositeObjects RetrieveRelationsAndLinksEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior) { return RunLinks(queryDefinition, true); }
+        public object this[string name] { get { return get_Value(name); } set { set_Value(name, value); } }
 
         /// <summary>The links from this object (relations: in the query's direction) with the objects at their other end.</summary>
         SmCompositeObjectsClass RunLinks(ISmQueryDefinition queryDefinition, bool relations)
         {
             SmQueryDefinitionClass q = (SmQueryDefinitionClass)(queryDefinition ?? new SmQueryDefinitionClass());
             LinkQueryDirectionEnum direction = relations ? q.LinkQueryDirection : LinkQueryDirectionEnum.lqdChildren;
-            return (SmCompositeObjectsClass)store.CompositeObjectsFromData(SmQueryClass.RunFrom(store, q, this, direction), true);
+            SmCompositeObjectsClass r = (SmCompositeObjectsClass)store.CompositeObjectsFromData(SmQueryClass.RunFrom(store, q, this, direction), true);
+            foreach (SmCompositeObjectClass c in r.items)
+            {
+                ISmObject l = c.ItemByRole("L"), o = c.ItemByRole("S");
+                if (l == null) continue;
+                SmClassClass lc = store.Meta.Find(l.ClassId);
+                c.AddObjectByRole(l, l.ClassId.ToString());
+                if (o != null && lc != null) c.AddObjectByRole(o, (System.Convert.ToInt32(l.get_Value("OBJECT_ID2")) == o.ObjectId ? lc.ToClassId : lc.FromClassId).ToString());
+            }
+            return r;
         }
     }
 

@@ -276,7 +276,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public class SmSimpleQueryClass : ISmSimpleQuery
     {
         readonly SmSessionClass session;
-        internal SmSimpleQueryClass(SmSessionClass session) { this.session = session; }
+        internal SmSimpleQueryClass(SmSessionClass session) { this.session = session; Parameters.AddRecord(); }
         public string SelectStatement { get; set; }
         public SmRecordList Parameters { get; } = new SmRecordListClass();
         public SmRecordList QueryResult { get; private set; } = new SmRecordListClass();

@@ -159,6 +159,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         string get_Value(string key);
         string get_ExpandValue(string key, string environment);
         string ReadValueAsString(string key, string defaultValue);
+        string ReadExistingValueAsString(string key);
         int ReadValueAsInteger(string key, int defaultValue);
     }
 
@@ -177,6 +178,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>The value with %NAME% references replaced from the environment.</summary>
         public string get_ExpandValue(string key, string environment) { return Environment.ExpandEnvironmentVariables(get_Value(key)); }
         public string ReadValueAsString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
+        /// <summary>The value of a key that must be set; a missing key is an error.</summary>
+        public string ReadExistingValueAsString(string key)
+        {
+            string v;
+            if (!Values.TryGetValue(key, out v)) throw new COMException("Configuration value '" + key + "' does not exist", unchecked((int)0x80004005));
+            return v;
+        }
         public int ReadValueAsInteger(string key, int defaultValue)
         {
             string v; int i;

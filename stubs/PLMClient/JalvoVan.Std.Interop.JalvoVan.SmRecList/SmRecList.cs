@@ -76,6 +76,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
         void AddHeader(string name, int size, SmDataTypesEnum type);
         int AddRecord();
         SmRecord GetRecord(int index);
+        int GetRecordIndex(string name, object value);
         void CatSmRecord(ISmRecord record);
         void CreateFromRecord(ISmRecord record);
         SmRecordList CloneHeaders(int capacity);
@@ -172,6 +173,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmRecList
 
         /// <summary>The record at index, sharing its values with this list.</summary>
         public SmRecord GetRecord(int index) { return new SmRecordClass(headers, Row(index)); }
+        public int GetRecordIndex(string name, object value) { for (int i = 0; i < RecordCount; i++) if (Equals(AsString(GetRecord(i).get_Value(name)), AsString(value))) return i; return -1; }
 
         /// <summary>Appends a copy of the record's values under the matching headers, adding missing headers.</summary>
         public void CatSmRecord(ISmRecord record)

@@ -141,11 +141,11 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
             return Path.Combine(folder, directory ?? string.Empty, fileName);
         }
 
-        /// <summary>1 when the vault holds the file, else 0.</summary>
+        /// <summary>0 when the vault holds the file, else 1.</summary>
         public int FileExists(int vaultObjectId, string directory, string fileName)
         {
             string p = VaultPath(vaultObjectId, directory, fileName);
-            return p != null && File.Exists(p) ? 1 : 0;
+            return p != null && File.Exists(p) ? 0 : 1;
         }
 
         /// <summary>0 on success, 1 when the vault or the file is missing.</summary>
@@ -158,7 +158,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
             return 0;
         }
 
-        /// <summary>Moves the file into the vault under vaultDirectory/vaultFileName; returns the vault's id.</summary>
+        /// <summary>Moves the file into the vault under vaultDirectory/vaultFileName; 0 on success.</summary>
         public int MoveFileToVault(string sourceDirectory, string fileName, int vaultObjectId, string vaultDirectory, string vaultFileName, bool deleteOldFile)
         {
             string target = VaultPath(vaultObjectId, vaultDirectory, vaultFileName);
@@ -166,7 +166,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             if (File.Exists(target)) File.Delete(target);
             File.Move(Path.Combine(sourceDirectory, fileName), target);
-            return vaultObjectId;
+            return 0;
         }
 
         public void CopyObjectFileFromVaultPermission(ISmObject smObject, string fileName, string directory, FileModeEnum mode)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdghtml;
@@ -75,6 +76,19 @@ namespace Enterprise.Tests.Part001
             Req css = Web.Run(new CATCSSServlet(), "css", s, "/Default", new Req());
             Assert.Equal("text/css", css.ContentType);
             Assert.Contains("#c0d8f0", css.Text);
+        }
+
+        [Fact]
+        public void DrawServletPaintsTheRegisteredButtonImage()
+        {
+            CATSession s = Web.Session(new[] { "001" }, null);
+            CATSimpleImageGenerator.get("Button");
+            Req image = Web.Run(new CATDrawServlet(), "draw", s, "/Default/SIButton", new Req("w", "30", "h", "16", "a0", "Normal", "a1", ""));
+            Assert.Equal("image/png", image.ContentType);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, image.Out.ToArray().Take(4));
+
+            Req unknown = Web.Run(new CATDrawServlet(), "draw", s, "/Default/Nothing", new Req("w", "30", "h", "16"));
+            Assert.Equal(404, unknown.Error);
         }
 
         [Fact]

@@ -21,6 +21,12 @@ namespace JalvoVan.Std.VC.Web.UI.WebControls
 
         public IProfileCardDataSource DataSource { get; set; }
         public bool AutoScrollBars { get; set; }
+        /// <summary>Ajax: the card is shown again by the VCManager's callbacks it is registered for.</summary>
+        public AjaxModeEnum AjaxMode { get; set; }
+        /// <summary>Keeps the bound data source in the user's session, so later requests show the card without binding it again.</summary>
+        public bool PersistDataSource { get; set; }
+
+        private string SessionKey { get { return "VC.ProfileCard." + UniqueID; } }
 
         public override void DataBind()
         {
@@ -29,6 +35,32 @@ namespace JalvoVan.Std.VC.Web.UI.WebControls
                 throw new InvalidOperationException("DataSource must be set before binding.");
             }
             m_data = (IDictionary<string, object>)DataSource.GetData();
+            if (PersistDataSource && Context != null && Context.Session != null)
+            {
+                Context.Session[SessionKey] = DataSource;
+            }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (DataSource == null && PersistDataSource && Context.Session != null)
+            {
+                DataSource = Context.Session[SessionKey] as IProfileCardDataSource;
+                if (DataSource != null)
+                {
+                    DataBind();
+                }
+            }
+        }
+
+        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        {
+            base.AddAttributesToRender(writer);
+            if (AutoScrollBars)
+            {
+                writer.AddStyleAttribute(HtmlTextWriterStyle.Overflow, "auto");
+            }
         }
 
         protected override void RenderContents(HtmlTextWriter writer)

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Web;
+using JalvoVan.Std.Foundation;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmartFlow;
 
 namespace JalvoVan.Std.Web.UI.WebControls
 {
@@ -24,6 +27,26 @@ namespace JalvoVan.Std.Web.UI.WebControls
 				return Utility.PhysicalPathToUrl(image, context.Request.PhysicalApplicationPath, context.Request.ApplicationPath);
 			}
 			return image;
+		}
+	
+		/// <summary>
+		/// Whether the executor can perform the task now: an operation task (not a sub process)
+		/// on an object that still exists in the user's session.
+		/// </summary>
+		public static bool TaskCanBePerformed(ISmTask task, object leadingObject, ISmObject executor)
+		{
+			if (task.TaskType != TaskTypesEnum.TT_OPERATION)
+			{
+				return false;
+			}
+			ISmRawTask rawTask = (ISmRawTask)task;
+			return ObjectCache.GetObject(SessionUtility.SmSession, rawTask.ClassID, rawTask.ObjectID) != null;
+		}
+
+		/// <summary>The super class of the workflow processes (table TDM_SF_PROCESS).</summary>
+		public static short GetProcessSuperClassId()
+		{
+			return SessionUtility.SmSession.MetaInfo.get_SmClassByTableName("TDM_SF_PROCESS").SuperClassId;
 		}
 	}
 }

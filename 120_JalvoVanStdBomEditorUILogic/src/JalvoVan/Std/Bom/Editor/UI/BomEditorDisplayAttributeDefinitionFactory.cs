@@ -1,3 +1,4 @@
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.UI.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Bom.UI;
@@ -35,7 +36,7 @@ namespace JalvoVan.Std.Bom.Editor.UI
         /// <returns>a masked attribute</returns>
         public IMaskedDisplayAttributeDefinition GetMaskedAttribute(INodeType nodeType)
         {
-            IEditor editor = editorsFactory.GetComboBoxEditor();
+            IEditor editor = editorsFactory.GetComboBoxEditor(true);
             MaskedDisplayAttributeDefinition maskedAttribute = new MaskedDisplayAttributeDefinition(editor);
             // nodeType must not be null, since its PrimaryAttributeDefinitions is read here. Only
             // the primary-key attributes are gathered, each paired with the primary-key validator.

@@ -1,3 +1,5 @@
+using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Editor.Interfaces;
 using JalvoVan.Std.Bom.Exceptions;
 using JalvoVan.Std.Bom.Interfaces;

@@ -1,0 +1,72 @@
+using System.Collections;
+using JalvoVan.Std.Bom.UI.Interfaces;
+using JalvoVan.Std.Data.Interfaces;
+
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
+{
+    /// <summary>A command of the editor (toolbar, menu or shortcut).</summary>
+    public interface IAction
+    {
+        void Execute();
+        bool AllowOperation();
+    }
+
+    /// <summary>Collects the context actions for the current selection and shows them (menus, toolbar).</summary>
+    public interface IContextUI
+    {
+        void CollectActions();
+        void SetActiveActionsProvider(IActionsProvider actionsProvider);
+    }
+
+    /// <summary>A row of a BOM view: the values shown per display attribute id.</summary>
+    public interface IDisplayNode
+    {
+        IDictionary DisplayAttributes { get; }
+        IDisplayAttributeDefinition[] DisplayAttributeDefinitions { get; }
+    }
+
+    /// <summary>Display attribute definitions in column order.</summary>
+    public interface IDisplayAttributeDefinitionCollection : IEnumerable
+    {
+        int Count { get; }
+        IDisplayAttributeDefinition this[int index] { get; }
+        void Add(IDisplayAttributeDefinition definition);
+        IDisplayAttributeDefinition[] ToArray();
+    }
+
+    /// <summary>Gives the columns (display attribute definitions) of a node type.</summary>
+    public interface IDisplayAttributeDefinitionFactory
+    {
+        IDisplayAttributeDefinitionCollection GetDisplayAttributeDefinitions(INodeType nodeType);
+    }
+
+    public delegate void DisplayAttributeDefinitionChangeEventHandler();
+    public delegate void TreeColumnEditedValueChangeEventHandler(object editValue);
+
+    /// <summary>A view whose column layout is kept: told when a display attribute definition changed.</summary>
+    public interface IPersistencyListener
+    {
+        DisplayAttributeDefinitionChangeEventHandler DisplayAttributeDefinitionChangeListener { get; }
+    }
+
+    /// <summary>Registers the views whose layout changes are kept.</summary>
+    public interface IPersistencyManagement
+    {
+        void RegisterListener(IPersistencyListener listener);
+        void UnregisterListener(IPersistencyListener listener);
+    }
+
+    /// <summary>Keeps the column layouts of the views under key prefixes and stores/restores them.</summary>
+    public interface IPersistencyManager
+    {
+        void StorePreferences();
+        void SetDisplayAttributeDefinitions(string keyPrefix, IDisplayAttributeDefinition[] displayAttributeDefinitions);
+        void MarkAttributesAsChanged(string keyPrefix);
+        IDisplayAttributeDefinition[] RestorePreferences(string keyPrefix);
+    }
+
+    /// <summary>The tree list of a BOM view, as the tree view state preserver reads it.</summary>
+    public interface IBomTreeList
+    {
+    }
+}
