@@ -97,6 +97,14 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic.Win32
         WH_CBT = 5, WH_SYSMSGFILTER = 6, WH_MOUSE = 7, WH_DEBUG = 9, WH_SHELL = 10, WH_CALLWNDPROCRET = 12
     }
 
+    /// <summary>The window messages the docking windows' hook reads.</summary>
+    public enum Msgs
+    {
+        WM_NCLBUTTONDOWN = 0x00A1,
+        WM_LBUTTONDOWN = 0x0201,
+        WM_RBUTTONDOWN = 0x0204
+    }
+
     public static class User32
     {
         [DllImport("user32.dll")]

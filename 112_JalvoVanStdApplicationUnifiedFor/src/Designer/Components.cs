@@ -52,14 +52,14 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         public XmlElement Source { get; set; }
 
         [Browsable(false)]
-        public VCControl Control
+        public DsControlBase Control
         {
-            get { return Controls.Count > 0 ? Controls[0] as VCControl : null; }
+            get { return Controls.Count > 0 ? Controls[0] as DsControlBase : null; }
         }
     }
 
     /// <summary>A control of the card, drawn as a label telling its type and attribute.</summary>
-    public class VCControl : Label, ITableControl, IDesignerControl
+    public class DsControlBase : Label, ITableControl, IDesignerControl
     {
         ControlType type;
         TranslationType caption = new TranslationType();
@@ -67,9 +67,9 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         HorizontalAlignEnum horizontalAlign;
         VerticalAlignEnum verticalAlign;
 
-        public VCControl() : this(ControlType.Label) { }
+        public DsControlBase() : this(ControlType.Label) { }
 
-        public VCControl(ControlType type)
+        public DsControlBase(ControlType type)
         {
             this.type = type;
             Dock = DockStyle.Fill;
@@ -89,6 +89,10 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
                 return (CTabPage)c;
             }
         }
+
+        /// <summary>The control's kind as the component list names it.</summary>
+        [Browsable(false)]
+        public string TypeName { get { return type.ToString(); } }
 
         [Browsable(false)]
         public VCCell Cell { get { return Parent as VCCell; } }

@@ -69,7 +69,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         ISelectionService Selection { get { return (ISelectionService)surface.GetService(typeof(ISelectionService)); } }
         IComponentChangeService Changes { get { return (IComponentChangeService)surface.GetService(typeof(IComponentChangeService)); } }
         IEnumerable<CTabPage> Tabs { get { return tabs.TabPages.OfType<CTabPage>(); } }
-        IEnumerable<VCControl> AllControls { get { return Tabs.SelectMany(t => Cells(t.Table)).Select(c => c.Control).Where(c => c != null); } }
+        IEnumerable<DsControlBase> AllControls { get { return Tabs.SelectMany(t => Cells(t.Table)).Select(c => c.Control).Where(c => c != null); } }
 
         #region Loading and saving
         /// <summary>Shows the card; a document that is no profile card throws XmlSchemaValidationException.</summary>
@@ -170,9 +170,9 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
                                         && string.IsNullOrEmpty(c.AttributeName));
         }
 
-        VCControl ReadControl(XmlElement e)
+        DsControlBase ReadControl(XmlElement e)
         {
-            VCControl c = (VCControl)host.CreateComponent(typeof(VCControl), Unique("Control"));
+            DsControlBase c = (DsControlBase)host.CreateComponent(typeof(DsControlBase), Unique("Control"));
             ControlType type;
             c.Type = Enum.TryParse(Text(e, "type"), out type) ? type : ControlType.Label;
             c.Source = e;
@@ -193,7 +193,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             return c;
         }
 
-        XmlElement WriteControl(XmlDocument doc, VCControl c)
+        XmlElement WriteControl(XmlDocument doc, DsControlBase c)
         {
             XmlElement e = c.Source != null ? (XmlElement)doc.ImportNode(c.Source, true) : doc.CreateElement("control", Namespace);
             if (!string.IsNullOrEmpty(c.Id)) e.SetAttribute("id", c.Id);
@@ -318,12 +318,12 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
 
         public void AlignSelectedControlsH(HorizontalAlignEnum align)
         {
-            foreach (VCControl c in SelectedControls()) SetProperty(c, "HorizontalAlign", align);
+            foreach (DsControlBase c in SelectedControls()) SetProperty(c, "HorizontalAlign", align);
         }
 
         public void AlignSelectedControlsV(VerticalAlignEnum align)
         {
-            foreach (VCControl c in SelectedControls()) SetProperty(c, "VerticalAlign", align);
+            foreach (DsControlBase c in SelectedControls()) SetProperty(c, "VerticalAlign", align);
         }
 
         /// <summary>Numbers the controls from start, tab by tab, row by row, left to right.</summary>
@@ -340,7 +340,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         public void RenameControls()
         {
             Dictionary<ControlType, int> counts = new Dictionary<ControlType, int>();
-            foreach (VCControl c in AllControls.ToList())
+            foreach (DsControlBase c in AllControls.ToList())
             {
                 int n;
                 counts[c.Type] = n = (counts.ContainsKey(c.Type) ? counts[c.Type] : 0) + 1;
@@ -372,7 +372,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("controls", Namespace);
             doc.AppendChild(root);
-            foreach (VCControl c in SelectedControls())
+            foreach (DsControlBase c in SelectedControls())
                 root.AppendChild(WriteControl(doc, c));
             Clipboard.SetData(ClipboardFormat, doc.OuterXml);
             if (AfterCopyEvent != null) AfterCopyEvent(this, EventArgs.Empty);
@@ -400,7 +400,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         {
             foreach (object o in Selection.GetSelectedComponents().Cast<object>().ToList())
             {
-                if (o is VCControl) host.DestroyComponent((VCControl)o);
+                if (o is DsControlBase) host.DestroyComponent((DsControlBase)o);
                 else if (o is CTabPage) DestroyTab((CTabPage)o);
             }
         }
@@ -519,16 +519,16 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             return rows ? table.GetCellPosition(cell).Row : table.GetCellPosition(cell).Column;
         }
 
-        List<VCControl> SelectedControls()
+        List<DsControlBase> SelectedControls()
         {
-            return Selection.GetSelectedComponents().OfType<VCControl>().ToList();
+            return Selection.GetSelectedComponents().OfType<DsControlBase>().ToList();
         }
 
         /// <summary>The selected cells, a selected control standing for its cell.</summary>
         List<VCCell> SelectedCells()
         {
             return Selection.GetSelectedComponents().Cast<object>()
-                .Select(o => o is VCControl ? ((VCControl)o).Cell : o as VCCell).Where(c => c != null).Distinct().ToList();
+                .Select(o => o is DsControlBase ? ((DsControlBase)o).Cell : o as VCCell).Where(c => c != null).Distinct().ToList();
         }
 
         TableLayoutPanel CurrentTable()
@@ -539,7 +539,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             return page == null ? null : page.Table;
         }
 
-        IEnumerable<VCControl> CurrentTabControls()
+        IEnumerable<DsControlBase> CurrentTabControls()
         {
             TableLayoutPanel t = CurrentTable();
             return Cells(t).Select(c => c.Control).Where(c => c != null);

@@ -44,7 +44,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
                 string name = "Control";
                 int i = 1;
                 while (DesignerHost.Container.Components[name + i] != null) i++;
-                VCControl control = (VCControl)DesignerHost.CreateComponent(typeof(VCControl), name + i);
+                DsControlBase control = (DsControlBase)DesignerHost.CreateComponent(typeof(DsControlBase), name + i);
                 control.Type = (ControlType)selected.Tag;
                 cell.Controls.Add(control);
             }
@@ -52,7 +52,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
 
         ToolboxItem Item(ToolStripButton button)
         {
-            return button == null ? null : new ToolboxItem(typeof(VCControl)) { DisplayName = button.Text };
+            return button == null ? null : new ToolboxItem(typeof(DsControlBase)) { DisplayName = button.Text };
         }
 
         public CategoryNameCollection CategoryNames { get { return new CategoryNameCollection(new string[0]); } }

@@ -40,8 +40,11 @@ namespace Enterprise.Tests.Part034
                         string dir = Path.Combine(Path.GetTempPath(), "matrix-host-" + Guid.NewGuid().ToString("N"));
                         Directory.CreateDirectory(dir);
                         System.Diagnostics.Process.Start("ln", "-s \"" + AppDomain.CurrentDomain.BaseDirectory + "\" \"" + Path.Combine(dir, "bin") + "\"").WaitForExit();
+                        string web = Path.Combine(Part217.WebApplication.Root, "217_WebApplication");
+                        foreach (string page in new[] { "JalvoVanAdaplet.asmx", "FilesViewer.aspx" })
+                            File.Copy(Path.Combine(web, page), Path.Combine(dir, page));
                         instance = (MatrixHost)System.Web.Hosting.ApplicationHost.CreateApplicationHost(typeof(MatrixHost), "/", dir);
-                        instance.Start(Path.Combine(Part217.WebApplication.Root, "217_WebApplication"));
+                        instance.Start(web);
                     }
                     return instance;
                 }
@@ -90,11 +93,66 @@ namespace Enterprise.Tests.Part034
             }
             catch (TargetInvocationException e)
             {
-                return new[] { "! " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + e.InnerException.StackTrace };
+                return new[] { "! " + e.InnerException.GetType().Name + ": " + e.InnerException.Message };
             }
             finally
             {
                 HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>One request to a page of the application (the Matrix server's SOAP call, the viewer's GET): status and body.</summary>
+        public string Send(string page, string[] headers, string body, out int status)
+        {
+            StringWriter output = new StringWriter();
+            Request request = new Request(page, headers, body, output);
+            HttpRuntime.ProcessRequest(request);
+            request.Done.WaitOne(30000);
+            status = request.Status;
+            return output.ToString();
+        }
+
+        private class Request : System.Web.Hosting.SimpleWorkerRequest
+        {
+            private readonly string[] headers;
+            private readonly byte[] body;
+            public readonly System.Threading.ManualResetEvent Done = new System.Threading.ManualResetEvent(false);
+            public int Status;
+
+            public Request(string page, string[] headers, string body, TextWriter output) : base(page, "", output)
+            {
+                this.headers = headers;
+                this.body = body == null ? null : System.Text.Encoding.UTF8.GetBytes(body);
+            }
+
+            public override string GetHttpVerbName() { return body == null ? "GET" : "POST"; }
+            public override byte[] GetPreloadedEntityBody() { return body; }
+            public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+            public override int GetTotalEntityBodyLength() { return body == null ? 0 : body.Length; }
+            public override int GetPreloadedEntityBodyLength() { return GetTotalEntityBodyLength(); }
+            public override void SendStatus(int statusCode, string statusDescription) { Status = statusCode; base.SendStatus(statusCode, statusDescription); }
+            public override void EndOfRequest() { base.EndOfRequest(); Done.Set(); }
+
+            public override string GetKnownRequestHeader(int index)
+            {
+                if (index == HeaderContentLength) return body == null ? null : body.Length.ToString();
+                return GetUnknownRequestHeader(GetKnownRequestHeaderName(index));
+            }
+
+            public override string GetUnknownRequestHeader(string name)
+            {
+                for (int i = 0; i + 1 < headers.Length; i += 2)
+                    if (string.Equals(headers[i], name, StringComparison.OrdinalIgnoreCase))
+                        return headers[i + 1];
+                return null;
+            }
+
+            public override string[][] GetUnknownRequestHeaders()
+            {
+                string[][] all = new string[headers.Length / 2][];
+                for (int i = 0; i < all.Length; i++)
+                    all[i] = new[] { headers[2 * i], headers[2 * i + 1] };
+                return all;
             }
         }
 

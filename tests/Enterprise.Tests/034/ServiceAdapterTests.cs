@@ -13,7 +13,7 @@ namespace Enterprise.Tests.Part034
         {
             MatrixHost host = MatrixHost.Instance;
             host.Call("Init");
-            string[] r = host.Call(method, args); foreach (string l in r) if (l != null && l.StartsWith("!")) System.Console.Error.WriteLine(l); return r;
+            return host.Call(method, args);
         }
 
         [Fact]
@@ -89,6 +89,35 @@ namespace Enterprise.Tests.Part034
             string refused = Call("query", "Ben Matrix", "type_Document", "*", "*", "*", "", false, 0).Single();
             Assert.StartsWith("! ApplicationException", refused);
             Assert.Contains("Ben Matrix", refused);
+        }
+        [Fact]
+        public void FilesViewerStreamsTheFileNamedInTheHeaders()
+        {
+            Call("Init");
+            int status;
+            string body = MatrixHost.Instance.Send("FilesViewer.aspx", new[] { "user", User, "oid", "10|1", "fileName", "d001.txt" }, null, out status);
+            Assert.Equal(200, status);
+            Assert.Equal("the specification", body);
+            MatrixHost.Instance.Send("FilesViewer.aspx", new[] { "user", User, "oid", "10|1" }, null, out status);
+            Assert.Equal(500, status);
+        }
+
+        [Fact]
+        public void MatrixServerCallsTheWebServiceBySoap()
+        {
+            const string envelope = "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\""
+                + " soap:encodingStyle=\"http://schemas.xmlsoap.org/soap/encoding/\"><soap:Body>{0}</soap:Body></soap:Envelope>";
+            string[] headers = { "Content-Type", "text/xml; charset=utf-8", "SOAPAction", "\"\"" };
+            int status;
+            string init = MatrixHost.Instance.Send("JalvoVanAdaplet.asmx", headers,
+                string.Format(envelope, "<q1:init xmlns:q1=\"http://mxff\"><updateSchema xsi:type=\"xsd:boolean\">false</updateSchema></q1:init>"), out status);
+            Assert.Equal(200, status);
+            Assert.Contains("type_Document", init);
+            string query = MatrixHost.Instance.Send("JalvoVanAdaplet.asmx", headers, string.Format(envelope, "<q1:lookupTNR xmlns:q1=\"http://mxff\">"
+                + "<user xsi:type=\"xsd:string\">Anna Matrix</user><busType xsi:type=\"xsd:string\">type_Document</busType>"
+                + "<name xsi:type=\"xsd:string\">D-001</name><rev xsi:type=\"xsd:string\">A</rev></q1:lookupTNR>"), out status);
+            Assert.Equal(200, status);
+            Assert.Contains("10|1", query);
         }
     }
 }
