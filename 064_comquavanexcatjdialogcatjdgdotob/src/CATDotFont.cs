@@ -3,17 +3,8 @@ namespace com.quavanex.catjdialog.catjdgdotobj
 {
     public class CATDotFont : com.quavanex.catjdialog.theme.CATIFont
     {
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetDC")]
-        public static extern System.IntPtr GetDC(System.IntPtr hwnd);
-
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "ReleaseDC")]
-        public static extern int ReleaseDC(System.IntPtr hwnd, System.IntPtr hdc);
-
-        [System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "GetTextExtentPoint32")]
-        public static extern bool GetTextExtentPoint32(System.IntPtr hdc, System.String text, int length, ref System.Drawing.Size size);
-
-        [System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "SelectObject")]
-        public static extern System.IntPtr SelectObject(System.IntPtr hdc, System.IntPtr hgdi);
+        /// <summary>Text is measured and drawn as GDI does: the advance width without GDI+'s padding, trailing spaces included.</summary>
+        internal static readonly System.Drawing.StringFormat textFormat = new System.Drawing.StringFormat(System.Drawing.StringFormat.GenericTypographic) { FormatFlags = System.Drawing.StringFormatFlags.MeasureTrailingSpaces | System.Drawing.StringFormatFlags.NoClip };
 
         private void init()
         {
@@ -39,17 +30,11 @@ namespace com.quavanex.catjdialog.catjdgdotobj
             // forced to 0 and the height gets 2 extra pixels.
             bool defaultString = (label == null || label.Length == 0);
             System.String str = (!defaultString ? label.ToString() : "W");
-            System.Drawing.Size dim = new System.Drawing.Size(0, 0);
-            // ToHfont creates a new GDI font handle on every call. The screen DC (hwnd zero) is
-            // used only for measuring.
-            System.IntPtr hfont = font.ToHfont();
-            System.IntPtr hDC = com.quavanex.catjdialog.catjdgdotobj.CATDotFont.GetDC(System.IntPtr.Zero);
-            // The font is selected into the screen DC and restored before ReleaseDC, so the DC is
-            // returned in its original state.
-            System.IntPtr oldFont = com.quavanex.catjdialog.catjdgdotobj.CATDotFont.SelectObject(hDC, hfont);
-            GetTextExtentPoint32(hDC, str, str.Length, ref dim);
-            com.quavanex.catjdialog.catjdgdotobj.CATDotFont.SelectObject(hDC, oldFont);
-            com.quavanex.catjdialog.catjdgdotobj.CATDotFont.ReleaseDC(System.IntPtr.Zero, hDC);
+            System.Drawing.Size dim;
+            // Measured on a screen-resolution Graphics, rounded up to whole pixels.
+            using (System.Drawing.Bitmap screen = new System.Drawing.Bitmap(1, 1))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(screen))
+                dim = System.Drawing.Size.Ceiling(g.MeasureString(str, font, System.Drawing.PointF.Empty, textFormat));
             if (defaultString)
             {
                 dim.Width = 0;

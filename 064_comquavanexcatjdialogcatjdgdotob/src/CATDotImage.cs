@@ -3,18 +3,6 @@ namespace com.quavanex.catjdialog.catjdgdotobj
 {
 	public class CATDotImage : com.quavanex.catjdialog.theme.CATIImage, com.quavanex.catjdialog.theme.CATIGraphicContext
 	{	
-		[System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "TextOut")]
-		public static extern bool TextOut(System.IntPtr hdc, int x, int y, System.String text, int length);
-		
-		[System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "SetTextColor")]
-		public static extern uint SetTextColor(System.IntPtr hdc, int color);
-		
-		[System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "SetBkMode")]
-		public static extern int SetBkMode(System.IntPtr hdc, int mode);
-		
-		[System.Runtime.InteropServices.DllImport("gdi32.dll", EntryPoint = "SelectObject")]
-		public static extern System.IntPtr SelectObject(System.IntPtr hdc, System.IntPtr hgdi);
-		
 		public CATDotImage(java.io.File file)
 		{
 			System.String path = file.ToString();
@@ -95,32 +83,15 @@ namespace com.quavanex.catjdialog.catjdgdotobj
             {
 				System.Drawing.Font nativeFont = ((com.quavanex.catjdialog.catjdgdotobj.CATDotFont) font).getNative();
 				System.Drawing.Color nativeColor = ((com.quavanex.catjdialog.catjdgdotobj.CATDotColor) color).getNative();
-				System.IntPtr dc = graphicContext.GetHdc();
-				System.IntPtr hFont = nativeFont.ToHfont();
-				System.IntPtr dcFont = SelectObject(dc, hFont);
-                System.Int32 red = nativeColor.R;
-                System.Int32 green = nativeColor.G;
-                System.Int32 blue = nativeColor.B;
-                // SetTextColor takes a COLORREF laid out as 0x00BBGGRR, but this packs red into
-                // the high byte. For example, red 255, green 0, blue 0 gives 0xFF0000, which GDI
-                // reads as blue.
-                System.Int32 textColor = (red << 16) + (green << 8) + blue; 
-                SetTextColor(dc, textColor);
-				// Mode 1 is TRANSPARENT, so the glyphs are drawn without filling their cells over
-				// what is already in the image.
-				SetBkMode(dc, 1);
-				TextOut(dc, x, y, label.ToString(), label.Length);
-                // Bit 4 of the style is underline. It is drawn as a GDI+ line at the text height,
-                // so it uses the same colour but goes through the Graphics rather than the HDC.
+				// The glyphs are drawn over what is already in the image, their cell's top-left at (x, y).
+				graphicContext.DrawString(label, nativeFont, new System.Drawing.SolidBrush(nativeColor), x, y, com.quavanex.catjdialog.catjdgdotobj.CATDotFont.textFormat);
+                // Bit 4 of the style is underline. It is drawn as a line at the text height, in the
+                // same colour.
                 if ((font.getStyle() & 4) != 0)
 				{
 					CATSize stringDimension = font.getStringDimension(label);
 					graphicContext.DrawLine(new System.Drawing.Pen(nativeColor), x, y + stringDimension.h, x + stringDimension.w, y + stringDimension.h);
 				}
-				// The previous font is restored before the HDC is released. GDI+ cannot be used on
-				// this Graphics while the HDC is held.
-				SelectObject(dc, dcFont);
-				graphicContext.ReleaseHdc(dc);
 			}
 		}
 

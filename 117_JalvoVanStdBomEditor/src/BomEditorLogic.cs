@@ -4,12 +4,12 @@ using System.Collections.Generic;
 
 using JalvoVan.Std;
 using JalvoVan.Std.Data.Interfaces;
-using JalvoVan.Std.Bom.Model.Interfaces;
+using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Bom.UI.Interfaces;
 
 using JalvoVan.Std.Bom.Editor.Interfaces;
-using JalvoVan.Std.Bom.Model;
-using JalvoVan.Std.Bom.Editor.OutGridStatus;
+using JalvoVan.Std.Bom.Editor.UI.Logic;
+using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Exceptions;
 
 namespace JalvoVan.Std.Bom.Editor
@@ -28,8 +28,8 @@ namespace JalvoVan.Std.Bom.Editor
     {
         private INodesStorage nodeStorage   ;
         public INodeFactory nodeFactory;
-        public ILinkNodeType hierarchicalLinkType;
-        private ILinkNodeType specificationLinkType;
+        public IBaseLinkNodeType hierarchicalLinkType;
+        private IBaseLinkNodeType specificationLinkType;
         public INode root;
         public INodeRetriever nodeRetriever;
         public INodeRetriever whereUsedNodeRetriever;
@@ -128,6 +128,7 @@ namespace JalvoVan.Std.Bom.Editor
         private event LinkDeletedEventHandler onLinkDeleted;
         private event RefreshTreeEventHandler onRefreshTree;
         private event AddFromCatalogEventHandler onAddPartFromCatalog;
+        private event AddNewPartEventHandler onAddNewPart;
     
         #endregion
         #region public handlers
@@ -175,7 +176,7 @@ namespace JalvoVan.Std.Bom.Editor
         /// the root node and the hierarchical and specification link types,
         /// then notifies the root node initialization listeners.
         /// </summary>
-        public void Initialize(INode rootNode , ILinkNodeType hierarchicalLinkNodeType, ILinkNodeType specificationLinkNodeType)
+        public void Initialize(INode rootNode , IBaseLinkNodeType hierarchicalLinkNodeType, IBaseLinkNodeType specificationLinkNodeType)
         {
             // Must be called before any edit: the link helpers and ReplaceNode read the root and
             // both link types set here.
@@ -200,7 +201,7 @@ namespace JalvoVan.Std.Bom.Editor
         /// <summary>
         /// Link the parentNode to the child node with a given linkNodeType (for example, hierarchicalLinkType, specificationLinkType...) 
         /// </summary>
-        private ILink LinkNodes(INode parentNode, INode childNode, ILinkNodeType linkNodeType)
+        private ILink LinkNodes(INode parentNode, INode childNode, IBaseLinkNodeType linkNodeType)
         {
             // Any storage failure surfaces as AddLinkFailedException; the link the storage returns
             // is used from then on, not the one built here.
@@ -300,7 +301,7 @@ namespace JalvoVan.Std.Bom.Editor
                         {
                             // Change all occurrences option 
                             INode childNode = (node as ILink).ChildNode;
-                            ICollection parentLinks = whereUsedNodeRetriever.GetLinks(childNode);
+                            ICollection parentLinks = whereUsedNodeRetriever.GetLinks(childNode, 1);
 
                             foreach (ILink parentLink in parentLinks)
                             {
@@ -360,7 +361,7 @@ namespace JalvoVan.Std.Bom.Editor
             catch (Exception e)
             {
                 // Only the message is kept; the original exception is not attached.
-                throw new JalvoVan.Std.Bom.Exceptions.RemoveLinkFailureException(e.Message);
+                throw new global::JalvoVan.Std.Bom.Exceptions.RemoveLinkFailureException(e.Message);
             }
         }
 
@@ -380,7 +381,7 @@ namespace JalvoVan.Std.Bom.Editor
         {
             bool isReplaced = false;
             bool isTreeModified = false;
-            ICollection links = this.nodeRetriever.GetLinks(rootNode);
+            ICollection links = this.nodeRetriever.GetLinks(rootNode, 1);
             
             // Under one parent, replacing a link while another link already leads to newNode would
             // put newNode twice under that parent.
@@ -403,7 +404,7 @@ namespace JalvoVan.Std.Bom.Editor
                     if (foundReplacedLink && foundNewLinkInTree)
                     {
                         //Replacing parent link (found node replaced) when child link already exists (found new node in tree) is illegal operation
-                        throw new BomEditorLogicException(9615, new object[] { newNode.DisplayValue, rootNode.DisplayValue });
+                        throw new BomEditorLogicException((BomMessage)9615, new object[] { newNode.DisplayValue, rootNode.DisplayValue });
                     }
                 }
             }
@@ -446,7 +447,7 @@ namespace JalvoVan.Std.Bom.Editor
                         if (isSubTreeModified)
                         {
                             //Replacing node that specific subtree already existed under it is illegal operation
-                            throw new BomEditorLogicException(9608);
+                            throw new BomEditorLogicException((BomMessage)9608);
                         }
                     }
                 }
@@ -490,8 +491,8 @@ namespace JalvoVan.Std.Bom.Editor
             if (maintainOldPartStructure)
             {
                 // Both lists are read before any change to either subtree.
-                ICollection linksBeforeReplace = nodeRetriever.GetLinks(newLink.ChildNode);
-                ICollection oldPartSubTreeLinks = nodeRetriever.GetLinks(replacedLink.ChildNode);
+                ICollection linksBeforeReplace = nodeRetriever.GetLinks(newLink.ChildNode, 1);
+                ICollection oldPartSubTreeLinks = nodeRetriever.GetLinks(replacedLink.ChildNode, 1);
 
                 // Remove links and raise corresponding events
                 foreach (ILink link in linksBeforeReplace)
@@ -567,7 +568,7 @@ namespace JalvoVan.Std.Bom.Editor
             {
                 // The change is written to a clone; the original is only refreshed from storage
                 // afterwards. Entries that are not links are skipped with no event.
-                ILink link = ((JalvoVan.Std.Data.Interfaces.INode)linkArgs.Link).CloneObject() as ILink;
+                ILink link = ((global::JalvoVan.Std.Data.Interfaces.INode)linkArgs.Link).CloneObject() as ILink;
                 if (link != null)
                 {
                     string attrName = linkArgs.AttributeDefinition.Name;
@@ -575,7 +576,7 @@ namespace JalvoVan.Std.Bom.Editor
                     // overwritten.
                     nodeStorage.RetrieveNodeAttributes((INode)link, new string[] { attrName });
 
-                    ((JalvoVan.Std.Data.Interfaces.INode)link).Attributes[attrName] = linkArgs.NewValue;
+                    ((global::JalvoVan.Std.Data.Interfaces.INode)link).Attributes[attrName] = linkArgs.NewValue;
                     try
                     {
                         nodeStorage.UpdateLink(link);
@@ -584,7 +585,7 @@ namespace JalvoVan.Std.Bom.Editor
                     {
                     }
                     linkEventArgs.Add(linkArgs);
-                    ((JalvoVan.Std.Data.Interfaces.INode)linkArgs.Link).Refresh();
+                    ((global::JalvoVan.Std.Data.Interfaces.INode)linkArgs.Link).Refresh();
                 }
             }
             LinkAttributeChangedEventArgs[] updatedLinksArgs = (LinkAttributeChangedEventArgs[])linkEventArgs.ToArray(typeof(LinkAttributeChangedEventArgs));
@@ -675,6 +676,17 @@ namespace JalvoVan.Std.Bom.Editor
             }
         }
 
+        /// <summary>
+        /// Requests creating a new part of nodeType under a node of parentNodeType (the listeners open the new-part dialog).
+        /// </summary>
+        public void AddNewPart(INodeType parentNodeType, INodeType nodeType)
+        {
+            if (onAddNewPart != null)
+            {
+                onAddNewPart(parentNodeType, nodeType);
+            }
+        }
+
         public void SetSelection(INode[] nodes)
         {
             // Clearing first makes this a replace, not an add. Duplicates are dropped, but
@@ -739,6 +751,7 @@ namespace JalvoVan.Std.Bom.Editor
             this.onPartAdded += listener.PartAddedListener;
             this.onSpecificationAdded += listener.SpecificationAddedListener;
             this.onAddPartFromCatalog += listener.AddPartFromCatalogListener;
+            this.onAddNewPart += listener.AddNewPartListener;
             this.onPartReplaced += listener.PartReplacedListener;
             this.onLinkDeleted += listener.LinkDeletedListener;
             this.onRefreshTree += listener.RefreshTreeListener;
@@ -750,6 +763,7 @@ namespace JalvoVan.Std.Bom.Editor
             this.onPartAdded -= listener.PartAddedListener;
             this.onSpecificationAdded -= listener.SpecificationAddedListener;
             this.onAddPartFromCatalog -= listener.AddPartFromCatalogListener;
+            this.onAddNewPart -= listener.AddNewPartListener;
             this.onPartReplaced -= listener.PartReplacedListener;
             this.onLinkDeleted -= listener.LinkDeletedListener;
             this.onRefreshTree -= listener.RefreshTreeListener;
@@ -841,7 +855,7 @@ namespace JalvoVan.Std.Bom.Editor
         {
             // Only an Ok ending adds the node, under the first selected item; with no selection
             // nothing is added.
-            if (editEndedReason == EditEndedByEnum.Ok)
+            if (editEndedReason == EditEndedByEnum.Enter)
             {
                 INode newNode = catalogItem.Node;
                 AddNode(newNode);
@@ -882,7 +896,7 @@ namespace JalvoVan.Std.Bom.Editor
         {
             if (OnExportToExcelEvent != null)
             {
-                OnExportToExcelEvent(exportedFileName, templateFileName);
+                OnExportToExcelEvent(exportedFileName);
             }
         }
         #endregion

@@ -3,6 +3,7 @@ using DevExpress.XtraTreeList.Nodes.Operations;
 
 using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.UI.Interfaces;
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 
 namespace JalvoVan.Std.Bom.Editor.UI
 {

@@ -1,3 +1,4 @@
+using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Editor.Interfaces;
 using JalvoVan.Std.Bom.Editor.UI.Logic.Actions;
@@ -59,22 +60,23 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             
 			// An unknown identifier matches no case and leaves contextAction null; that null is
 			// still added to the collection and returned.
+			var parameter = actionDefinition.Parameter as IActionDefinitionParameter;
 			switch (actionId)
 			{
 				case TreeViewSingleModeCommand:
-                    contextAction = new TreeViewSingleModeAction(actionDefinition);
+                    contextAction = new TreeViewSingleModeAction(parameter.ModeManager);
 					break;
 
 				case TreeViewCompleteModeCommand:
-                    contextAction = new TreeViewCompleteModeAction(actionDefinition);
+                    contextAction = new TreeViewCompleteModeAction(parameter.ModeManager);
 					break;
 
 				case TreeViewSummaryModeCommand:
-                    contextAction = new TreeViewSummaryModeAction(actionDefinition);
+                    contextAction = new TreeViewSummaryModeAction(parameter.ModeManager);
 					break;
 
 				case NavigateToUpperNodeCommand:
-                    contextAction = new NavigateToUpperNodeAction(actionDefinition);
+                    contextAction = new NavigateToUpperNodeAction(parameter.ModeManager, parameter.SingleLevelTreeViewUILogic, parameter.TreeDataStorage);
 					break;
 
 				case EditFilterCommand:

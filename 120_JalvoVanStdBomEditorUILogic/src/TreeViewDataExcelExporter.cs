@@ -4,6 +4,7 @@ using JalvoVan.Std.Bom.Editor.UI.Logic;
 using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Exceptions;
 using JalvoVan.Std.Bom.UI.Interfaces;
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
 using JalvoVan.Std.Data.Interfaces;
@@ -66,7 +67,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             }
             catch (COMException)
             {
-                throw new TreeViewDataExportException(9612);
+                throw new TreeViewDataExportException((BomMessage)9612);
             }
             finally
             {

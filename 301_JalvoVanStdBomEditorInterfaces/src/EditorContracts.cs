@@ -165,3 +165,20 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
         void AddDefinitionRange(IDisplayAttributeDefinitionCollection definitions, string separator);
     }
 }
+
+namespace JalvoVan.Std.Bom.Editor.Interfaces
+{
+    using global::JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
+
+    /// <summary>Told when the editor asks to store its preferences (on close).</summary>
+    public interface IBomEditorLogicListener
+    {
+        StorePreferencesEventHandler StorePreferencesListener { get; }
+    }
+
+    /// <summary>Editor housekeeping the views call.</summary>
+    public interface IBomEditorLogicManagement
+    {
+        void ClearSelection();
+    }
+}

@@ -5,11 +5,11 @@ using J = java.lang.Bytes;
 
 namespace java.io
 {
-    public class IOException : java.lang.Exception { public IOException() { } public IOException(string m) : base(m) { } public IOException(string m, Sys.Exception c) : base(m, c) { } }
-    public class FileNotFoundException : IOException { public FileNotFoundException() { } public FileNotFoundException(string m) : base(m) { } }
-    public class UnsupportedEncodingException : IOException { public UnsupportedEncodingException() { } public UnsupportedEncodingException(string m) : base(m) { } }
-    public class ObjectStreamException : IOException { public ObjectStreamException() { } public ObjectStreamException(string m) : base(m) { } }
-    public class InvalidObjectException : ObjectStreamException { public InvalidObjectException(string m) : base(m) { } }
+    [Sys.Serializable] public class IOException : java.lang.Exception { public IOException() { } public IOException(string m) : base(m) { } public IOException(string m, Sys.Exception c) : base(m, c) { } }
+    [Sys.Serializable] public class FileNotFoundException : IOException { public FileNotFoundException() { } public FileNotFoundException(string m) : base(m) { } }
+    [Sys.Serializable] public class UnsupportedEncodingException : IOException { public UnsupportedEncodingException() { } public UnsupportedEncodingException(string m) : base(m) { } }
+    [Sys.Serializable] public class ObjectStreamException : IOException { public ObjectStreamException() { } public ObjectStreamException(string m) : base(m) { } }
+    [Sys.Serializable] public class InvalidObjectException : ObjectStreamException { public InvalidObjectException(string m) : base(m) { } }
     public interface Serializable { }
 
     static class IO
@@ -150,7 +150,7 @@ namespace java.io
         {
             IO.range(b.Length, off, len);
             if (pos >= count) return -1;
-            int n = Sys.Math.Min(len, count - pos); Sys.Array.Copy(buf, pos, b, off, n); pos += n; return n;
+            int n = Sys.Math.Min(len, count - pos); Sys.Buffer.BlockCopy(buf, pos, b, off, n); pos += n; return n;
         }
         public override long skip(long n) { long k = Sys.Math.Max(0, Sys.Math.Min(n, count - pos)); pos += (int)k; return k; }
         public override int available() => count - pos;

@@ -55,7 +55,7 @@ namespace java.lang
                 switch (name.Replace("-", "").Replace("_", "").ToUpperInvariant())
                 {
                     case "UTF8": return new Sys.Text.UTF8Encoding(false);
-                    case "ISO88591": case "8859_1": return Sys.Text.Encoding.GetEncoding(28591);
+                    case "ISO88591": case "88591": return Sys.Text.Encoding.GetEncoding(28591);
                     case "UNICODE": case "UTF16": return Sys.Text.Encoding.BigEndianUnicode;
                     case "UNICODELITTLE": case "UTF16LE": return new Sys.Text.UnicodeEncoding(false, false);
                     default: return Sys.Text.Encoding.GetEncoding(name);
@@ -65,10 +65,13 @@ namespace java.lang
         }
     }
 
+    [Sys.Serializable]
     public class Throwable : Sys.Exception
     {
         readonly string message;
         public Throwable() { }
+        protected Throwable(Sys.Runtime.Serialization.SerializationInfo info, Sys.Runtime.Serialization.StreamingContext context) : base(info, context) { message = info.GetString("message"); }
+        public override void GetObjectData(Sys.Runtime.Serialization.SerializationInfo info, Sys.Runtime.Serialization.StreamingContext context) { base.GetObjectData(info, context); info.AddValue("message", message); }
         public Throwable(string message) : base(message) { this.message = message; }
         public Throwable(string message, Sys.Exception cause) : base(message, cause) { this.message = message; }
         public Throwable(Sys.Exception cause) : base(cause?.ToString(), cause) { message = cause?.ToString(); }
@@ -83,36 +86,36 @@ namespace java.lang
         public new virtual object MemberwiseClone() => base.MemberwiseClone();
         public virtual string toString() => ToString();
     }
-    public class Exception : Throwable
+    [Sys.Serializable] public class Exception : Throwable
     {
         public Exception() { } public Exception(string m) : base(m) { } public Exception(string m, Sys.Exception c) : base(m, c) { } public Exception(Sys.Exception c) : base(c) { }
     }
-    public class Error : Throwable
+    [Sys.Serializable] public class Error : Throwable
     {
         public Error() { } public Error(string m) : base(m) { } public Error(string m, Sys.Exception c) : base(m, c) { } public Error(Sys.Exception c) : base(c) { }
     }
-    public class RuntimeException : Exception
+    [Sys.Serializable] public class RuntimeException : Exception
     {
         public RuntimeException() { } public RuntimeException(string m) : base(m) { } public RuntimeException(string m, Sys.Exception c) : base(m, c) { } public RuntimeException(Sys.Exception c) : base(c) { }
     }
-    public class IllegalArgumentException : RuntimeException { public IllegalArgumentException() { } public IllegalArgumentException(string m) : base(m) { } public IllegalArgumentException(string m, Sys.Exception c) : base(m, c) { } }
-    public class NumberFormatException : IllegalArgumentException { public NumberFormatException() { } public NumberFormatException(string m) : base(m) { } }
-    public class IllegalStateException : RuntimeException { public IllegalStateException() { } public IllegalStateException(string m) : base(m) { } }
-    public class NullPointerException : RuntimeException { public NullPointerException() { } public NullPointerException(string m) : base(m) { } }
-    public class ClassCastException : RuntimeException { public ClassCastException() { } public ClassCastException(string m) : base(m) { } }
-    public class SecurityException : RuntimeException { public SecurityException() { } public SecurityException(string m) : base(m) { } }
-    public class UnsupportedOperationException : RuntimeException { public UnsupportedOperationException() { } }
-    public class NegativeArraySizeException : RuntimeException { public NegativeArraySizeException() { } public NegativeArraySizeException(string m) : base(m) { } }
-    public class IndexOutOfBoundsException : RuntimeException { public IndexOutOfBoundsException() { } public IndexOutOfBoundsException(string m) : base(m) { } }
-    public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException { public ArrayIndexOutOfBoundsException() { } public ArrayIndexOutOfBoundsException(string m) : base(m) { } public ArrayIndexOutOfBoundsException(int i) : base("Array index out of range: " + i) { } }
-    public class StringIndexOutOfBoundsException : IndexOutOfBoundsException { public StringIndexOutOfBoundsException() { } public StringIndexOutOfBoundsException(string m) : base(m) { } public StringIndexOutOfBoundsException(int i) : base("String index out of range: " + i) { } }
-    public class CloneNotSupportedException : Exception { public CloneNotSupportedException() { } public CloneNotSupportedException(string m) : base(m) { } }
-    public class InterruptedException : Exception { public InterruptedException() { } public InterruptedException(string m) : base(m) { } }
-    public class ClassNotFoundException : Exception { public ClassNotFoundException() { } public ClassNotFoundException(string m) : base(m) { } public ClassNotFoundException(string m, Sys.Exception c) : base(m, c) { } }
-    public class InstantiationException : Exception { public InstantiationException() { } public InstantiationException(string m) : base(m) { } }
-    public class IllegalAccessException : Exception { public IllegalAccessException() { } public IllegalAccessException(string m) : base(m) { } }
-    public class NoSuchMethodException : Exception { public NoSuchMethodException() { } public NoSuchMethodException(string m) : base(m) { } }
-    public class NoSuchFieldException : Exception { public NoSuchFieldException() { } public NoSuchFieldException(string m) : base(m) { } }
+    [Sys.Serializable] public class IllegalArgumentException : RuntimeException { public IllegalArgumentException() { } public IllegalArgumentException(string m) : base(m) { } public IllegalArgumentException(string m, Sys.Exception c) : base(m, c) { } }
+    [Sys.Serializable] public class NumberFormatException : IllegalArgumentException { public NumberFormatException() { } public NumberFormatException(string m) : base(m) { } }
+    [Sys.Serializable] public class IllegalStateException : RuntimeException { public IllegalStateException() { } public IllegalStateException(string m) : base(m) { } }
+    [Sys.Serializable] public class NullPointerException : RuntimeException { public NullPointerException() { } public NullPointerException(string m) : base(m) { } }
+    [Sys.Serializable] public class ClassCastException : RuntimeException { public ClassCastException() { } public ClassCastException(string m) : base(m) { } }
+    [Sys.Serializable] public class SecurityException : RuntimeException { public SecurityException() { } public SecurityException(string m) : base(m) { } }
+    [Sys.Serializable] public class UnsupportedOperationException : RuntimeException { public UnsupportedOperationException() { } }
+    [Sys.Serializable] public class NegativeArraySizeException : RuntimeException { public NegativeArraySizeException() { } public NegativeArraySizeException(string m) : base(m) { } }
+    [Sys.Serializable] public class IndexOutOfBoundsException : RuntimeException { public IndexOutOfBoundsException() { } public IndexOutOfBoundsException(string m) : base(m) { } }
+    [Sys.Serializable] public class ArrayIndexOutOfBoundsException : IndexOutOfBoundsException { public ArrayIndexOutOfBoundsException() { } public ArrayIndexOutOfBoundsException(string m) : base(m) { } public ArrayIndexOutOfBoundsException(int i) : base("Array index out of range: " + i) { } }
+    [Sys.Serializable] public class StringIndexOutOfBoundsException : IndexOutOfBoundsException { public StringIndexOutOfBoundsException() { } public StringIndexOutOfBoundsException(string m) : base(m) { } public StringIndexOutOfBoundsException(int i) : base("String index out of range: " + i) { } }
+    [Sys.Serializable] public class CloneNotSupportedException : Exception { public CloneNotSupportedException() { } public CloneNotSupportedException(string m) : base(m) { } }
+    [Sys.Serializable] public class InterruptedException : Exception { public InterruptedException() { } public InterruptedException(string m) : base(m) { } }
+    [Sys.Serializable] public class ClassNotFoundException : Exception { public ClassNotFoundException() { } public ClassNotFoundException(string m) : base(m) { } public ClassNotFoundException(string m, Sys.Exception c) : base(m, c) { } }
+    [Sys.Serializable] public class InstantiationException : Exception { public InstantiationException() { } public InstantiationException(string m) : base(m) { } }
+    [Sys.Serializable] public class IllegalAccessException : Exception { public IllegalAccessException() { } public IllegalAccessException(string m) : base(m) { } }
+    [Sys.Serializable] public class NoSuchMethodException : Exception { public NoSuchMethodException() { } public NoSuchMethodException(string m) : base(m) { } }
+    [Sys.Serializable] public class NoSuchFieldException : Exception { public NoSuchFieldException() { } public NoSuchFieldException(string m) : base(m) { } }
 
     public interface Runnable { void run(); }
     public interface Comparable { int compareTo(object o); }

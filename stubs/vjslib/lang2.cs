@@ -54,6 +54,8 @@ namespace java.lang
             var s = src as Sys.Array; var d = dest as Sys.Array;
             if (s == null || d == null) throw new ArrayStoreException();
             if (srcPos < 0 || destPos < 0 || length < 0 || srcPos + length > s.Length || destPos + length > d.Length) throw new ArrayIndexOutOfBoundsException();
+            // a byte[] passed as a Java sbyte[] (cast through Array): both are bytes, copied as such
+            if ((s is byte[] || s is sbyte[]) && (d is byte[] || d is sbyte[])) { Sys.Buffer.BlockCopy(s, srcPos, d, destPos, length); return; }
             try { Sys.Array.Copy(s, srcPos, d, destPos, length); }
             catch (Sys.InvalidCastException) { throw new ArrayStoreException(); }
             catch (Sys.ArrayTypeMismatchException) { throw new ArrayStoreException(); }
@@ -79,7 +81,7 @@ namespace java.lang
         }
     }
 
-    public class ArrayStoreException : RuntimeException { public ArrayStoreException() { } public ArrayStoreException(string m) : base(m) { } }
+    [Sys.Serializable] public class ArrayStoreException : RuntimeException { public ArrayStoreException() { } public ArrayStoreException(string m) : base(m) { } }
 
     public static class Math
     {
@@ -208,5 +210,5 @@ namespace java.lang
         public new virtual object MemberwiseClone() => base.MemberwiseClone();
         public override string ToString() => "Thread[" + name + "," + priority + ",main]";
     }
-    public class IllegalThreadStateException : IllegalArgumentException { public IllegalThreadStateException() { } public IllegalThreadStateException(string m) : base(m) { } }
+    [Sys.Serializable] public class IllegalThreadStateException : IllegalArgumentException { public IllegalThreadStateException() { } public IllegalThreadStateException(string m) : base(m) { } }
 }

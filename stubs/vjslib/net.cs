@@ -5,9 +5,9 @@ using SN = global::System.Net;
 
 namespace java.net
 {
-    public class MalformedURLException : java.io.IOException { public MalformedURLException() { } public MalformedURLException(string m) : base(m) { } }
-    public class UnknownHostException : java.io.IOException { public UnknownHostException() { } public UnknownHostException(string m) : base(m) { } }
-    public class SocketException : java.io.IOException { public SocketException() { } public SocketException(string m) : base(m) { } }
+    [Sys.Serializable] public class MalformedURLException : java.io.IOException { public MalformedURLException() { } public MalformedURLException(string m) : base(m) { } }
+    [Sys.Serializable] public class UnknownHostException : java.io.IOException { public UnknownHostException() { } public UnknownHostException(string m) : base(m) { } }
+    [Sys.Serializable] public class SocketException : java.io.IOException { public SocketException() { } public SocketException(string m) : base(m) { } }
 
     public sealed class URL
     {
@@ -97,13 +97,14 @@ namespace java.net
             catch (Sys.ObjectDisposedException) { throw new SocketException("Socket closed"); }
             catch (Sys.InvalidOperationException) { throw new SocketException("Socket is not bound yet"); }
         }
+        public virtual int getLocalPort() => ((SN.IPEndPoint)listener.LocalEndpoint).Port;
         public virtual void close() => listener.Stop();
     }
 }
 
 namespace java.security
 {
-    public class NoSuchAlgorithmException : java.lang.Exception { public NoSuchAlgorithmException() { } public NoSuchAlgorithmException(string m) : base(m) { } }
+    [Sys.Serializable] public class NoSuchAlgorithmException : java.lang.Exception { public NoSuchAlgorithmException() { } public NoSuchAlgorithmException(string m) : base(m) { } }
 
     public class MessageDigest
     {

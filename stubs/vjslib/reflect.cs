@@ -20,6 +20,7 @@ namespace java.lang
         public static Class forName(string name)
         {
             if (name == null) throw new NullPointerException();
+            if (name == "java.lang.String") return FromType(typeof(string));
             string net = name.Replace('$', '+');
             Sys.Type t = Sys.Type.GetType(net, false);
             if (t == null) t = find(net, Sys.AppDomain.CurrentDomain.GetAssemblies());
@@ -37,7 +38,13 @@ namespace java.lang
             foreach (var a in assemblies) { var t = a.GetType(name, false); if (t != null) return t; }
             return null;
         }
-        public string getName() => type.FullName?.Replace('+', '$') ?? type.Name;
+        /// <summary>Java's names of the primitives and of System.String, which J# maps to java.lang.String.</summary>
+        static readonly Sys.Collections.Generic.Dictionary<Sys.Type, string> javaNames = new Sys.Collections.Generic.Dictionary<Sys.Type, string>
+        {
+            { typeof(int), "int" }, { typeof(long), "long" }, { typeof(short), "short" }, { typeof(sbyte), "byte" }, { typeof(char), "char" },
+            { typeof(bool), "boolean" }, { typeof(float), "float" }, { typeof(double), "double" }, { typeof(void), "void" }, { typeof(string), "java.lang.String" },
+        };
+        public string getName() => javaNames.TryGetValue(type, out var n) ? n : type.FullName?.Replace('+', '$') ?? type.Name;
         public object newInstance()
         {
             if (type.IsAbstract || type.IsInterface) throw new InstantiationException(getName());
@@ -76,7 +83,7 @@ namespace java.lang
 
 namespace java.lang.reflect
 {
-    public class InvocationTargetException : Exception
+    [Sys.Serializable] public class InvocationTargetException : Exception
     {
         readonly Sys.Exception target;
         public InvocationTargetException(Sys.Exception target) : base((string)null, target) { this.target = target; }
@@ -106,13 +113,22 @@ namespace java.lang.reflect
         public Class getReturnType() => Class.FromType(m.ReturnType);
         public Class[] getParameterTypes() => Class.of(m.GetParameters().Select(p => p.ParameterType).ToArray());
         public int getModifiers() => Modifier.of(m);
+        /// <summary>The exceptions the method declares: its JavaThrownExceptions attribute, "n;pkg/Class;...".</summary>
+        public Class[] getExceptionTypes()
+        {
+            var r = new Sys.Collections.Generic.List<Class>();
+            foreach (com.ms.vjsharp.cor.JavaThrownExceptions a in m.GetCustomAttributes(typeof(com.ms.vjsharp.cor.JavaThrownExceptions), true))
+                foreach (string n in a.exceptions.Split(';').Skip(1))
+                    if (n.Length > 0) r.Add(Class.forName(n.Replace('/', '.')));
+            return r.ToArray();
+        }
         /// <summary>Method.invoke: a throw inside the method comes out as InvocationTargetException.</summary>
         public object invoke(object obj, object[] args)
         {
             if (!m.IsStatic && obj == null) throw new NullPointerException();
             if (!m.IsStatic && !m.DeclaringType.IsInstanceOfType(obj)) throw new IllegalArgumentException("object is not an instance of declaring class");
             if ((args?.Length ?? 0) != m.GetParameters().Length) throw new IllegalArgumentException("wrong number of arguments");
-            try { return m.Invoke(obj, Boxes.unbox(args, m.GetParameters())); }
+            try { return Boxes.box(m.Invoke(obj, Boxes.unbox(args, m.GetParameters()))); }
             catch (TargetInvocationException e) { throw new InvocationTargetException(e.InnerException); }
             catch (Sys.ArgumentException e) { throw new IllegalArgumentException(e.Message); }
             catch (Sys.MemberAccessException e) { throw new IllegalAccessException(e.Message); }
@@ -165,9 +181,24 @@ namespace java.lang.reflect
         public static object newInstance(Class c, int length) => length < 0 ? throw new NegativeArraySizeException() : Sys.Array.CreateInstance(Class.ToType(c), length);
     }
 
-    /// <summary>Java wrappers (Integer, Boolean...) handed to reflection become the .NET primitives.</summary>
+    /// <summary>Java wrappers (Integer, Boolean...) handed to reflection become the .NET primitives, and primitives it returns become wrappers.</summary>
     static class Boxes
     {
+        internal static object box(object v)
+        {
+            switch (v)
+            {
+                case int x: return new Integer(x);
+                case long x: return new Long(x);
+                case short x: return new Short(x);
+                case sbyte x: return new Byte(x);
+                case float x: return new Float(x);
+                case double x: return new Double(x);
+                case bool x: return new Boolean(x);
+                case char x: return new Character(x);
+                default: return v;
+            }
+        }
         internal static object[] unbox(object[] args, ParameterInfo[] ps)
         {
             if (args == null) return null;

@@ -5,7 +5,7 @@ using Sys = global::System;
 
 namespace java.text
 {
-    public class ParseException : java.lang.Exception
+    [Sys.Serializable] public class ParseException : java.lang.Exception
     {
         public ParseException(string m, int errorOffset) : base(m) { }
     }

@@ -25,9 +25,9 @@ namespace java.util
         public interface Entry { object getKey(); object getValue(); object setValue(object value); }
     }
 
-    public class NoSuchElementException : java.lang.RuntimeException { public NoSuchElementException() { } public NoSuchElementException(string m) : base(m) { } }
-    public class ConcurrentModificationException : java.lang.RuntimeException { public ConcurrentModificationException() { } public ConcurrentModificationException(string m) : base(m) { } }
-    public class EmptyStackException : java.lang.RuntimeException { public EmptyStackException() { } }
+    [Sys.Serializable] public class NoSuchElementException : java.lang.RuntimeException { public NoSuchElementException() { } public NoSuchElementException(string m) : base(m) { } }
+    [Sys.Serializable] public class ConcurrentModificationException : java.lang.RuntimeException { public ConcurrentModificationException() { } public ConcurrentModificationException(string m) : base(m) { } }
+    [Sys.Serializable] public class EmptyStackException : java.lang.RuntimeException { public EmptyStackException() { } }
 
     /// <summary>Java's element comparison: equals() that accepts null.</summary>
     static class J

@@ -289,7 +289,7 @@ namespace java.util
         public virtual int size() => (bits.Count + 63) / 64 * 64;
     }
 
-    public class MissingResourceException : java.lang.RuntimeException
+    [Sys.Serializable] public class MissingResourceException : java.lang.RuntimeException
     {
         readonly string key;
         public MissingResourceException(string m, string className, string key) : base(m) { this.key = key; }

@@ -1,5 +1,5 @@
 // Replacement for the J# runtime (vjslib): javax.xml.namespace (QName), org.w3c.dom over System.Xml,
-// org.xml.sax exceptions, and the java.awt namespaces the code imports.
+// org.xml.sax (InputSource, exceptions), and the java.awt namespaces the code imports.
 using System.Runtime.CompilerServices;
 using Sys = global::System;
 using SX = global::System.Xml;
@@ -39,7 +39,7 @@ namespace javax.xml.@namespace
 
 namespace org.xml.sax
 {
-    public class SAXException : java.lang.Exception
+    [Sys.Serializable] public class SAXException : java.lang.Exception
     {
         readonly Sys.Exception inner;
         public SAXException(string m) : base(m) { }
@@ -47,7 +47,14 @@ namespace org.xml.sax
         public SAXException(string m, Sys.Exception e) : base(m, e) { inner = e; }
         public virtual Sys.Exception getException() => inner;
     }
-    public class SAXParseException : SAXException
+    /// <summary>The SAX input source the parsers take: a character stream.</summary>
+    public class InputSource
+    {
+        readonly java.io.Reader reader;
+        public InputSource(java.io.Reader characterStream) { reader = characterStream; }
+        public virtual java.io.Reader getCharacterStream() => reader;
+    }
+    [Sys.Serializable] public class SAXParseException : SAXException
     {
         public SAXParseException(string m, int line, int column) : base(m + " (line " + line + ", column " + column + ")") { }
     }
@@ -58,7 +65,7 @@ namespace org.w3c.dom
     public interface NodeList { Node item(int i); int getLength(); }
     public interface NamedNodeMap { Node item(int i); int getLength(); Node getNamedItem(string name); }
 
-    public class DOMException : java.lang.RuntimeException
+    [Sys.Serializable] public class DOMException : java.lang.RuntimeException
     {
         public const short INDEX_SIZE_ERR = 1, HIERARCHY_REQUEST_ERR = 3, WRONG_DOCUMENT_ERR = 4, INVALID_CHARACTER_ERR = 5, NOT_FOUND_ERR = 8, NOT_SUPPORTED_ERR = 9;
         public short code;

@@ -64,6 +64,10 @@ namespace JalvoVan.Std.Bom.Maps.Interfaces
         void SetTargetNodeType(INodeType newTargetNodeType);
     }
 
+    public interface IEditableMapping : IMapping, IEditable
+    {
+    }
+
     public interface IGeneralMessageDisplayer
     {
         void Display();

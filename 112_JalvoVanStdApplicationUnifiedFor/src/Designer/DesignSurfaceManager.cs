@@ -25,8 +25,6 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         /// <summary>The PLM class the profile card belongs to; -1 while attached to none.</summary>
         public short ClassId { get; set; }
 
-        public void AddService(Type type, object service) { ServiceContainer.AddService(type, service); }
-
         /// <summary>The layout's own parts (root, tab control, tables, cells) are not listed for editing.</summary>
         public static bool IsRestricted(object component, Restrictions restriction)
         {

@@ -49,8 +49,8 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             ((Control)host.RootComponent).Controls.Add(tabs);
             tabs.Selected += (s, e) => { if (TabSelected != null && e.TabPage is CTabPage) TabSelected((CTabPage)e.TabPage); };
 
+            // kept out of the surface's services: disposing the surface would dispose it after the surface's own services
             menu = new MenuCommandService(surface);
-            surface.AddService(typeof(IMenuCommandService), menu);
             menu.AddCommand(new MenuCommand(delegate { Copy(); Delete(); }, StandardCommands.Cut));
             menu.AddCommand(new MenuCommand(delegate { Copy(); }, StandardCommands.Copy));
             menu.AddCommand(new MenuCommand(delegate { Paste(); }, StandardCommands.Paste));

@@ -30,5 +30,6 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
         /// Cancels the state that was set by BeginUpdate().
         /// </summary>
         void EndUpdate();
+        void ExportCurrentViewToExcel(string exportedFileName, string templateFileName);
     }
 }

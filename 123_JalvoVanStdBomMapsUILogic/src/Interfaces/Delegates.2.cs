@@ -1,6 +1,5 @@
 using JalvoVan.Std.Bom.Maps.Interfaces;
 using JalvoVan.Std.Bom.Maps.UI.Logic.Interfaces;
-using JalvoVan.Std.Bom.UI.Delegates;
 
 namespace JalvoVan.Std.Bom.Maps.UI.Logic.Interfaces
 {

@@ -97,6 +97,7 @@ namespace JalvoVan.Std.Bom.UI
         public int Count { get { return definitions.Count; } }
         public IDisplayAttributeDefinition this[int index] { get { return (IDisplayAttributeDefinition)definitions[index]; } }
         public void Add(IDisplayAttributeDefinition definition) { definitions.Add(definition); }
+        public void AddRange(IDisplayAttributeDefinitionCollection collection) { foreach (IDisplayAttributeDefinition d in collection) definitions.Add(d); }
         public IDisplayAttributeDefinition[] ToArray() { return (IDisplayAttributeDefinition[])definitions.ToArray(typeof(IDisplayAttributeDefinition)); }
         public IEnumerator GetEnumerator() { return definitions.GetEnumerator(); }
     }

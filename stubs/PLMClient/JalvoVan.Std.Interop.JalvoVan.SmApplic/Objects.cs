@@ -288,7 +288,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         string PrimaryAttributesAsString(string separator);
         string RetrieveDisplayValue(string name, int projectionId);
         ISmObject RetrieveLastRevisionObject(RevisionFilterEnum filter);
-        ISmObjects RetrieveAllRevisionsSortedByHistory(ISmQueryDefinition queryDefinition);
+        ISmObjects RetrieveAllRevisionsSortedByHistory(object queryDefinition);
         ISmObjects RetrieveRelations(ISmQueryDefinition queryDefinition);
         ISmObjects RetrieveRelationsEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior);
         ISmCompositeObjects RetrieveRelationsAndLinks(ISmQueryDefinition queryDefinition);
@@ -404,7 +404,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>The latest stored revision of the object (the object itself when the host made no other revisions of it).</summary>
         public ISmObject RetrieveLastRevisionObject(RevisionFilterEnum filter) { return store.Revisions(ClassId, ObjectId).FirstOrDefault(); }
         /// <summary>All stored revisions, latest first.</summary>
-        public ISmObjects RetrieveAllRevisionsSortedByHistory(ISmQueryDefinition queryDefinition)
+        public ISmObjects RetrieveAllRevisionsSortedByHistory(object queryDefinition)
         {
             SmObjectsClass r = new SmObjectsClass();
             foreach (ISmObject o in store.Revisions(ClassId, ObjectId)) r.Add(o);
@@ -413,7 +413,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
         public ISmObjects RetrieveRelations(ISmQueryDefinition queryDefinition)
         {
-            return store.ObjectsFromDataByGroup(RunLinks(queryDefinition, true).data, "S", true);
+            SmObjectsClass objects = new SmObjectsClass();
+            foreach (ISmCompositeObject c in RunLinks(queryDefinition, true).items)
+            {
+                ISmObject o = c.ItemByRole("S");
+                if (o != null && objects.GetObjectIndex(o.ClassId, o.ObjectId) < 0) objects.Add(o);
+            }
+            return objects;
         }
         public ISmObjects RetrieveRelationsEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior) { return RetrieveRelations(queryDefinition); }
         public ISmCompositeObjects RetrieveRelationsAndLinks(ISmQueryDefinition queryDefinition) { return RunLinks(queryDefinition, true); }
@@ -422,20 +428,35 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmCompositeObjects RetrieveRelationsAndLinksEx(ISmQueryDefinition queryDefinition, ISmBehavior behavior) { return RunLinks(queryDefinition, true); }
         public object this[string name] { get { return get_Value(name); } set { set_Value(name, value); } }
 
-        /// <summary>The links from this object (relations: in the query's direction) with the objects at their other end.</summary>
+        /// <summary>
+        /// The links from this object (relations: in the query's direction) with the objects at their other end.
+        /// With no roles given, the links of the class's default hierarchical link class. Each composite names
+        /// the link by its class id and the other object by the link class's class at that end ("L"/"S" also
+        /// find them); the Data columns carry those class ids ("110.TDM_QUANTITY").
+        /// </summary>
         SmCompositeObjectsClass RunLinks(ISmQueryDefinition queryDefinition, bool relations)
         {
             SmQueryDefinitionClass q = (SmQueryDefinitionClass)(queryDefinition ?? new SmQueryDefinitionClass());
             LinkQueryDirectionEnum direction = relations ? q.LinkQueryDirection : LinkQueryDirectionEnum.lqdChildren;
-            SmCompositeObjectsClass r = (SmCompositeObjectsClass)store.CompositeObjectsFromData(SmQueryClass.RunFrom(store, q, this, direction), true);
+            short? defaultLink = null;
+            if (q.Roles.Count == 0)
+                for (SmClassClass c = store.Meta.Find(ClassId); c != null && !defaultLink.HasValue; c = store.Meta.Find(c.SuperClassId))
+                    if (c.DefaultHierachicalClassId != 0) defaultLink = c.DefaultHierachicalClassId;
+            SmCompositeObjectsClass r = (SmCompositeObjectsClass)store.CompositeObjectsFromData(SmQueryClass.RunFrom(store, q, this, direction, defaultLink), true);
             foreach (SmCompositeObjectClass c in r.items)
             {
                 ISmObject l = c.ItemByRole("L"), o = c.ItemByRole("S");
                 if (l == null) continue;
                 SmClassClass lc = store.Meta.Find(l.ClassId);
-                c.AddObjectByRole(l, l.ClassId.ToString());
-                if (o != null && lc != null) c.AddObjectByRole(o, (System.Convert.ToInt32(l.get_Value("OBJECT_ID2")) == o.ObjectId ? lc.ToClassId : lc.FromClassId).ToString());
+                short end = o == null || lc == null ? (short)0 : System.Convert.ToInt32(l.get_Value("OBJECT_ID2")) == o.ObjectId ? lc.ToClassId : lc.FromClassId;
+                for (int i = 0; i < c.items.Count; i++)
+                {
+                    string role = c.items[i].Key, name = role == "L" ? l.ClassId.ToString() : role == "S" ? (end != 0 ? end : o.ClassId).ToString() : role;
+                    c.aliases[role] = c.items[i].Value;
+                    c.items[i] = new KeyValuePair<string, ISmObject>(name, c.items[i].Value);
+                }
             }
+            r.data = null;
             return r;
         }
     }
@@ -531,6 +552,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public class SmCompositeObjectClass : ISmCompositeObject
     {
         internal readonly List<KeyValuePair<string, ISmObject>> items = new List<KeyValuePair<string, ISmObject>>();
+        /// <summary>Other role names of the items (a link query's "L" and "S").</summary>
+        internal readonly Dictionary<string, ISmObject> aliases = new Dictionary<string, ISmObject>();
         public int Count { get { return items.Count; } }
         public ISmObject ItemByIndex(int index) { return items[index].Value; }
         public ISmObject ItemByClassId(short classId)
@@ -539,7 +562,11 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                 if (p.Value.ClassId == classId || (p.Value.SmClass != null && p.Value.SmClass.ChildOf(classId))) return p.Value;
             return null;
         }
-        public ISmObject ItemByRole(string role) { return items.Where(p => p.Key == role).Select(p => p.Value).FirstOrDefault(); }
+        public ISmObject ItemByRole(string role)
+        {
+            ISmObject o;
+            return items.Where(p => p.Key == role).Select(p => p.Value).FirstOrDefault() ?? (aliases.TryGetValue(role, out o) ? o : null);
+        }
         public void AddObject(ISmObject smObject) { AddObjectByRole(smObject, smObject.ClassId.ToString()); }
         public void AddObjectByRole(ISmObject smObject, string role) { items.Add(new KeyValuePair<string, ISmObject>(role, smObject)); }
     }

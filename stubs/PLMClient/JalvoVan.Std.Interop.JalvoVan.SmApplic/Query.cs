@@ -190,10 +190,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// definition names a link class, with their links ("L") and the objects at the links' other end ("S").
         /// Columns carry the role as prefix ("S.NAME") when more than one role is present.
         /// </summary>
-        internal static SmRecordListClass RunFrom(SmObjectStoreClass store, SmQueryDefinitionClass q, SmObjectClass from, LinkQueryDirectionEnum direction)
+        internal static SmRecordListClass RunFrom(SmObjectStoreClass store, SmQueryDefinitionClass q, SmObjectClass from, LinkQueryDirectionEnum direction, short? defaultLink = null)
         {
             SmQueryRolesClass roles = (SmQueryRolesClass)q.Roles;
-            short? fClass = roles.ClassOf("F"), lClass = roles.ClassOf("L"), sClass = roles.ClassOf("S");
+            short? fClass = roles.ClassOf("F"), lClass = roles.ClassOf("L") ?? defaultLink, sClass = roles.ClassOf("S");
             IEnumerable<SmRecordClass> firsts = from != null ? new[] { from.record } : fClass.HasValue ? store.Extent(fClass.Value) : Enumerable.Empty<SmRecordClass>();
             List<Dictionary<string, SmRecordClass>> rows = new List<Dictionary<string, SmRecordClass>>();
             bool linked = from != null || lClass.HasValue;

@@ -1,11 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Web;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
-using System.Linq;
 using JalvoVan.Std.MatrixIntegration.AdapletSessionManager;
 using JalvoVan.Std.MatrixIntegration.ServiceAdapter;
 using JalvoVan.Std.MatrixIntegration.ServiceAdapter.MatrixTypes;
@@ -62,7 +62,12 @@ namespace Enterprise.Tests.Part034
             Directory.CreateDirectory(settings);
             File.WriteAllText(Path.Combine(settings, "jalvovan.std.MatrixIntegration.config.xml"),
                 File.ReadAllText(Path.Combine(web, "ConfigurationSettings/Data/Default/jalvovan.std.MatrixIntegration.config.xml"))
-                    .Replace(">MatrixIntegration<", ">" + Path.Combine(web, "MatrixIntegration") + "<"));
+                    .Replace("<UserMappingFileLocation>MatrixIntegration<", "<UserMappingFileLocation>" + Path.Combine(web, "MatrixIntegration") + "<")
+                    .Replace("<schemaMappingFileLocation>MatrixIntegration<", "<schemaMappingFileLocation>" + AppDomain.CurrentDomain.BaseDirectory + "<"));
+            // Document as in the application's mapping; Part shows only its title (and the basic attributes).
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SchemaMapping.xml"), "<SchemaMapping>"
+                + "<Class SmName=\"Document\" MappedName=\"type_Document\" DisplayName=\"Document\" />"
+                + "<Class SmName=\"Part\" ExposeAllAttributes=\"false\"><Attribute SmName=\"CN_TITLE\" MappedName=\"attribute_Title\" /></Class></SchemaMapping>");
             File.Copy(Path.Combine(web, "ConfigurationSettings/Data/Default/jalvovan.std.dataSources.config.xml"), Path.Combine(settings, "jalvovan.std.dataSources.config.xml"), true);
             vault = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vault");
             Directory.CreateDirectory(vault);

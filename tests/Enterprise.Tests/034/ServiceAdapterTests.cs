@@ -23,6 +23,9 @@ namespace Enterprise.Tests.Part034
             Assert.Contains("name=\"type_Document\"", xml);
             Assert.Contains("name=\"type_ST_Part\"", xml);
             Assert.Contains("name=\"attribute_ST_Document_cn_title\"", xml);
+            Assert.Contains("name=\"attribute_Title\"", xml);
+            Assert.Contains("name=\"attribute_ST_Part_revision\"", xml);
+            Assert.DoesNotContain("attribute_ST_Part_cn_id", xml);
             Assert.Contains("name=\"relationship_ST_DocPart\" display=\"ST Document Part\" from=\"type_Document\" to=\"type_ST_Part\"", xml);
             Assert.Contains("name=\"policy_Documents\"", xml);
         }
@@ -54,7 +57,8 @@ namespace Enterprise.Tests.Part034
         [Fact]
         public void BasicsAndAttributesOfObjects()
         {
-            Assert.Equal(new[] { "10|1 type_Document  D-001 A", "11|3 type_ST_Part  P-1 A" }, Call("getBasicsList", User, new[] { "10|1", "11|3" }).OrderBy(b => b));
+            // Part's identifier is not in the schema, so its objects come without a name.
+            Assert.Equal(new[] { "10|1 type_Document  D-001 A", "11|3 type_ST_Part  A" }, Call("getBasicsList", User, new[] { "10|1", "11|3" }).OrderBy(b => b));
             Assert.Equal(new[] { "Spec" }, Call("getSingleAttribute", User, "10|1", "attribute_ST_Document_cn_title"));
             Assert.Contains("attribute_ST_Document_cn_title=Plan", Call("getAllAttributes", User, "10|2"));
         }

@@ -44,6 +44,15 @@ namespace Enterprise.Tests.Part141
             Assert.Contains("if (modalDialogValueChanged==true){dueChanged();};modalDialogValueChanged=false;\"", page);
             // Read-only drop-down list: the selected text in a read-only box, the list hidden.
             Assert.Contains("<input type=\"text\" value=\"Document\" readonly=\"ReadOnly\" name=\"Kind$ReadOnlyText\"", page);
+
+            // Clicking the other tab shows its panel instead.
+            string viewState = System.Text.RegularExpressions.Regex.Match(page, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+            byte[] form = System.Text.Encoding.ASCII.GetBytes("__EVENTTARGET=Tabs%24MainTabStrip&__EVENTARGUMENT=0&__VIEWSTATE=" + Uri.EscapeDataString(viewState));
+            page = WebApplication.Send("POST", "/Controls.aspx", new string[0], form, "application/x-www-form-urlencoded", out status);
+            Assert.Equal(200, status);
+            Assert.Contains("<b>General</b> <a href=\"javascript:__doPostBack('Tabs$MainTabStrip','1')\">History</a>", page);
+            Assert.Contains("general panel", page);
+            Assert.DoesNotContain("history panel", page);
         }
 
         [Fact]

@@ -4,11 +4,9 @@ using JalvoVan.Std.Data.Interfaces;
 
 namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
 {
-    /// <summary>A command of the editor (toolbar, menu or shortcut).</summary>
-    public interface IAction
+    /// <summary>A command of the editor (toolbar, menu or shortcut): a context action by another name.</summary>
+    public interface IAction : IContextAction
     {
-        void Execute();
-        bool AllowOperation();
     }
 
     /// <summary>Collects the context actions for the current selection and shows them (menus, toolbar).</summary>
@@ -31,6 +29,7 @@ namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
         int Count { get; }
         IDisplayAttributeDefinition this[int index] { get; }
         void Add(IDisplayAttributeDefinition definition);
+        void AddRange(IDisplayAttributeDefinitionCollection definitions);
         IDisplayAttributeDefinition[] ToArray();
     }
 

@@ -129,6 +129,13 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 			}
 		}
 
+		/// <summary>Whether the tab is shown at all: its own setting, whether or not its panel is expanded.</summary>
+		public override bool Visible
+		{
+			get { return ViewState["TabVisible"] == null || (bool)ViewState["TabVisible"]; }
+			set { ViewState["TabVisible"] = value; base.Visible = value; }
+		}
+
 		internal TabStrip RelatedTabStrip
 		{
 			get { return relatedTabStrip; }
@@ -137,7 +144,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 	}
 
 	/// <summary>A strip of tab links; CurrTabIndex is the tab it heads (-1: the strip of all tabs).</summary>
-	public class TabStrip : WebControl, INamingContainer
+	public class TabStrip : WebControl, INamingContainer, IPostBackEventHandler
 	{
 		private TabSet tabSet;
 		private ArrayList tabStripsPrefixIDs = new ArrayList();
@@ -190,12 +197,8 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 				}
 				else if (tabsMode)
 				{
-					LinkButton link = new LinkButton();
-					link.Text = HttpUtility.HtmlEncode(tab.TabText);
-					link.CommandArgument = i.ToString();
-					link.Command += new CommandEventHandler(OnTabLinkCommand);
-					container.Controls.Add(link);
-					container.Controls.Add(new LiteralControl(" "));
+					container.NavigateUrl = "javascript:" + Page.ClientScript.GetPostBackEventReference(this, i.ToString());
+					container.Controls.Add(new LiteralControl("<a href=\"" + container.NavigateUrl + "\">" + HttpUtility.HtmlEncode(tab.TabText) + "</a> "));
 				}
 				else
 				{
@@ -210,9 +213,10 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 			}
 		}
 
-		private void OnTabLinkCommand(object sender, CommandEventArgs e)
+		/// <summary>A tab link clicked in tabs mode: that tab shows.</summary>
+		public void RaisePostBackEvent(string eventArgument)
 		{
-			tabSet.SelectedIndex = int.Parse((string)e.CommandArgument);
+			tabSet.SelectedIndex = int.Parse(eventArgument);
 		}
 	}
 }
