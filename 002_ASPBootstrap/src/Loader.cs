@@ -65,7 +65,7 @@ namespace ASPBootstrap
 					  // none does, createInstance stays null.
 					  if(File.Exists(loaderFilename))
 					  {						    
-				         Assembly loaderAssembly = Assembly.LoadFile(loaderFilename);                         
+				         Assembly loaderAssembly = Assembly.LoadFile(Path.GetFullPath(loaderFilename));                         
                          _clrLoaderObject=loaderAssembly.CreateInstance("com.quavanex.v5jsystem.v5jsyclrloader.CATLoader",false);
                          _createInstance=_clrLoaderObject.GetType().GetMethod("createInstance");
 						 break;

@@ -16,6 +16,10 @@ namespace JalvoVan.Std.Bom.Maps
     /// </summary>
     private IMapperValueConvertor mapperValueConvertor;
 
+    public MapperFactory() : this(new MapperValueConvertor())
+    {
+    }
+
     public MapperFactory(IMapperValueConvertor mapperValueConvertor)
     {
       this.mapperValueConvertor = mapperValueConvertor;

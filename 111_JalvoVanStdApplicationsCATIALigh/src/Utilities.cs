@@ -1,25 +1,11 @@
 using System.Web;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
+using JalvoVan.Std.Web;
 using JalvoVan.Std.Applications.WebEditor;
-using JalvoVan.Std.Applications.WebEditor.Views;
-using JalvoVan.Std.Applications.WebEditor.DataAdapter;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Collections;
-using JalvoVan.Std.Foundation.NetworkCommunication;
-using JalvoVan.Std.Foundation.Logging;
 using JalvoVan.Std.Foundation.Data;
-using JalvoVan.Std.Foundation.DataObject;
-using JalvoVan.Std.Foundation.Attributes;
-using JalvoVan.Std.Foundation.NlsAPI;
-using JalvoVan.Std.Foundation.Session;
-using JalvoVan.Std.Foundation.LookUp;
-using JalvoVan.Std.Foundation.Resource;
-using JalvoVan.Std.Foundation.EnterpriseServicesStub;
-using JalvoVan.Std.Foundation.Caching;
-using JalvoVan.Std.Foundation.FileDataManager;
 using JalvoVan.Std.Interop.JalvoVan.SmartSW3CATV4;
-using JalvoVan.Std.Foundation.Specialized;
 
 namespace JalvoVan.Std.Applications.CATIALightIntegration
 {

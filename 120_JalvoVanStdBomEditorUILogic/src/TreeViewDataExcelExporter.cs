@@ -71,7 +71,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             }
             finally
             {
-                if (excel != null)
+                if (excel != null && Marshal.IsComObject(excel))
                 {
                     // Only the application object is released; the workbook, sheet and range
                     // objects obtained above are not explicitly released here.

@@ -33,6 +33,14 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
       }  
 
       /// <summary>
+      /// The mapping editor's form: not run from the copy tool.
+      /// </summary>
+      public XMLManager(INodeTypeFactory nodeTypeFactory, ISequencesFactory sequencesFactory, IValidateAttributeMapping validateAttribute, IMappingFactory mappingFactory, IMapperFactory mapperFactory)
+         : this(nodeTypeFactory, sequencesFactory, validateAttribute, mappingFactory, mapperFactory, false)
+      {
+      }
+
+      /// <summary>
       /// Factories are set before SetStrategies because the strategies capture mapperFactory and
       /// executedFromCopyTool when built.
       /// </summary>

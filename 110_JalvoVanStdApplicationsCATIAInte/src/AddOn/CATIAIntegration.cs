@@ -10,6 +10,11 @@ using JalvoVan.Std.Web;
 using JalvoVan.Std.Web.External;
 
 using Constants = JalvoVan.Std.Applications.CATIAIntegration.Constants;
+using Add = JalvoVan.Std.Web.External.Add;
+using Search = JalvoVan.Std.Web.External.Search;
+using SearchResults = JalvoVan.Std.Web.External.SearchResults;
+using MainDesktopObjects = JalvoVan.Std.Web.External.MainDesktopObjects;
+using Toolbar = JalvoVan.Std.Web.External.Toolbar;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 {
@@ -355,25 +360,25 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 			string mode = Utilities.GetViewModeFromUrlParameter(args.HostApplicationViewParameter);
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.ProjectSelector:
+				case Constants.ParameterValue.ProjectSelector:
 					GetProjectSelector(args.SmSession).UpdateView(ScenarioType.MainDesktopObjects, args);
 					break;
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
 					GetReplaceWithSelectedRevision(args.SmSession).UpdateView(ScenarioType.MainDesktopObjects, args);
 					break;
-				case Constants.Keys.ViewModeKeys.Open:
+				case Constants.ParameterValue.Open:
 				// Read-only open shares the Open handler. The handler receives the same args and
 				// cannot tell the two modes apart from the scenario type alone.
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
+				case Constants.ParameterValue.OpenReadOnly:
 					GetOpen().UpdateView(ScenarioType.MainDesktopObjects, args);
 					break;
-				case Constants.Keys.ViewModeKeys.InsertComponent:
+				case Constants.ParameterValue.InsertComponent:
 					GetInsertComponent().UpdateView(ScenarioType.MainDesktopObjects, args);
 					break;
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
+				case Constants.ParameterValue.ReplaceComponent:
 					GetReplaceComponent().UpdateView(ScenarioType.MainDesktopObjects, args);
 					break;
-				case Constants.Keys.ViewModeKeys.SaveAs:
+				case Constants.ParameterValue.Save:
 					GetSave(args.SmSession).UpdateView(ScenarioType.MainDesktopObjects, args);
 					break;
 				default:
@@ -401,7 +406,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 			        string mode = Utilities.GetViewModeFromUrlParameter(args.HostApplicationViewParameter);
 			        switch (mode)
 			        {
-			            case Constants.Keys.ViewModeKeys.SaveAs:
+			            case Constants.ParameterValue.Save:
 			                {
 			                    // Include switches the filter on, so only the listed class names
 			                    // and behaviours are offered for adding during Save As.
@@ -411,7 +416,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 			                    break;
 			                }
 
-			            case Constants.Keys.ViewModeKeys.ProjectSelector:
+			            case Constants.ParameterValue.ProjectSelector:
 			                {
 			                    // In project selector mode the Add view is handed over entirely to
 			                    // the project selector.
@@ -442,40 +447,40 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 				return;
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
+				case Constants.ParameterValue.ReplaceComponent:
 					GetReplaceComponent().UpdateView(ScenarioType.Search, args);
 					break;
 				
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
 					GetReplaceWithSelectedRevision(args.SmSession).UpdateView(ScenarioType.Search, args);
 					break;
 				
-				case Constants.Keys.ViewModeKeys.InsertComponent:
+				case Constants.ParameterValue.InsertComponent:
 					GetInsertComponent().UpdateView(ScenarioType.Search, args);
 					break;
 				
-				case Constants.Keys.ViewModeKeys.Open:
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
+				case Constants.ParameterValue.Open:
+				case Constants.ParameterValue.OpenReadOnly:
 					GetOpen().UpdateView(ScenarioType.Search, args);
 					break;
 				
-				case Constants.Keys.ViewModeKeys.SaveAs:
+				case Constants.ParameterValue.Save:
 					// The Search view is titled "Save" here, while GetPageTitle gives "Save As"
 					// for the same mode. The two strings come from different resource keys.
-					args.View.Title = NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLSAVE, "Save");
+					args.View.Title = NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.Save, "Save");
 					// These filters are appended to the args on each call, so Save As search lists
 					// only the leaf classes and database behaviours.
 					args.Filter.ClassNames.AddRange(GetClassNames(args.SmSession));
 					args.Filter.ClassBehaviorNames.AddRange(GetCatiaClassBehaviors(args.SmSession));
 					break;
 				
-				case Constants.Keys.ViewModeKeys.FindComponent:
+				case Constants.ParameterValue.FindComponent:
 					// FindComponent has a search view and a results view but no command handling
 					// in this class, apart from the generic Cancel fallbacks.
 					GetFindComponent(args.SmSession).UpdateView(ScenarioType.Search, args);
 					break;
 				
-				case Constants.Keys.ViewModeKeys.ProjectSelector:
+				case Constants.ParameterValue.ProjectSelector:
 					GetProjectSelector(args.SmSession).UpdateView(ScenarioType.Search, args);
 					break;
 			}
@@ -500,28 +505,28 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 				case SearchResults.Section.Objects:
 					switch (mode)
 					{
-						case Constants.Keys.ViewModeKeys.SaveAs:
+						case Constants.ParameterValue.Save:
 							// Save As sets only the title. The results list itself is not filtered
 							// in this view.
-							args.View.Title = NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLSAVE, "Save");
+							args.View.Title = NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.Save, "Save");
 							break;
-						case Constants.Keys.ViewModeKeys.InsertComponent:
+						case Constants.ParameterValue.InsertComponent:
 							GetInsertComponent().UpdateView(ScenarioType.SearchResults, args);
 							break;
-						case Constants.Keys.ViewModeKeys.FindComponent:
+						case Constants.ParameterValue.FindComponent:
 							GetFindComponent(args.SmSession).UpdateView(ScenarioType.SearchResults, args);
 							break;
-						case Constants.Keys.ViewModeKeys.ReplaceComponent:
+						case Constants.ParameterValue.ReplaceComponent:
 							GetReplaceComponent().UpdateView(ScenarioType.SearchResults, args);
 							break;
-						case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+						case Constants.ParameterValue.ReplaceWithSelectedRevision:
 							GetReplaceWithSelectedRevision(args.SmSession).UpdateView(ScenarioType.SearchResults, args);
 							break;
-						case Constants.Keys.ViewModeKeys.ProjectSelector:
+						case Constants.ParameterValue.ProjectSelector:
 							GetProjectSelector(args.SmSession).UpdateView(ScenarioType.SearchResults, args);
 							break;
-						case Constants.Keys.ViewModeKeys.Open:
-						case Constants.Keys.ViewModeKeys.OpenReadOnly:
+						case Constants.ParameterValue.Open:
+						case Constants.ParameterValue.OpenReadOnly:
 							GetOpen().UpdateView(ScenarioType.SearchResults, args);
 							break;
 						default:
@@ -554,7 +559,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
             switch (mode)
             {
                 // Only the project selector adds commands in the Add scenario.
-                case Constants.Keys.ViewModeKeys.ProjectSelector:
+                case Constants.ParameterValue.ProjectSelector:
 			        GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.Add, args);
                     break;
                 default:
@@ -579,20 +584,20 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.ProjectSelector:
+				case Constants.ParameterValue.ProjectSelector:
 					GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.Search, args);
 					break;
-				case Constants.Keys.ViewModeKeys.Open:
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
+				case Constants.ParameterValue.Open:
+				case Constants.ParameterValue.OpenReadOnly:
 					GetOpen().UpdateCommands(ScenarioType.Search, args);
 					break;
-				case Constants.Keys.ViewModeKeys.InsertComponent:
+				case Constants.ParameterValue.InsertComponent:
 					GetInsertComponent().UpdateCommands(ScenarioType.Search, args);
 					break;
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
+				case Constants.ParameterValue.ReplaceComponent:
 					GetReplaceComponent().UpdateCommands(ScenarioType.Search, args);
 					break;
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
 					GetReplaceWithSelectedRevision(args.SmSession).UpdateCommands(ScenarioType.Search, args);
 					break;
 				// Modes without a handler, such as Save As and FindComponent, get a Cancel command
@@ -602,10 +607,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 					switch (args.Section)
 					{
 						case Search.Section.General:
-							args.Commands.AddContext(Constants.Commands.Context.Cancel);
+							args.Commands.AddContext(Constants.MenuContext.Cancel);
 							args.Commands.SetCallback(
-								Constants.Commands.CommandName.Cancel,
-								Constants.Commands.Callback.OnCancel,
+								Constants.MenuCommand.Cancel,
+								Constants.EventName.Cancel,
 								true,
 								null);
 							break;
@@ -636,23 +641,23 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                 case MainDesktopObjects.Section.General:
 				    switch (mode)
 				    {
-					    case Constants.Keys.ViewModeKeys.ProjectSelector:
+					    case Constants.ParameterValue.ProjectSelector:
 						    GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.MainDesktopObjects, args);
 						    break;
-					    case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+					    case Constants.ParameterValue.ReplaceWithSelectedRevision:
 						    GetReplaceWithSelectedRevision(args.SmSession).UpdateCommands(ScenarioType.MainDesktopObjects, args);
 						    break;
-					    case Constants.Keys.ViewModeKeys.ReplaceComponent:
+					    case Constants.ParameterValue.ReplaceComponent:
 						    GetReplaceComponent().UpdateCommands(ScenarioType.MainDesktopObjects, args);
 						    break;
-					    case Constants.Keys.ViewModeKeys.InsertComponent:
+					    case Constants.ParameterValue.InsertComponent:
 						    GetInsertComponent().UpdateCommands(ScenarioType.MainDesktopObjects, args);
 						    break;
-					    case Constants.Keys.ViewModeKeys.Open:
-					    case Constants.Keys.ViewModeKeys.OpenReadOnly:
+					    case Constants.ParameterValue.Open:
+					    case Constants.ParameterValue.OpenReadOnly:
 						    GetOpen().UpdateCommands(ScenarioType.MainDesktopObjects, args);
 						    break;
-					    case Constants.Keys.ViewModeKeys.SaveAs:
+					    case Constants.ParameterValue.Save:
 						    GetSave(args.SmSession).UpdateCommands(ScenarioType.MainDesktopObjects, args);
 						    break;
 					    default:
@@ -662,7 +667,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                 case MainDesktopObjects.Section.Tabs:
                     switch (mode)
                     {
-                        case Constants.Keys.ViewModeKeys.ProjectSelector:
+                        case Constants.ParameterValue.ProjectSelector:
                             GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.MainDesktopObjects, args);
                             break;
                         default:
@@ -672,7 +677,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                 case MainDesktopObjects.Section.DataGrid:
                     switch (mode)
                     {
-                        case Constants.Keys.ViewModeKeys.ProjectSelector:
+                        case Constants.ParameterValue.ProjectSelector:
                             GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.MainDesktopObjects, args);
                             break;
                         default:
@@ -697,23 +702,23 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 				case LeadingObject.Section.General:
 					switch (mode)
 					{
-						case Constants.Keys.ViewModeKeys.ProjectSelector:
+						case Constants.ParameterValue.ProjectSelector:
 							GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
-						case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+						case Constants.ParameterValue.ReplaceWithSelectedRevision:
 							GetReplaceWithSelectedRevision(args.SmSession).UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
-						case Constants.Keys.ViewModeKeys.ReplaceComponent:
+						case Constants.ParameterValue.ReplaceComponent:
 							GetReplaceComponent().UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
-						case Constants.Keys.ViewModeKeys.InsertComponent:
+						case Constants.ParameterValue.InsertComponent:
 							GetInsertComponent().UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
-						case Constants.Keys.ViewModeKeys.Open:
-						case Constants.Keys.ViewModeKeys.OpenReadOnly:
+						case Constants.ParameterValue.Open:
+						case Constants.ParameterValue.OpenReadOnly:
 							GetOpen().UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
-						case Constants.Keys.ViewModeKeys.SaveAs:
+						case Constants.ParameterValue.Save:
 							GetSave(args.SmSession).UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
 						default:
@@ -723,7 +728,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 				case LeadingObject.Section.Tabs:
 					switch (mode)
 					{
-						case Constants.Keys.ViewModeKeys.ProjectSelector:
+						case Constants.ParameterValue.ProjectSelector:
 							GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
 						default:
@@ -733,7 +738,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 				case LeadingObject.Section.DataGrid:
 					switch (mode)
 					{
-						case Constants.Keys.ViewModeKeys.ProjectSelector:
+						case Constants.ParameterValue.ProjectSelector:
 							GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.LeadingObject, args);
 							break;
 						default:
@@ -757,20 +762,20 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 			// toolbar commands.
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.Open:
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
+				case Constants.ParameterValue.Open:
+				case Constants.ParameterValue.OpenReadOnly:
 					GetOpen().UpdateCommands(ScenarioType.Toolbar, args);
 					break;
-				case Constants.Keys.ViewModeKeys.InsertComponent:
+				case Constants.ParameterValue.InsertComponent:
 					GetInsertComponent().UpdateCommands(ScenarioType.Toolbar, args);
 					break;
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
+				case Constants.ParameterValue.ReplaceComponent:
 					GetReplaceComponent().UpdateCommands(ScenarioType.Toolbar, args);
 					break;
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
 					GetReplaceWithSelectedRevision(args.SmSession).UpdateCommands(ScenarioType.Toolbar, args);
 					break;
-				case Constants.Keys.ViewModeKeys.SaveAs:
+				case Constants.ParameterValue.Save:
 					GetSave(args.SmSession).UpdateCommands(ScenarioType.Toolbar, args);
 					break;
 				default:
@@ -796,29 +801,29 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                 case SearchResults.Section.Objects:
                     switch (mode)
                     {
-                        case Constants.Keys.ViewModeKeys.InsertComponent:
+                        case Constants.ParameterValue.InsertComponent:
                             GetInsertComponent().UpdateCommands(ScenarioType.SearchResults, args);
                             break;
-                        case Constants.Keys.ViewModeKeys.ReplaceComponent:
+                        case Constants.ParameterValue.ReplaceComponent:
                             GetReplaceComponent().UpdateCommands(ScenarioType.SearchResults, args);
                             break;
-                        case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+                        case Constants.ParameterValue.ReplaceWithSelectedRevision:
                             GetReplaceWithSelectedRevision(args.SmSession).UpdateCommands(ScenarioType.SearchResults, args);
                             break;
-                        case Constants.Keys.ViewModeKeys.Open:
-                        case Constants.Keys.ViewModeKeys.OpenReadOnly:
+                        case Constants.ParameterValue.Open:
+                        case Constants.ParameterValue.OpenReadOnly:
                             GetOpen().UpdateCommands(ScenarioType.SearchResults, args);
                             break;
-                        case Constants.Keys.ViewModeKeys.ProjectSelector:
+                        case Constants.ParameterValue.ProjectSelector:
                             GetProjectSelector(args.SmSession).UpdateCommands(ScenarioType.SearchResults, args);
                             break;
                         default:
                             // Any Objects-section mode not matched above, such as Save As or
                             // FindComponent, gets only a Cancel command.
-                            args.Commands.AddContext(Constants.Commands.Context.Cancel);
+                            args.Commands.AddContext(Constants.MenuContext.Cancel);
                             args.Commands.SetCallback(
-                                Constants.Commands.CommandName.Cancel,
-                                Constants.Commands.Callback.OnCancel,
+                                Constants.MenuCommand.Cancel,
+                                Constants.EventName.Cancel,
                                 true,
                                 null);
                             break;
@@ -857,7 +862,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                             // not a disabled one.
                             if (isCatiaObject)
                             {
-                                args.Commands.AddContext(Constants.Commands.Context.Highlight);
+                                args.Commands.AddContext(Constants.MenuContext.HighLight);
                                 // Each parameter is added only when the object's class defines the
                                 // attribute. A class with FILE_ID and TDM_FILE_VERSION but no
                                 // component name sends just two parameters.
@@ -869,23 +874,23 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                                     {
                                         // Values are passed as their ToString form, which is what
                                         // the callback receives.
-                                        callbackParameters.Add(Constants.Commands.Callback.Parameter.FILE_ID, currentObject.get_Value(Constants.AttributeNames.FILE_ID).ToString());
+                                        callbackParameters.Add(Constants.EventParameter.FileId, currentObject.get_Value(Constants.AttributeNames.FILE_ID).ToString());
                                     }
                                     if (currentObject.SmClass.AttributeExists(Constants.AttributeNames.TDM_FILE_VERSION))
                                     {
-                                        callbackParameters.Add(Constants.Commands.Callback.Parameter.FILE_VERSION, currentObject.get_Value(Constants.AttributeNames.TDM_FILE_VERSION).ToString());
+                                        callbackParameters.Add(Constants.EventParameter.FileVersion, currentObject.get_Value(Constants.AttributeNames.TDM_FILE_VERSION).ToString());
                                     }
                                     if ((currentObject.SmClass.AttributeExists(Constants.AttributeNames.TDM_COMPONENT_NAME)))
                                     {
-                                        callbackParameters.Add(Constants.Commands.Callback.Parameter.COMPONENT_NAME, currentObject.get_Value(Constants.AttributeNames.TDM_COMPONENT_NAME).ToString());
+                                        callbackParameters.Add(Constants.EventParameter.ComponentName, currentObject.get_Value(Constants.AttributeNames.TDM_COMPONENT_NAME).ToString());
                                     }
                                 }
                                 // Highlight is registered with false, while the Cancel callbacks
                                 // above use true. The parameters collection may hold fewer than
                                 // three entries.
                                 args.Commands.SetCallback(
-                                    Constants.Commands.CommandName.Highlight,
-                                    Constants.Commands.Callback.OnHighlightInCATIA, 
+                                    Constants.MenuCommand.HighlightInCATIA,
+                                    Constants.EventName.HighlightInCATIA, 
                                     false, 
                                     callbackParameters);
                             }
@@ -937,7 +942,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 			// stays as the editor rendered it.
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.Open:
+				case Constants.ParameterValue.Open:
 					// Non-database file types are left alone in Open mode.
 					if (JalvoVan.Std.Applications.WebEditor.Utilities.IsCATIAFileType(smObject))
 					{
@@ -954,10 +959,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 						}
 					}
 					break;
-				case Constants.Keys.ViewModeKeys.InsertComponent:
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
+				case Constants.ParameterValue.InsertComponent:
+				case Constants.ParameterValue.ReplaceComponent:
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
+				case Constants.ParameterValue.OpenReadOnly:
 					if (JalvoVan.Std.Applications.WebEditor.Utilities.IsCATIAFileType(smObject))
 					{
 						// In these modes an object that is not checked out and not new goes to the
@@ -972,7 +977,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 						}
 					}
 					break;
-				case Constants.Keys.ViewModeKeys.SaveAs:
+				case Constants.ParameterValue.Save:
 					// Save As registers its scripts for any object, with no file-type check.
 					Utilities.RegisterRedirectToSaveScript(clientScriptHelper, smObject);
 					// Both flags are true here. They drive the visibility of the save panel
@@ -994,24 +999,24 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
             string mode = Utilities.GetViewModeFromUrlParameter(addOnManager.HostApplicationViewParameter);
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.Open:
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLOPEN, "Open");
-				case Constants.Keys.ViewModeKeys.FindComponent:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLFINDCOMPONENT, "Find Component");
-				case Constants.Keys.ViewModeKeys.InsertComponent:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLINSERTCOMPONENT, "Insert Component");
-				case Constants.Keys.ViewModeKeys.ProjectSelector:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLSELECTOR, "Selector");
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLREPLACECOMPONENT, "Replace Component");
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLREPLACEWITHSELECTEDREVISION, "Replace With Selected Revision");
-				case Constants.Keys.ViewModeKeys.SmartFileExplorer:
+				case Constants.ParameterValue.Open:
+				case Constants.ParameterValue.OpenReadOnly:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.Open, "Open");
+				case Constants.ParameterValue.FindComponent:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.FindComponent, "Find Component");
+				case Constants.ParameterValue.InsertComponent:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.InsertComponent, "Insert Component");
+				case Constants.ParameterValue.ProjectSelector:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.Selector, "Selector");
+				case Constants.ParameterValue.ReplaceComponent:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.ReplaceComponent, "Replace Component");
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.ReplaceWithSelectedRevision, "Replace With Selected Revision");
+				case Constants.ParameterValue.SmartFileExplorer:
 					// This label is read from the WebEditor's own resource file, not the add-on's.
-					return NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.WebEditor", Constants.LBLSMARTFILEEXPLORER, "File Explorer"); 
-                case Constants.Keys.ViewModeKeys.SaveAs:
-					return NlsUtility.GetTranslatedMessageToHtml(Constants.ResourceFileName, Constants.LBLSAVEAS, "Save As");
+					return NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.WebEditor", "LBLSMARTFILEEXPLORER", "File Explorer"); 
+                case Constants.ParameterValue.Save:
+					return NlsUtility.GetTranslatedMessageToHtml(Constants.Nls.Namespaces.CATIANamespace, Constants.Nls.CommonKey.SaveAs, "Save As");
 				default:
 					// An empty title is returned for unknown modes, including an absent view
 					// parameter.
@@ -1031,11 +1036,11 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
             string mode = Utilities.GetViewModeFromUrlParameter(addOnManager.HostApplicationViewParameter);
 			switch (mode)
 			{
-				case Constants.Keys.ViewModeKeys.Open:
-				case Constants.Keys.ViewModeKeys.OpenReadOnly:
-				case Constants.Keys.ViewModeKeys.InsertComponent:
-				case Constants.Keys.ViewModeKeys.ReplaceComponent:
-				case Constants.Keys.ViewModeKeys.ReplaceWithSelectedRevision:
+				case Constants.ParameterValue.Open:
+				case Constants.ParameterValue.OpenReadOnly:
+				case Constants.ParameterValue.InsertComponent:
+				case Constants.ParameterValue.ReplaceComponent:
+				case Constants.ParameterValue.ReplaceWithSelectedRevision:
 					return true;
                 default:
 				    return false;
@@ -1072,7 +1077,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
             // default.
             switch (mode)
             {
-                case Constants.Keys.ViewModeKeys.SaveAs:
+                case Constants.ParameterValue.Save:
                     return "105,*";
                 default:
                     return string.Empty;

@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartMenu; 
 using JalvoVan.Std.Web;
-using JalvoVan.Std.Web.BasePages;
 using JalvoVan.Std.Web.External;
 using JalvoVan.Std.Web.External.MainDesktopObjects;
 using JalvoVan.Std.Web.External.LeadingObject;
 using JalvoVan.Std.Web.External.Search;
 using JalvoVan.Std.Web.External.SearchResults;
 using JalvoVan.Std.Web.External.Toolbar;
-using JalvoVan.Std.Web.Specialized;
 using JalvoVan.Std.Applications.CATIAIntegration;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn

@@ -1,24 +1,18 @@
 using System;
 using System.Web;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartMenu; 
 using JalvoVan.Std.Web;
-using JalvoVan.Std.Web.BasePages;
 using JalvoVan.Std.Web.External;
 using JalvoVan.Std.Web.External.Search;
 using JalvoVan.Std.Web.External.SearchResults;
 using JalvoVan.Std.Web.External.Toolbar;
 using JalvoVan.Std.Web.External.MainDesktopObjects;
 using JalvoVan.Std.Web.External.LeadingObject;
-using JalvoVan.Std.Web.Specialized;
 using JalvoVan.Std.Web.Integration.Specialized;
 using JalvoVan.Std.Applications.WebEditor;
-using JalvoVan.Std.Applications.WebEditor.AddOn;
-using JalvoVan.Std.Applications.WebEditor.AddOn.Specialized;
 
-using JalvoVan.Std.SessionManagement.Client;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

@@ -1,9 +1,7 @@
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartMenu;
 using JalvoVan.Std.Web.External;
-using JalvoVan.Std.Web.Specialized;
 using Telerik.Web.UI;
 using System.Web;
 using JalvoVan.Std.Web;

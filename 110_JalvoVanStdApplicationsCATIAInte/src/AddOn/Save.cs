@@ -6,7 +6,6 @@ using JalvoVan.Std.Applications.CATIAIntegration.Constants;
 
 using JalvoVan.Std.Data;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Web;
 using JalvoVan.Std.Web.External;
 

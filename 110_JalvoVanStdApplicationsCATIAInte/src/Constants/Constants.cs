@@ -2,7 +2,6 @@ using System;
 
 using JalvoVan.Std.Diagnostics;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Foundation.Integration.Specialized;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.Constants
@@ -366,6 +365,16 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Constants
 		/// </summary>
 		public const string Separator = ";";
 	}
+
+    /// <summary>
+    /// Attributes of the file objects the add-on reads.
+    /// </summary>
+    internal class AttributeNames
+    {
+        public const string FILE_ID = "FILE_ID";
+        public const string TDM_FILE_VERSION = "TDM_FILE_VERSION";
+        public const string TDM_COMPONENT_NAME = "TDM_COMPONENT_NAME";
+    }
 
     /// <summary>
     /// Request parameter names, kept apart from the public event parameters.

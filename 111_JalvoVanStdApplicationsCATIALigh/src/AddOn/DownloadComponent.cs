@@ -168,6 +168,9 @@ namespace JalvoVan.Std.Applications.CATIALightIntegration.AddOn
                             case MainDesktopObjects.Section.GridView:
                                 {
                                     string navigateUrl = string.Empty;
+                                    // The command applies to the one object selected in the grid.
+                                    if (commandsData.SelectedObjects != null && commandsData.SelectedObjects.Count == 1)
+                                        oid = commandsData.SelectedObjects[0];
 
                                     // handle with downloading
                                     if (oid != null)

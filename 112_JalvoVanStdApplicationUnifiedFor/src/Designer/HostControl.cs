@@ -57,6 +57,8 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             menu.AddCommand(new MenuCommand(delegate { Delete(); }, StandardCommands.Delete));
             menu.AddCommand(new MenuCommand(delegate { Selection.SetSelectedComponents(CurrentTabControls().ToArray()); }, StandardCommands.SelectAll));
 
+            surface.Disposed += delegate { LeaveFocus(); };
+
             Control view = (Control)surface.View;
             view.Dock = DockStyle.Fill;
             Controls.Add(view);
@@ -442,7 +444,9 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
             if (pageSettings != null) document.DefaultPageSettings = pageSettings;
             document.PrintPage += (s, e) =>
             {
-                Control view = (Control)surface.View;
+                surface.Disposed += delegate { LeaveFocus(); };
+
+            Control view = (Control)surface.View;
                 using (Bitmap image = new Bitmap(Math.Max(1, view.Width), Math.Max(1, view.Height)))
                 {
                     view.DrawToBitmap(image, new Rectangle(0, 0, image.Width, image.Height));
@@ -454,6 +458,23 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
         #endregion
 
         #region Helpers
+        /// <summary>
+        /// Hands the focus to the tab control holding this card before its page goes: under Mono a tab control
+        /// that gets the focus while its page is being removed reads a page that is no longer there.
+        /// </summary>
+        void LeaveFocus()
+        {
+            Control tabControl = Parent;
+            while (tabControl != null && !(tabControl is TabControl)) tabControl = tabControl.Parent;
+            if (tabControl == null) return;
+            for (Control c = tabControl.Parent; c != null; c = c.Parent)
+            {
+                ContainerControl container = c as ContainerControl;
+                if (container != null && container.ActiveControl != null && container.ActiveControl != tabControl && tabControl.Contains(container.ActiveControl))
+                    container.ActiveControl = tabControl;
+            }
+        }
+
         CTabPage NewTab(string id, string caption)
         {
             CTabPage page = (CTabPage)host.CreateComponent(typeof(CTabPage), Unique("Tab"));

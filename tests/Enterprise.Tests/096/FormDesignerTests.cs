@@ -19,8 +19,6 @@ namespace Enterprise.Tests.Part096
 {
     public class FormDesignerTests
     {
-        class Events : ILegacyEvents { public bool Closed; public void OnClose() { Closed = true; } }
-
         static object Call(object o, string method, params object[] args)
         {
             return o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
@@ -32,20 +30,20 @@ namespace Enterprise.Tests.Part096
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        // Answers the next class picker with the named class, as the user would.
-        static void PickClassWhenAsked(string className)
+        // Answers the class picker the designer shows with the named class, as the user would.
+        static void PickClass(string className)
         {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
+            Form picker = null;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while ((picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "ClassPicker" && f.Visible)) == null && watch.ElapsedMilliseconds < 15000)
+                System.Threading.Thread.Sleep(50);
+            Assert.NotNull(picker);
+            picker.Invoke((Action)(() =>
             {
-                Form picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "ClassPicker");
-                if (picker == null) return;
-                timer.Stop();
                 var list = (ListBox)picker.Controls["Classes"];
                 list.SelectedItem = list.Items.Cast<ClassInfo>().Single(c => c.Name == className);
                 picker.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
+            }));
         }
 
         [Fact]
@@ -62,49 +60,69 @@ namespace Enterprise.Tests.Part096
             WorkItem root = Shell.Start(services, folder);
             Assert.Contains("Web Form Designer", root.Services.Get<IAdminApplets>().Select(a => a.Name));
 
-            // what the legacy executor does with the applet: a new session, then Show
-            var session = (SmSessionClass)services.GetNewSession("FormDesigner");
+            // the console runs the applet: its executor opens the designer on its own STA thread and session
+            var applets = root.Services.Get<IAdminApplets>().ToList();
+            var applet = (JalvoVan.Std.Admin.Legacy.LegacyAppletWorkItem)applets.Single(a => a.Name == "Web Form Designer");
+            var console = new AdminConsoleForm(root);
+            console.Show();
+            console.AppletList.Items[applets.IndexOf(applet)].Selected = true;
+            Application.DoEvents();
+            applet.Commands["Cmd://ExecuteLegacyCommand"].Execute();
+            Editor editor = null;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while ((editor = Application.OpenForms.OfType<Editor>().FirstOrDefault()) == null && watch.ElapsedMilliseconds < 15000)
+                System.Threading.Thread.Sleep(50);
+            Console.Error.WriteLine("DEBUG forms " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)) + " running " + applet.RequestClose());
+            Assert.NotNull(editor);
+            Func<Func<object>, object> onEditor = f => editor.Invoke(f);
+            var session = (SmSessionClass)onEditor(() => Field<ISmSession>(editor, "m_smSession"));
             session.ConfigObject.Values[@"$Admin\Directory Structure\PROFILE_CARDS_DIR"] = Path.Combine(folder, "cards");
             var gui = new SmCommonGUIClass();
             session.Services["SmGUISrv.SmCommonGUI"] = gui;
-            var events = new Events();
-            new FormDesignerLegacyTool().Show(session, events);
-            Editor editor = Application.OpenForms.OfType<Editor>().Single();
 
             // a new card from the template, a tab and a row added, the text box bound to an attribute
-            Call(editor, "New");
-            var host = Field<HostControl>(editor, "m_hostControl");
-            host.AddTab("Details");
-            host.AddRow();
-            var textBox = host.DesignerHost.Container.Components.OfType<DsControlBase>().Single(c => c.Id == "TextBox1");
-            TypeDescriptor.GetProperties(textBox)["AttributeName"].SetValue(textBox, "CN_ID");
-            Assert.False(Field<bool>(editor, "m_saved"));
+            HostControl host = null;
+            onEditor(() =>
+            {
+                Call(editor, "New");
+                host = Field<HostControl>(editor, "m_hostControl");
+                host.AddTab("Details");
+                host.AddRow();
+                var textBox = host.DesignerHost.Container.Components.OfType<DsControlBase>().Single(c => c.Id == "TextBox1");
+                TypeDescriptor.GetProperties(textBox)["AttributeName"].SetValue(textBox, "CN_ID");
+                return null;
+            });
+            Assert.False((bool)onEditor(() => Field<bool>(editor, "m_saved")));
 
             // saved: the class is picked and the card stored under it
-            PickClassWhenAsked("Items");
-            Assert.Equal(DialogResult.OK, Call(editor, "Save"));
-            Assert.Equal((short)20, Field<short>(editor, "m_classId"));
+            var saved = editor.BeginInvoke((Func<object>)(() => Call(editor, "Save")));
+            PickClass("Items");
+            Assert.Equal(DialogResult.OK, editor.EndInvoke(saved));
+            Assert.Equal((short)20, (short)onEditor(() => Field<short>(editor, "m_classId")));
 
             // reopened from the storage
-            PickClassWhenAsked("Items");
-            Call(editor, "Open", false);
-            host = Field<HostControl>(editor, "m_hostControl");
-            Assert.NotNull(host.Save());
-            XmlDocument card = host.Save();
+            var opened = editor.BeginInvoke((Func<object>)(() => Call(editor, "Open", false)));
+            PickClass("Items");
+            editor.EndInvoke(opened);
+            XmlDocument card = (XmlDocument)onEditor(() => Field<HostControl>(editor, "m_hostControl").Save());
             var ns = new XmlNamespaceManager(card.NameTable);
             ns.AddNamespace("p", HostControl.Namespace);
             Assert.Equal("20", card.DocumentElement.GetAttribute("id"));
             Assert.Equal(new[] { "General", "Details" }, card.SelectNodes("//p:tab/p:caption", ns).Cast<XmlNode>().Select(n => n.InnerText));
-            Assert.Equal(2, card.SelectNodes("//p:tab[@id='General']/p:table/p:Rows/p:row", ns).Count);
+            Assert.Equal(2, card.SelectNodes("//p:tab[@id='Details']/p:table/p:Rows/p:row/p:cells/p:cell", ns).Count);
             Assert.Equal("CN_ID", card.SelectSingleNode("//p:control[@id='TextBox1']/p:attributeName", ns).InnerText);
-            Assert.True(Field<bool>(editor, "m_saved"));
+            Assert.True((bool)onEditor(() => Field<bool>(editor, "m_saved")));
 
             // Help > About opens the PLM client's About dialog
-            Call(editor, "About");
+            onEditor(() => Call(editor, "About"));
             Assert.Equal(1, ((SmCommonDialogsClass)gui.Dialogs).AboutShown);
 
-            editor.Close();
-            Assert.True(events.Closed);
+            // closing the designer ends the applet's run
+            Assert.False(applet.RequestClose());
+            onEditor(() => { editor.Close(); return null; });
+            watch.Restart();
+            while (!applet.RequestClose() && watch.ElapsedMilliseconds < 15000) System.Threading.Thread.Sleep(50);
+            Assert.True(applet.RequestClose());
         }
     }
 }

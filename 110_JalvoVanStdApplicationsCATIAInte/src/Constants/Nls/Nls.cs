@@ -10,22 +10,22 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Constants.Nls
         /// <summary>
         /// Represents the CATIA light resource container namespace.
         /// </summary>
-        protected internal const string CATIALightNamespace = jalvovan.std.NLS.Controls.AddOn.CatiaLight.Namespace;
+        protected internal const string CATIALightNamespace = "jalvovan.std.NLS.Controls.AddOn.CatiaLight";
 
         /// <summary>
         /// Represents the CATIA resource container namespace.
         /// </summary>
-        protected internal const string CATIANamespace = jalvovan.std.NLS.Controls.AddOn.Catia.Namespace;
+        protected internal const string CATIANamespace = "jalvovan.std.NLS.Controls.AddOn.Catia";
 
         /// <summary>
         /// Represents a web editor resource container namespace.
         /// </summary>
-        protected internal const string WEDNamespace = jalvovan.std.NLS.Controls.WebEditor.Namespace;
+        protected internal const string WEDNamespace = "jalvovan.std.NLS.Controls.WebEditor";
 
         /// <summary>
         /// Represents a controls resource container namespace.
         /// </summary>
-        protected internal const string ControlsNamespace = jalvovan.std.NLS.Controls.Namespace;
+        protected internal const string ControlsNamespace = "jalvovan.std.NLS.Controls";
 
         #endregion
     }

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using JalvoVan.Std.Foundation;
 using JalvoVan.Std.Applications.WebEditor;
-using JalvoVan.Std.Foundation.Specialized;
 using JalvoVan.Std.Web;
 using JalvoVan.Std.Web.External;
 using JalvoVan.Std.Applications.CATIAIntegration;

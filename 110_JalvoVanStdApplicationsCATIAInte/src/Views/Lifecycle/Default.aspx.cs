@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using JalvoVan.Std.Web;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.SessionUtility;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
 
@@ -144,7 +143,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Lifecycle
 		/// </summary>
 		private void SendCancelCallBack()
 		{
-			Callback cb = new Callback();
+			JalvoVan.Std.Web.Callback cb = new JalvoVan.Std.Web.Callback();
 			string customCallBackScript = string.Empty;
 
 			customCallBackScript = AddOnManager.CustomCallbackScript;

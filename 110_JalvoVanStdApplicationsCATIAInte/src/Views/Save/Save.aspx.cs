@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Web;
 using JalvoVan.Std.Web.UI.WebControls.Save;
-using SWS = JalvoVan.Std.Web.Specialized;
 using SFDI = JalvoVan.Std.Foundation.Data.DisplayAttributes;
 using SFDU = JalvoVan.Std.Foundation.Data.Utilities;
 using SFIO = JalvoVan.Std.Foundation.Integration.Objects;
@@ -18,7 +17,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
 	/// Page that hosts the save control, passes it request parameters and optional project and
 	/// folder links, and reports the outcome back to the client through CallBack1.
 	/// </summary>
-	public class Save : SWS.BasePage
+	public class Save : JalvoVan.Std.Applications.CATIAIntegration.BasePage
 	{
 
         protected JalvoVan.Std.Web.UI.WebControls.Save.Save Save1;
@@ -26,7 +25,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
         protected System.Web.UI.WebControls.Label lblLinkToFolder;
         protected HtmlTableRow linkToProjectRow;
         protected HtmlTableRow linkToFolderRow;
-        protected Callback CallBack1;
+        protected JalvoVan.Std.Web.Callback CallBack1;
 
         private string linkedToProjectClassId = string.Empty;
         private string linkedToProjectObjectId = string.Empty;

@@ -10,7 +10,6 @@ using JalvoVan.Std.Applications.WebEditor;
 using JalvoVan.Std.Web.UI.WebControls.ContextIndicator;
 using JalvoVan.Std.Web;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.SessionUtility;
 using JalvoVan.Std.Interop.JalvoVan.SmartMenu;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager

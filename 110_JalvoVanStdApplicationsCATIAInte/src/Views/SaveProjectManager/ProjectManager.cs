@@ -213,7 +213,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 			objectTree.AjaxMode = AjaxModeEnum.Ajax;
 			objectTree.Width = Unit.Percentage(100);
 			objectTree.Height = Unit.Percentage(100);
-			objectTree.SelectionMode = JalvoVan.Std.VC.UI.Controls.SelectionModeEnum.SingleSelect;
+			objectTree.SelectionMode = JalvoVan.Std.VC.UI.Controls.SelectionModeEnum.SingleSelection;
 			// DataSourceNeeded leaves the tree hidden when no data source can be built, for
 			// example when the leading object cannot be resolved.
 			objectTree.DataSourceNeeded += new DataSourceNeededEventHandler(this.ObjectTree_DataSourceNeeded);

@@ -1,17 +1,10 @@
 using System;
 using JalvoVan.Std.Web;
 using JalvoVan.Std.Web.UI;
-using JalvoVan.Std.Extensions;
 using JalvoVan.Std.FileStorageManager;
 using JalvoVan.Std.Applications.WebEditor;
-using JalvoVan.Std.Applications.WebEditor.Views ;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Attributes;
-using JalvoVan.Std.Foundation.Resource;
-using JalvoVan.Std.Foundation.Session;
-using JalvoVan.Std.Foundation.Logging;
 using JalvoVan.Std.Foundation.Data;
-using JalvoVan.Std.Foundation.NetworkCommunication;
 using JalvoVan.Std.Web.External;
 
 namespace JalvoVan.Std.Applications.CATIALightIntegration.Views.SearchAndDownloadComponent

@@ -4,15 +4,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Applications.CATIALightIntegration.Constants;
-using JalvoVan.Std.Extensions;
 using JalvoVan.Std.Web.UI;
 using JalvoVan.Std.Applications.WebEditor;
-using JalvoVan.Std.Applications.WebEditor.DataAdapter;
 using JalvoVan.Std.Foundation;
 using JalvoVan.Std.Foundation.Data;
-using JalvoVan.Std.Foundation.Resource;
-using JalvoVan.Std.Foundation.Session;
-using JalvoVan.Std.Foundation.Logging;
 
 namespace JalvoVan.Std.Applications.CATIALightIntegration.Views.ViewComponent
 {

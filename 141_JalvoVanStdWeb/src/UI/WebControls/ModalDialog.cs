@@ -13,7 +13,6 @@ namespace JalvoVan.Std.Web.UI.WebControls
 	public class ModalDialog : WebControl, IClientSideProvider
 	{
 		private ClientSideSupport clientSideSupport;
-		private ModalDialogEvents events;
 
 		public ModalDialog() : base(HtmlTextWriterTag.Input)
 		{
@@ -45,7 +44,7 @@ namespace JalvoVan.Std.Web.UI.WebControls
 				if (clientSideSupport == null)
 				{
 					clientSideSupport = new ControlClientSideSupport(Page, this,
-						parent => events = new ModalDialogEvents(Page, this, parent.Controls, parent),
+						parent => new ModalDialogEvents(Page, this, parent.Controls, parent),
 						parent => new ModalDialogProperties(Page, this, parent.Controls, parent));
 				}
 				return clientSideSupport;
@@ -62,11 +61,7 @@ namespace JalvoVan.Std.Web.UI.WebControls
 				open += "if(r!=null){var t=document.getElementById('" + TargetControlID + "');modalDialogValueChanged=(t.value!=r);t.value=r;}";
 			}
 			Attributes["onclick"] = open;
-			IEvents registered = ClientSideSupport.Events;
-			if (events != null)
-			{
-				events.Register();
-			}
+			((ModalDialogEvents)ClientSideSupport.Events).Register();
 		}
 
 		protected override void AddAttributesToRender(HtmlTextWriter writer)

@@ -1,8 +1,3 @@
-using java.io;
-using java.lang;
-using java.util;
-using com.quavanex.catjwsinfra.catjwsitools.frontend.i;
-using com.quavanex.catjwsinfra.catjwsitools.frontend.java.model;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using JalvoVan.Std.Web.UI.WebControls.TreeGrid.ColumnInfo;
@@ -90,7 +91,11 @@ namespace JalvoVan.Std.Web.UI.WebControls.WebGrid
 			{
 				grid.Columns.Add(CreateColumn(column));
 			}
-			grid.ItemDataBound += delegate(object sender, DataGridItemEventArgs e) { OnItemDataBound(new WebGridItemEventArgs(new WebGridItem(e.Item))); };
+			grid.ItemDataBound += delegate(object sender, DataGridItemEventArgs e)
+			{
+				FillLinks(e.Item);
+				OnItemDataBound(new WebGridItemEventArgs(new WebGridItem(e.Item)));
+			};
 			grid.PageIndexChanged += delegate(object sender, DataGridPageChangedEventArgs e) { OnPageChanged(new WebGridPageChangedEventArgs(e.NewPageIndex)); };
 			Controls.Add(grid);
 			if (useDataSource)
@@ -109,17 +114,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.WebGrid
 			if (hyperLinkColumn != null)
 			{
 				HyperLinkColumn linkColumn = new HyperLinkColumn();
-				linkColumn.DataNavigateUrlField = hyperLinkColumn.DataNavigateUrlField;
 				linkColumn.Target = hyperLinkColumn.Target;
-				if (hyperLinkColumn.DataImageUrlField.Length > 0)
-				{
-					linkColumn.DataTextField = hyperLinkColumn.DataImageUrlField;
-					linkColumn.DataTextFormatString = hyperLinkColumn.FormatImage("{0}");
-				}
-				else
-				{
-					linkColumn.DataTextField = hyperLinkColumn.DataTextField;
-				}
 				gridColumn = linkColumn;
 			}
 			else
@@ -134,6 +129,24 @@ namespace JalvoVan.Std.Web.UI.WebControls.WebGrid
 			gridColumn.ItemStyle.CopyFrom(column.ItemStyle);
 			gridColumn.HeaderStyle.CopyFrom(column.HeaderStyle);
 			return gridColumn;
+		}
+
+		/// <summary>
+		/// Sets the links of an item from its row: the field names hold the data source's
+		/// "alias.ATTRIBUTE" columns, which the DataGrid's own binding would read as property paths.
+		/// </summary>
+		private void FillLinks(DataGridItem item)
+		{
+			DataRowView row = item.DataItem as DataRowView;
+			if (row == null) return;
+			for (int i = 0; i < columns.Count; i++)
+			{
+				HyperLinkColumnInfo column = columns[i] as HyperLinkColumnInfo;
+				if (column == null || item.Cells[i].Controls.Count == 0) continue;
+				HyperLink link = (HyperLink)item.Cells[i].Controls[0];
+				link.Text = column.FormatText(row.Row);
+				link.NavigateUrl = TreeGrid.ColumnCells.Value(row.Row, column.DataNavigateUrlField);
+			}
 		}
 
 		protected virtual void OnItemDataBound(WebGridItemEventArgs e)

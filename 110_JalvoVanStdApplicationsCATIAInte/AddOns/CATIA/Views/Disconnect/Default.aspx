@@ -1,0 +1,7 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="JalvoVan.Std.Applications.CATIAIntegration.Views.Disconnect.Default" %>
+<html>
+<head><title></title></head>
+<body>
+  <form id="form1" runat="server"></form>
+</body>
+</html>

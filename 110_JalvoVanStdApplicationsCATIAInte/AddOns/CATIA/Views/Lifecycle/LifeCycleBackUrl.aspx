@@ -1,0 +1,7 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="JalvoVan.Std.Applications.CATIAIntegration.Views.Lifecycle.LifeCycleBackUrl" %>
+<html>
+<head><title></title></head>
+<body>
+  <form id="form1" runat="server"></form>
+</body>
+</html>
