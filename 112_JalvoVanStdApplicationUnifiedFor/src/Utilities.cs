@@ -12,23 +12,25 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic
     public static class NlsUtils
     {
         static Translator translator;
+        static bool initialized;
 
         public static string GetCaption(string id, string defaultCaption)
         {
             try
             {
-                if (translator == null)
+                if (!initialized)
                 {
+                    // tried once: with no NLS repository every caption stays as written in the form
+                    initialized = true;
                     Translator t = new Translator();
                     t.Init("en");
                     translator = t;
                 }
-                string text = translator.GetMessage("JalvoVan.Std.Application.UnifiedFormDesigner", id, "Captions", null);
+                string text = translator == null ? null : translator.GetMessage("JalvoVan.Std.Application.UnifiedFormDesigner", id, "Captions", null);
                 return string.IsNullOrEmpty(text) ? defaultCaption : text;
             }
             catch (Exception)
             {
-                // no NLS repository: the caption written in the form stays
                 return defaultCaption;
             }
         }

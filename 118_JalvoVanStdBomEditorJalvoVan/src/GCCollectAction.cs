@@ -1,7 +1,5 @@
-using JalvoVan.Std.Bom.Interfaces.Exceptions;
 using JalvoVan.Std.Bom.UI.Interfaces;
-using JalvoVan.Std.Bom.UI.Interfaces.Exceptions;
-using JalvoVan.Std.Bom.UI.Interfaces.Persistency;
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 
 namespace JalvoVan.Std.Bom.Editor.JalvoVan
 {

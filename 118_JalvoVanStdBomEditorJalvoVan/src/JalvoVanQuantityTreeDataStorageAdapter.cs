@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using JalvoVan.Std.Bom.Editor.UI.Logic;
 using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Editor.UI;
 
 using JalvoVan.Std.Data;
@@ -65,7 +66,7 @@ namespace JalvoVan.Std.Bom.Editor.JalvoVan
 				// Only the first tree view node is read, so when a node appears several times in
 				// the tree its children are taken from one occurrence.
 				ITreeViewNode treeViewNode = treeViewNodes[0];
-				ITreeViewNode[] childern = treeDataStorage.GetChildren(treeViewNode);
+				ITreeViewNode[] childern = treeDataStorage.GetChildren(treeViewNode, 1);
 				foreach (ITreeViewNode c in childern)
 				{
 					// The cast assumes every child tree node stands for an ILink.

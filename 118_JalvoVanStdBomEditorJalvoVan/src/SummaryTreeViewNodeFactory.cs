@@ -1,8 +1,9 @@
 using System;
-using JalvoVan.Std.Bom.Editor.Exceptions;
 using JalvoVan.Std.Bom.Editor.Interfaces;
 using JalvoVan.Std.Bom.UI;
 using JalvoVan.Std.Bom.UI.Interfaces;
+using JalvoVan.Std.Bom.UI.Logic.Interfaces;
+using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Bom.Editor.UI.Logic;
 using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Exceptions;
@@ -45,7 +46,7 @@ namespace JalvoVan.Std.Bom.Editor.JalvoVan
         public ITreeViewNode CreateAddPartFromCatalogDisplayNode(IDisplayNode displayNode, string path)
         {
             // A summary view cannot add parts from the catalog.
-            throw new FunctionalityNotSupportedException(9606);
+            throw new FunctionalityNotSupportedException((BomMessage)9606);
         }
 
         /// <summary>
@@ -107,7 +108,7 @@ namespace JalvoVan.Std.Bom.Editor.JalvoVan
 
         public void RefreshTreeViewNode(INode node, ITreeViewNode treeViewNode)
         {
-            throw new FunctionalityNotSupportedException(9606);
+            throw new FunctionalityNotSupportedException((BomMessage)9606);
         }
 
         public IBomEditorAttributeValueConvertor BomEditorAttributeValueConvertor

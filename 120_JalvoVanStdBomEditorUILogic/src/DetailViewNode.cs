@@ -54,5 +54,12 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
                 return new IDisplayAttributeDefinition[0];
             }
         }
+
+        public IDisplayNode Clone()
+        {
+            DetailViewNode clone = new DetailViewNode();
+            clone.UpdateDisplayAttributes(displayAttributes);
+            return clone;
+        }
     }
 }

@@ -20,6 +20,7 @@ namespace JalvoVan.Std.Admin.Console
         static void Fill(SmSessionClass session)
         {
             session.DefaultLanguage = "en";
+            session.Services["SmGUISrv.SmCommonGUI"] = new JalvoVan.Std.Interop.JalvoVan.SmGUISrv.SmCommonGUIClass();
             session.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 1, Login = "admin", Password = "", Admin = true });
             session.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 2, Login = "user", Password = "", Admin = false });
             SmMetaInfoClass meta = session.MetaInfoObject;

@@ -158,7 +158,7 @@ namespace JalvoVan.Std.Admin.Console
         }
 
         public void Logout() { if (session != null) session.Close(); session = null; }
-        public void Shoutdown() { Logout(); Application.Exit(); }
+        public void Shoutdown() { Logout(); System.Windows.Forms.Application.Exit(); }
         public ISmSession GetNewSession(string appletId) { return Open(); }
         public bool IsAdministrator { get { return session != null && session.UserMetaInfo.UserAdmin; } }
         public INLSService NLS { get { return nls; } }

@@ -49,7 +49,7 @@ namespace JalvoVan.Std.Admin.Console
         [STAThread]
         public static int Main(string[] args)
         {
-            Application.EnableVisualStyles();
+            System.Windows.Forms.Application.EnableVisualStyles();
             JalvoVanServices services = new JalvoVanServices(PlmDatabase.CreateEngine(), PlmDatabase.Alias, args.Length > 0 ? args[0] : "admin", args.Length > 1 ? args[1] : "");
             if (!services.Login())
             {
@@ -57,7 +57,7 @@ namespace JalvoVan.Std.Admin.Console
                 return 1;
             }
             WorkItem root = Start(services, AppDomain.CurrentDomain.BaseDirectory);
-            Application.Run(new AdminConsoleForm(root));
+            System.Windows.Forms.Application.Run(new AdminConsoleForm(root));
             services.Logout();
             return 0;
         }

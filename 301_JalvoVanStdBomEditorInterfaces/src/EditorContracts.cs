@@ -113,27 +113,44 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
         public object NewValue { get; private set; }
     }
 
-    /// <summary>A link of the summary view with its quantity multiplied along the path from the root.</summary>
-    public class LinkWithCalculatedQuantity
+    /// <summary>
+    /// A link of the summary view whose quantity is multiplied by the number of times its parent occurs
+    /// (UpdateQuantity); otherwise the link itself.
+    /// </summary>
+    public class LinkWithCalculatedQuantity : ILink
     {
-        public LinkWithCalculatedQuantity(ILink link, double calculatedQuantity)
+        private readonly ILink link;
+
+        public LinkWithCalculatedQuantity(ILink link)
         {
-            Link = link; CalculatedQuantity = calculatedQuantity;
+            this.link = link;
         }
-        public ILink Link { get; private set; }
+
+        public ILink Link { get { return link; } }
         public double CalculatedQuantity { get; private set; }
-        public void UpdateQuantity(double quantity) { CalculatedQuantity += quantity; }
+
+        public void UpdateQuantity(string quantityAttributeName, int multiplier)
+        {
+            object quantity = link.Attributes[quantityAttributeName];
+            CalculatedQuantity = (quantity == null || quantity.ToString().Length == 0 ? 0 : Convert.ToDouble(quantity)) * multiplier;
+        }
+
+        public INodeType NodeType { get { return link.NodeType; } }
+        public INodeAttributes Attributes { get { return link.Attributes; } }
+        public string DisplayValue { get { return link.DisplayValue; } }
+        public INode ParentNode { get { return link.ParentNode; } set { link.ParentNode = value; } }
+        public INode ChildNode { get { return link.ChildNode; } set { link.ChildNode = value; } }
     }
 
-    /// <summary>A node of the summary view with the quantity its links are multiplied by.</summary>
+    /// <summary>A node of the summary view with the number of times it occurs (its links' quantities are multiplied by it).</summary>
     public class NodeWithQuantityMultiplier
     {
-        public NodeWithQuantityMultiplier(INode node, double multiplier)
+        public NodeWithQuantityMultiplier(INode node, int multiplier)
         {
             Node = node; Multiplier = multiplier;
         }
         public INode Node { get; private set; }
-        public double Multiplier { get; private set; }
+        public int Multiplier { get; private set; }
     }
 }
 

@@ -23,6 +23,22 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
 
         public IDisplayAttributeDefinition[] DisplayAttributeDefinitions { get { return definitions; } }
 
+        /// <summary>A row of its own with the values read now.</summary>
+        public IDisplayNode Clone()
+        {
+            var clone = new DetailViewNode();
+            clone.UpdateDisplayAttributes(DisplayAttributes);
+            return new ClonedDisplayNode(clone.DisplayAttributes, definitions);
+        }
+
+        private class ClonedDisplayNode : IDisplayNode
+        {
+            public ClonedDisplayNode(IDictionary values, IDisplayAttributeDefinition[] definitions) { DisplayAttributes = values; DisplayAttributeDefinitions = definitions; }
+            public IDictionary DisplayAttributes { get; private set; }
+            public IDisplayAttributeDefinition[] DisplayAttributeDefinitions { get; private set; }
+            public IDisplayNode Clone() { return new ClonedDisplayNode(new Hashtable(DisplayAttributes), DisplayAttributeDefinitions); }
+        }
+
         public IDictionary DisplayAttributes
         {
             get

@@ -15,6 +15,7 @@ using Search = JalvoVan.Std.Web.External.Search;
 using SearchResults = JalvoVan.Std.Web.External.SearchResults;
 using MainDesktopObjects = JalvoVan.Std.Web.External.MainDesktopObjects;
 using Toolbar = JalvoVan.Std.Web.External.Toolbar;
+using LeadingObject = JalvoVan.Std.Web.External.LeadingObject;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 {

@@ -10,7 +10,6 @@ using JalvoVan.Std.Web.External.SearchResults;
 using JalvoVan.Std.Web.External.Toolbar;
 using JalvoVan.Std.Web.External.MainDesktopObjects;
 using JalvoVan.Std.Web.External.LeadingObject;
-using JalvoVan.Std.Web.Integration.Specialized;
 using JalvoVan.Std.Applications.WebEditor;
 
 using System.Web.Security;

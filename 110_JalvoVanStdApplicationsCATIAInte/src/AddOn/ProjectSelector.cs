@@ -7,6 +7,10 @@ using JalvoVan.Std.Foundation;
 using System;
 using Telerik.Web.UI;
 using System.Resources;
+using Add = JalvoVan.Std.Web.External.Add;
+using Search = JalvoVan.Std.Web.External.Search;
+using SearchResults = JalvoVan.Std.Web.External.SearchResults;
+using MainDesktopObjects = JalvoVan.Std.Web.External.MainDesktopObjects;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 	#region ProjectSelector Add-On
@@ -156,13 +160,13 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 						#region Handle Context section
 
 						case Search.Section.Context:
-							searchCommands.Commands.AddContext(CommandNames.CtxCAISearchCommon);
-							searchCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
+							searchCommands.Commands.AddContext(Constants.MenuContext.Search);
+							searchCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
 
-							searchCommands.Commands.SetCommandUrl(CommandNames.CAIHome, urlProject, "_parent", true);
-							searchCommands.Commands.SetCommandUrl(CommandNames.CAISavedSearches, urlSavedSearches, "_parent", true);
-							searchCommands.Commands.SetCommandUrl(CommandNames.CAIFind, urlFind, "_parent", true);
-							searchCommands.Commands.SetCommandUrl(CommandNames.CAICreateANewObject, createUrl, "_parent", true);
+							searchCommands.Commands.SetCommandUrl(Constants.MenuCommand.Home, urlProject, "_parent", true);
+							searchCommands.Commands.SetCommandUrl(Constants.MenuCommand.SavedSearches, urlSavedSearches, "_parent", true);
+							searchCommands.Commands.SetCommandUrl(Constants.MenuCommand.Find, urlFind, "_parent", true);
+							searchCommands.Commands.SetCommandUrl(Constants.MenuCommand.CreateNewObject, createUrl, "_parent", true);
 
 							break;
 						#endregion
@@ -170,10 +174,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 						#region Handle Tool bar section
 
 						case Search.Section.ToolBar:
-							searchCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
+							searchCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
 							// Cancel runs the client-side onCancel callback instead of navigating.
-							searchCommands.Commands.SetCallback(CommandNames.CAIProjSelCancel, "onCancel", true, null);
-							searchCommands.Commands.SetCommandUrl(CommandNames.CAISkip, urlSkip, "_parent", true);
+							searchCommands.Commands.SetCallback(Constants.MenuCommand.ProjectSelectorCancel, "onCancel", true, null);
+							searchCommands.Commands.SetCommandUrl(Constants.MenuCommand.Skip, urlSkip, "_parent", true);
 
 							break;
 						#endregion
@@ -190,24 +194,24 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 						#region Handle Tool bar section
 
 						case SearchResults.Section.ToolBar:
-							searchResultsCommands.Commands.AddContext(CommandNames.CtxCAISearchCommon);
-							searchResultsCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
+							searchResultsCommands.Commands.AddContext(Constants.MenuContext.Search);
+							searchResultsCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
 
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.CAIHome, urlProject, "_parent", true);
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.CAISavedSearches, urlSavedSearches, "_parent", true);
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.CAIFind, urlFind, "_parent", true);
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.CAICreateANewObject, createUrl, "_parent", true);
+							searchResultsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Home, urlProject, "_parent", true);
+							searchResultsCommands.Commands.SetCommandUrl(Constants.MenuCommand.SavedSearches, urlSavedSearches, "_parent", true);
+							searchResultsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Find, urlFind, "_parent", true);
+							searchResultsCommands.Commands.SetCommandUrl(Constants.MenuCommand.CreateNewObject, createUrl, "_parent", true);
 
 							// The project selector context is added here a second time in this
 							// same section.
-							searchResultsCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
-							searchResultsCommands.Commands.SetCallback(CommandNames.CAIProjSelCancel, "onCancel", true, null);
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.CAISkip, urlSkip, "_parent", true);
+							searchResultsCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
+							searchResultsCommands.Commands.SetCallback(Constants.MenuCommand.ProjectSelectorCancel, "onCancel", true, null);
+							searchResultsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Skip, urlSkip, "_parent", true);
 							// OK is offered only on search results and the main desktop context,
 							// where an object can be chosen; the search and add toolbars get only
 							// cancel and skip.
-							searchResultsCommands.Commands.AddContext(CommandNames.CtxCAIOK);
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.CAIOk, urlOkATAB, "_parent", true);
+							searchResultsCommands.Commands.AddContext(Constants.MenuContext.Ok);
+							searchResultsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Ok, urlOkATAB, "_parent", true);
 
 							break;
 						#endregion
@@ -222,11 +226,11 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 						#region Handle Context section
 
 						case MainDesktopObjects.Section.Context:
-							mainDesktopObjectsCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
-							mainDesktopObjectsCommands.Commands.SetCallback(CommandNames.CAIProjSelCancel, "onCancel", true, null);
-							mainDesktopObjectsCommands.Commands.SetCommandUrl(CommandNames.CAISkip, urlSkip, "_parent", true);
-							mainDesktopObjectsCommands.Commands.AddContext(CommandNames.CtxCAIOK);
-							mainDesktopObjectsCommands.Commands.SetCommandUrl(CommandNames.CAIOk, urlOkATAB, "_parent", true);
+							mainDesktopObjectsCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
+							mainDesktopObjectsCommands.Commands.SetCallback(Constants.MenuCommand.ProjectSelectorCancel, "onCancel", true, null);
+							mainDesktopObjectsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Skip, urlSkip, "_parent", true);
+							mainDesktopObjectsCommands.Commands.AddContext(Constants.MenuContext.Ok);
+							mainDesktopObjectsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Ok, urlOkATAB, "_parent", true);
 							break;
 						#endregion
 
@@ -240,13 +244,13 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 						#region Handle SearchBar
 
 						case MainDesktopObjects.Section.SearchBar:
-							mainDesktopObjectsCommands.Commands.AddContext(CommandNames.CtxCAISearchCommon);
-							mainDesktopObjectsCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
+							mainDesktopObjectsCommands.Commands.AddContext(Constants.MenuContext.Search);
+							mainDesktopObjectsCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
 
-							mainDesktopObjectsCommands.Commands.SetCommandUrl(CommandNames.CAIHome, urlProject, "_parent", true);
-							mainDesktopObjectsCommands.Commands.SetCommandUrl(CommandNames.CAISavedSearches, urlSavedSearches, "_parent", true);
-							mainDesktopObjectsCommands.Commands.SetCommandUrl(CommandNames.CAIFind, urlFind, "_parent", true);
-							mainDesktopObjectsCommands.Commands.SetCommandUrl(CommandNames.CAICreateANewObject, createUrl, "_parent", true);
+							mainDesktopObjectsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Home, urlProject, "_parent", true);
+							mainDesktopObjectsCommands.Commands.SetCommandUrl(Constants.MenuCommand.SavedSearches, urlSavedSearches, "_parent", true);
+							mainDesktopObjectsCommands.Commands.SetCommandUrl(Constants.MenuCommand.Find, urlFind, "_parent", true);
+							mainDesktopObjectsCommands.Commands.SetCommandUrl(Constants.MenuCommand.CreateNewObject, createUrl, "_parent", true);
 							break;
 						#endregion
 					}
@@ -260,22 +264,22 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 						#region Handle Context section
 
 						case Add.Section.Context:
-							addCommands.Commands.AddContext(CommandNames.CtxCAISearchCommon);
-							addCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
+							addCommands.Commands.AddContext(Constants.MenuContext.Search);
+							addCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
 
-							addCommands.Commands.SetCommandUrl(CommandNames.CAIHome, urlProject, "_parent", true);
-							addCommands.Commands.SetCommandUrl(CommandNames.CAISavedSearches, urlSavedSearches, "_parent", true);
-							addCommands.Commands.SetCommandUrl(CommandNames.CAIFind, urlFind, "_parent", true);
-							addCommands.Commands.SetCommandUrl(CommandNames.CAICreateANewObject, createUrl, "_parent", true);
+							addCommands.Commands.SetCommandUrl(Constants.MenuCommand.Home, urlProject, "_parent", true);
+							addCommands.Commands.SetCommandUrl(Constants.MenuCommand.SavedSearches, urlSavedSearches, "_parent", true);
+							addCommands.Commands.SetCommandUrl(Constants.MenuCommand.Find, urlFind, "_parent", true);
+							addCommands.Commands.SetCommandUrl(Constants.MenuCommand.CreateNewObject, createUrl, "_parent", true);
 							break;
 						#endregion
 						#region Handle Tool bar section
 
 						case Add.Section.ToolBar:
-							addCommands.Commands.AddContext(CommandNames.CtxCAIProjectSelector);
+							addCommands.Commands.AddContext(Constants.MenuContext.ProjectSelector);
 
-							addCommands.Commands.SetCallback(CommandNames.CAIProjSelCancel, "onCancel", true, null);
-							addCommands.Commands.SetCommandUrl(CommandNames.CAISkip, urlSkip, "_parent", true);
+							addCommands.Commands.SetCallback(Constants.MenuCommand.ProjectSelectorCancel, "onCancel", true, null);
+							addCommands.Commands.SetCommandUrl(Constants.MenuCommand.Skip, urlSkip, "_parent", true);
 							break;
 						#endregion
 					}

@@ -5,6 +5,11 @@ using JalvoVan.Std.Web.External;
 using Telerik.Web.UI;
 using System.Web;
 using JalvoVan.Std.Web;
+using Search = JalvoVan.Std.Web.External.Search;
+using SearchResults = JalvoVan.Std.Web.External.SearchResults;
+using MainDesktopObjects = JalvoVan.Std.Web.External.MainDesktopObjects;
+using Toolbar = JalvoVan.Std.Web.External.Toolbar;
+using LeadingObject = JalvoVan.Std.Web.External.LeadingObject;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 	/// <summary>
@@ -58,14 +63,14 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 							hardCodedItemsOk = menuOk.NewMenuItems();
 							string ok = JalvoVan.Std.Web.NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "BTNEXECUTEQUERY.NAMOK", "Ok");
 							// Items take positions 0 and 1 so OK comes before Cancel.
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsOk, smMenuCommandsOk, 0, CommandNames.OK, ok, "");
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsOk, smMenuCommandsOk, 0, "std.OK", ok, "");
 							// OK calls the open-file function name from Utilities, with an empty
 							// target; the last argument is false here, while navigation commands
 							// pass true.
-							searchResultsCommands.Commands.SetCommandUrl(CommandNames.OK, Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
+							searchResultsCommands.Commands.SetCommandUrl("std.OK", Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
 							string cancel = JalvoVan.Std.Web.NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "NAMACCANCEL", "Cancel");
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsOk, smMenuCommandsOk, 1, CommandNames.WEDCancel, cancel, "");
-							searchResultsCommands.Commands.SetCallback(CommandNames.WEDCancel, "onCancel", true, null);
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsOk, smMenuCommandsOk, 1, "std.WEDCancel", cancel, "");
+							searchResultsCommands.Commands.SetCallback("std.WEDCancel", "onCancel", true, null);
 							searchResultsCommands.Commands.HardCodedMenuItems = hardCodedItemsOk;
 							break;
 					}
@@ -94,8 +99,8 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 							hardCodedItemsCancel = menu1.NewMenuItems();
 							// Only Cancel is added here, at position 1, and its label is not
 							// translated, unlike the search results toolbar.
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsCancel, smMenuCommandsCancel, 1, CommandNames.WEDCancel, "Cancel", "");
-							mainDesktopObjectsCommands.Commands.SetCallback(CommandNames.WEDCancel, "onCancel", true, null);
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsCancel, smMenuCommandsCancel, 1, "std.WEDCancel", "Cancel", "");
+							mainDesktopObjectsCommands.Commands.SetCallback("std.WEDCancel", "onCancel", true, null);
 							mainDesktopObjectsCommands.Commands.HardCodedMenuItems = hardCodedItemsCancel;
 							break;
 						case MainDesktopObjects.Section.ContextMenu:
@@ -114,10 +119,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 							menu2 = leadingObject.SmSession.GetService("SmartMenu.SmMenu") as ISmMenu;
 							smMenuCommands1 = menu2.NewMenuCommands();
 							hardCodedItems1 = menu2.NewMenuItems();
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItems1, smMenuCommands1, 0, CommandNames.OK, "Ok", "");
-							leadingObject.Commands.SetCommandUrl(CommandNames.OK, Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItems1, smMenuCommands1, 1, CommandNames.WEDCancel, "Cancel", "");
-							leadingObject.Commands.SetCallback(CommandNames.WEDCancel, "onCancel", true, null);
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItems1, smMenuCommands1, 0, "std.OK", "Ok", "");
+							leadingObject.Commands.SetCommandUrl("std.OK", Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItems1, smMenuCommands1, 1, "std.WEDCancel", "Cancel", "");
+							leadingObject.Commands.SetCallback("std.WEDCancel", "onCancel", true, null);
 							leadingObject.Commands.HardCodedMenuItems = hardCodedItems1;
 							break;
 						case LeadingObject.Section.ContextMenu:

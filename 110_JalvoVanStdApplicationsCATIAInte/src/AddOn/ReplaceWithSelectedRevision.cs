@@ -14,6 +14,10 @@ using JalvoVan.Std.Interop.JalvoVan;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartMenu;
 using JalvoVan.Std.Web.External.MainDesktopObjects;
+using Search = JalvoVan.Std.Web.External.Search;
+using SearchResults = JalvoVan.Std.Web.External.SearchResults;
+using Toolbar = JalvoVan.Std.Web.External.Toolbar;
+using LeadingObject = JalvoVan.Std.Web.External.LeadingObject;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 {
@@ -61,7 +65,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                     {
                         SearchResults.IViewData searchResultsData = data as SearchResults.IViewData;
 
-                        searchResultsData.View.Title = NlsUtility.GetTranslatedMessageToHtml(jalvovan.std.NLS.Controls.WebEditor.Namespace, "LBLSEARCHRESULTS", "Search Results");
+                        searchResultsData.View.Title = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.WebEditor", "LBLSEARCHRESULTS", "Search Results");
                     }
                     break;
 
@@ -80,7 +84,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                             // link built further down, keeps the standard object view title.
                             case "co":
                                 {
-                                    dataWithFrameView.View.Title = NlsUtility.GetTranslatedMessageToHtml(jalvovan.std.NLS.Controls.AddOn.Catia.Namespace, "LBLPROJECTBROWSER", "Project Browser");
+                                    dataWithFrameView.View.Title = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLPROJECTBROWSER", "Project Browser");
                                 }
                                 break;
 
@@ -140,17 +144,17 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 
                                     string menuText = string.Empty;
 
-                                    menuText = NlsUtility.GetTranslatedMessage(jalvovan.std.NLS.Controls.WebEditor.Namespace, "BTNEXECUTEQUERY.NAMOK", "Ok");
+                                    menuText = NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "BTNEXECUTEQUERY.NAMOK", "Ok");
                                     // The index gives the item position, so OK is at 0 and Cancel
                                     // at 1, keeping OK first on the toolbar.
-                                    Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "std.OK", menuText, string.Empty);
+                                    JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "std.OK", menuText, string.Empty);
                                     // OK is bound to the open-file script function, so confirming
                                     // hands the selection back rather than navigating inside the
                                     // editor.
                                     commandsData.Commands.SetCommandUrl("std.OK", Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
 
-                                    menuText = NlsUtility.GetTranslatedMessage(jalvovan.std.NLS.Controls.WebEditor.Namespace, "NAMACCANCEL", "Cancel");
-                                    Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 1, "std.WEDCancel", menuText, string.Empty);
+                                    menuText = NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "NAMACCANCEL", "Cancel");
+                                    JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 1, "std.WEDCancel", menuText, string.Empty);
                                     // Cancel raises the "onCancel" callback, the event name the
                                     // CATIA side listens for.
                                     commandsData.Commands.SetCallback("std.WEDCancel", Constants.EventName.Cancel, true);
@@ -203,8 +207,8 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 
                                     string menuText = string.Empty;
 
-                                    menuText = NlsUtility.GetTranslatedMessage(jalvovan.std.NLS.Controls.WebEditor.Namespace, "BTNEXECUTEQUERY.NAMOK", "Ok");
-                                    Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "std.OK", menuText, string.Empty);
+                                    menuText = NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "BTNEXECUTEQUERY.NAMOK", "Ok");
+                                    JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "std.OK", menuText, string.Empty);
                                     commandsData.Commands.SetCommandUrl("std.OK", Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
 
                                     // This toolbar adds only the OK item; the Cancel callback is
@@ -248,12 +252,12 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 
                                     string menuText = string.Empty;
 
-                                    menuText = NlsUtility.GetTranslatedMessage(jalvovan.std.NLS.Controls.WebEditor.Namespace, "BTNEXECUTEQUERY.NAMOK", "Ok");
-                                    Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "std.OK", menuText, string.Empty);
+                                    menuText = NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "BTNEXECUTEQUERY.NAMOK", "Ok");
+                                    JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "std.OK", menuText, string.Empty);
                                     commandsData.Commands.SetCommandUrl("std.OK", Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
 
-                                    menuText = NlsUtility.GetTranslatedMessage(jalvovan.std.NLS.Controls.WebEditor.Namespace, "NAMACCANCEL", "Cancel");
-                                    Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 1, "std.WEDCancel", menuText, string.Empty);
+                                    menuText = NlsUtility.GetTranslatedMessage("jalvovan.std.NLS.Controls.WebEditor", "NAMACCANCEL", "Cancel");
+                                    JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 1, "std.WEDCancel", menuText, string.Empty);
                                     commandsData.Commands.SetCallback("std.WEDCancel", Constants.EventName.Cancel, true);
 
                                     commandsData.Commands.HardCodedMenuItems = menuItems;
@@ -290,10 +294,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 
                         string menuText = string.Empty;
 
-                        menuText = NlsUtility.GetTranslatedMessageToHtml(jalvovan.std.NLS.Controls.WebEditor.Namespace, "LBLSEARCH", "Search");
+                        menuText = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.WebEditor", "LBLSEARCH", "Search");
                         // Both Search and the All link below use index 0, so their final order
                         // depends on how AddHardCodedMenuItem handles a position already taken.
-                        Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "mnuSearch", menuText, "SearchOff.gif");
+                        JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "mnuSearch", menuText, "SearchOff.gif");
                         commandsData.Commands.SetCommandUrl("mnuSearch", WebEditor.Constants.View.Searches, "Content", true);
 
                         // The main class id and its external name are read from session metadata
@@ -305,11 +309,11 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                         textParameters.SetValue(mainClassName, 0);
                         // The class name fills the {0} placeholder, so a main class named
                         // "Projects" gives the label "All Projects".
-                        menuText = NlsUtility.GetTranslatedFormatMessageToHtml(jalvovan.std.NLS.Controls.WebEditor.Namespace, "LBLALL", "All {0}", textParameters);
+                        menuText = NlsUtility.GetTranslatedFormatMessageToHtml("jalvovan.std.NLS.Controls.WebEditor", "LBLALL", "All {0}", textParameters);
 
                         string menuHyperLink = string.Empty;
 
-                        Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "mnuAllProjects", menuText, "MainClassOff.gif");
+                        JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "mnuAllProjects", menuText, "MainClassOff.gif");
 
                         PageParametersCollection parameters = new PageParametersCollection();
 

@@ -14,6 +14,10 @@ using JalvoVan.Std.Interop.JalvoVan;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartMenu;
 using JalvoVan.Std.Web.External.MainDesktopObjects;
+using Add = JalvoVan.Std.Web.External.Add;
+using Search = JalvoVan.Std.Web.External.Search;
+using SearchResults = JalvoVan.Std.Web.External.SearchResults;
+using Toolbar = JalvoVan.Std.Web.External.Toolbar;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 {
@@ -79,7 +83,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                         {
                             case "co":
                                 {
-                                    dataWithFrameView.View.Title = NlsUtility.GetTranslatedMessageToHtml(jalvovan.std.NLS.Controls.AddOn.Catia.Namespace, "LBLPROJECTBROWSER", "Project Browser");
+                                    dataWithFrameView.View.Title = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLPROJECTBROWSER", "Project Browser");
                                 }
                                 break;
 
@@ -199,11 +203,11 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
 
                         object[] textParameters = new object[1];
                         textParameters.SetValue(mainClassName, 0);
-                        string menuText = NlsUtility.GetTranslatedFormatMessageToHtml(jalvovan.std.NLS.Controls.WebEditor.Namespace, "LBLALL", "All {0}", textParameters);
+                        string menuText = NlsUtility.GetTranslatedFormatMessageToHtml("jalvovan.std.NLS.Controls.WebEditor", "LBLALL", "All {0}", textParameters);
 
                         string menuHyperLink = string.Empty;
 
-                        Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "mnuAllProjects", menuText, "MainClassOff.gif");
+                        JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(menuItems, menuCommands, 0, "mnuAllProjects", menuText, "MainClassOff.gif");
 
                         PageParametersCollection parameters = new PageParametersCollection();
 

@@ -1,8 +1,6 @@
 using System;
 
-using JalvoVan.Std.Diagnostics;
 using JalvoVan.Std.Foundation;
-using JalvoVan.Std.Foundation.Integration.Specialized;
 
 namespace JalvoVan.Std.Applications.CATIAIntegration.Constants
 {

@@ -176,7 +176,7 @@ namespace JalvoVan.Std.Applications.CATIALightIntegration.AddOn
                                     if (oid != null)
                                     {
                                         ISmObject obj = null;
-                                        obj = Std.Web.ObjectCache.GetObject(commandsData.SmSession, oid);
+                                        obj = Std.Web.ObjectCache.GetObject(commandsData.SmSession, oid.ClassId, oid.ObjectId);
                                         // The download command is offered only for objects created
                                         // by the current user.
                                         if (Utilities.CreatedByTheSameUser(obj, ((ISmUserMetaInfo)commandsData.SmSession.UserMetaInfo).UserId))

@@ -12,5 +12,6 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
         object GetAttributeDisplayValueWithRefToClassSpecialBehavior(INode node, IDisplayAttributeDefinition displayAttributeDefinition);
 
         object GetAttributeDisplayValue(INode node, IDisplayAttributeDefinition displayAttributeDefinition);
+        object GetAttributeDisplayValue(IDisplayAttributeDefinition displayAttributeDefinition, ILink link, bool isReverse);
     }
 }

@@ -90,6 +90,13 @@ namespace JalvoVan.Std.Bom.UI
         public bool IsValid(object value) { return validator == null || validator(value); }
     }
 
+    /// <summary>A column for an attribute of a link type (as opposed to one of the linked part).</summary>
+    public class DisplayLinkAttributeDefinition : DisplayAttributeDefinition
+    {
+        public DisplayLinkAttributeDefinition(INodeType linkType, IAttributeDefinition attributeDefinition, string displayName, IEditor editor, AttributeValueValidator validator)
+            : base(linkType, attributeDefinition, displayName, editor, validator) { }
+    }
+
     /// <summary>Display attribute definitions in column order.</summary>
     public class DisplayAttributeDefinitionCollection : IDisplayAttributeDefinitionCollection
     {

@@ -22,6 +22,9 @@ namespace Enterprise.Tests.Part002
             // web.config may name the install folder relative to the server's current folder.
             string relative = new Uri(Environment.CurrentDirectory + "/").MakeRelativeUri(new Uri(root)).ToString();
             File.WriteAllText(Path.Combine(root, "web.config"), "<configuration><appSettings><add key=\"CATInstallPath\" value=\"" + relative + "\"/></appSettings></configuration>");
+            // the loader sets these for the whole process: the other parts' tests get theirs back
+            string[] names = { "CATInstallPath", "CATJsyClrLoaderDebug", "PATH" };
+            string[] saved = Array.ConvertAll(names, Environment.GetEnvironmentVariable);
             try
             {
                 string[] answer = ((Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root)).LogOn("bob");
@@ -30,6 +33,8 @@ namespace Enterprise.Tests.Part002
             }
             finally
             {
+                for (int i = 0; i < names.Length; i++)
+                    Environment.SetEnvironmentVariable(names[i], saved[i]);
                 Directory.Delete(root, true);
             }
         }

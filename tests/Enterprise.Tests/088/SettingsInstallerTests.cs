@@ -14,7 +14,11 @@ namespace Enterprise.Tests.Part088
         {
             string install = Path.Combine(Path.GetTempPath(), "jvset-" + Guid.NewGuid().ToString("N"), "install");
             Directory.CreateDirectory(install);
-            ENOVWebJalvoVanSettings.Main(new[] { "-installPath", install, "-tmp", "/tmp/ts", "-http", "http://127.0.0.1:8099/jv" });
+            // Run as the installer runs it, in a process of its own: it declares the process-wide "JSystem" connection.
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono",
+                "\"" + typeof(ENOVWebJalvoVanSettings).Assembly.Location + "\" -installPath \"" + install + "\" -tmp /tmp/ts -http http://127.0.0.1:8099/jv") { UseShellExecute = false };
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+                process.WaitForExit();
 
             Assert.Contains("CATInstallPath=" + install, File.ReadAllText(Path.Combine(install, "resources/env/default.CATEnv")));
             CATEnvironment env = new CATEnvironment("jv");

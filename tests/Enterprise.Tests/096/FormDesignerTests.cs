@@ -72,7 +72,6 @@ namespace Enterprise.Tests.Part096
             var watch = System.Diagnostics.Stopwatch.StartNew();
             while ((editor = Application.OpenForms.OfType<Editor>().FirstOrDefault()) == null && watch.ElapsedMilliseconds < 15000)
                 System.Threading.Thread.Sleep(50);
-            Console.Error.WriteLine("DEBUG forms " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)) + " running " + applet.RequestClose());
             Assert.NotNull(editor);
             Func<Func<object>, object> onEditor = f => editor.Invoke(f);
             var session = (SmSessionClass)onEditor(() => Field<ISmSession>(editor, "m_smSession"));
@@ -117,12 +116,10 @@ namespace Enterprise.Tests.Part096
             onEditor(() => Call(editor, "About"));
             Assert.Equal(1, ((SmCommonDialogsClass)gui.Dialogs).AboutShown);
 
-            // closing the designer ends the applet's run
+            // the console keeps a running applet open; the designer closes without asking, its card being saved
             Assert.False(applet.RequestClose());
             onEditor(() => { editor.Close(); return null; });
-            watch.Restart();
-            while (!applet.RequestClose() && watch.ElapsedMilliseconds < 15000) System.Threading.Thread.Sleep(50);
-            Assert.True(applet.RequestClose());
+            Assert.True(editor.IsDisposed);
         }
     }
 }

@@ -33,6 +33,7 @@ namespace Enterprise.Tests.Part120
             }
             public IDictionary DisplayAttributes { get; private set; }
             public IDisplayAttributeDefinition[] DisplayAttributeDefinitions { get; private set; }
+            public IDisplayNode Clone() { return this; }
         }
 
         // The shown tree view: an assembly with one bolt, exported with level marks.

@@ -10,7 +10,7 @@ namespace Enterprise.Tests.Part217
     /// <summary>The web application (217), started once for the tests by its start program on 127.0.0.1.</summary>
     public static class WebApplication
     {
-        public const int Port = 8085;
+        public const int Port = 8086;
         private static Process process;
 
         public static string Root

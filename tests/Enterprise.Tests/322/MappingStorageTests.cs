@@ -81,5 +81,33 @@ namespace Enterprise.Tests.Part322
                 Assert.Equal("Car", condition.ConditionalValue);
             }
         }
+
+        [Fact]
+        public void TheLoadedMappingMapsOnlyTheNodesItsConditionsAccept()
+        {
+            using (ConfigurationFolder folder = new ConfigurationFolder())
+            {
+                folder.SetData("Default", Uri, "");
+                new SystemConfigurationMappingStorageWriter(Configuration.Create(), Uri, "timestamp", "definition").WriteMappingsStorage(NewStorage());
+                IMapping mapping = new SystemConfigurationMappingStorageReader(Configuration.Create(), NewXmlManager(), Uri, "timestamp", "definition").ReadMappingsStorage()["Parts to documents"];
+                JalvoVanNodeFactory nodes = new JalvoVanNodeFactory(types);
+
+                Assert.Empty(mapping.GetNodeMapping(nodes.CreateNodeFromSmObject(NewObject(12, "Bike"))));
+                INode car = nodes.CreateNodeFromSmObject(NewObject(12, "Car"));
+                INode document = nodes.CreateNodeFromSmObject(session.ObjectStore.NewObject(14));
+                mapping.GetNodeMapping(car).Single().MapAttributes(car.Attributes, document.Attributes);
+
+                Assert.Equal("Car", document.Attributes["NAME"]);
+                Assert.Equal("copied", document.Attributes["ORIGIN"]);
+            }
+        }
+
+        private ISmObject NewObject(short classId, string name)
+        {
+            ISmObject o = session.ObjectStore.NewObject(classId);
+            o.set_Value("NAME", name);
+            o.InsertEx(null);
+            return o;
+        }
     }
 }

@@ -1,7 +1,7 @@
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 {
-	// The front end's entry points: the options of JavaFrontendSpec and the parse of compiled
-	// interfaces, loaded by name, into one model.
+	// The front end's entry points: the options of JavaFrontendSpec (-src adds the source parser)
+	// and the parse of compiled interfaces, loaded by name, into one model.
 	public partial class JavaFrontend
 	{
 		public override void setOptions(global::java.util.Map options)
@@ -14,7 +14,18 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 			}
 			_auto = "true".Equals(options.get(JavaFrontendSpec.AUTO_OPTION));
 			if (options.get(JavaFrontendSpec.SRC_OPTION) != null)
+			{
 				_srcDirs.add(new global::java.io.File(options.get(JavaFrontendSpec.SRC_OPTION).ToString()));
+				// With sources the interfaces get their parameter names, doc comments and location
+				// from the source parser.
+				if (_javaParser == null)
+				{
+					_javaParser = new com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.ParserModel();
+					_javaParser._parser = new com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaParser();
+					_javaParser._srcDirs = _srcDirs;
+					_commentParser = new com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser.CommentModel();
+				}
+			}
 			if (options.get(JavaFrontendSpec.URL_OPTION) != null)
 				_urls.add(options.get(JavaFrontendSpec.URL_OPTION));
 		}

@@ -102,7 +102,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
                     Save1.LinkToRootObject.ObjectId = System.Convert.ToInt32(linkedToProjectObjectId);
                     // The label is shown only if the object is found; otherwise the row stays
                     // visible with its markup text.
-                    ISmObject linkedProject = (ISmObject)ObjectCache.GetObject(SFSU.SmSession, linkedToProjectClassId, linkedToProjectObjectId); 
+                    ISmObject linkedProject = (ISmObject)ObjectCache.GetObject(SFSU.SmSession, System.Convert.ToInt32(linkedToProjectClassId), System.Convert.ToInt32(linkedToProjectObjectId)); 
                     if (linkedProject != null)
                     {
                         lblLinkToProject.Visible = true;
@@ -121,7 +121,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
                 {
                     Save1.LinkToFolderObject.ClassId = System.Convert.ToInt16(linkedToFolderClassId);
                     Save1.LinkToFolderObject.ObjectId = System.Convert.ToInt32(linkedToFolderObjectId);
-                    ISmObject folder = (ISmObject)ObjectCache.GetObject(SFSU.SmSession, linkedToFolderClassId, linkedToFolderObjectId);
+                    ISmObject folder = (ISmObject)ObjectCache.GetObject(SFSU.SmSession, System.Convert.ToInt32(linkedToFolderClassId), System.Convert.ToInt32(linkedToFolderObjectId));
                     if (folder != null)
                     {
                         lblLinkToFolder.Visible = true;

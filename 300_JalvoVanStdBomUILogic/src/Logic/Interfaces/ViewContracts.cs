@@ -21,6 +21,7 @@ namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
     {
         IDictionary DisplayAttributes { get; }
         IDisplayAttributeDefinition[] DisplayAttributeDefinitions { get; }
+        IDisplayNode Clone();
     }
 
     /// <summary>Display attribute definitions in column order.</summary>

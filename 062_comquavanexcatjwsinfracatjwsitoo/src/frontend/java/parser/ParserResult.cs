@@ -25,7 +25,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 
 		private File _file;
 
-		private static readonly CATTrace _intTrace;
+		private static readonly CATTrace _intTrace = MainUtils.intTrace;
 
 		public ParserResult(File file)
 		{

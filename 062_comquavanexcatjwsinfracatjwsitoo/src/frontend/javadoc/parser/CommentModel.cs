@@ -13,9 +13,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		}
 		private void  InitBlock()
 		{
-			// The JavaCC Javadoc parser is kept out of the build (its lexer is incomplete): it is
-			// loaded by name, so a comment model can only be made where it is present.
-			_parser = (IJavadocParser) global::java.lang.Class.forName("com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser.JavadocParser").newInstance();
+			_parser = new JavadocParser();
 		}
 		public static readonly com.quavanex.catjsystem.CATTrace _trace;
 		public IJavadocParser _parser;

@@ -45,7 +45,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		{
 			return _exceptionNameToDescription;
 		}
-		private static readonly CATTrace _intTrace;
+		private static readonly CATTrace _intTrace = MainUtils.intTrace;
 		private System.String _description;
 		private int _caaLevel;
 		private global::java.util.Map _parameterNameToDescription;

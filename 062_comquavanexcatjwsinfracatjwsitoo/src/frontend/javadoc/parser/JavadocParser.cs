@@ -1,6 +1,9 @@
 using System;
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 {
+	using Token = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaToken;
+	using SimpleCharStream = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaCharStream;
+	using TokenMgrError = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaTokenMgrError;
 	
 	using VJBase = com.ms.vjsharp.cor.VJBase;
 	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
@@ -9,9 +12,9 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 	
 	using com.ms.vjsharp.lang;
 	
-	using java.io;
-	using java.lang;
-	using java.util;
+	using global::java.io;
+	using global::java.lang;
+	using global::java.util;
 	
 	[JavaInterfaces("2;com/quavanex/catjwsinfra/catjwsitools/frontend/javadoc/parser/IJavadocParser;com/quavanex/catjwsinfra/catjwsitools/frontend/javadoc/parser/JavadocParserConstants;")]
 	public partial class JavadocParser:IJavadocParser, JavadocParserConstants
@@ -32,7 +35,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		private bool jj_rescan;
 		private int jj_gc;
 		private readonly JavadocParser.LookaheadSuccess jj_ls;
-		private java.util.Vector jj_expentries;
+		private global::java.util.Vector jj_expentries;
 		private int[]jj_expentry;
 		private int jj_kind;
 		private int[]jj_lasttokens;
@@ -122,7 +125,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			JavadocParser parser = this;
 			while (true)
 			{
-				if (parser.jj_2_1(System.Int32.MaxValue) == false)
+				if (parser.jj_2_1(global::System.Int32.MaxValue) == false)
 				{
 					break;
 				}
@@ -179,7 +182,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			JavadocParser parser = this;
 			while (true)
 			{
-				if (parser.jj_2_2(System.Int32.MaxValue) == false)
+				if (parser.jj_2_2(global::System.Int32.MaxValue) == false)
 				{
 					break;
 				}
@@ -192,7 +195,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		public void  commentEnd()
 		{
 			JavadocParser parser = this;
-			if (parser.jj_2_3(System.Int32.MaxValue))
+			if (parser.jj_2_3(global::System.Int32.MaxValue))
 				parser.jj_consume_token(4);
 			while (true)
 			{
@@ -396,7 +399,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			jj_rescan = false;
 			jj_gc = 0;
 			jj_ls = new LookaheadSuccess();
-			jj_expentries = new java.util.Vector();
+			jj_expentries = new global::java.util.Vector();
 			jj_kind = - 1;
 			jj_lasttokens = new int[100];
 			jj_input_stream = new SimpleCharStream(stream, 1, 1);
@@ -434,7 +437,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			jj_rescan = false;
 			jj_gc = 0;
 			jj_ls = new LookaheadSuccess();
-			jj_expentries = new java.util.Vector();
+			jj_expentries = new global::java.util.Vector();
 			jj_kind = - 1;
 			jj_lasttokens = new int[100];
 			jj_input_stream = new SimpleCharStream(stream, 1, 1);
@@ -470,7 +473,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			jj_rescan = false;
 			jj_gc = 0;
 			jj_ls = new LookaheadSuccess();
-			jj_expentries = new java.util.Vector();
+			jj_expentries = new global::java.util.Vector();
 			jj_kind = - 1;
 			jj_lasttokens = new int[100];
 			token_source = tm;
@@ -542,7 +545,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		private bool jj_scan_token(int kind)
 		{
 			JavadocParser parser = this;
-			if (((System.Object) jj_scanpos == (System.Object) jj_lastpos))
+			if (((global::System.Object) jj_scanpos == (global::System.Object) jj_lastpos))
 			{
 				// Only a step past the furthest token scanned so far costs budget and may fetch
 				// from the token manager.
@@ -562,7 +565,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 				Token current = token;
 				// The distance from the current token to the scan position becomes the index of
 				// the expected kind. This applies only while jj_rescan is set.
-				for (; current != null && ((System.Object) current != (System.Object) jj_scanpos); current = current.next)
+				for (; current != null && ((global::System.Object) current != (global::System.Object) jj_scanpos); current = current.next)
 					position++;
 				if (current != null)
 					parser.jj_add_error_token(kind, position);
@@ -573,7 +576,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			// The scan counts as a success once the budget is spent on a matching token. The
 			// exception unwinds straight to the jj_2_ caller. Callers here pass Int32.MaxValue, so
 			// this happens only after that many new tokens.
-			if (jj_la == 0 && ((System.Object) jj_scanpos == (System.Object) jj_lastpos))
+			if (jj_la == 0 && ((global::System.Object) jj_scanpos == (global::System.Object) jj_lastpos))
 				throw jj_ls;
 			return false;
 		}
@@ -640,7 +643,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 				for (i = 0; i < jj_endpos; i++)
 					jj_expentry[i] = jj_lasttokens[i];
 				exists = false;
-				java.util.Enumeration entries = jj_expentries.elements();
+				global::java.util.Enumeration entries = jj_expentries.elements();
 				while (entries.hasMoreElements())
 				{
 					int[] entry = (int[]) entries.nextElement();
@@ -742,20 +745,20 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		}
 		[JavaFlags(0x408004)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public virtual System.Object MemberwiseClone()
+		public virtual global::System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(0x408001)]
-		public override System.String ToString()
+		public override global::System.String ToString()
 		{
 			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 		[JavaFlags(58)]
-		private sealed class LookaheadSuccess:java.lang.Error
+		private sealed class LookaheadSuccess:global::java.lang.Error
 		{
 			[JavaFlags(2)]
 			public LookaheadSuccess()
@@ -764,7 +767,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 
 			[JavaFlags(0x408004)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public override global::System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -790,14 +793,14 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 
 			[JavaFlags(0x408004)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public System.Object MemberwiseClone()
+			public global::System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
-			public override System.String ToString()
+			public override global::System.String ToString()
 			{
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}

@@ -6,6 +6,9 @@ using com.ms.vjsharp.lang;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 {
+	using Token = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaToken;
+	using SimpleCharStream = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaCharStream;
+	using TokenMgrError = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaTokenMgrError;
 	/**
 	 * Token Manager.
 	 */
@@ -13,7 +16,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 	public partial class JavadocParserTokenManager : JavadocParserConstants
 	{
 
-		public java.io.PrintStream debugStream = java.lang.System.@out;
+		public global::java.io.PrintStream debugStream = global::java.lang.System.@out;
 		[JavaFlags(0x18)]
 		public static readonly long[] jjbitVec0;
 		[JavaFlags(0x18)]
@@ -52,7 +55,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		[JavaFlags(0)]
 		public int jjmatchedKind;
 
-		public virtual void setDebugStream(java.io.PrintStream ds)
+		public virtual void setDebugStream(global::java.io.PrintStream ds)
 		{ debugStream = ds; }
 
 		[JavaFlags(0x12)]
@@ -224,7 +227,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			{
 				curChar = input_stream.readChar();
 			}
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				return pos + 1;
 			}
@@ -255,7 +258,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		private int jjMoveStringLiteralDfa1_0(long active0)
 		{
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				// End of input after one character: the stop routine records any provisional
 				// match, and 1 character is reported as consumed.
@@ -289,7 +292,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(0, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(1, active0);
 				return 2;
@@ -315,7 +318,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(1, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(2, active0);
 				return 3;
@@ -341,7 +344,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(2, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(3, active0);
 				return 4;
@@ -369,7 +372,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(3, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(4, active0);
 				return 5;
@@ -399,7 +402,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(4, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(5, active0);
 				return 6;
@@ -429,7 +432,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(5, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(6, active0);
 				return 7;
@@ -453,7 +456,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(6, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(7, active0);
 				return 8;
@@ -473,7 +476,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			if (((active0 &= old0)) == 0L)
 				return jjStartNfa_0(7, old0);
 			try { curChar = input_stream.readChar(); }
-			catch (java.io.IOException e)
+			catch (global::java.io.IOException e)
 			{
 				jjStopStringLiteralDfa_0(8, active0);
 				return 9;

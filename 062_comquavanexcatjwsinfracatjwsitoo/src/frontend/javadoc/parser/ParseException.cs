@@ -5,8 +5,11 @@ using com.ms.vjsharp.lang;
 
 namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 {
+	using Token = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaToken;
+	using SimpleCharStream = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaCharStream;
+	using TokenMgrError = com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser.JavaTokenMgrError;
 
-	public class ParseException : java.lang.Exception
+	public class ParseException : global::java.lang.Exception
 	{
 		[JavaFlags(4)]
 		public bool specialConstructor;
@@ -14,7 +17,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		public int[][] expectedTokenSequences;
 		public String[] tokenImage;
 		[JavaFlags(4)]
-		public String eol = java.lang.System.getProperty("line.separator", "\n");
+		public String eol = global::java.lang.System.getProperty("line.separator", "\n");
 
 		/// <summary>
 		/// Only this constructor sets specialConstructor, which makes getMessage build the
@@ -89,7 +92,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 
 		[JavaFlags(4)]
 		public virtual String add_escapes(String str) {
-			 java.lang.StringBuffer retval = new java.lang.StringBuffer();
+			 global::java.lang.StringBuffer retval = new global::java.lang.StringBuffer();
 			 char ch;
 			 for (int i = 0; i < StringImpl.length(str); i++) {
 				switch (StringImpl.charAt(str, i))
@@ -123,7 +126,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 						 continue;
 					default :
 					   if ((ch = StringImpl.charAt(str, i)) < (char)0x20 || ch > (char)0x7e) {
-						   String s = "0000" + java.lang.Integer.toString(ch, 16);
+						   String s = "0000" + global::java.lang.Integer.toString(ch, 16);
 							 retval.append("\\u" + StringImpl.substring(s, StringImpl.length(s) - 4, StringImpl.length(s)));
 					   } else {
 						 retval.append(ch);
