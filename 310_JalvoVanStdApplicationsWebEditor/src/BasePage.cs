@@ -15,8 +15,6 @@ namespace JalvoVan.Std.Applications.WebEditor
 	public class BasePage : Page
 	{
 		public const string ViewStateProviderKey = "JalvoVan.Std.Applications.WebEditor.ViewStateProvider";
-		/// <summary>The hidden field holding the name the state is kept under.</summary>
-		public const string ViewStateNameField = "__VIEWSTATE_NAME";
 
 		private PageInput pageInput;
 		private PageOutput pageOutput = new PageOutput();
@@ -76,6 +74,7 @@ namespace JalvoVan.Std.Applications.WebEditor
 			}
 		}
 
+		/// <summary>With a provider, the page's hidden view state field holds only the name the state is kept under.</summary>
 		protected override void SavePageStateToPersistenceMedium(object state)
 		{
 			ViewStateProviderBase provider = Provider;
@@ -86,17 +85,18 @@ namespace JalvoVan.Std.Applications.WebEditor
 			}
 			string name = Guid.NewGuid().ToString("N");
 			provider.SavePageState(name, state);
-			ClientScript.RegisterHiddenField(ViewStateNameField, name);
+			base.SavePageStateToPersistenceMedium(name);
 		}
 
 		protected override object LoadPageStateFromPersistenceMedium()
 		{
 			ViewStateProviderBase provider = Provider;
+			object state = base.LoadPageStateFromPersistenceMedium();
 			if (provider == null)
 			{
-				return base.LoadPageStateFromPersistenceMedium();
+				return state;
 			}
-			string name = Request.Form[ViewStateNameField];
+			string name = ((Pair)state).Second as string;
 			return name == null ? null : provider.LoadPageState(name);
 		}
 	}

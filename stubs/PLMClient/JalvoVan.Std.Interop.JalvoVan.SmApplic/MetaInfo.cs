@@ -24,6 +24,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         int ReferencedClassId { get; }
         ISmProjection ReferencedProjection { get; }
         bool Service { get; }
+        bool Mandatory { get; }
+        ISmClass SmClass { get; }
     }
 
     public class SmClassAttributeClass : ISmClassAttribute
@@ -35,6 +37,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public int ReferencedClassId { get; set; }
         public ISmProjection ReferencedProjection { get; set; }
         public bool Service { get; set; }
+        public bool Mandatory { get; set; }
+        /// <summary>The class that defines the attribute (set when added to its Specific list).</summary>
+        public ISmClass SmClass { get; set; }
     }
 
     public interface ISmProjection { int Id { get; } }
@@ -45,11 +50,20 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         int Count { get; }
         ISmClassAttribute this[int index] { get; }
         ISmClassAttribute ItemByName(string name);
+        int IndexOf(ISmClassAttribute attribute);
     }
 
     public class SmClassAttributesClass : List<ISmClassAttribute>, ISmClassAttributes
     {
+        internal SmClassClass owner;
         public SmClassAttributesClass() { }
+        /// <summary>Adds the attribute; a class's own list makes the class its owner.</summary>
+        public new void Add(ISmClassAttribute attribute)
+        {
+            SmClassAttributeClass a = attribute as SmClassAttributeClass;
+            if (owner != null && a != null && a.SmClass == null) a.SmClass = owner;
+            base.Add(attribute);
+        }
         public SmClassAttributesClass(IEnumerable<ISmClassAttribute> items) : base(items) { }
         public ISmClassAttribute ItemByName(string name)
         {
@@ -78,6 +92,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmClassAttributes Attributes { get; }
         ISmClassAttributes SpecificAttributes { get; }
         ISmClassAttributes PrimaryIdentifier { get; }
+        ISmClassAttributes DefaultDisplayAttributes { get; }
         short DefaultHierachicalClassId { get; }
         bool IsService { get; }
         bool FileManaged { get; }
@@ -113,6 +128,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public bool RevisionManaged { get; set; }
         public string SmallIconUrl, LargeIconUrl, ThumbnailIconUrl;
         public readonly SmClassAttributesClass Specific = new SmClassAttributesClass();
+        /// <summary>The attributes the client shows for the class's objects by default, as the host lists them.</summary>
+        public readonly SmClassAttributesClass DefaultDisplay = new SmClassAttributesClass();
+        public SmClassClass() { Specific.owner = this; }
+        public ISmClassAttributes DefaultDisplayAttributes { get { return DefaultDisplay; } }
         public readonly List<string> PrimaryAttributeNames = new List<string>();
         public readonly List<int> Mechanisms = new List<int>();
         /// <summary>For a link class: the classes it links from (CLASS_ID1) and to (CLASS_ID2).</summary>

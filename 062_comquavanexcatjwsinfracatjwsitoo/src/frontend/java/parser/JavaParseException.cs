@@ -23,10 +23,6 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 		{
 		}
 
-		public JavaParseException(string message) : base(message)
-		{
-		}
-
 		public override string getMessage()
 		{
 			if (!specialConstructor)

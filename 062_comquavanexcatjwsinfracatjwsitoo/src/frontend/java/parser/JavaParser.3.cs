@@ -456,14 +456,6 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 			throw generateParseException();
 		}
 
-		public JavaToken getNextToken()
-		{
-			token = token.next ?? (token.next = token_source.getNextToken());
-			f = -1;
-			jj_gen++;
-			return token;
-		}
-
 		/// <summary>Runs an expansion as a lookahead scan from the current token; true when it does
 		/// not match. The position is left as it was.</summary>
 		private bool jj_3(System.Action expansion)
