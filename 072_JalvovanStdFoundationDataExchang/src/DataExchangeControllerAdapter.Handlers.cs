@@ -1,13 +1,15 @@
 // The other half of the partial class DataExchangeControllerAdapter (missing from the checkout,
 // written from the calls of the given half): which handlers serve a class, and the load and save
-// contracts the adapter fulfils.
+// contracts the adapter fulfils (SaveDeletedDeltaObects of the save contract).
+using System;
 using System.Collections.Generic;
 using Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerInterfaces;
+using Jalvovan.Std.Foundation.DataExchangePackages.PublicDataExchangeLibrary.Enums;
 using Jalvovan.Std.Foundation.DataExchangePackages.PublicDataExchangeLibrary.Interfaces;
 
 namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAdapters
 {
-    public partial class DataExchangeControllerAdapter : IDataExchangeControllerAdapterLoad
+    public partial class DataExchangeControllerAdapter : IDataExchangeControllerAdapterLoad, IDataExchangeControllerAdapterSave
     {
         /// <summary>
         /// The handlers (in handler order) that treat the class, found once per class and kept in the
@@ -34,6 +36,28 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAda
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// Deletes, through the save handlers of its class, each object the delta package marks for
+        /// deletion (DeletedDeltaSaveObjectAction Destroy); SaveObjectTree leaves Destroy to this.
+        /// </summary>
+        public void SaveDeletedDeltaObects(IDataExchangePackageDelta deltaPackage)
+        {
+            for (int i = 0; i < deltaPackage.Count; i++)
+            {
+                IDataExchangePackageDeltaObject deltaObject = deltaPackage[i];
+                if (deltaObject.DeletedDeltaSaveObjectAction != SaveObjectAction.Destroy)
+                    continue;
+                IBaseAttributesList attributes = PublicDataExchangeFactory.NewBaseAttributesList();
+                for (int j = 0; j < deltaObject.AttributesCount; j++)
+                    attributes.Add(deltaObject.BaseAttributeByIndex(j));
+                foreach (ISaveRelationHandler handler in GetHandlersForClass<ISaveRelationHandler>(deltaObject.ObjectIdentifier.ClassIdentifier, saveHandlers, saveClassHandlersMapping))
+                {
+                    if (!handler.SaveObjectAttributes(attributes, SaveObjectAction.Destroy))
+                        throw new Exception("Object " + deltaObject.ObjectIdentifier.PrimarySetString + " has not been deleted");
+                }
+            }
         }
     }
 }

@@ -8,7 +8,7 @@ using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 namespace JalvoVan.Std.Data.JalvoVan
 {
 	/// <summary>
-	/// Node types by class name or id, one instance a class; a name the data model lacks gives null.
+	/// Node types by class name or id, one instance a class; an id the data model lacks gives null.
 	/// </summary>
 	public class JalvoVanNodeTypeFactory : INodeTypeFactory
 	{
@@ -20,9 +20,13 @@ namespace JalvoVan.Std.Data.JalvoVan
 			this.metaInfo = metaInfo;
 		}
 
+		/// <summary>The type of the named class; a name the data model lacks throws NodeTypeException.</summary>
 		public INodeType GetNodeTypeByName(string name)
 		{
-			return GetNodeType(metaInfo.get_SmClassByName(name));
+			INodeType nodeType = GetNodeType(metaInfo.get_SmClassByName(name));
+			if (nodeType == null)
+				throw new NodeTypeException("Node type " + name + " does not exist.");
+			return nodeType;
 		}
 
 		public INodeType GetNodeType(int classId)
@@ -92,6 +96,19 @@ namespace JalvoVan.Std.Data.JalvoVan
 		{
 			IJalvoVanBehavior jalvoVanBehavior = behavior as IJalvoVanBehavior;
 			return jalvoVanBehavior != null && smClass.MechanismManaged(jalvoVanBehavior.SmBehavior.Id);
+		}
+
+		/// <summary>The classes a link class from this class joins it to (its child end and that end's sub classes).</summary>
+		public INodeType[] GetAllowedCompositionTypes(IBaseLinkNodeType linkNodeType)
+		{
+			IJalvoVanNodeType linkType = linkNodeType as IJalvoVanNodeType;
+			if (linkType == null || factory == null || smClass.GeneralLinks.Classes.ItemByClassId(linkType.SmClass.ClassId) == null)
+				return new INodeType[0];
+			ISmClasses classes = smClass.ObjectTree.GetChildClasses(linkType.SmClass.ClassId);
+			INodeType[] types = new INodeType[classes.Count];
+			for (int i = 0; i < classes.Count; i++)
+				types[i] = factory.GetNodeType(classes[i]);
+			return types;
 		}
 
 		private AttributeDefinitionCollection Collect(ISmClassAttributes attributes)

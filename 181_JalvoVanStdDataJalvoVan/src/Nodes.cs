@@ -57,6 +57,17 @@ namespace JalvoVan.Std.Data.JalvoVan
 		public INodeAttributes Attributes { get { return this; } }
 		public string DisplayValue { get { return smObject.PrimaryAttributesAsString(" "); } }
 
+		/// <summary>A node of a copy of the store object, with its own values.</summary>
+		public virtual INode CloneObject()
+		{
+			return new JalvoVanNode(smObject.Clone(), nodeType);
+		}
+
+		public void Refresh()
+		{
+			smObject.Refresh();
+		}
+
 		object INodeAttributes.this[string name]
 		{
 			get { return smObject.get_Value(name); }
@@ -110,6 +121,11 @@ namespace JalvoVan.Std.Data.JalvoVan
 	public class JalvoVanLink : JalvoVanNode, ILink
 	{
 		public JalvoVanLink(ISmObject smObject, INodeType nodeType) : base(smObject, nodeType) { }
+
+		public override INode CloneObject()
+		{
+			return new JalvoVanLink(SmObject.Clone(), NodeType) { ParentNode = ParentNode, ChildNode = ChildNode };
+		}
 
 		public INode ParentNode { get; set; }
 		public INode ChildNode { get; set; }

@@ -172,7 +172,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.STRealHandlers
             return result;
         }
 
-        /// <summary>Creates or updates the object with the attributes' values.</summary>
+        /// <summary>Creates or updates the object with the attributes' values; Destroy deletes the object they name.</summary>
         public virtual bool SaveObjectAttributes(IBaseAttributesList attributes, SaveObjectAction saveObjectAction)
         {
             if (attributes.Count == 0)
@@ -182,6 +182,12 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.STRealHandlers
             foreach (IBaseAttribute attribute in attributes)
                 primary.Add(Factory.NewAjustAttribute(attribute));
             ISmRecord target = FindTarget(smClass, primary);
+            if (saveObjectAction == SaveObjectAction.Destroy)
+            {
+                if (target != null)
+                    session.ObjectStore.ObjectFromData(target, true).DeleteEx(session.ObjectStore.DefaultBehavior);
+                return true;
+            }
             ISmObject smObject = target == null ? session.ObjectStore.NewObject(smClass.ClassId) : session.ObjectStore.ObjectFromData(target, true);
             foreach (IBaseAttribute attribute in attributes)
                 smObject.set_Value(attribute.Identifier.AttributeName, attribute.Value);

@@ -100,3 +100,12 @@ namespace JalvoVan.Std.Filters.UI.Logic
 		}
 	}
 }
+
+namespace JalvoVan.Std.Filters.UI.Logic
+{
+	/// <summary>The revision filter's editing: the state/phase lookup value that stands for no selection.</summary>
+	public class RevisionFilterEditorLogic
+	{
+		public const string NoneValueForRevisionLookup = "-1";
+	}
+}

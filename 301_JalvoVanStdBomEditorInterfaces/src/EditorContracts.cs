@@ -138,6 +138,8 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
         public INodeType NodeType { get { return link.NodeType; } }
         public INodeAttributes Attributes { get { return link.Attributes; } }
         public string DisplayValue { get { return link.DisplayValue; } }
+        public INode CloneObject() { return link.CloneObject(); }
+        public void Refresh() { link.Refresh(); }
         public INode ParentNode { get { return link.ParentNode; } set { link.ParentNode = value; } }
         public INode ChildNode { get { return link.ChildNode; } set { link.ChildNode = value; } }
     }

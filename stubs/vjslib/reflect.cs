@@ -135,7 +135,19 @@ namespace java.lang.reflect
         }
         public override bool Equals(object o) => o is Method x && x.m.Equals(m);
         public override int GetHashCode() => m.GetHashCode();
-        public override string ToString() => m.ToString();
+        /// <summary>Java's form: modifiers, return type, Class.method(parameter types) and the throws clause.</summary>
+        public override string ToString()
+        {
+            int mod = getModifiers();
+            string[] words = { (mod & Modifier.PUBLIC) != 0 ? "public" : null, (mod & Modifier.PROTECTED) != 0 ? "protected" : null, (mod & Modifier.PRIVATE) != 0 ? "private" : null,
+                (mod & Modifier.ABSTRACT) != 0 ? "abstract" : null, (mod & Modifier.STATIC) != 0 ? "static" : null, (mod & Modifier.FINAL) != 0 ? "final" : null };
+            string prefix = string.Join(" ", words.Where(w => w != null));
+            Class[] thrown = getExceptionTypes();
+            return (prefix.Length > 0 ? prefix + " " : "") + typeName(getReturnType()) + " " + Class.FromType(m.DeclaringType).getName() + "." + m.Name
+                + "(" + string.Join(",", getParameterTypes().Select(typeName)) + ")"
+                + (thrown.Length > 0 ? " throws " + string.Join(",", thrown.Select(c => c.getName())) : "");
+        }
+        static string typeName(Class c) => c.isArray() ? typeName(c.getComponentType()) + "[]" : c.getName();
     }
 
     public sealed class Field

@@ -9,7 +9,7 @@ namespace JalvoVan.Std.Bom.Interfaces
 		Cancel = 1,
 		Yes = 2,
 		No = 3,
-		YesAll = 4,
-		NoAll = 5
+		YesToAll = 4,
+		NoToAll = 5
 	}
 }

@@ -11,6 +11,10 @@ namespace JalvoVan.Std.Data.Interfaces
 		INodeType NodeType { get; }
 		INodeAttributes Attributes { get; }
 		string DisplayValue { get; }
+		/// <summary>A copy of this node, to change and store without touching this one.</summary>
+		INode CloneObject();
+		/// <summary>Reads the node's stored values again.</summary>
+		void Refresh();
 	}
 
 	/// <summary>
@@ -49,6 +53,8 @@ namespace JalvoVan.Std.Data.Interfaces
 		IAttributeDefinitionCollection PrimaryAttributeDefinitions { get; }
 		INodeType SuperNodeType { get; }
 		bool IsImplementingBehavior(IBehavior behavior);
+		/// <summary>The node types that nodes of this type may hold as children through the link type.</summary>
+		INodeType[] GetAllowedCompositionTypes(IBaseLinkNodeType linkNodeType);
 	}
 
 	/// <summary>
@@ -84,7 +90,8 @@ namespace JalvoVan.Std.Data.Interfaces
 		Boolean,
 		Date,
 		Lookup,
-		Reference
+		Reference,
+		ATTR_TYPE_MATRIX
 	}
 
 	/// <summary>

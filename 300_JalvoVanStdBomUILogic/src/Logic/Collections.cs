@@ -58,5 +58,6 @@ namespace JalvoVan.Std.Bom.UI.Logic
         public IAttributeDefinitionCollection PrimaryAttributeDefinitions { get { return null; } }
         public INodeType SuperNodeType { get { return null; } }
         public bool IsImplementingBehavior(IBehavior behavior) { return false; }
+        public INodeType[] GetAllowedCompositionTypes(IBaseLinkNodeType linkNodeType) { return new INodeType[0]; }
     }
 }

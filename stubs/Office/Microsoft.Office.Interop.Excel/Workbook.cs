@@ -1,12 +1,14 @@
 // Stand-in for Microsoft Excel's workbooks, sheets and cells (Microsoft.Office.Interop.Excel Workbooks, Workbook,
-// Sheets, Worksheet, Range, Font, Borders): cell values and formats are kept in memory; SaveAs writes the workbook
-// as an XML spreadsheet, OpenXML reads a flat XML file into a list on a new sheet.
+// Sheets, Worksheet, Range, Font, Borders): cell values, formats and custom document properties are kept in memory;
+// SaveAs writes the workbook as an XML spreadsheet, whose custom properties Open reads back; OpenXML reads a flat XML
+// file into a list on a new sheet.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Xml;
+using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -24,7 +26,7 @@ namespace Microsoft.Office.Interop.Excel
             return Register(new Workbook(app, null, "Book" + (items.Count + 1)));
         }
 
-        /// <summary>Opens a file as a workbook with one empty sheet (no file format is read here).</summary>
+        /// <summary>Opens a file as a workbook with one empty sheet; of one this stand-in saved, its custom properties are read back.</summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
             object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
             object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
@@ -33,6 +35,7 @@ namespace Microsoft.Office.Interop.Excel
             Workbook wb = items.Find(w => string.Equals(w.FullName, Path.GetFullPath(Filename), StringComparison.OrdinalIgnoreCase));
             if (wb != null) return wb;
             wb = new Workbook(app, Path.GetFullPath(Filename), null) { ReadOnly = ReadOnly is bool && (bool)ReadOnly };
+            wb.Load();
             app.RecentFiles.Add(wb.FullName);
             return Register(wb);
         }
@@ -79,7 +82,9 @@ namespace Microsoft.Office.Interop.Excel
             this.app = app; FullName = fullName; bookName = name; Saved = true;
             Sheets = new Sheets(this);
             Sheets.Add();
+            CustomDocumentProperties = new DocumentProperties();
         }
+        const string ss = "urn:schemas-microsoft-com:office:spreadsheet", o = "urn:schemas-microsoft-com:office:office";
         public string FullName { get; private set; }
         public string Name { get { return FullName == null ? bookName : System.IO.Path.GetFileName(FullName); } }
         public string Path { get { return FullName == null ? "" : System.IO.Path.GetDirectoryName(FullName); } }
@@ -89,6 +94,7 @@ namespace Microsoft.Office.Interop.Excel
         public Sheets Worksheets { get { return Sheets; } }
         public object ActiveSheet { get { return Sheets[1]; } }
         public ApplicationClass Application { get { return app; } }
+        public object CustomDocumentProperties { get; private set; }
 
         public void Save() { SaveAs(FullName ?? System.IO.Path.Combine(Environment.CurrentDirectory, Name + ".xls")); }
 
@@ -102,15 +108,42 @@ namespace Microsoft.Office.Interop.Excel
                 throw new System.Runtime.InteropServices.COMException("A file named '" + file + "' already exists.", unchecked((int)0x800A03EC));
             using (XmlWriter w = XmlWriter.Create(file, new XmlWriterSettings { Indent = true }))
             {
-                const string ss = "urn:schemas-microsoft-com:office:spreadsheet";
                 w.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
                 w.WriteStartElement("Workbook", ss);
                 w.WriteAttributeString("xmlns", "ss", null, ss);
+                w.WriteStartElement("CustomDocumentProperties", o);
+                foreach (DocumentProperty p in (DocumentProperties)CustomDocumentProperties)
+                {
+                    w.WriteStartElement(XmlConvert.EncodeLocalName(p.get_Name()), o);
+                    w.WriteAttributeString("type", ((int)p.get_Type()).ToString());
+                    w.WriteString(Convert.ToString(p.get_Value(), System.Globalization.CultureInfo.InvariantCulture));
+                    w.WriteEndElement();
+                }
+                w.WriteEndElement();
                 foreach (Worksheet sheet in Sheets) sheet.Write(w, ss);
                 w.WriteEndElement();
             }
             FullName = file; Saved = true; ReadOnly = false;
             if (app.RecentFiles.Maximum > 0) app.RecentFiles.Add(file);
+        }
+
+        internal void Load()
+        {
+            XmlDocument x = new XmlDocument();
+            try { x.Load(FullName); } catch (XmlException) { return; }
+            XmlNamespaceManager ns = new XmlNamespaceManager(x.NameTable);
+            ns.AddNamespace("ss", ss); ns.AddNamespace("o", o);
+            DocumentProperties props = (DocumentProperties)CustomDocumentProperties;
+            foreach (XmlElement p in x.SelectNodes("/ss:Workbook/o:CustomDocumentProperties/*", ns))
+            {
+                MsoDocProperties type = (MsoDocProperties)int.Parse(p.GetAttribute("type"));
+                object value = p.InnerText;
+                if (type == MsoDocProperties.msoPropertyTypeNumber) value = int.Parse(p.InnerText);
+                else if (type == MsoDocProperties.msoPropertyTypeFloat) value = double.Parse(p.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                else if (type == MsoDocProperties.msoPropertyTypeBoolean) value = bool.Parse(p.InnerText);
+                else if (type == MsoDocProperties.msoPropertyTypeDate) value = DateTime.Parse(p.InnerText, System.Globalization.CultureInfo.InvariantCulture);
+                props.Add(XmlConvert.DecodeName(p.LocalName), false, type, value);
+            }
         }
 
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft Word's object model (Microsoft.Office.Interop.Word Application, ApplicationClass, Documents,
-// Document, Template): one in-process "Word" holding its documents and their custom properties, its menus and the
-// normal template in memory, and raising the document events an add-in listens to. A saved document is written as a
+// Document, Template, Dialogs): one in-process "Word" holding its documents and their custom properties, its menus, dialogs
+// and the normal template in memory, and raising the document events an add-in listens to. A saved document is written as a
 // small XML file of its custom properties that Open reads back.
 using System;
 using System.Collections;
@@ -11,6 +11,8 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Word
 {
+    public enum WdWordDialog { wdDialogFileSaveAs = 84 }
+
     public delegate void ApplicationEvents4_DocumentOpenEventHandler(Document Doc);
     public delegate void ApplicationEvents4_DocumentChangeEventHandler();
     public delegate void ApplicationEvents4_DocumentBeforeCloseEventHandler(Document Doc, ref bool Cancel);
@@ -24,6 +26,7 @@ namespace Microsoft.Office.Interop.Word
         Document ActiveDocument { get; }
         Template NormalTemplate { get; }
         CommandBars CommandBars { get; }
+        Dialogs Dialogs { get; }
         LanguageSettings LanguageSettings { get; }
         void Quit(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null);
         event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
@@ -39,6 +42,7 @@ namespace Microsoft.Office.Interop.Word
             NormalTemplate = new Template { FullName = "Normal.dot", Saved = true };
             LanguageSettings = new LanguageSettings();
             DisplayAlerts = true;
+            Dialogs = new Dialogs(this);
             CommandBars = new CommandBars("Menu Bar");
             CommandBarPopup file = (CommandBarPopup)CommandBars.ActiveMenuBar.Controls.Add(MsoControlType.msoControlPopup, 30002);
             file.Caption = "&File";
@@ -56,6 +60,7 @@ namespace Microsoft.Office.Interop.Word
         public Document ActiveDocument { get { return Documents.Active; } }
         public Template NormalTemplate { get; private set; }
         public CommandBars CommandBars { get; private set; }
+        public Dialogs Dialogs { get; private set; }
         public LanguageSettings LanguageSettings { get; private set; }
 
         public event ApplicationEvents4_DocumentOpenEventHandler DocumentOpen;
@@ -74,6 +79,33 @@ namespace Microsoft.Office.Interop.Word
         {
             foreach (Document d in new List<Document>(Documents.Items)) d.Close(SaveChanges);
             Quitted = true;
+        }
+    }
+
+    public class Dialogs
+    {
+        readonly ApplicationClass app;
+        readonly Dictionary<WdWordDialog, Dialog> items = new Dictionary<WdWordDialog, Dialog>();
+        internal Dialogs(ApplicationClass app) { this.app = app; }
+        public Dialog this[WdWordDialog Index]
+        {
+            get { Dialog d; if (!items.TryGetValue(Index, out d)) items[Index] = d = new Dialog(app); return d; }
+        }
+    }
+
+    /// <summary>A built-in dialog (File Save As). Nobody sits at this Word: the host plays the user by setting
+    /// FileNameToEnter, and left null the user cancels. Show saves the active document there and returns -1, or 0 on cancel.</summary>
+    public class Dialog
+    {
+        readonly ApplicationClass app;
+        internal Dialog(ApplicationClass app) { this.app = app; }
+        public string FileNameToEnter;
+
+        public int Show(object TimeOut = null)
+        {
+            if (FileNameToEnter == null) return 0;
+            app.ActiveDocument.SaveAs(FileNameToEnter);
+            return -1;
         }
     }
 

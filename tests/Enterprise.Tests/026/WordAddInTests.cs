@@ -76,6 +76,23 @@ namespace Enterprise.Tests.Part026
         }
 
         [Fact]
+        public void SaveAsHandsTheDocumentToTheVaultUnderTheNameTheUserEnters()
+        {
+            Click("mniActivate");
+            Document doc = Open("Quote.doc", -1);
+            string file = doc.FullName;
+            Click("mniSaveAs");
+            Assert.Null(plm.Stored(file));
+
+            string renamed = System.IO.Path.Combine(plm.Folder, "Quote2.doc");
+            word.Dialogs[WdWordDialog.wdDialogFileSaveAs].FileNameToEnter = renamed;
+            Click("mniSaveAs");
+            Assert.Equal(renamed, doc.FullName);
+            Assert.Equal(0, plm.State(renamed));
+            Assert.Null(plm.Stored(file));
+        }
+
+        [Fact]
         public void CheckInSavesAndChecksTheDocumentIn()
         {
             Click("mniActivate");

@@ -80,6 +80,26 @@ namespace Enterprise.Tests.Part072
         }
 
         [Fact]
+        public void TheDeltaObjectsMarkedDestroyAreDeletedFromTheTarget()
+        {
+            SmSessionClass target = ExchangeData.NewSession();
+            ExchangeData.Add(target, 100, "PART_NUMBER", "P-1", "DESCRIPTION", "Bracket");
+            int kept = ExchangeData.Add(target, 100, "PART_NUMBER", "P-2", "DESCRIPTION", "Bolt");
+            DeltaPackage delta = new DeltaPackage();
+            delta.Add("P-1", SaveObjectAction.Destroy);
+            delta.Add("P-2", SaveObjectAction.NoSave);
+            IDataExchangeControllerAdapterSave adapter = ExchangeData.Adapter(ExchangeData.NewSession(), target);
+
+            adapter.SaveDeletedDeltaObects(delta);
+
+            ISmQuery query = target.ObjectStore.NewQuery();
+            query.QueryDefinition.Roles.Add(100, "F");
+            query.Run();
+            Assert.Equal(1, query.QueryResult.RecordCount);
+            Assert.Equal(kept, query.QueryResult.GetRecord(0).get_ValueAsInteger("OBJECT_ID"));
+        }
+
+        [Fact]
         public void TwoHandlersLoadingTheSameAttributesAreRejected()
         {
             SmSessionClass source = ExchangeData.NewSession();

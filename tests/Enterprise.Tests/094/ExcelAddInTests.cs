@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using JalvoVan.Std.Interop.Microsoft.MSADDNDR;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
@@ -77,6 +78,52 @@ namespace Enterprise.Tests.Part094
             Click("mniLocate");
             Click("mniWhereUsed");
             Assert.Equal(new[] { "Locate Bom.xls", "Where Used Bom.xls" }, plm.Gui.SmViewWindows.ConvertAll(w => ((SmViewClass)w).Caption));
+        }
+
+        static string Prop(Workbook book, string name) { return (string)((DocumentProperties)book.CustomDocumentProperties)[name].get_Value(); }
+
+        [Fact]
+        public void SaveHandsTheWorkbookWithItsPropertiesToTheVault()
+        {
+            Click("mniActivate");
+            Workbook book = excel.Workbooks.Open(plm.NewFile("Offer.xls"));
+            ((DocumentProperties)book.CustomDocumentProperties).Add("Customer", false, MsoDocProperties.msoPropertyTypeString, "ACME");
+            Click("mniSave");
+            Assert.Equal(0, plm.State(book.FullName));
+            Assert.Equal("ACME", plm.Stored(book.FullName).get_Value("Customer"));
+        }
+
+        [Fact]
+        public void TheLifeCycleCarriesTheWorkbooksPropertiesBothWays()
+        {
+            string file = plm.NewFile("Costs.xls");
+            plm.Store(file, 0);
+            Workbook book = excel.Workbooks.Open(file);
+            ((DocumentProperties)book.CustomDocumentProperties).Add("Customer", false, MsoDocProperties.msoPropertyTypeString, "ACME");
+            Click("mniActivate");
+            Click("mniCheckIn");
+            Assert.Equal(1, plm.State(file));
+            ISmObject stored = plm.Stored(file);
+            Assert.Equal("ACME", stored.get_Value("Customer"));
+
+            stored.set_Value("Revision", "B");
+            stored.UpdateEx(plm.Session.ObjectStore.DefaultBehavior);
+            Click("mniCheckOut");
+            Assert.Equal(2, plm.State(file));
+            Assert.Equal(1, excel.Workbooks.Count);
+            Workbook reopened = excel.ActiveWorkbook;
+            Assert.NotSame(book, reopened);
+            Assert.Equal("B", Prop(reopened, "Revision"));
+            Assert.Equal("ACME", Prop(reopened, "Customer"));
+
+            Click("mniRelease");
+            Assert.Equal(3, plm.State(file));
+            Assert.Same(reopened, excel.ActiveWorkbook);
+
+            Click("mniNewRelease");
+            Assert.Equal(2, plm.State(file));
+            Assert.Equal(file, excel.ActiveWorkbook.FullName);
+            Assert.Equal("B", Prop(excel.ActiveWorkbook, "Revision"));
         }
 
         [Fact]

@@ -39,6 +39,8 @@ namespace Enterprise.Tests.Part120
             public INodeType NodeType { get { return null; } }
             public INodeAttributes Attributes { get { return null; } }
             public string DisplayValue { get { return "n"; } }
+            public INode CloneObject() { return this; }
+            public void Refresh() { }
             public INode ParentNode { get; set; }
             public INode ChildNode { get; set; }
         }

@@ -14,7 +14,11 @@ namespace Enterprise.Tests.Part160
             get
             {
                 if (_path != null)
+                {
+                    // Other parts' tests point CATInstallPath at their own folders in this process.
+                    Environment.SetEnvironmentVariable("CATInstallPath", _path);
                     return _path;
+                }
                 string p = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "catjsy-" + Guid.NewGuid().ToString("N"));
                 write(p, "resources/servlets/Echo.XMLServlet", "<Servlet Class=\"Enterprise.Tests.Part160.EchoServlet\"/>");
                 write(p, "resources/servlets/Broken.XMLServlet", "<Servlet Description=\"no class\"/>");

@@ -39,7 +39,7 @@ namespace Enterprise.Tests.Part180
             Assert.Equal(new[] { "QTY", "NAME" }, partType.AttributeDefinitions.Cast<IAttributeDefinition>().Select(a => a.Name).ToArray());
             Assert.Equal(AttributeTypeEnum.Real, partType.AttributeDefinitions["qty"].AttributeType.Type);
             Assert.True(partType.PrimaryAttributeDefinitions["NAME"].IsPrimaryKey);
-            Assert.Null(types.GetNodeTypeByName("Nothing"));
+            Assert.Throws<NodeTypeException>(() => types.GetNodeTypeByName("Nothing"));
 
             ILink node = (ILink)new JalvoVanNodeFactory(types).CreateNodeFromSmObject(s.ObjectStore.RetrieveObject(3, link.ObjectId));
             Assert.Equal("Uses", node.NodeType.Name);

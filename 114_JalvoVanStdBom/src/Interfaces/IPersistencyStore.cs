@@ -2,7 +2,6 @@ namespace JalvoVan.Std.Bom.Interfaces
 {
     /// <summary>
     /// Stores preference values by key (056's SmConfigStore keeps them in the system configuration).
-    /// Declared here (with PersistencyConstants) until 114, this namespace's part, holds them.
     /// </summary>
     public interface IPersistencyStore
     {
