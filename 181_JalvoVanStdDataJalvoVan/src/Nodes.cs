@@ -8,15 +8,36 @@ namespace JalvoVan.Std.Data.JalvoVan
 {
 	/// <summary>
 	/// Makes nodes of store objects: an object of a link class (one carrying CLASS_ID1/OBJECT_ID1
-	/// and CLASS_ID2/OBJECT_ID2) becomes a link between the nodes of its two ends.
+	/// and CLASS_ID2/OBJECT_ID2) becomes a link between the nodes of its two ends. New links are new
+	/// objects of the link type's class in the object store (INodesStorage.AddLink stores them).
 	/// </summary>
-	public class JalvoVanNodeFactory : IJalvoVanNodeFactory
+	public class JalvoVanNodeFactory : IJalvoVanNodeFactory, INodeFactory
 	{
 		private readonly JalvoVanNodeTypeFactory nodeTypeFactory;
+		private readonly ISmObjectStore objectStore;
 
 		public JalvoVanNodeFactory(JalvoVanNodeTypeFactory nodeTypeFactory)
 		{
 			this.nodeTypeFactory = nodeTypeFactory;
+		}
+
+		public JalvoVanNodeFactory(JalvoVanNodeTypeFactory nodeTypeFactory, ISmObjectStore objectStore) : this(nodeTypeFactory)
+		{
+			this.objectStore = objectStore;
+		}
+
+		public ILink CreateLink(IBaseLinkNodeType linkNodeType)
+		{
+			return CreateLink(linkNodeType, null, null);
+		}
+
+		public ILink CreateLink(IBaseLinkNodeType linkNodeType, INode parentNode, INode childNode)
+		{
+			ISmObject smLink = objectStore.NewObject(((IJalvoVanNodeType)linkNodeType).SmClass.ClassId);
+			JalvoVanLink link = new JalvoVanLink(smLink, linkNodeType);
+			link.ParentNode = parentNode;
+			link.ChildNode = childNode;
+			return link;
 		}
 
 		public INode CreateNodeFromSmObject(ISmObject smObject)

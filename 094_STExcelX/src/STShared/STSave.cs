@@ -49,9 +49,12 @@ namespace STExcelX
             STGlobalVars.SetMainWindowHandle();
             object RecList = NewLateBinding.LateGet(STGlobalVars.goSmartApp, null, "NewRecordList", new object[0], null, null, null);
             STGlobalVars.ST_SetUpFileDescription(ref RecList);
-            // The document's own properties go with it as further columns.
+            // The document's own properties go with it as further columns; the file description set above
+            // stays as it is (loaded PLM properties carry the bare file name and the object's ids).
             foreach (DocumentProperty Prop in (DocumentProperties)Doc.CustomDocumentProperties)
             {
+                if (Array.IndexOf(new[] { "FILE_NAME", "OBJECT_ID", "CLASS_ID" }, Prop.get_Name().ToUpperInvariant()) >= 0)
+                    continue;
                 NewLateBinding.LateCall(RecList, null, "AddHeader", new object[] { Prop.get_Name(), 255, 1 }, null, null, null, true);
                 NewLateBinding.LateSet(RecList, null, "Value", new object[] { Prop.get_Name(), 0, Conversions.ToString(Prop.get_Value()) }, null, null);
             }

@@ -38,6 +38,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public int DatabaseType { get; set; }
         /// <summary>What the host keeps in this database (users, classes, services), put into every session that opens it.</summary>
         public Action<SmSessionClass> Content;
+        /// <summary>The last object id the database handed out (GetNextObjectId), for all the sessions that open it.</summary>
+        public int LastObjectId;
     }
 
     [Guid("A0F2D6C1-3B77-11D2-BD22-00104B27975F")]
@@ -86,18 +88,27 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public bool DemoMode { get; set; }
         public bool Initialized { get; private set; }
         public bool LicenseAlocated { get; private set; }
+        /// <summary>
+        /// What the host running in this process defined, for the engines and sessions that programs create themselves:
+        /// its databases (taken in place of INI entries of the same alias, or alone when there is no INI file) and what
+        /// every session gets when bound to an engine (services, users, configuration).
+        /// </summary>
+        public static readonly List<SmDatabaseClass> HostDatabases = new List<SmDatabaseClass>();
+        public static Action<SmSessionClass> HostSession;
 
         /// <summary>
         /// Loads the databases the host configured in the configuration's INI file (beside the application, unless the
         /// name is a full path): one section "[Database ALIAS]" a database, with Name, Password, Identifier and
-        /// ReplicaIdentifier values. No file: no databases.
+        /// ReplicaIdentifier values (a database the host defined under that alias is taken and given them). No file:
+        /// the host's databases.
         /// </summary>
         public void Init(string configurationName)
         {
             ConfigurationName = configurationName;
             Initialized = true;
             string file = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, configurationName);
-            if (!System.IO.File.Exists(file)) return;
+            lock (HostDatabases)
+                if (!System.IO.File.Exists(file)) { DatabaseList.AddRange(HostDatabases); return; }
             SmDatabaseClass db = null;
             foreach (string raw in System.IO.File.ReadAllLines(file))
             {
@@ -105,8 +116,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                 if (line.StartsWith("["))
                 {
                     string section = line.Trim('[', ']');
-                    db = section.StartsWith("Database ", StringComparison.OrdinalIgnoreCase) ? new SmDatabaseClass { Alias = section.Substring(9).Trim() } : null;
-                    if (db != null) { db.Name = db.Alias; DatabaseList.Add(db); }
+                    string alias = section.StartsWith("Database ", StringComparison.OrdinalIgnoreCase) ? section.Substring(9).Trim() : null;
+                    db = alias == null ? null : HostDatabase(alias) ?? new SmDatabaseClass { Alias = alias, Name = alias };
+                    if (db != null) DatabaseList.Add(db);
                     continue;
                 }
                 int eq = line.IndexOf('=');
@@ -120,6 +132,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                     case "REPLICAIDENTIFIER": db.ReplicaIdentifier = value; break;
                 }
             }
+        }
+        static SmDatabaseClass HostDatabase(string alias)
+        {
+            lock (HostDatabases) return HostDatabases.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
         }
         public void Terminate() { Initialized = false; }
         public void AuthorizeAccess(string password) { }
@@ -296,6 +312,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             EngineObject = (SmEngineClass)engine;
             ApplicationName = applicationName;
             if (EngineObject.ConfigurationName == null) EngineObject.ConfigurationName = configurationName;
+            if (SmEngineClass.HostSession != null) SmEngineClass.HostSession(this);
         }
 
         /// <summary>Opens the engine's database of that alias; a wrong password is refused.</summary>

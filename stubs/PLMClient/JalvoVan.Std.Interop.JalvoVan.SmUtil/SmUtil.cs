@@ -183,6 +183,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
             FileCopies.Add(Tuple.Create(smObject, copyObject, directory, fileName));
         }
 
-        public int GetNextObjectId(short classId) { return ++session.Store.lastObjectId; }
+        /// <summary>The next object id of the session's database (each session filled with the database's content keeps its own ids).</summary>
+        public int GetNextObjectId(short classId)
+        {
+            SmDatabaseClass db = session.DatabaseObject;
+            if (db == null) return ++session.Store.lastObjectId;
+            lock (db) return session.Store.lastObjectId = db.LastObjectId = Math.Max(db.LastObjectId, session.Store.lastObjectId) + 1;
+        }
     }
 }
