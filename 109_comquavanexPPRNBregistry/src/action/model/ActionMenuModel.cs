@@ -11,6 +11,8 @@ namespace com.quavanex.PPRNBregistry.action.model {
     using com.quavanex.PPRNBregistry.services.query;
     using com.ms.vjsharp.cor;
     using java.lang;
+    // java.lang.System would hide the System namespace in this file.
+    using System = global::System;
     /** 
 	* CATIA Commands interaction with PPR Action Controllers
 	* @version structure release R201mu framework release R202jx 
@@ -21,53 +23,53 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * Property to store the owner of the menu model and to access the resources of 
 		 * the Actions in the extension declarations.
 		 */
-		public const global::System.String MENU_MODEL_CONTAINER_PROPERTY = "ActionMenuModel.Container";
+		public const System.String MENU_MODEL_CONTAINER_PROPERTY = "ActionMenuModel.Container";
 		/** 
 		 * Command type. An action is an option of a menu 
 		 * @see PPRGPMDataLockServiceses
 		 */
-		public const global::System.Int32 COMMAND_LABEL = 1;
+		public const System.Int32 COMMAND_LABEL = 1;
 		/** 
 		 * Command type. An action is a visual object within a menu 
 		 * @see PPRGPMDataLockServiceses
 		 */
-		public const global::System.Int32 COMMAND_ICON = 2;
+		public const System.Int32 COMMAND_ICON = 2;
 		/** 
 		 * Command type. Availability of an action depends on objects selection in 
 		 * a menu 
 		 * @see PPRGPMDataLockServiceses
 		 */
-		public const global::System.Int32 COMMAND_ENABLEMENT = 3;
+		public const System.Int32 COMMAND_ENABLEMENT = 3;
 		/** 
 		 * String Identifier that starts an object alias string to indicate it is an 
 		 * option of a menu 
 		 */
-		public const global::System.String O2A_TOP_MENU = "_mainset_";
+		public const System.String O2A_TOP_MENU = "_mainset_";
 		/** 
 		 * String Identifier that starts an object alias string to indicate it is a 
 		 * sub-menu attached to the top menu 
 		 */
-		public const global::System.String O2A_SUB_MENU_PATH = "_subset_";
+		public const System.String O2A_SUB_MENU_PATH = "_subset_";
 		/** 
 		 * String Identifier that starts an object alias string to indicate it is a 
 		 * sub-menu option of a sub-menu attached to the top menu 
 		 */
-		public const global::System.String O2A_SUB_MENU = "_subsetmenu_";
+		public const System.String O2A_SUB_MENU = "_subsetmenu_";
 		/** 
 		 * String Identifier that starts an object alias string to indicate it is an 
 		 * option of a menu 
 		 */
-		public const global::System.String O2W_TOP_MENU = "_main_";
+		public const System.String O2W_TOP_MENU = "_main_";
 		/** 
 		 * String Identifier that starts an object alias string to indicate it is a 
 		 * sub-menu attached to the top menu 
 		 */
-		public const global::System.String O2W_SUB_MENU_PATH = "_sub_";
+		public const System.String O2W_SUB_MENU_PATH = "_sub_";
 		/** 
 		 * String Identifier that starts an object alias string to indicate it is a 
 		 * sub-menu option of a sub-menu attached to the top menu 
 		 */
-		public const global::System.String O2W_SUB_MENU = "_submenu_";
+		public const System.String O2W_SUB_MENU = "_submenu_";
 		/** 
 		 * Objects these actions should be applied on 
 		 */
@@ -88,7 +90,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * The category of actions used to fetch action repertory
 		 */
 		[JavaFlags(4)]
-		public global::System.String category = null;
+		public System.String category = null;
 		/** 
 		 * Session to consider to fetch action repertory from extensions
 		 */
@@ -97,29 +99,29 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		/** 
 		 * stands for toolbar container
 		 */
-		public const global::System.Int32 TOOLBAR = 2;
+		public const System.Int32 TOOLBAR = 2;
 		/** 
 		 * stands for menu container
 		 */
-		public const global::System.Int32 CTXMENU = 1;
+		public const System.Int32 CTXMENU = 1;
 		/** 
 		 * stands for both toolbar and menu container
 		 */
-		public const global::System.Int32 BOTH = TOOLBAR + CTXMENU;
+		public const System.Int32 BOTH = TOOLBAR + CTXMENU;
 		/** 
 		 * is this context menu or toolbar ?
 		 */
 		[JavaFlags(4)]
-		public global::System.Boolean isContainedInToolbar = false;
+		public System.Boolean isContainedInToolbar = false;
 		/** 
 		 * can action be governed in toolbar ?
 		 */
 		[JavaFlags(4)]
-		public global::System.Int32 inToolBar = BOTH;
+		public System.Int32 inToolBar = BOTH;
 		/** 
 		 * do all actions handled by this model appear in a sub-menu if hosted in on a toolbar
 		 */
-		private global::System.Boolean showAllCmdsInToolbar = false;
+		private System.Boolean showAllCmdsInToolbar = false;
 		[JavaFlags(4)]
 		public PPRWidgetDialogContextIF _widgetContext = null;
 		[JavaFlags(4)]
@@ -152,7 +154,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			} else
 				_session=CATSession.getCurrentSession();
 		}
-		public ActionMenuModel(CATDialog container, global::System.String category, global::System.Int32 inToolBar) : this(container) {
+		public ActionMenuModel(CATDialog container, System.String category, System.Int32 inToolBar) : this(container) {
 			if(_trace.isTracing(1)) 
 				_trace.traceText("wwwww init ActionMenuModel category="+category + "  inToolBar"+inToolBar);
 			this.category=category;
@@ -186,7 +188,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				_trace.traceText("init ActionMenuModel with context");
 			_widgetContext=iWidgetContext;
 		}
-		public ActionMenuModel(CATDialog container, PPRWidgetDialogIF parent, global::System.String category, global::System.Int32 inToolBar) : this(container, parent) {
+		public ActionMenuModel(CATDialog container, PPRWidgetDialogIF parent, System.String category, System.Int32 inToolBar) : this(container, parent) {
 			if(_trace.isTracing(1)) 
 				_trace.traceText("init ActionMenuModel category="+category + "  inToolBar"+inToolBar);
 			this.category=category;
@@ -238,11 +240,11 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				}
 			}
 		}
-		public virtual void setInToolBar(global::System.Int32 inToolBar)
+		public virtual void setInToolBar(System.Int32 inToolBar)
 		{
 			this.inToolBar=inToolBar;
 		}
-		public virtual void showAllCommandsInToolbar(global::System.Boolean val)
+		public virtual void showAllCommandsInToolbar(System.Boolean val)
 		{
 			this.showAllCmdsInToolbar=val;
 			// Showing all commands flat needs both menu and toolbar actions, so the filter is
@@ -254,7 +256,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * execution (beware that this method is called in the constructor)
 		 * @param iUid Object to apply filter on
 		 */
-		[global::System.ObsoleteAttribute()]
+		[System.ObsoleteAttribute()]
 		public virtual void setObjectUID(PortalUID uid)
 		{
 			PortalUID[] uids;
@@ -319,7 +321,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					else
 						iSession.removeVolatileProperty(MENU_MODEL_CONTAINER_PROPERTY);
 				// adding possible action on external dialog object
-				global::System.Boolean bRet=true;
+				System.Boolean bRet=true;
 				// Only a single selected object is validated; for several objects, or none, the
 				// actions are computed without this check. An invalid object leaves both action
 				// sets null, so the menu shows no entries.
@@ -336,7 +338,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * execution (beware that this method is called in the constructor)
 		 * @param iUid Object to apply filter on
 		 */
-		[global::System.ObsoleteAttribute()]
+		[System.ObsoleteAttribute()]
 		public virtual void setObjectUID(PortalUID[] uids)
 		{
 			// Uses the session captured at construction, which comes from the container when one
@@ -349,8 +351,8 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @param iId String to get the object to get actions for.
 		 * @see PortalUID
 		 */
-		[global::System.ObsoleteAttribute()]
-		public virtual void setObjectUID(global::System.String uid)
+		[System.ObsoleteAttribute()]
+		public virtual void setObjectUID(System.String uid)
 		{
 			PortalUID oid=PortalUIDServices.convertToUID(uid);
 			// An id that does not convert to a PortalUID leaves the current selection and action
@@ -375,7 +377,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * Overwritte this method to launch an action whose listener is declared as
 		 * context.methodName(Array_of_PortalUID,callback_object).
 		 */
-		public virtual void onGroupMenuCommand(CATDialog iSource, CATNotification iNotification, global::System.Object iData)
+		public virtual void onGroupMenuCommand(CATDialog iSource, CATNotification iNotification, System.Object iData)
 		{
 			PPRGroupMenuNotification notification=(PPRGroupMenuNotification)iNotification;
 			launchAction(iSource, notification.getCommand(), getObjectUID());
@@ -384,7 +386,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * Overwritte this method to launch an action whose listener is declared as
 		 * context.methodName(Array_of_PortalUID,callback_object).
 		 */
-		public virtual void OnMenuCommand(CATDialog iSource, CATNotification iNotification, global::System.Object iData)
+		public virtual void OnMenuCommand(CATDialog iSource, CATNotification iNotification, System.Object iData)
 		{
 			CATMenuNotification notification=(CATMenuNotification)iNotification;
 			launchAction(iSource, notification.getCommand(), getObjectUID());
@@ -393,7 +395,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * Overwritte this method to launch an action whose listener is declared as
 		 * context.methodName(Array_of_PortalUID,callback_object).
 		 */
-		public virtual void OnToolBarCommand(CATDialog iSource, CATNotification iNotification, global::System.Object iData)
+		public virtual void OnToolBarCommand(CATDialog iSource, CATNotification iNotification, System.Object iData)
 		{
 			CATToolbarCommandNotification notification=(CATToolbarCommandNotification)iNotification;
 			if(_trace.isTracing(1)) {
@@ -408,7 +410,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @param iActionController Properties of session sorted by OIDs
 		 * @param iOID OIDs of selected objects
 		 */
-		public virtual void launchAction(CATDialog iSource, global::System.String cmd, PortalUID[] iUids)
+		public virtual void launchAction(CATDialog iSource, System.String cmd, PortalUID[] iUids)
 		{
 			PPRActionManager actionManager=(PPRActionManager)iSource.getSession().getProperty("PPR.ActionManager");
 			if(_trace.isTracing(1)) {
@@ -420,8 +422,8 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			if((iSource != null) && (_session != null))
 				_session.setVolatileProperty("ActiveDialog", iSource);
 			if((cmd != null) && (actionsList != null) && (actionManager != null)) {
-				global::System.Int32 idx=-1;
-				global::System.Int32 target=0;
+				System.Int32 idx=-1;
+				System.Int32 target=0;
 				// command coming from Object to Action via mainset or subsetmenu
 				if(cmd.StartsWith(O2A_TOP_MENU) || cmd.StartsWith(O2A_SUB_MENU))
 					idx=getActionRepIdx(cmd.Substring(cmd.IndexOf('_', 1)+1));
@@ -440,7 +442,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					if(cmd.StartsWith(O2W_TOP_MENU))
 						idx=getActionListIndex(cmd.Substring(cmd.IndexOf('_', 1)+1));
 					else if(cmd.StartsWith(O2W_SUB_MENU)) {
-						global::System.String s_submenu=cmd.Substring(cmd.IndexOf('_', 1)+1);
+						System.String s_submenu=cmd.Substring(cmd.IndexOf('_', 1)+1);
 						idx=getActionListIndex(s_submenu);
 						// target selects which widget of a multi-widget action list is fired; for
 						// "_main_" commands it stays 0, the first listener.
@@ -462,9 +464,9 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @return ActionCtrlIF controller
 		 */
 		[JavaFlags(4)]
-		public virtual ActionCtrlIF[] getActionController(CATDialog iSource, global::System.String iActionAdapter, ActionRepIF actionRep, PortalUID[] uids)
+		public virtual ActionCtrlIF[] getActionController(CATDialog iSource, System.String iActionAdapter, ActionRepIF actionRep, PortalUID[] uids)
 		{
-			global::System.Object controller=null;
+			System.Object controller=null;
 			if(iActionAdapter == null) {
 				if(_trace.isTracing(1)) {
 					_trace.traceText("ActionMenuModel.getActionController iActionAdapter="+iActionAdapter);
@@ -485,25 +487,25 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			return (ActionCtrlIF[])controller;
 		}
 		[JavaFlags(4)]
-		public virtual global::System.String getActionListenerID(global::System.Int32 target, global::System.Int32 idx)
+		public virtual System.String getActionListenerID(System.Int32 target, System.Int32 idx)
 		{
 			return actionsList[idx].getListenerID(target);
 		}
 		[JavaFlags(4)]
-		public virtual global::System.String getMethodActionListener(global::System.Int32 target, global::System.Int32 idx)
+		public virtual System.String getMethodActionListener(System.Int32 target, System.Int32 idx)
 		{
-			global::System.String rc=null;
-			global::System.String listener=actionsList[idx].getListenerID(target);
+			System.String rc=null;
+			System.String listener=actionsList[idx].getListenerID(target);
 			// Returns the text between the first and the last dot, e.g. "a.b.c" gives "b" and
 			// "a.b.c.d" gives "b.c"; with fewer than two dots the result is null.
-			global::System.Int32 firstIndex=listener.IndexOf(".");
-			global::System.Int32 lastIndex=listener.LastIndexOf(".");
+			System.Int32 firstIndex=listener.IndexOf(".");
+			System.Int32 lastIndex=listener.LastIndexOf(".");
 			if((firstIndex != -1) && (lastIndex != -1) && (firstIndex != lastIndex))
 				rc=listener.Substring(firstIndex+1, (lastIndex)-(firstIndex+1));
 			return rc;
 		}
 		[JavaFlags(4)]
-		public virtual void activateAction(CATDialog iSource, global::System.Int32 target, global::System.Int32 idx, PortalUID[] uids)
+		public virtual void activateAction(CATDialog iSource, System.Int32 target, System.Int32 idx, PortalUID[] uids)
 		{
 			PPRActionManager actionManager=(PPRActionManager)iSource.getSession().getProperty("PPR.ActionManager");
 			if(actionManager != null)
@@ -513,10 +515,10 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * To overwrite and return true to declare menu items states 
 		 * (enabled/disabled) and call isEnabled method to get them.
 		 */
-		public virtual global::System.Boolean isDisabled(global::System.String iCommandID, global::System.Object iContext)
+		public virtual System.Boolean isDisabled(System.String iCommandID, System.Object iContext)
 		{
-			global::System.Boolean check=true;
-			global::System.Object o_bool=findCommand(iCommandID, COMMAND_ENABLEMENT);
+			System.Boolean check=true;
+			System.Object o_bool=findCommand(iCommandID, COMMAND_ENABLEMENT);
 			if(o_bool != null)
 				return ((java.lang.Boolean)o_bool).booleanValue()^check;
 			else
@@ -536,11 +538,11 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @return <code>null</code> if the default icon associated to the command
 		 * is used, a reference to an alternate icon elsewhise.
 		 */
-		public virtual global::System.String getItemIcon(global::System.String iCommandID, global::System.Object iContext)
+		public virtual System.String getItemIcon(System.String iCommandID, System.Object iContext)
 		{
 			if(_trace.isTracing(1)) 
 				_trace.traceText(">>>> getItemIcon arg0="+iCommandID + " arg1="+iContext);
-			return getFullIconName((global::System.String)findCommand(iCommandID, COMMAND_ICON));
+			return getFullIconName((System.String)findCommand(iCommandID, COMMAND_ICON));
 		}
 		/** 
 		 * Method to overwrite to build dynamically icons. Returns a reference
@@ -556,15 +558,15 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @return <code>null</code> if the default icon associated to the command
 		 * is used, a reference to an alternate icon elsewhise.
 		 */
-		public virtual global::System.String getItemLabel(global::System.String iCommandID, global::System.Object iContext)
+		public virtual System.String getItemLabel(System.String iCommandID, System.Object iContext)
 		{
 			if(_trace.isTracing(1)) 
 				_trace.traceText(">>>> getItemLabel arg0="+iCommandID + " arg1="+iContext);
-			global::System.Object o_str=findCommand(iCommandID, COMMAND_LABEL);
+			System.Object o_str=findCommand(iCommandID, COMMAND_LABEL);
 			if(_trace.isTracing(1)) 
 				_trace.traceText(">>>> getItemLabel arg0="+iCommandID + " arg1="+iContext + " alias="+o_str);
 			if(o_str != null)
-				return (global::System.String)o_str;
+				return (System.String)o_str;
 			// Falls back to the raw command id so the entry still shows some text.
 			if(iCommandID != null)
 				return iCommandID;
@@ -577,24 +579,24 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @return index of actionRep or -1 if not found
 		 */
 		[JavaFlags(20)]
-		public int getActionRepIdx(global::System.String iCommandID)
+		public int getActionRepIdx(System.String iCommandID)
 		{
-			global::System.Int32 act_idx=-1;
+			System.Int32 act_idx=-1;
 			if((actionsSet != null) && (iCommandID != null)) {
-				global::System.Int32 rowcount=actionsSet.getRowCount();
+				System.Int32 rowcount=actionsSet.getRowCount();
 				// Input is "ADAPTER_REPID". It is split at the first underscore, so the adapter id
 				// cannot contain one, while the rep id may. The comparison ignores case, and the
 				// first matching row wins.
-				global::System.Int32 i=iCommandID.IndexOf("_");
+				System.Int32 i=iCommandID.IndexOf("_");
 				if(i > 0) {
-					global::System.String id=iCommandID.Substring(0, (i)-(0));
-					global::System.String idx_s=iCommandID.Substring(i+1);
-					for(global::System.Int32 j=0; j < rowcount && act_idx == -1; j++) {
+					System.String id=iCommandID.Substring(0, (i)-(0));
+					System.String idx_s=iCommandID.Substring(i+1);
+					for(System.Int32 j=0; j < rowcount && act_idx == -1; j++) {
 						if(actionsSet.fetch(j)) {
 							ActionRow actionRow=(ActionRow)actionsSet.getRow();
 							ActionRepIF rep=actionRow.getRep();
-							if(actionRow.getAdapterID().Equals(id, global::System.StringComparison.OrdinalIgnoreCase))
-								if(rep.getID().Equals(idx_s, global::System.StringComparison.OrdinalIgnoreCase)) // convert to get Rep
+							if(actionRow.getAdapterID().Equals(id, System.StringComparison.OrdinalIgnoreCase))
+								if(rep.getID().Equals(idx_s, System.StringComparison.OrdinalIgnoreCase)) // convert to get Rep
 									act_idx=j;
 						}
 					}
@@ -608,14 +610,14 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @return index of actionRep or -1 if not found
 		 */
 		[JavaFlags(20)]
-		public global::System.Int32 getActionListIndex(global::System.String iListenerID)
+		public System.Int32 getActionListIndex(System.String iListenerID)
 		{
-			global::System.Int32 act_idx=-1;
+			System.Int32 act_idx=-1;
 			if((actionsList != null) && (iListenerID != null)) {
-				for(global::System.Int32 i=0; (i < actionsList.Length) && (act_idx == -1); i++) { // we go through computed data where action ref are properly 
+				for(System.Int32 i=0; (i < actionsList.Length) && (act_idx == -1); i++) { // we go through computed data where action ref are properly 
 					// infered
 					if(actionsList[i].getNumberOfWidget() > 1) {
-						for(global::System.Int32 j=0; j < actionsList[i].getNumberOfWidget(); j++) {
+						for(System.Int32 j=0; j < actionsList[i].getNumberOfWidget(); j++) {
 							if(iListenerID.Equals(actionsList[i].getListenerID(j)))
 								act_idx=i;
 						}
@@ -633,14 +635,14 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * @return index of actionRep or -1 if not found
 		 */
 		[JavaFlags(20)]
-		public global::System.Int32 getActionListWidgetIndex(ActionList iActionList, global::System.String iListenerID)
+		public System.Int32 getActionListWidgetIndex(ActionList iActionList, System.String iListenerID)
 		{
-			global::System.Int32 act_idx=-1;
+			System.Int32 act_idx=-1;
 			if((iActionList != null) && (iListenerID != null)) {
-				global::System.Int32 numWidget=iActionList.getNumberOfWidget();
+				System.Int32 numWidget=iActionList.getNumberOfWidget();
 				if(numWidget > 1) {
 					// With no early exit, the last matching widget index is the one returned.
-					for(global::System.Int32 j=0; j < numWidget; j++) {
+					for(System.Int32 j=0; j < numWidget; j++) {
 						if(iListenerID.Equals(iActionList.getListenerID(j)))
 							act_idx=j;
 					}
@@ -662,7 +664,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * ...). It might be null.
 		 * @return a list of commands unique ID 
 		 */
-		public virtual java.util.Enumeration getItems(global::System.String arg0, global::System.Object arg1)
+		public virtual java.util.Enumeration getItems(System.String arg0, System.Object arg1)
 		{
 			if(_trace.isTracing(1)) 
 				_trace.traceText(">>>> getItems arg0="+arg0 + " arg1="+arg1 + " actions="+actionsList);
@@ -671,24 +673,24 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			// matching action list.
 			if((arg0 != null) && arg0.StartsWith(O2W_SUB_MENU_PATH) && (actionsList != null)) {
 				// when O2W submenu path is queried, get available values for this item
-				global::System.String s_submenu=arg0.Substring(arg0.IndexOf('_', 1)+1);
-				global::System.Int32 submenu_idx=getActionListIndex(s_submenu);
+				System.String s_submenu=arg0.Substring(arg0.IndexOf('_', 1)+1);
+				System.Int32 submenu_idx=getActionListIndex(s_submenu);
 				if(_trace.isTracing(1)) 
 					_trace.traceText(">>>> getItems submenu index="+submenu_idx);
 				ActionList action=actionsList[submenu_idx];
-				global::System.Int32 numWidget=action.getNumberOfWidget();
+				System.Int32 numWidget=action.getNumberOfWidget();
 				v_actions=new java.util.Vector(numWidget);
-				for(global::System.Int32 n=0; n < numWidget; n++)
+				for(System.Int32 n=0; n < numWidget; n++)
 					v_actions.addElement(O2W_SUB_MENU+action.getListenerID(n));
 				return v_actions.elements();
 			} else if((arg0 != null) && arg0.StartsWith(O2A_SUB_MENU_PATH) && (actionsSet != null)) {
 				// when O2A submenu path is queried, get available values for this item
-				global::System.String s_submenu=arg0.Substring(arg0.IndexOf('_', 1)+1);
-				global::System.Int32[] lst_index=actionsSet.getSubMenuIndex(s_submenu);
+				System.String s_submenu=arg0.Substring(arg0.IndexOf('_', 1)+1);
+				System.Int32[] lst_index=actionsSet.getSubMenuIndex(s_submenu);
 				if(lst_index != null) {
 					if(v_actions == null)
 						v_actions=new java.util.Vector();
-					for(global::System.Int32 i=0; i < lst_index.Length; i++) {
+					for(System.Int32 i=0; i < lst_index.Length; i++) {
 						if(actionsSet.fetch(lst_index[i])) {
 							ActionRow row=(ActionRow)actionsSet.getRow();
 							ActionRepIF rep=row.getRep();
@@ -700,11 +702,11 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			} else {
 				if(actionsList != null) {
 					v_actions=new java.util.Vector(actionsList.Length);
-					for(global::System.Int32 i=0; i < actionsList.Length; i++)
+					for(System.Int32 i=0; i < actionsList.Length; i++)
 						if(actionsList[i].getNumberOfWidget() > 1)
 							if(showAllCmdsInToolbar) {
-								global::System.Int32 numWidget=actionsList[i].getNumberOfWidget();
-								for(global::System.Int32 n=0; n < numWidget; n++)
+								System.Int32 numWidget=actionsList[i].getNumberOfWidget();
+								for(System.Int32 n=0; n < numWidget; n++)
 									v_actions.addElement(O2W_SUB_MENU+actionsList[i].getListenerID(n));
 							} else
 								v_actions.addElement(O2W_SUB_MENU_PATH+actionsList[i].getListenerID(0));
@@ -715,19 +717,19 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				if(actionsSet != null) {
 					if(v_actions == null)
 						v_actions=new java.util.Vector();
-					global::System.Int32 rowcount=actionsSet.getRowCount();
+					System.Int32 rowcount=actionsSet.getRowCount();
 					java.util.Vector v1=new java.util.Vector(5), v2=new java.util.Vector(5);
 					// First pass: a path containing "/" goes into v1 the first time it is seen and
 					// moves to v2 the second time. Only paths shared by at least two rows (v2)
 					// become submenus; a path seen once stays a top-level item.
-					for(global::System.Int32 i=0; i < rowcount; i++) { // double loop to get all path with more than one node, otherwise
+					for(System.Int32 i=0; i < rowcount; i++) { // double loop to get all path with more than one node, otherwise
 						// there is a risk that a path is first added as a top menu 
 						// item and afterwards become a sub menu
 						if(actionsSet.fetch(i)) {
 							ActionRow row=(ActionRow)actionsSet.getRow();
 							ActionRepIF rep=row.getRep();
-							global::System.String path=rep.getPath();
-							global::System.Int32 j=path.LastIndexOf("/");
+							System.String path=rep.getPath();
+							System.Int32 j=path.LastIndexOf("/");
 							if(j != -1) { // found a path with more than one node
 								if(v2.contains(path))
 									continue;
@@ -741,14 +743,14 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					// Second pass: each v2 path adds a single "_subset_" entry named by its parent
 					// path, e.g. "Tools/Edit" gives "_subset_Tools". Rows whose path is not in v2
 					// are listed directly as "_mainset_ADAPTER_REPID".
-					for(global::System.Int32 i=0; i < rowcount; i++) {
+					for(System.Int32 i=0; i < rowcount; i++) {
 						if(actionsSet.fetch(i)) {
 							ActionRow row=(ActionRow)actionsSet.getRow();
 							ActionRepIF rep=row.getRep();
-							global::System.String path=rep.getPath();
+							System.String path=rep.getPath();
 							if(v2.contains(path)) {
-								global::System.Int32 k=path.LastIndexOf("/");
-								global::System.String subPath=path.Substring(0, (k)-(0));
+								System.Int32 k=path.LastIndexOf("/");
+								System.String subPath=path.Substring(0, (k)-(0));
 								if(_trace.isTracing(1)) 
 									_trace.traceText(">>O2ASubMenu<< "+subPath);
 								// Several rows with the same parent path must yield only one
@@ -778,7 +780,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 *    arg0 = "_mynallname_"
 		 * is a sub menu while arg0 = "_myitem_" is a command
 		 */
-		public virtual global::System.Boolean isSubMenu(global::System.String arg0, global::System.Object arg1)
+		public virtual System.Boolean isSubMenu(System.String arg0, System.Object arg1)
 		{
 			if(_trace.isTracing(1)) 
 				_trace.traceText(">>>> isSubMenu arg0="+arg0 + " arg1="+arg1);
@@ -787,26 +789,26 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					return true;
 			return false;
 		}
-		public virtual global::System.Boolean isCheckBox(global::System.String arg0, global::System.Object arg1)
+		public virtual System.Boolean isCheckBox(System.String arg0, System.Object arg1)
 		{
 			return false;
 		}
-		public virtual global::System.Boolean isChecked(global::System.String arg0, global::System.Object arg1)
+		public virtual System.Boolean isChecked(System.String arg0, System.Object arg1)
 		{
 			return false;
 		}
 		[JavaFlags(4)]
-		public virtual global::System.Object findCommand(global::System.String iCommandID, global::System.Int32 iType)
+		public virtual System.Object findCommand(System.String iCommandID, System.Int32 iType)
 		{
-			global::System.Object arg1=null;
+			System.Object arg1=null;
 			// Separators carry no label, icon or state, so null tells the callers to use their
 			// defaults.
 			if("$$$separator$$$".Equals(iCommandID))
 				arg1=null; // some menu have a separator in addition to commands
 			else if(iCommandID.StartsWith(O2A_TOP_MENU) || iCommandID.StartsWith(O2A_SUB_MENU)) {
 				// command coming from Object to Action via mainset or subsetmenu
-				global::System.Int32 max=iCommandID.IndexOf('_', 1)+1;
-				global::System.Int32 idx=getActionRepIdx(iCommandID.Substring(max));
+				System.Int32 max=iCommandID.IndexOf('_', 1)+1;
+				System.Int32 idx=getActionRepIdx(iCommandID.Substring(max));
 				if(actionsSet.fetch(idx)) {
 					ActionRepIF rep=((ActionRow)actionsSet.getRow()).getRep();
 					switch(iType) {
@@ -822,8 +824,8 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					}
 				}
 			} else if(iCommandID.StartsWith(O2W_TOP_MENU)) {
-				global::System.Int32 max=iCommandID.IndexOf('_', 1)+1;
-				global::System.Int32 idx=getActionListIndex(iCommandID.Substring(max));
+				System.Int32 max=iCommandID.IndexOf('_', 1)+1;
+				System.Int32 idx=getActionListIndex(iCommandID.Substring(max));
 				if(idx != -1) {
 					switch(iType) {
 						case COMMAND_LABEL :
@@ -841,12 +843,12 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				}
 			} else if(iCommandID.StartsWith(O2W_SUB_MENU)) {
 				// command coming from Object to Work via sub - main
-				global::System.Int32 max=iCommandID.IndexOf('_', 1)+1;
-				global::System.String s_submenu=iCommandID.Substring(max);
+				System.Int32 max=iCommandID.IndexOf('_', 1)+1;
+				System.String s_submenu=iCommandID.Substring(max);
 				if(_trace.isTracing(1)) 
 					_trace.traceText(">>>> getItemLabel s_submenu="+s_submenu);
-				global::System.Int32 idx_action=getActionListIndex(s_submenu);
-				global::System.Int32 idx_sub=getActionListWidgetIndex(actionsList[idx_action], s_submenu);
+				System.Int32 idx_action=getActionListIndex(s_submenu);
+				System.Int32 idx_sub=getActionListWidgetIndex(actionsList[idx_action], s_submenu);
 				if(_trace.isTracing(1)) 
 					_trace.traceText(">>>> getItemLabel idx_action="+idx_action+" idx_sub="+idx_sub);
 				switch(iType) {
@@ -862,11 +864,11 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				}
 			} else if(iCommandID.StartsWith(O2A_SUB_MENU_PATH)) {
 				// when O2A sub menu is queried, get icon for this item
-				global::System.String name=iCommandID.Substring(iCommandID.IndexOf('_', 1)+1);
-				global::System.Int32[] indexes=actionsSet.getSubMenuIndex(name);
+				System.String name=iCommandID.Substring(iCommandID.IndexOf('_', 1)+1);
+				System.Int32[] indexes=actionsSet.getSubMenuIndex(name);
 				// Label and icon for an O2A submenu come from the first row listed under that
 				// submenu name.
-				global::System.Int32 idx=indexes[0];
+				System.Int32 idx=indexes[0];
 				if(actionsSet.fetch(idx)) {
 					ActionRepIF rep=((ActionRow)actionsSet.getRow()).getRep();
 					// Reps that implement ActionRepPathExtIF supply their own submenu alias and
@@ -899,7 +901,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				}
 			} else if(iCommandID.StartsWith(O2W_SUB_MENU_PATH)) {
 				// when O2W sub menu is queried, get icon for this item
-				global::System.Int32 idx=getActionListIndex(iCommandID.Substring(iCommandID.IndexOf('_', 1)+1));
+				System.Int32 idx=getActionListIndex(iCommandID.Substring(iCommandID.IndexOf('_', 1)+1));
 				if(idx != -1) {
 					switch(iType) {
 						case COMMAND_LABEL :
@@ -927,10 +929,10 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 * The return value is null if the name does not start with "$/".
 		 */
 		[JavaFlags(4)]
-		public virtual global::System.String getFullIconName(global::System.String iIconName)
+		public virtual System.String getFullIconName(System.String iIconName)
 		{
-			global::System.String rc=null;
-			global::System.String category="JDialogPrefs";
+			System.String rc=null;
+			System.String category="JDialogPrefs";
 			try {
 				// "$/x.gif" becomes "icons/small/x.gif" or "icons/normal/x.gif". Only toolbars, or
 				// a model with no container, read the "Small" setting (default true); menus always
@@ -961,7 +963,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 */
 		[JavaFlags(4227076)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public virtual global::System.Object MemberwiseClone()
+		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			// Runs the runtime's clone check first so a non-cloneable subclass fails there before
@@ -969,7 +971,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			return base.MemberwiseClone();
 		}
 		[JavaFlags(4227073)]
-		public override global::System.String ToString()
+		public override System.String ToString()
 		{
 			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
