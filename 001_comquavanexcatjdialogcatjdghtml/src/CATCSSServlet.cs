@@ -32,10 +32,10 @@ namespace com.quavanex.catjdialog.catjdghtml {
             com.quavanex.catjsystem.CATBrowserProperties catbrowserproperties = iRequest.getBrowserProperties();
             // Send css
             java.io.PrintWriter printwriter = new java.io.PrintWriter(iRequest.getOutput());
-            // Substring(1) strips the leading character of the path, e.g. "/Blue" becomes "Blue".
-            // That name is used only to build the tree image folder "Theme_Blue"; every colour and
-            // font comes from atheme.
-            printwriter.print((getCSS((iPathInfo.Substring(1)), atheme, iSession, catbrowserproperties)).ToString());
+            // The theme's name is the path without its leading slash, e.g. "/Blue" gives "Blue" (no path:
+            // the session's theme). That name is used only to build the tree image folder "Theme_Blue";
+            // every colour and font comes from atheme.
+            printwriter.print((getCSS(atheme.getName(), atheme, iSession, catbrowserproperties)).ToString());
             // The writer is flushed but not closed, so the output stream given by the request
             // stays open for its owner.
             printwriter.flush();

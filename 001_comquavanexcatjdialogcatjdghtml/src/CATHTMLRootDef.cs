@@ -12,8 +12,8 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public const int FRAMESET = 1;
 
-		/// <summary>A page element rendered inside another page (no html/body/form).</summary>
-		public const int ELEMENT = 2;
+		/// <summary>A root written with no body, form or table around it: a frameset (the work area's and LCA's renderers set 1).</summary>
+		public const int ELEMENT = FRAMESET;
 
 		void setType(int type);
 

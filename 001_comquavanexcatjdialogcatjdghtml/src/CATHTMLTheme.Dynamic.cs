@@ -7,8 +7,12 @@ namespace com.quavanex.catjdialog.catjdghtml
 {
 	public partial class CATHTMLTheme
 	{
+		/// <summary>iName: a theme name or a servlet path ("/Blue"); none is the session's theme.</summary>
 		public virtual CATTheme getDynamicTheme(CATSession iSession, string iName)
 		{
+			iName = iName == null ? "" : iName.TrimStart('/');
+			if (iName.Length == 0)
+				iName = CATTheme.getThemeName(iSession);
 			lock (this)
 			{
 				if (resourcePath == null)

@@ -46,7 +46,7 @@ namespace JalvoVan.Std.MatrixIntegration.Files
 				throw new ArgumentException("Sm Session not valid");
 			}
 
-			ISmClass classObj = session.MetaInfo.get_SmClass(classId);
+			ISmClass classObj = session.MetaInfo.get_SmClass((int)classId);
 
 			if (classObj == null)
 			{

@@ -7,8 +7,8 @@ namespace JalvoVan.Std.Foundation.Logger
     {
         void Log(LogTypes type, string message);
         void Log(LogTypes type, string message, Context context);
-        void Log(LogTypes type, string message, object[] parameters);
-        void Log(LogTypes type, string message, Context context, object[] parameters);
+        void Log(LogTypes type, string message, params object[] parameters);
+        void Log(LogTypes type, string message, Context context, params object[] parameters);
         void Log(LogTypes type, string message, ILoggable loggedDataObject);
         void Log(LogTypes type, string message, ILoggable loggedDataObject, Context context);
         bool IsLoggingEnabled(LogTypes type);

@@ -13,7 +13,7 @@ namespace JalvoVan.Std.Foundation.Logger
 
         Trace = Debug, Method = Debug, DEBUG = Debug, logDebug = Debug,
         WARNING = Warning, logWarning = Warning,
-        Critical = Error, Panic = Error, ERROR = Error, logError = Error,
+        Critical = Error, Panic = Error, ERROR = Error, LOG_ERROR = Error, logError = Error,
         Info = Information, InformationLog = Information, INFO = Information, LOG = Information, logInformation = Information
     }
 }

@@ -56,6 +56,12 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllers
             return result;
         }
 
+        /// <summary>The object of that primary set if the package holds it (nothing is loaded).</summary>
+        internal bool TryGetObject(IObjectIdentifier objectIdentifier, out IDataExchangeControllerObject result)
+        {
+            return objects.TryGetValue(objectIdentifier.PrimarySetString, out result);
+        }
+
         public override void GetItemData(SerializationInfo info, IPackageSerializationContext context)
         {
             base.GetItemData(info, context);

@@ -742,8 +742,8 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
             linkClass.MappedName = linkClass.MappedName.Replace(' ', '_');
 
             // obtaining object connected via the link
-            int class1 = SmClass.Attributes.ItemByName("OBJECT_ID1").ReferencedClassId;
-            int class2 = SmClass.Attributes.ItemByName("OBJECT_ID2").ReferencedClassId;
+            int class1 = SmClass.Attributes["OBJECT_ID1"].ReferencedClassId;
+            int class2 = SmClass.Attributes["OBJECT_ID2"].ReferencedClassId;
 
             ISmClass object1 = session.MetaInfo.get_SmClass((short)class1);
             ISmClass object2 = session.MetaInfo.get_SmClass((short)class2);
@@ -858,7 +858,7 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
             if (result != null)
             {
                 mappingFilePath = result.ToString();
-                m_logger.Log(LogTypes.Debug, "Schema Mapping File is located at {0}", m_loggerContext, new object[] { mappingFilePath });
+                m_logger.Log(LogTypes.Debug, "Schema Mapping File is located at {0}", m_loggerContext, mappingFilePath);
             }
             else
             {

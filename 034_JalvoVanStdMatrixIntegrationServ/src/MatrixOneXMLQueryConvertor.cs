@@ -256,7 +256,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
                         }
                         else
                         {
-                            m_logger.Log(LogTypes.Error, "Error translating matrix class name: \"{0}\".", new object[] { mappedClassName });
+                            m_logger.Log(LogTypes.LOG_ERROR, "Error translating matrix class name: \"{0}\".", mappedClassName);
                         }
                         // Once one pattern part has matched, the remaining parts are not tried for
                         // this mapped name.
@@ -288,7 +288,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
                 }
                 else
                 {
-                    m_logger.Log(LogTypes.Error, "Error retrieving class from name: \"{0}\".", new object[] { jalvoVanClassName });
+                    m_logger.Log(LogTypes.LOG_ERROR, "Error retrieving class from name: \"{0}\".", jalvoVanClassName);
                 }
             }
             foreach (string jalvoVanClassName in removeList)

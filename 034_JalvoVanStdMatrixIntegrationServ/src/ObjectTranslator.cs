@@ -391,7 +391,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
             }
             ILookup lookup = m_Lookupfactory.GetLookup(ClassAttribute);
             // The lookup is indexed by the raw value cast to int, so a null value throws here.
-            string displayValue = (string)lookup[(int)attribute.Value];
+            string displayValue = lookup[(int)attribute.Value];
 
             return displayValue;
         }

@@ -682,7 +682,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 				if (result.Length > 1)
 				{
 					m_logger.Log(LogTypes.Error, "Match of more than one object found for Type (\"{0}\") + Name (\"{1}\") + Revision (\"{2}\") combination",
-						m_loggerContext, new object[] { busType, name, rev });
+						m_loggerContext, busType, name, rev);
 					throw new System.ApplicationException("Match of more than one object found for Type+Name+Revision combination!");
 				}
 				if (result[0].Count == 0)

@@ -16,6 +16,12 @@ namespace JalvoVan.Std.Web
 			get { return string.Equals(ConfigurationManager.AppSettings[DefaultStyleDefinedKey], "true", StringComparison.OrdinalIgnoreCase); }
 		}
 
+		/// <summary>The extension of the application's pages, without its dot.</summary>
+		public static string GetPagesExtension()
+		{
+			return "aspx";
+		}
+
 		/// <summary>The URL of the system images folder (webEditor configuration, systemImagePath), ending in its separator.</summary>
 		public static string GetSystemImagePath()
 		{

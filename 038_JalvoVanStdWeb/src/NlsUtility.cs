@@ -58,6 +58,12 @@ namespace JalvoVan.Std.Web
 			return String.Format(GetTranslatedMessage(nameSpace, messageId, defaultText), arguments);
 		}
 
+		/// <summary>The web editor's message formatted with the arguments, for HTML.</summary>
+		public static string GetTranslatedFormatMessageToHtml(string messageId, string defaultText, object[] arguments)
+		{
+			return GetTranslatedFormatMessageToHtml(WebEditorNamespace, messageId, defaultText, arguments);
+		}
+
 		public static string GetTranslatedFormatMessageToHtml(string nameSpace, string messageId, string defaultText, params object[] arguments)
 		{
 			return HttpUtility.HtmlEncode(GetTranslatedFormatMessage(nameSpace, messageId, defaultText, arguments));

@@ -44,6 +44,11 @@ namespace JalvoVan.Std.Web
 			return smObject;
 		}
 
+		public static ISmObject GetObject(ISmSession session, JalvoVan.Std.Foundation.Data.ObjectIdentifier identifier)
+		{
+			return GetObject(session, identifier.ClassId, identifier.ObjectId);
+		}
+
 		/// <summary>Drops the object so the next GetObject retrieves it again (after it changed).</summary>
 		public static void RemoveObject(ISmSession session, int classId, int objectId)
 		{

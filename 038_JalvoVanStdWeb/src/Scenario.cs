@@ -6,7 +6,7 @@ namespace JalvoVan.Std.Web
 	public enum ScenarioType
 	{
 		Add, Search, PreSearch, SearchResults, MainDesktop, MainDesktopObject, MainDesktopObjects, LeadingObject,
-		LeadingObjectsList, ObjectReport, ProfileCard, UpdateObject, DeleteObject, Toolbar, Save, CatiaObject, CatiaSearchResults
+		LeadingObjectsList, ObjectReport, ProfileCard, UpdateObject, DeleteObject, Toolbar, Save, CatiaObject, CatiaSearchResults, FramesetRowSize
 	}
 
 	/// <summary>A page flow (normal, dialog or wizard) that pages keep across their requests.</summary>
@@ -122,5 +122,8 @@ namespace JalvoVan.Std.Web
 		void AddContext(string contextName);
 		void RemoveContext(string contextName);
 		void ClearContexts();
+		void SetCommandUrl(string commandName, string url, string target, bool enabled);
+		/// <summary>The command sends the event with the parameters (name/value, may be null) to the host application.</summary>
+		void SetCallback(string commandName, string eventName, bool enabled, System.Collections.Specialized.NameValueCollection parameters = null);
 	}
 }

@@ -28,6 +28,11 @@ namespace JalvoVan.Std.Web
 			page.ClientScript.RegisterStartupScript(typeof(ClientScriptHelper), key, script, addScriptTags);
 		}
 
+		public bool IsStartupScriptRegistered(string key)
+		{
+			return page.ClientScript.IsStartupScriptRegistered(typeof(ClientScriptHelper), key);
+		}
+
 		public void RegisterClientScriptInclude(string key, string url)
 		{
 			page.ClientScript.RegisterClientScriptInclude(typeof(ClientScriptHelper), key, url);
@@ -42,6 +47,18 @@ namespace JalvoVan.Std.Web
 		public static void RegisterSystemJavaScriptFile(ClientScriptHelper clientScriptHelper, string key, string fileName)
 		{
 			clientScriptHelper.RegisterClientScriptInclude(key, clientScriptHelper.Page.ResolveUrl(SystemScriptsFolder + fileName));
+		}
+
+		/// <summary>Functions that behave the same in every browser (events, elements by id).</summary>
+		public static void RegisterCrossBrowserFunctionsScript(ClientScriptHelper clientScriptHelper)
+		{
+			RegisterSystemJavaScriptFile(clientScriptHelper, "JalvoVan_CrossBrowser", "CrossBrowser.js");
+		}
+
+		/// <summary>JalvoVan_Navigation: finding the page's frames by name or by a function they define.</summary>
+		public static void RegisterNavigationScript(ClientScriptHelper clientScriptHelper)
+		{
+			RegisterSystemJavaScriptFile(clientScriptHelper, "JalvoVan_Navigation", "Navigation.js");
 		}
 	}
 }

@@ -1578,10 +1578,8 @@ namespace com.quavanex.catjwsinfra.clrbridge
 
                 string className = javaInterface.FullName + "ClrProxy";
 
-                // The proxy class is abstract and defines no method bodies. CreateType accepts an
-                // abstract class that leaves interface methods unimplemented. Calls reach
-                // GenericClrProxy through the transparent proxy made in ConvertToClrProxy, which
-                // needs a MarshalByRefObject base.
+                // Calls reach GenericClrProxy through the transparent proxy made in
+                // ConvertToClrProxy, which needs a MarshalByRefObject base.
                 TypeBuilder typeBuilder = _moduleBuilder.DefineType (className, _proxyAttributes, typeof(MarshalByRefObject));
 
 
@@ -1596,7 +1594,17 @@ namespace com.quavanex.catjwsinfra.clrbridge
                 // ICATJWSComInterface.
                 typeBuilder.AddInterfaceImplementation (typeof(ICATJWSComInterface));
 
-
+                // Mono calls a transparent proxy through the class's own method slots, so every
+                // interface method gets a body (never run: the proxy answers the call).
+                foreach (Type itf in new Type[] { CsInterface, typeof(ICATJWSComInterface) })
+                    foreach (MethodInfo m in itf.GetMethods())
+                    {
+                        MethodBuilder body = typeBuilder.DefineMethod (m.Name, MethodAttributes.Public|MethodAttributes.Virtual|MethodAttributes.Final|MethodAttributes.HideBySig|MethodAttributes.NewSlot, m.ReturnType, Array.ConvertAll (m.GetParameters(), p => p.ParameterType));
+                        ILGenerator il = body.GetILGenerator();
+                        il.Emit (OpCodes.Newobj, typeof(NotSupportedException).GetConstructor (Type.EmptyTypes));
+                        il.Emit (OpCodes.Throw);
+                        typeBuilder.DefineMethodOverride (body, m);
+                    }
 
                 // Cache value
 

@@ -58,8 +58,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
                 IExportAttribute exportAttribute;
                 foreach (IExportAttributeDefinition attributeDefinition in attributeDefinitions)
                 {
-                    // Looks values up by definition Name, while the indexer uses the id.
-                    value = treeViewNode.DisplayNode.DisplayAttributes[attributeDefinition.Name];
+                    value = treeViewNode.DisplayNode.DisplayAttributes[attributeDefinition.Id];
                     exportAttribute = new TreeViewExportAttribute(attributeDefinition, value);
                     attributeList.Add(exportAttribute);
                 }

@@ -49,9 +49,10 @@ namespace JalvoVan.Std.Web.Viewers.Markup.Server
 
 		}
 
+		/// <summary>The WebEditor's view-state files of the session (113's file provider) end with it.</summary>
 		protected void Session_End(Object sender, EventArgs e)
 		{
-
+			JalvoVan.Std.Applications.WebEditor.Providers.ViewState.ViewStateProviderFile.DeleteTempViewStateSessionDir(Session.SessionID);
 		}
 
 		protected void Application_End(Object sender, EventArgs e)

@@ -147,9 +147,10 @@ namespace com.quavanex.catjdialog
 			return _stack.size() == 0 ? null : ((Command)_stack.lastElement())._command;
 		}
 
+		/// <summary>The top of the stack (read here, not through getActiveStackCommand, which a container may answer with this).</summary>
 		public virtual CATDialog getActiveCommand()
 		{
-			return getActiveStackCommand();
+			return _stack.size() == 0 ? null : ((Command)_stack.lastElement())._command;
 		}
 
 		public virtual CATDialog getCommand() { return getActiveCommand(); }

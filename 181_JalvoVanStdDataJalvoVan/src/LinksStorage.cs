@@ -103,10 +103,17 @@ namespace JalvoVan.Std.Data.JalvoVan
 			return links;
 		}
 
-		/// <summary>Node queries (IRetrieveNodesCondition, part catalog) are the data layer's to add.</summary>
+		/// <summary>The objects the definition's PLM query finds (of its class queried, once each) as nodes.</summary>
 		public ICollection RetrieveNodes(IQueryDefinition queryDefinition)
 		{
-			throw new NotSupportedException("JalvoVanNodesStorage retrieves links only.");
+			ISmQuery query = objectStore.NewQuery();
+			query.QueryDefinition = ((IJalvoVanQueryDefinition)queryDefinition).SmQueryDefinition;
+			query.Run();
+			ISmObjects objects = query.QueryDefinition.Roles.Count > 1 ? objectStore.ObjectsFromDataByGroup(query.QueryResult, "F", true) : objectStore.ObjectsFromData(query.QueryResult, true);
+			ArrayList nodes = new ArrayList(objects.Count);
+			for (int i = 0; i < objects.Count; i++)
+				nodes.Add(nodeFactory.CreateNodeFromSmObject(objects[i]));
+			return nodes;
 		}
 
 		public void RetrieveNodeAttributes(INode node, string[] attributeNames)

@@ -179,6 +179,7 @@ namespace JalvoVan.Std.Data.JalvoVan
 
 		private class Lookup : PositionalHashtable, ILookup
 		{
+			string ILookup.this[object key] { get { return (string)this[key]; } }
 		}
 	}
 }

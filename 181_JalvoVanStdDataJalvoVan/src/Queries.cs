@@ -22,11 +22,53 @@ namespace JalvoVan.Std.Data.JalvoVan
 
 		public ISmQueryDefinition SmQueryDefinition { get { return smQueryDefinition; } }
 
+		/// <summary>A condition type, or the store-neutral interface of one (IRetrieveNodesCondition, INodeAttributesCondition).</summary>
 		public IQueryCondition AddQueryCondition(Type conditionType)
 		{
+			if (conditionType == typeof(IRetrieveNodesCondition))
+				conditionType = typeof(JalvoVanRetrieveNodesCondition);
+			else if (conditionType == typeof(INodeAttributesCondition))
+				conditionType = typeof(JalvoVanNodeAttributesCondition);
 			IQueryCondition condition = (IQueryCondition)Activator.CreateInstance(conditionType, this);
 			conditions.Add(condition);
 			return condition;
+		}
+	}
+
+	/// <summary>The nodes of one node type: the class queried (role "F").</summary>
+	public class JalvoVanRetrieveNodesCondition : IRetrieveNodesCondition
+	{
+		private readonly IJalvoVanQueryDefinition queryDefinition;
+		private INodeType nodeType;
+
+		public JalvoVanRetrieveNodesCondition(IJalvoVanQueryDefinition queryDefinition)
+		{
+			this.queryDefinition = queryDefinition;
+		}
+
+		public INodeType NodeType
+		{
+			get { return nodeType; }
+			set { nodeType = value; queryDefinition.SmQueryDefinition.Roles.Add(((IJalvoVanNodeType)value).SmClass.ClassId, "F"); }
+		}
+	}
+
+	/// <summary>Attribute tests on the class queried; a text under "=" with "*" in it matches as a pattern.</summary>
+	public class JalvoVanNodeAttributesCondition : INodeAttributesCondition
+	{
+		private readonly IJalvoVanQueryDefinition queryDefinition;
+
+		public JalvoVanNodeAttributesCondition(IJalvoVanQueryDefinition queryDefinition)
+		{
+			this.queryDefinition = queryDefinition;
+		}
+
+		public void Add(INodeType nodeType, string attributeName, string conditionOperator, object value)
+		{
+			string text = value as string;
+			bool pattern = text != null && conditionOperator == "=" && text.IndexOf('*') >= 0;
+			ISmQueryDefinition smQueryDefinition = queryDefinition.SmQueryDefinition;
+			smQueryDefinition.Where.Add("", attributeName, pattern ? "LIKE" : conditionOperator, value, smQueryDefinition.CaseSensitive, "F");
 		}
 	}
 

@@ -6,16 +6,18 @@ using global::JalvoVan.Std.Bom.UI.Logic.Interfaces;
 namespace JalvoVan.Std.Bom.Editor.UI.Logic
 {
     /// <summary>
-    /// Keeps a column's layout in the persistency store under "prefix.id.Visible" and "prefix.id.Width";
+    /// Keeps a column's layout in the persistency store under "prefix:id.Visible" and "prefix:id.Width" (the store's
+    /// "section:key" form, as the other BOM preferences);
     /// a value never stored leaves the column as it is.
     /// </summary>
     public class DisplayAttributeStorage : IDisplayAttributeStorage
     {
         private const string Separator = ".";
+        private const char SectionSeparator = ':';
 
         private static string Key(string keyPrefix, IDisplayAttributeDefinition attribute, string setting)
         {
-            return keyPrefix + Separator + attribute.Id + Separator + setting;
+            return keyPrefix + SectionSeparator + attribute.Id + Separator + setting;
         }
 
         public void Store(IPersistencyStore store, string keyPrefix, IDisplayAttributeDefinition attribute)

@@ -31,6 +31,35 @@ namespace JalvoVan.Std.Applications.WebEditor
 			get { return pageOutput; }
 		}
 
+		/// <summary>The designer's container of the page's components.</summary>
+		protected System.ComponentModel.IContainer components;
+
+		private IAddOnManager addOnManager;
+
+		/// <summary>The add-ons of the host applications, as the WebEditor calls them for this page.</summary>
+		public IAddOnManager AddOnManager
+		{
+			get { return addOnManager ?? (addOnManager = new JalvoVan.Std.Web.AddOnManager()); }
+		}
+
+		/// <summary>The page's client scripts.</summary>
+		public ClientScriptHelper ClientScriptHelper
+		{
+			get { return ClientScriptHelper.GetCurrent(this); }
+		}
+
+		/// <summary>Shows (the wait cursor) or hides the busy signal of the page's window while the page loads.</summary>
+		public void DisplayBusySignal(bool display)
+		{
+			ClientScriptHelper.RegisterStartupScript("busySignal", "document.body.style.cursor = '" + (display ? "wait" : "default") + "';", true);
+		}
+
+		/// <summary>Hides the busy signal of the window that opened the page (the frameset) once the page is loaded.</summary>
+		public void RegisterHideBusySignalScript()
+		{
+			ClientScriptHelper.RegisterStartupScript("hideBusySignal", "if (window.top.document.body) window.top.document.body.style.cursor = 'default';", true);
+		}
+
 		/// <summary>The user's PLM session.</summary>
 		public ISmSession SmSession
 		{

@@ -1,6 +1,7 @@
 // The frame's page rendering (CATIJdgFrame.renderFrame): the form is named after the frame and
 // carries its path (JdgFrame) so the next post finds it; the style manager, when set, dresses the
-// page, then the root dialog fills the window size the client sent (wWidth, wHeight) or its own.
+// page, the root's renderer sets the page's type, then the root dialog fills the window size the
+// client sent (wWidth, wHeight) or its own.
 using java.util;
 
 namespace com.quavanex.catjdialog.catjdghtml.impl
@@ -22,7 +23,12 @@ namespace com.quavanex.catjdialog.catjdghtml.impl
 				size.w = w;
 			if (iParams != null && int.TryParse((string)iParams.get("wHeight"), out h))
 				size.h = h;
-			render(iWriter, iRoot, new CATPosition(0, 0, size.w, size.h, CATPosition.FILL));
+			CATRect position = new CATPosition(0, 0, size.w, size.h, CATPosition.FILL);
+			// The root's renderer says first what the page is (a frame, or a frameset written with no body).
+			CATHTMLWidgetRenderer rootRenderer = iRoot.getExtension("html") as CATHTMLWidgetRenderer;
+			if (rootRenderer != null)
+				rootRenderer.renderDocumentRoot(this, iWriter, iRoot, position);
+			render(iWriter, iRoot, position);
 		}
 	}
 }

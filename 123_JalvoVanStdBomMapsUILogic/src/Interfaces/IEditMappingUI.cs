@@ -41,5 +41,11 @@ namespace JalvoVan.Std.Bom.Maps.UI.Logic.Interfaces
         void ActivateConditionsTab();
 
         event OkClickedEventHandler OnOkClicked;
+
+        /// <summary>Where the errors of a mapping that does not validate are shown.</summary>
+        IInvalidMappingDisplayerUI InvalidMappingDisplayerUI { get; }
+
+        /// <summary>Closes the window once the mapping is saved.</summary>
+        void Close();
     }
 }

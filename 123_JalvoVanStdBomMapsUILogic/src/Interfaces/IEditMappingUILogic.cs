@@ -12,5 +12,7 @@ namespace JalvoVan.Std.Bom.Maps.UI.Logic.Interfaces
         void Open();
 
         event SaveChangesEventHandler OnSaveChanges;
+
+        event MappingChangedEventHandler OnMappingChanged;
     }
 }

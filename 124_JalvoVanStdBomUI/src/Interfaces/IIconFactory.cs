@@ -1,7 +1,6 @@
 using JalvoVan.Std.Data.Interfaces;
 
-using JalvoVan.Std.Bom.UI.Logic.Interfaces;
-namespace JalvoVan.Std.Bom.UI.Interfaces
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
 {
     /// <summary>
     /// Icon lookup is per node type for class icons and per node instance for state icons.

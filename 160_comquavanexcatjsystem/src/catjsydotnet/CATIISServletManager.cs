@@ -51,7 +51,9 @@ namespace com.quavanex.catjsystem.catjsydotnet
 			string name = Path.GetFileNameWithoutExtension(context.Request.FilePath);
 			CATSession session = getSession(context);
 			CATIISServletRequest request = new CATIISServletRequest(context);
-			if (!_manager.processRequest(name, context.Request.PathInfo, session, request))
+			// As a servlet container's getPathInfo: null when the URL has no path after the servlet name.
+			string pathInfo = context.Request.PathInfo.Length == 0 ? null : context.Request.PathInfo;
+			if (!_manager.processRequest(name, pathInfo, session, request))
 			{
 				context.Response.StatusCode = 404;
 				return;
@@ -90,13 +92,15 @@ namespace com.quavanex.catjsystem.catjsydotnet
 		{
 			HttpContext context = ((HttpApplication)sender).Context;
 			string path = context.Request.AppRelativeCurrentExecutionFilePath;
-			if (path == null || !path.StartsWith("~/") || path.IndexOf('.') >= 0)
+			if (path == null || !path.StartsWith("~/"))
 				return;
 			string rest = path.Substring(2);
 			int slash = rest.IndexOf('/');
 			string name = slash < 0 ? rest : rest.Substring(0, slash);
+			if (name.Length == 0 || name.IndexOf('.') >= 0)
+				return;
 			CATIISServletManager.init();
-			if (name.Length > 0 && CATIISServletManager.getManager().isDeclared(name))
+			if (CATIISServletManager.getManager().isDeclared(name))
 				context.RewritePath("~/" + name + CATServletManager.SUFFIX, slash < 0 ? "" : rest.Substring(slash), context.Request.QueryString.ToString());
 		}
 

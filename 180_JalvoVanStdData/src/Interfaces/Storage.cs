@@ -66,7 +66,7 @@ namespace JalvoVan.Std.Data.Interfaces
 	/// </summary>
 	public interface ILookup : IEnumerable
 	{
-		object this[object key] { get; }
+		string this[object key] { get; }
 		int Count { get; }
 	}
 

@@ -9,6 +9,11 @@ namespace JalvoVan.Std.Bom.UI.Logic
     {
         private readonly ExecuteHandler executeHandler;
 
+        public ActionDefinition(string name, string caption, string actionId, ExecuteHandler executeHandler)
+            : this(name, caption, actionId, executeHandler, null, null)
+        {
+        }
+
         public ActionDefinition(string name, string caption, string actionId, ExecuteHandler executeHandler, object parameter, IIcon icon)
         {
             Name = name; Caption = caption; ActionID = actionId; Parameter = parameter; Icon = icon;

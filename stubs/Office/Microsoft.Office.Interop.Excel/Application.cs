@@ -54,8 +54,12 @@ namespace Microsoft.Office.Interop.Excel
 
     public class ApplicationClass : Application
     {
+        /// <summary>The Excel instances started in this process and not quit (what the user sees on the desktop).</summary>
+        public static readonly List<ApplicationClass> Running = new List<ApplicationClass>();
+
         public ApplicationClass()
         {
+            Running.Add(this);
             Workbooks = new Workbooks(this);
             AddIns = new AddIns();
             RecentFiles = new RecentFiles();
@@ -120,7 +124,7 @@ namespace Microsoft.Office.Interop.Excel
             return macro(this, args.ToArray());
         }
 
-        public void Quit() { Quitted = true; }
+        public void Quit() { Quitted = true; Running.Remove(this); }
     }
 
     public class AddIn

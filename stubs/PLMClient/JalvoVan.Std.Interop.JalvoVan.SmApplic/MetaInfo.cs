@@ -49,6 +49,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     {
         int Count { get; }
         ISmClassAttribute this[int index] { get; }
+        /// <summary>The attribute of that name (as ItemByName).</summary>
+        ISmClassAttribute this[string name] { get; }
         ISmClassAttribute ItemByName(string name);
         int IndexOf(ISmClassAttribute attribute);
     }
@@ -69,6 +71,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         {
             return Find(a => string.Equals(a.Name, name, StringComparison.OrdinalIgnoreCase));
         }
+        public ISmClassAttribute this[string name] { get { return ItemByName(name); } }
     }
 
     public interface ISmRawClass { SmRecord Data { get; } }
@@ -297,6 +300,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>The state object (class, id) an object reaches by this operation.</summary>
         public short TargetStateClassId;
         public int TargetStateObjectId;
+        /// <summary>The class mechanism the operation belongs to; -1 for none.</summary>
+        public int MechanismId = -1;
     }
 
     public interface ISmOperations
@@ -323,6 +328,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         SmIndex<string, ISmDatabaseMechanism> DatabaseMechanismByName { get; }
         SmIndex<string, ISmOperation> SmOperationByName { get; }
         ISmClass get_SmClass(short classId);
+        ISmClass get_SmClass(int classId);
         ISmClass SmClass(short classId);
         ISmClass get_SmClassByName(string name);
         ISmClass get_SmClassByTableName(string tableName);
@@ -331,12 +337,14 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmClasses GetSmClassesOfType(ClassTypeEnum type);
         bool IsClassInternal(short classId);
         ISmClassMechanism get_ClassMechanismByName(string name);
+        ISmClassMechanism get_ClassMechanism(int id);
         ISmDatabaseMechanism get_DatabaseMechanismByName(string name);
         bool DatabaseMechanismManaged(string name);
         int MechanismId(string name);
         short get_MechanismId(string name);
         ISmOperation get_SmOperationByName(string name);
         ISmOperations get_OperationsForClass(short classId, bool all);
+        ISmOperations get_OperationsForMechanism(short mechanismId, bool all);
         ISmObjects get_StatesForClass(short classId);
         ISmObjects get_StatesForMechanism(int mechanismId);
         ISmApplicationTools DefaultApplicationTools { get; }
@@ -347,6 +355,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public interface ISmRawMetaInfo
     {
         ISmClass get_SatelliteClassByCLB(short classId, int mechanismId);
+        ISmObject GetStateByID(int stateId);
     }
 
     /// <summary>The data model the host defines with DefineClass, DefineMechanism and DefineOperation.</summary>
@@ -398,6 +407,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public SmIndex<string, ISmOperation> SmOperationByName { get { return new SmIndex<string, ISmOperation>(get_SmOperationByName); } }
 
         public ISmClass get_SmClass(short classId) { return Find(classId); }
+        public ISmClass get_SmClass(int classId) { return Find((short)classId); }
         public ISmClass SmClass(short classId) { return Find(classId); }
         public ISmClass get_SmClassByName(string name) { return classes.Values.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)); }
         public ISmClass get_SmClassByTableName(string tableName) { return classes.Values.FirstOrDefault(c => string.Equals(c.TableName, tableName, StringComparison.OrdinalIgnoreCase)); }
@@ -409,6 +419,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             SmClassClass c = Find(classId);
             return c != null && (c.ClassType == ClassTypeEnum.ClassType_InternalClass || c.ClassType == ClassTypeEnum.ClassType_InternalLookUp);
         }
+        public ISmClassMechanism get_ClassMechanism(int id) { return ClassMechanisms.Find(m => m.Id == id); }
         public ISmClassMechanism get_ClassMechanismByName(string name) { return ClassMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
         public ISmDatabaseMechanism get_DatabaseMechanismByName(string name) { return DatabaseMechanisms.Find(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)); }
         public bool DatabaseMechanismManaged(string name) { return get_DatabaseMechanismByName(name) != null; }
@@ -418,6 +429,15 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmOperations get_OperationsForClass(short classId, bool all)
         {
             return new SmOperationsClass(Operations.Where(o => o.ClassIds.Count == 0 || o.ClassIds.Contains(classId)));
+        }
+        public ISmOperations get_OperationsForMechanism(short mechanismId, bool all)
+        {
+            return new SmOperationsClass(Operations.Where(o => o.MechanismId == mechanismId));
+        }
+        /// <summary>The state object of that id among the states the host lists; null if none.</summary>
+        public ISmObject GetStateByID(int stateId)
+        {
+            return ClassStates.Values.Concat(MechanismStates.Values).SelectMany(l => l).FirstOrDefault(s => s.ObjectId == stateId);
         }
         /// <summary>The state objects of a class (or of a class mechanism), as the host lists them.</summary>
         public readonly Dictionary<short, List<ISmObject>> ClassStates = new Dictionary<short, List<ISmObject>>();
@@ -469,6 +489,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             current = Users.Find(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase) && u.Password == password);
             return current != null;
         }
+        internal void SetUser(int id) { current = Users.Find(u => u.Id == id); }
         public bool CheckAuthorizationOnClass(short classId) { return current != null && !current.DeniedClasses.Contains(classId); }
         public bool OperationAllowedForObject(ISmObject smObject, int operationId, bool showMessage)
         {

@@ -44,6 +44,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmQueryDefinition NewQueryDefinition();
         ISmSimpleQuery NewSimpleQuery();
         ISmObject RetrieveObject(short classId, int objectId);
+        ISmObject RetrieveObject(int classId, int objectId);
         ISmObject ObjectFromData(ISmRecord data, bool copy);
         ISmObjects ObjectsFromData(ISmRecordList data, bool copy);
         ISmObjects ObjectsFromDataByGroup(ISmRecordList data, string role, bool copy);
@@ -112,6 +113,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public ISmQuery NewQuery() { return new SmQueryClass(this); }
         public ISmQueryDefinition NewQueryDefinition() { return new SmQueryDefinitionClass(); }
         public ISmSimpleQuery NewSimpleQuery() { return new SmSimpleQueryClass(session); }
+
+        public ISmObject RetrieveObject(int classId, int objectId) { return RetrieveObject((short)classId, objectId); }
 
         public ISmObject RetrieveObject(short classId, int objectId)
         {

@@ -167,7 +167,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     public interface ISmQuery
     {
-        ISmQueryDefinition QueryDefinition { get; }
+        /// <summary>The definition run; a definition made by the object store (NewQueryDefinition) may be given.</summary>
+        ISmQueryDefinition QueryDefinition { get; set; }
         SmRecordList QueryResult { get; }
         int RecordCount { get; }
         void Run();
@@ -179,10 +180,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     {
         readonly SmObjectStoreClass store;
         internal SmQueryClass(SmObjectStoreClass store) { this.store = store; }
-        public ISmQueryDefinition QueryDefinition { get; } = new SmQueryDefinitionClass();
+        public ISmQueryDefinition QueryDefinition { get; set; } = new SmQueryDefinitionClass();
         public SmRecordList QueryResult { get; private set; } = new SmRecordListClass();
         public int RecordCount { get { return QueryResult.RecordCount; } }
-        public void Run() { QueryResult = RunFrom(store, (SmQueryDefinitionClass)QueryDefinition, null, LinkQueryDirectionEnum.lqdChildren); }
+        public void Run() { QueryResult = RunFrom(store, (SmQueryDefinitionClass)QueryDefinition, null, QueryDefinition.LinkQueryDirection); }
         public void RunEx(ISmBehavior behavior) { Run(); }
 
         /// <summary>
@@ -197,6 +198,11 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             IEnumerable<SmRecordClass> firsts = from != null ? new[] { from.record } : fClass.HasValue ? store.Extent(fClass.Value) : Enumerable.Empty<SmRecordClass>();
             List<Dictionary<string, SmRecordClass>> rows = new List<Dictionary<string, SmRecordClass>>();
             bool linked = from != null || lClass.HasValue;
+            // A query of the class at the link class's "to" end joins the links at that end.
+            SmClassClass lc = from == null && fClass.HasValue && lClass.HasValue && direction == LinkQueryDirectionEnum.lqdChildren ? store.Meta.Find(lClass.Value) : null;
+            SmClassClass fcc = lc == null ? null : store.Meta.Find(fClass.Value);
+            if (fcc != null && !(fcc.ClassId == lc.FromClassId || fcc.ChildOf(lc.FromClassId)) && (fcc.ClassId == lc.ToClassId || fcc.ChildOf(lc.ToClassId)))
+                direction = LinkQueryDirectionEnum.lqdRelatedToChild;
             foreach (SmRecordClass f in firsts)
             {
                 if (!linked) { rows.Add(new Dictionary<string, SmRecordClass> { { "F", f } }); continue; }

@@ -99,7 +99,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>
         /// Loads the databases the host configured in the configuration's INI file (beside the application, unless the
         /// name is a full path): one section "[Database ALIAS]" a database, with Name, Password, Identifier and
-        /// ReplicaIdentifier values (a database the host defined under that alias is taken and given them). No file:
+        /// ReplicaIdentifier values and a "User=LOGIN,PASSWORD" line for each of its users (a database the host defined under
+        /// that alias is taken and given them). No file:
         /// the host's databases.
         /// </summary>
         public void Init(string configurationName)
@@ -130,8 +131,58 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                     case "PASSWORD": db.Password = value; break;
                     case "IDENTIFIER": db.Identifier = value; break;
                     case "REPLICAIDENTIFIER": db.ReplicaIdentifier = value; break;
+                    case "USER": AddUser(db, value.Split(new[] { ',' }, 2)); break;
+                    case "DATA": AddData(db, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), value)); break;
                 }
             }
+        }
+        /// <summary>"User=LOGIN,PASSWORD" in a database's section: a user of that database, given to every session that opens it.</summary>
+        static void AddUser(SmDatabaseClass db, string[] user)
+        {
+            Action<SmSessionClass> content = db.Content;
+            db.Content = s =>
+            {
+                if (content != null) content(s);
+                if (!s.UserMetaInfoObject.Users.Exists(u => string.Equals(u.Login, user[0], StringComparison.OrdinalIgnoreCase)))
+                    s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = s.UserMetaInfoObject.Users.Count + 1, Login = user[0], Password = user.Length > 1 ? user[1] : "" });
+            };
+        }
+        /// <summary>
+        /// "Data=FILE" in a database's section: the XML file (beside the INI) of the database's data model and objects, given
+        /// to every session that opens it: &lt;Database&gt; holding &lt;Mechanism Id Name/&gt;, &lt;Class Id Name Table [Super] [From To]
+        /// [Primary="ATTR,..."] [Mechanisms="NAME,..."]&gt; with &lt;Attribute Name Type Size/&gt; (Type an SmDataTypesEnum name), and
+        /// &lt;Object Class Id ATTR="value" .../&gt; (a link object carries CLASS_ID1, OBJECT_ID1, CLASS_ID2, OBJECT_ID2).
+        /// </summary>
+        static void AddData(SmDatabaseClass db, string file)
+        {
+            Action<SmSessionClass> content = db.Content;
+            System.Xml.Linq.XElement data = System.Xml.Linq.XElement.Load(file);
+            Func<System.Xml.Linq.XElement, string, string[]> list = (e, n) => ((string)e.Attribute(n) ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            db.Content = s =>
+            {
+                if (content != null) content(s);
+                foreach (System.Xml.Linq.XElement m in data.Elements("Mechanism"))
+                    s.MetaInfoObject.DefineMechanism((int)m.Attribute("Id"), (string)m.Attribute("Name"));
+                foreach (System.Xml.Linq.XElement c in data.Elements("Class"))
+                {
+                    SmClassClass sc = s.MetaInfoObject.DefineClass((short)(int)c.Attribute("Id"), (string)c.Attribute("Name"), (string)c.Attribute("Table"),
+                        ClassTypeEnum.SM_CLASS_NORMAL, (short)((int?)c.Attribute("Super") ?? -32767));
+                    sc.FromClassId = (short)((int?)c.Attribute("From") ?? 0);
+                    sc.ToClassId = (short)((int?)c.Attribute("To") ?? 0);
+                    sc.PrimaryAttributeNames.AddRange(list(c, "Primary"));
+                    foreach (string m in list(c, "Mechanisms")) sc.Mechanisms.Add(s.MetaInfoObject.MechanismId(m));
+                    foreach (System.Xml.Linq.XElement a in c.Elements("Attribute"))
+                        sc.AddAttribute((string)a.Attribute("Name"), (SmDataTypesEnum)Enum.Parse(typeof(SmDataTypesEnum), (string)a.Attribute("Type")), (int)a.Attribute("Size"));
+                }
+                foreach (System.Xml.Linq.XElement o in data.Elements("Object"))
+                {
+                    ISmObject so = s.Store.NewObject((short)(int)o.Attribute("Class"));
+                    so.ObjectId = (int)o.Attribute("Id");
+                    foreach (System.Xml.Linq.XAttribute a in o.Attributes())
+                        if (a.Name != "Class" && a.Name != "Id") so.set_Value(a.Name.LocalName, a.Value);
+                    so.InsertEx(null);
+                }
+            };
         }
         static SmDatabaseClass HostDatabase(string alias)
         {
@@ -240,7 +291,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         void UserLogoff();
         void Close();
         object GetService(string progId);
-        ISmStrings NewSmStrings();
+        SmStrings NewSmStrings();
         ISmVariantList NewVariantList();
     }
 
@@ -257,12 +308,19 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     [ComImport, Guid("A0F2D6C4-3B77-11D2-BD22-00104B27975F"), CoClass(typeof(SmSessionClass))]
     public interface SmSession : ISmSession { }
 
+    /// <summary>What the PLM client's native side (smtdm32's METAINFO_SetUserId) calls on a session, through its COM pointer.</summary>
+    [ComVisible(true), Guid("6F1D3A52-1E0B-4C7A-9B1E-5A0C2E7D4B11"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface ISmNativeSession
+    {
+        void SetUserId(int userId);
+    }
+
     /// <summary>
     /// A session on the in-memory store. Users log in against the users the host put into
     /// UserMetaInfo; services come from the Services table, by ProgId, as the host registered them.
     /// SQL goes to SqlHandler, which the host supplies (there is no database behind the stand-in).
     /// </summary>
-    public class SmSessionClass : SmSession, ISmRawSession
+    public class SmSessionClass : SmSession, ISmRawSession, ISmNativeSession
     {
         static int sessions;
         /// <summary>The logged-on sessions of the process by USID, which other sessions attach to (ValidateUser).</summary>
@@ -315,7 +373,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             if (SmEngineClass.HostSession != null) SmEngineClass.HostSession(this);
         }
 
-        /// <summary>Opens the engine's database of that alias; a wrong password is refused.</summary>
+        /// <summary>Opens the engine's database of that alias; a wrong password, or a wrong login given before, is refused.</summary>
         public SmDatabaseConnection OpenDatabaseConnection(string alias, string password, bool exclusive)
         {
             SmDatabaseClass db = EngineObject == null ? null : EngineObject.DatabaseList.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
@@ -323,14 +381,31 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             DatabaseObject = db;
             if (db.Content != null) db.Content(this);
             DatabaseConnection = new SmDatabaseConnectionClass(this);
+            string[] login = pendingLogin;
+            pendingLogin = null;
+            if (login != null && !UserLogin(login[0], login[1]))
+            {
+                Close();
+                throw new COMException("Login failed for " + login[0] + " on " + alias, unchecked((int)0x80004005));
+            }
             return DatabaseConnection;
         }
 
+        /// <summary>A user logging in before a database is open: the login is checked when it opens.</summary>
+        string[] pendingLogin;
+
         public bool UserLogin(string user, string password)
         {
-            UserLoggedOn = DatabaseObject != null && UserMetaInfoObject.LogIn(user, password);
+            if (DatabaseObject == null) { pendingLogin = new[] { user, password }; return true; }
+            UserLoggedOn = UserMetaInfoObject.LogIn(user, password);
             if (UserLoggedOn) lock (loggedOn) loggedOn[USID] = this;
             return UserLoggedOn;
+        }
+
+        /// <summary>The native user switch: a logged-on session goes on as the user of that id (none if the database has no such user).</summary>
+        void ISmNativeSession.SetUserId(int userId)
+        {
+            if (UserLoggedOn) UserMetaInfoObject.SetUser(userId);
         }
 
         public void UserLogoff()
@@ -340,8 +415,21 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         }
         public void Close() { UserLogoff(); DatabaseConnection = null; DatabaseObject = null; }
 
-        public object GetService(string progId) { object s; return Services.TryGetValue(progId, out s) ? s : null; }
-        public ISmStrings NewSmStrings() { return new SmStringsClass(); }
+        /// <summary>
+        /// The service the host registered under that ProgId; else, as the client creates a service from its ProgId, the
+        /// stand-in's class for "Lib.Name" (JalvoVan.Std.Interop.JalvoVan.Lib.NameClass, made for this session when it
+        /// takes one), kept registered. None for a ProgId with no such class.
+        /// </summary>
+        public object GetService(string progId)
+        {
+            object s;
+            if (Services.TryGetValue(progId, out s)) return s;
+            string[] name = progId.Split('.');
+            Type type = name.Length != 2 ? null : Type.GetType("JalvoVan.Std.Interop.JalvoVan." + progId + "Class, JalvoVan.Std.Interop.JalvoVan." + name[0], false, true);
+            if (type == null) return null;
+            return Services[progId] = type.GetConstructor(new[] { typeof(SmSession) }) != null ? Activator.CreateInstance(type, this) : Activator.CreateInstance(type);
+        }
+        public SmStrings NewSmStrings() { return new SmStringsClass(); }
         public ISmVariantList NewVariantList() { return new SmVariantListClass(); }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
         bool Login();
         void SelectDatabaseFromConfig(out string database, out string password);
         ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, string message);
+        ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, SmStrings messageArguments);
         ModalResultEnum Demote(ISmObjects objects, SmRecordList customFieldsData, SmRecordList multiClassCustomFieldsData, bool showDialog);
         object GetMultiLanguageControlData(string context, ref string key, string language);
     }
@@ -74,6 +75,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
             Messages.Add(message);
             return Answer();
         }
+        /// <summary>A message of the PLM message table: recorded as its id and arguments.</summary>
+        public ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, SmStrings messageArguments)
+        {
+            List<string> arguments = new List<string>();
+            for (int i = 0; i < messageArguments.Count; i++) arguments.Add(messageArguments[i]);
+            return DisplayMessage(messageType, messageId, buttons, defaultButton, buttonList, messageId + ": " + string.Join(", ", arguments.ToArray()));
+        }
         public ModalResultEnum Demote(ISmObjects objects, SmRecordList customFieldsData, SmRecordList multiClassCustomFieldsData, bool showDialog)
         {
             ModalResultEnum r = showDialog ? Answer() : ModalResultEnum.MrOK;
@@ -99,6 +107,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
     public class SmGUIServicesClass : SmGUIServices
     {
         public SmGUIServicesClass() { Store = new SmGUIStoreClass { services = this }; }
+        public SmGUIServicesClass(SmSession session) : this() { Session = session; }
         public SmGUIStoreClass Store;
         public ISmGUIStore GUIStore { get { return Store; } }
         public SmSession Session { get; set; }

@@ -62,6 +62,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
         public ISmMiscUtil SmMiscUtil { get; } = new SmMiscUtilClass();
         public SmLogFile LogFile { get; } = new SmLogFileClass();
 
+        public SmSessionUtilClass() { }
+        public SmSessionUtilClass(SmSession session) { Init(session); }
         public void Init(object session) { this.session = (SmSessionClass)session; }
 
         public string CurrentSessionPreference(string section, string key) { return session.Config.get_Value(section + "\\" + key); }

@@ -228,7 +228,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
         public SmFlowProcessClass Process;
         public SmNode Node { get; set; }
         public object FlowStore { get { return store; } }
-        public SmActiveProcess ActiveProcess { get { return new SmActiveProcessClass { item = this }; } }
+        /// <summary>The process run of the item: none until the item is accepted.</summary>
+        public SmActiveProcess ActiveProcess { get { return Accepted ? new SmActiveProcessClass { item = this } : null; } }
         public ISmTasks SelectedTasks { get; set; }
         public ISmMultiObjects SelectedObjects { get; set; }
         public bool Accepted { get; private set; }
@@ -306,6 +307,14 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
             SmFlowProcessClass p = new SmFlowProcessClass { store = this, ClassId = classId, ObjectId = objectId, Name = name };
             Processes.Add(p);
             return p;
+        }
+
+        /// <summary>Puts a queue item of the process at that node into the user's inbox (host side).</summary>
+        public SmFlowQueueItemClass AddInboxItem(SmFlowProcessClass process, SmNode node)
+        {
+            SmFlowQueueItemClass item = new SmFlowQueueItemClass { store = this, Process = process, Node = node };
+            Inbox.Add(item);
+            return item;
         }
 
         internal SmNodeClass FindNode(int objectId)

@@ -106,6 +106,7 @@ namespace Enterprise.Tests.Part001
 
             string page = Web.Run(new CATHTMLServlet(), "html", s, "/Home", new Req()).Text;
             Assert.Contains("<FRAMESET", page);
+            Assert.DoesNotContain("<body", page);
             Assert.Contains("NAME='Banner'", page);
             Assert.Equal("Home", com.quavanex.PPRNBbase.utils.PPRPortalServices.getCurrentPortal(s));
 

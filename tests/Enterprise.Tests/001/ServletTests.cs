@@ -79,6 +79,14 @@ namespace Enterprise.Tests.Part001
         }
 
         [Fact]
+        public void StyleSheetWithNoPathIsTheSessionsTheme()
+        {
+            CATSession s = Web.Session(new[] { "001" }, null);
+            Req css = Web.Run(new CATCSSServlet(), "css", s, null, new Req());
+            Assert.Contains("Theme_Default/", css.Text);
+        }
+
+        [Fact]
         public void DrawServletPaintsTheRegisteredButtonImage()
         {
             CATSession s = Web.Session(new[] { "001" }, null);
@@ -107,6 +115,24 @@ namespace Enterprise.Tests.Part001
             Assert.Contains("Delete", menu.Text);
             Web.Run(new CATMenuServlet(), "htmlmenu", s, null, new Req("JdgFrame", "top", "Widget", tree, "ItemID", CATHTMLUtilities.encodeIDPath(new[] { "root", "b" }), "Command", "delete"));
             Assert.Equal("delete", page.Command);
+        }
+
+        [Fact]
+        public void PagesGoingBackToAnEarlierCommandStillRender()
+        {
+            CATSession s = Web.Session(new[] { "001" }, new[] { "CATJdgCommand.Tree=Enterprise.Tests.Part001.TreeCommand", "CATJdgCommand.Form=Enterprise.Tests.Part001.FormCommand" });
+            Web.UseMetrics(s, "Font", "Tree.Font", "Button.Normal.Font", "Button.Highlight.Font", "Table.0.Font", "Table.Header.Font");
+            foreach (string command in new[] { "/Form", "/Tree" })
+                Web.Run(new CATHTMLServlet(), "html", s, command, new Req());
+            Assert.Contains("Bolt P-2", Web.Run(new CATHTMLServlet(), "html", s, "/Form", new Req()).Text);
+        }
+
+        [Fact]
+        public void WidgetTextsTheCatalogLacksTakeTheirDefaults()
+        {
+            CATSession s = Web.Session(new[] { "001" }, new[] { "CATJdgCommand.Tree=Enterprise.Tests.Part001.TreeCommand" });
+            Web.UseMetrics(s, "Font", "Tree.Font", "Button.Normal.Font", "Button.Highlight.Font");
+            Assert.Contains("Bad Extension", Web.Run(new CATHTMLServlet(), "html", s, "/Tree", new Req()).Text);
         }
 
         [Fact]

@@ -6,10 +6,8 @@ using System.Web;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
-using JalvoVan.Std.MatrixIntegration.AdapletSessionManager;
 using JalvoVan.Std.MatrixIntegration.ServiceAdapter;
 using JalvoVan.Std.MatrixIntegration.ServiceAdapter.MatrixTypes;
-using JalvoVan.Std.SessionManagement.Authentication;
 using JalvoVan.Std.SessionManagement.Connection.Providers;
 
 namespace Enterprise.Tests.Part034
@@ -19,8 +17,7 @@ namespace Enterprise.Tests.Part034
     /// adapter keeps its results in the application cache of the request): the PLM database MATRIX-PLM
     /// (classes Document, Part, link DocPart; users adaplet and anna; documents D-001/A "Spec", D-002/B
     /// "Plan", part P-1, D-001 linked to P-1, D-001's file in a vault), the settings of 217_WebApplication
-    /// with the mapping files' folder, and the PLM client's native user switch (METAINFO_SetUserId)
-    /// played by logging the user in. Call runs one ServiceAdapter method in a request and gives its
+    /// with the mapping files' folder. Call runs one ServiceAdapter method in a request and gives its
     /// result as text.
     /// </summary>
     public class MatrixHost : MarshalByRefObject
@@ -43,6 +40,7 @@ namespace Enterprise.Tests.Part034
                         string web = Path.Combine(Part217.WebApplication.Root, "217_WebApplication");
                         foreach (string page in new[] { "JalvoVanAdaplet.asmx", "FilesViewer.aspx" })
                             File.Copy(Path.Combine(web, page), Path.Combine(dir, page));
+                        File.WriteAllText(Path.Combine(dir, "web.config"), "<configuration><system.web><hostingEnvironment shadowCopyBinAssemblies=\"false\" /></system.web></configuration>");
                         instance = (MatrixHost)System.Web.Hosting.ApplicationHost.CreateApplicationHost(typeof(MatrixHost), "/", dir);
                         instance.Start(web);
                     }
@@ -73,8 +71,6 @@ namespace Enterprise.Tests.Part034
             Directory.CreateDirectory(vault);
             File.WriteAllText(Path.Combine(vault, "d001.txt"), "the specification");
             ((SmEngineClass)JalvoVanEngine.SmEngine).DatabaseList.Add(new SmDatabaseClass { Alias = "PLM", Password = "dbpw", ReplicaIdentifier = "MATRIX-PLM", Content = Fill });
-            typeof(AdapletSessionManager).GetField("m_userSessionProvider", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(AdapletSessionManager.Instance, new NativeUserSwitch());
         }
 
         /// <summary>
@@ -104,6 +100,12 @@ namespace Enterprise.Tests.Part034
             {
                 HttpContext.Current = null;
             }
+        }
+
+        /// <summary>The PLM user whose session the adaplet's session manager gives the Matrix user.</summary>
+        public string SessionUser(string matrixUser)
+        {
+            return JalvoVan.Std.MatrixIntegration.AdapletSessionManager.AdapletSessionManager.Instance.GetSmSession(matrixUser).UserMetaInfo.UserLogin;
         }
 
         /// <summary>One request to a page of the application (the Matrix server's SOAP call, the viewer's GET): status and body.</summary>
@@ -230,21 +232,6 @@ namespace Enterprise.Tests.Part034
             o.set_Value("VAULT_OBJECT_ID", 3);
             o.set_Value("DIRECTORY", "");
             o.InsertEx(s.ObjectStore.DefaultBehavior);
-        }
-
-        /// <summary>The PLM client's native METAINFO_SetUserId: the session goes on as that user.</summary>
-        private class NativeUserSwitch : IUserSessionProvider
-        {
-            public string CreateUserSessionWithExpiration(string protocol, IAuthenticationData data)
-            {
-                return JalvoVanRuntime.GetInstance().CreateUserSessionWithExpiration(protocol, data);
-            }
-
-            public void ChangeSessionUserId(ISmSession session, int userId)
-            {
-                SmUserMetaInfoClass.User user = ((SmSessionClass)session).UserMetaInfoObject.Users.Find(u => u.Id == userId);
-                session.UserLogin(user.Login, user.Password);
-            }
         }
     }
 }

@@ -76,6 +76,9 @@ namespace Enterprise.Tests.Part034
         {
             Assert.Equal(new[] { "relationship_ST_DocPart 10|1 11|3" }, Call("getRelationships", User, new[] { "10|1" }, "DocPart", true));
             Assert.Empty(Call("getRelationships", User, new[] { "10|2" }, "DocPart", true));
+            // Read from the part's side, the link is the reverse relationship.
+            Assert.Equal(new[] { "relationship_ST_DocPart_Reverse 11|3 10|1" }, Call("getRelationships", User, new[] { "11|3" }, "DocPart", false));
+            Assert.Empty(Call("getRelationships", User, new[] { "11|3" }, "DocPart", true));
         }
 
         [Fact]
@@ -85,6 +88,13 @@ namespace Enterprise.Tests.Part034
             Assert.Empty(Call("GetFiles", User, "10|2"));
             Assert.Equal("the specification", File.ReadAllText(Call("RetrieveFile", User, "10|1", "d001.txt").Single()));
             Assert.StartsWith("! ArgumentException", Call("RetrieveFile", User, "10|1", "../d001.txt").Single());
+        }
+
+        [Fact]
+        public void SuperUserSessionGoesOnAsTheMappedUser()
+        {
+            Call("Init");
+            Assert.Equal("anna", MatrixHost.Instance.SessionUser(User));
         }
 
         [Fact]

@@ -27,12 +27,10 @@ namespace Enterprise.Tests.Part037
 				requests.Initialize(session);
 				RecordingConnector.Received.Clear();
 
-				AutoResetEvent finished = new AutoResetEvent(true);
-				using (new Timer(new RequestPuller(requests, session).PullForRequests, finished, 0, Timeout.Infinite))
-				{
-					Thread.Sleep(200);
-					finished.WaitOne();
-				}
+				RequestPuller puller = new RequestPuller(requests, session);
+				ManualResetEvent pulled = new ManualResetEvent(false);
+				using (new Timer(state => { puller.PullForRequests(state); pulled.Set(); }, new AutoResetEvent(true), 0, Timeout.Infinite))
+					pulled.WaitOne(30000);
 
 				requests.Refresh("Sync");
 				left = requests.Count;

@@ -80,23 +80,31 @@ namespace Enterprise.Tests.Part072
         }
 
         [Fact]
-        public void TheDeltaObjectsMarkedDestroyAreDeletedFromTheTarget()
+        public void TheObjectsTheNewPackageRemovesAreDeletedFromTheTarget()
         {
+            SmSessionClass oldSource = ExchangeData.NewSession();
+            ExchangeData.Add(oldSource, 100, "PART_NUMBER", "P-1", "DESCRIPTION", "Bracket");
+            ExchangeData.Add(oldSource, 100, "PART_NUMBER", "P-2", "DESCRIPTION", "Bolt");
+            SmSessionClass newSource = ExchangeData.NewSession();
+            ExchangeData.Add(newSource, 100, "PART_NUMBER", "P-2", "DESCRIPTION", "Bolt M8");
+            ExchangeData.Add(newSource, 100, "PART_NUMBER", "P-3", "DESCRIPTION", "Nut");
             SmSessionClass target = ExchangeData.NewSession();
             ExchangeData.Add(target, 100, "PART_NUMBER", "P-1", "DESCRIPTION", "Bracket");
-            int kept = ExchangeData.Add(target, 100, "PART_NUMBER", "P-2", "DESCRIPTION", "Bolt");
-            DeltaPackage delta = new DeltaPackage();
-            delta.Add("P-1", SaveObjectAction.Destroy);
-            delta.Add("P-2", SaveObjectAction.NoSave);
-            IDataExchangeControllerAdapterSave adapter = ExchangeData.Adapter(ExchangeData.NewSession(), target);
+            int bolt = ExchangeData.Add(target, 100, "PART_NUMBER", "P-2", "DESCRIPTION", "Bolt");
+            int nut = ExchangeData.Add(target, 100, "PART_NUMBER", "P-3", "DESCRIPTION", "Nut");
+            DataExchangeControllerAdapter adapter = ExchangeData.Adapter(newSource, target);
+            DataExchangePackageDelta delta = new DataExchangePackageDelta(PublicDataExchangeFactoryManager.PublicDataExchangeFactory.NewPackageIdentifier("Delta"),
+                ExchangeData.Package("Old", ExchangeData.Adapter(oldSource, target), "P-1", "P-2"), ExchangeData.Package("New", adapter, "P-2", "P-3"));
 
             adapter.SaveDeletedDeltaObects(delta);
 
             ISmQuery query = target.ObjectStore.NewQuery();
             query.QueryDefinition.Roles.Add(100, "F");
             query.Run();
-            Assert.Equal(1, query.QueryResult.RecordCount);
-            Assert.Equal(kept, query.QueryResult.GetRecord(0).get_ValueAsInteger("OBJECT_ID"));
+            Assert.Equal(2, query.QueryResult.RecordCount);
+            int[] left = { query.QueryResult.GetRecord(0).get_ValueAsInteger("OBJECT_ID"), query.QueryResult.GetRecord(1).get_ValueAsInteger("OBJECT_ID") };
+            Assert.Contains(bolt, left);
+            Assert.Contains(nut, left);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 using Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAdapters;
+using Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllers;
 using Jalvovan.Std.Foundation.DataExchangePackages.PublicDataExchangeLibrary;
 using Jalvovan.Std.Foundation.DataExchangePackages.PublicDataExchangeLibrary.Interfaces;
 using Jalvovan.Std.Foundation.DataExchangePackages.TransferClientServer;
@@ -43,6 +44,15 @@ namespace Enterprise.Tests.Part072
             Context save = new Context();
             save["Session"] = target;
             return new DataExchangeControllerAdapter(load, save);
+        }
+
+        /// <summary>A package of the parts, loaded from the adapter's source.</summary>
+        public static DataExchangeController Package(string name, DataExchangeControllerAdapter adapter, params string[] partNumbers)
+        {
+            DataExchangeController package = new DataExchangeController(PublicDataExchangeFactoryManager.PublicDataExchangeFactory.NewPackageIdentifier(name), adapter);
+            foreach (string number in partNumbers)
+                package.GetObject(PartId(number));
+            return package;
         }
 
         public static IObjectIdentifier PartId(string number)

@@ -1,5 +1,7 @@
 using System;
+using System.Reflection;
 using com.quavanex.catjsystem;
+using com.quavanex.catjwsinfra;
 using com.quavanex.catjwsinfra.clrbridge;
 using Enterprise.Tests.Part004;
 using Xunit;
@@ -44,6 +46,20 @@ namespace Enterprise.Tests.Part080
             Assert.Equal(Server.ServiceId, services[0].getId());
             Assert.Equal("calculator", services[0].getCategoryValue("type"));
             Assert.Empty(new CATServiceManagerClr().findServices(new string[] { "type" }, new string[] { "none" }));
+        }
+
+        /// <summary>The native side calls a found service through the COM interface the bridge makes from its Java interface.</summary>
+        [Fact]
+        public void FoundServiceIsCalledThroughItsComProxy()
+        {
+            Server.Enter();
+            ICATJWSComInterface service = new CATServiceManagerClr().findService(Server.ServiceId);
+
+            Assert.Equal("6d2f1c0a-5b1e-4c57-9d0e-2f7a3c9b1e44", service.getComIID());
+            MethodInfo add = Array.Find(service.GetType().GetInterfaces(), t => t.Name == "ICalcClr").GetMethod("add");
+            Assert.Equal(5, add.Invoke(service, new object[] { 2, 3 }));
+            TargetInvocationException e = Assert.Throws<TargetInvocationException>(() => add.Invoke(service, new object[] { -2, 3 }));
+            Assert.Equal("negative operand", Assert.IsType<CATServiceException>(e.InnerException).getMessage());
         }
     }
 }

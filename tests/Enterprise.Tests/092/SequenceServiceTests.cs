@@ -38,7 +38,8 @@ namespace Enterprise.Tests.Part092
                 File.Copy(file, Path.Combine(folder, "Data", "Default", Path.GetFileName(file)));
             Environment.SetEnvironmentVariable("JALVOVAN_CONFIGURATION_FOLDER", folder);
 
-            engine.DatabaseList.Add(new SmDatabaseClass { Alias = "PLM", Password = "plm", ReplicaIdentifier = "R1" });
+            engine.DatabaseList.Add(new SmDatabaseClass { Alias = "PLM", Password = "plm", ReplicaIdentifier = "R1",
+                Content = s => s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Login = "sequence.user", Password = "PASSWORD_PLACEHOLDER" }) });
             SmSessionClass database = new SmSessionClass();
             database.Init(engine, "test", "SMTEAM32.INI");
             counter.Init(database);

@@ -53,7 +53,7 @@ namespace Enterprise.Tests.Part098
         public void ComboServletRefillsTheDropDownFromTheTypedText()
         {
             CATSession s = session();
-            Web.Run(new CATHTMLServlet(), "html", s, "/Search", new Req());
+            Assert.Contains("initComboExt(", Web.Run(new CATHTMLServlet(), "html", s, "/Search", new Req()).Text);
             SearchCommand page = (SearchCommand)((CATHTMLSessionManager)CATSessionManager.getSessionManager(s)).getTopWindow(null).getRoot().getChildren().nextElement();
 
             Req combo = Web.Run(new CATComboServlet(), "htmlcombo", s, null, new Req("WidgetPath", CATHTMLSessionManager.getHTMLName(page.combo), "text", "wing"));
@@ -88,6 +88,7 @@ namespace Enterprise.Tests.Part098
             Req page = Web.Run(new CATHTMLServlet(), "html", s, null, new Req());
             Assert.Contains("<FRAMESET", page.Text);
             Assert.Contains("NAME='Banner'", page.Text);
+            Assert.Contains("<html>", Web.Run(new CATHTMLServlet(), "html", s, null, new Req("JdgFrame", "top.StackArea")).Text);
         }
     }
 }

@@ -257,5 +257,97 @@ namespace Enterprise.Tests.Part104
                 Assert.True(File.Exists(ReportsHost.ReportFile("A-1", "StandardItemsInBOMReport", ".xls")));
             }
         }
+
+        [Fact]
+        public void ItemHistoryReportListsTheRevisionsCreatedInTheDateRange()
+        {
+            using (ReportsHost host = new ReportsHost())
+            {
+                ISmObject r1 = host.Object(ReportsHost.Part, 1, "Bracket", "TDMX_ID", "B-1", "TDM_REVISION", "A", "CREATION_DATE", new DateTime(2024, 1, 10));
+                ISmObject r2 = host.Object(ReportsHost.Part, 2, "Bracket", "TDMX_ID", "B-1", "TDM_REVISION", "B", "CREATION_DATE", new DateTime(2024, 3, 31, 17, 0, 0));
+                ISmObject r3 = host.Object(ReportsHost.Part, 3, "Bracket", "TDMX_ID", "B-1", "TDM_REVISION", "C", "CREATION_DATE", new DateTime(2024, 5, 2));
+                SmObjectStoreClass store = (SmObjectStoreClass)host.Session.ObjectStore;
+                store.AddRevision(r1, r2); store.AddRevision(r2, r3);
+                host.Setting("ItemHistoryReport", "Header", true, "TDMX_ID");
+                host.Setting("ItemHistoryReport", "Table1", true, "TDM_REVISION");
+                host.Setting("StandardReports", "ItemHistoryReport", false, "FALSE;FALSE", "1", new DateTime(2024, 1, 1).ToShortDateString(), new DateTime(2024, 3, 31).ToShortDateString());
+                string file = ReportsHost.ReportFile("B-1", "ItemHistoryReport", ".xml");
+                File.Delete(file);
+
+                Assert.Equal(ErrorCodeEnum.NoError, Run(typeof(ItemHistoryUI), host, ReportsHost.Selection(r3)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(new[] { "B", "A" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["TDM_REVISION"].InnerText));
+            }
+        }
+
+        [Fact]
+        public void PartListReportListsTheDirectChildrenInTheActiveView()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                host.Session.MetaInfoObject.DefineClass(160, "Documents", "TDMX_DOCUMENTS", ClassTypeEnum.CTE_ABSTRACT).Specific.Add(new SmClassAttributeClass { Name = "TDM_NAME", ExternalName = "Name" });
+                host.Setting("PartsListReport", "Header", true, "TDMX_ID");
+                host.Setting("PartsListReport", "Part", true, "TDMX_ID;L.TDM_QUANTITY");
+                host.Setting("PartsListReport", "Drawing", true, "TDM_NAME");
+                host.Setting("StandardReports", "PartsListReport", false, "FALSE;FALSE", "False", "False", "");
+                ISmObject top = host.Session.ObjectStore.RetrieveObject(ReportsHost.Part, 5);
+                string file = ReportsHost.ReportFile("T-1", "PartsListReport", ".xml");
+                File.Delete(file);
+
+                ErrorCodeEnum code = Run(typeof(PartListUI), host, ReportsHost.Selection(top));
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(ErrorCodeEnum.OK, code);
+                Assert.Equal(new[] { "U-1 1", "A-1 1" }, Rows(file, "Part").Cast<XmlNode>().Select(r => r["TDMX_ID"].InnerText + " " + r["L.TDM_QUANTITY"].InnerText));
+            }
+        }
+
+        [Fact]
+        public void RelatedECRsInBOMReportListsTheOpenECRsWhoseAffectedFoldersHoldItemsOfTheBOM()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                SmMetaInfoClass meta = host.Session.MetaInfoObject;
+                meta.DefineClass(910, "Flow Status", "TDM_FLOW_STATUS", ClassTypeEnum.ClassType_InternalLookUp);
+                meta.DefineClass(911, "Reason", "TDM_REASON", ClassTypeEnum.ClassType_InternalLookUp);
+                SmClassClass change = meta.DefineClass(129, "Change", "TDM_CHANGES", ClassTypeEnum.CTE_ABSTRACT);
+                change.Specific.Add(new SmClassAttributeClass { Name = "TDM_ID", ExternalName = "TDM_ID", AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
+                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_FLOW_PROCESS_STATUS", ExternalName = "Status", ReferencedClassId = 910 });
+                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_REASON_FOR_CHANG1", ExternalName = "Reason", ReferencedClassId = 911 });
+                meta.DefineClass(130, "ECR", "TDM_ECR", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                meta.DefineClass(120, "ECR Folder", "TDM_FOLDERS", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                SmClassClass affected = meta.DefineClass(133, "Affected", "TDM_FOLDER_ITEMS", ClassTypeEnum.SM_CLASS_LINK);
+                affected.FromClassId = ReportsHost.Item; affected.ToClassId = 120;
+                SmClassClass folderOf = meta.DefineClass(134, "Folder of", "TDM_ECR_FOLDERS", ClassTypeEnum.SM_CLASS_LINK);
+                folderOf.FromClassId = 120; folderOf.ToClassId = 130;
+                host.Object(910, 1, "Open"); host.Object(910, 2, "Closed"); host.Object(911, 1, "Cost");
+                Action<ISmObject, string, string, int> ecr = (item, id, folder, status) =>
+                {
+                    ISmObject f = host.Object(120, 0, null, "TDM_ID", id + " " + folder);
+                    ISmObject e = host.Object(130, 0, id, "TDM_ID", id, "TDMX_FLOW_PROCESS_STATUS", status, "TDMX_REASON_FOR_CHANG1", 1);
+                    host.Object(133, 0, null, "CLASS_ID1", item.ClassId, "OBJECT_ID1", item.ObjectId, "CLASS_ID2", f.ClassId, "OBJECT_ID2", f.ObjectId);
+                    host.Object(134, 0, null, "CLASS_ID1", f.ClassId, "OBJECT_ID1", f.ObjectId, "CLASS_ID2", e.ClassId, "OBJECT_ID2", e.ObjectId);
+                };
+                ecr(b, "ECR-7", "Affected Items", 1);
+                ecr(host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 3), "ECR-8", "Affected Items", 2);
+                ecr(host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 4), "ECR-9", "Reference", 1);
+                host.Setting("ECMsetting", "ECRfolders", true, "Affected Items;Reference", "ECR Folder");
+                host.Setting("StandardReports", "ECR", true, null, "ECR");
+                host.Setting("RelatedECRsInBOMReport", "ECRFolders", true, "Affected Items");
+                host.Setting("RelatedECRsInBOMReport", "Header", true, "TDMX_ID");
+                host.Setting("RelatedECRsInBOMReport", "Table1", true, "TDM_ID;P.TDMX_ID");
+                host.Setting("StandardReports", "RelatedECRsInBOMReport", false, "FALSE;FALSE", "-1", "1", "");
+                string file = ReportsHost.ReportFile("A-1", "RelatedECRsInBOMReport", ".xml");
+                File.Delete(file);
+
+                ErrorCodeEnum code = Run(typeof(RelatedECRsInBOMUI), host, ReportsHost.Selection(a));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(ErrorCodeEnum.Success, code);
+                Assert.Equal(new[] { "ECR-7 B-1" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["TDM_ID"].InnerText + " " + r["P.TDMX_ID"].InnerText));
+            }
+        }
     }
 }

@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using System.Threading;
 using System.Windows.Forms;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
+using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
 using Enterprise.Tests.Part073;
 using JalvoVan.Std.Nls.TranslationTool;
 using JalvoVan.Std.SystemConfiguration.Service.Client;
@@ -66,6 +69,72 @@ namespace Enterprise.Tests.Part132
             }
             Assert.Equal(new[] { "OK.Caption=D'accord" }, Items("fr"));
             Assert.Contains("<language>fr</language>", File.ReadAllText(Path.Combine(folder.Root, "NLS", "fr", Ns, "Controls.xml")));
+        }
+
+        /// <summary>
+        /// Does the PLM client installation's part: one database (user ann) that the engine offers and the GUI
+        /// services in every session; then starts the tool as the system does (its entry point on an STA thread),
+        /// runs look on its main window, closes the window and waits for the tool to end.
+        /// </summary>
+        private static void StartTool(string password, Action<MainForm> look)
+        {
+            SmDatabaseClass db = new SmDatabaseClass { Alias = "PLM", Name = "PLM", Password = "",
+                Content = s => s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 1, Login = "ann", Password = "pw" }) };
+            lock (SmEngineClass.HostDatabases) SmEngineClass.HostDatabases.Add(db);
+            SmEngineClass.HostSession = s =>
+            {
+                SmGUIServicesClass gui = new SmGUIServicesClass { Session = s };
+                gui.Store.UserName = "ann"; gui.Store.Password = password;
+                s.Services["SmGUISrv.SmGUIServices"] = gui;
+            };
+            try
+            {
+                Thread tool = new Thread(() => typeof(Program).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
+                tool.SetApartmentState(ApartmentState.STA);
+                tool.Start();
+                while (tool.IsAlive)
+                {
+                    MainForm form = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+                    if (form != null && form.IsHandleCreated)
+                    {
+                        form.Invoke(new Action(() => { try { look(form); } finally { form.Close(); } }));
+                        break;
+                    }
+                    Thread.Sleep(50);
+                }
+                Assert.True(tool.Join(30000));
+            }
+            finally
+            {
+                SmEngineClass.HostSession = null;
+                lock (SmEngineClass.HostDatabases) SmEngineClass.HostDatabases.Remove(db);
+            }
+        }
+
+        [Fact]
+        public void TheToolLogsInOnTheFirstDatabaseRunsTheEditorAndClosesTheSessionAtTheEnd()
+        {
+            bool shown = false;
+            StartTool("pw", form =>
+            {
+                shown = true;
+                Assert.True(((SmSessionClass)Program.Session).UserLoggedOn);
+                Assert.Equal("PLM", ((SmSessionClass)Program.Session).DatabaseObject.Alias);
+                form.ShowEntries(Ns, "de");
+                Assert.Equal("Gut", form.lvItems.Items[0].SubItems[3].Text);
+            });
+            Assert.True(shown);
+            Assert.False(((SmSessionClass)Program.Session).UserLoggedOn);
+            Assert.Null(((SmSessionClass)Program.Session).DatabaseObject);
+        }
+
+        [Fact]
+        public void ARefusedLoginEndsTheToolWithoutTheEditor()
+        {
+            bool shown = false;
+            StartTool("wrong", form => shown = true);
+            Assert.False(shown);
+            Assert.False(((SmSessionClass)Program.Session).UserLoggedOn);
         }
     }
 }

@@ -1,12 +1,15 @@
 using System;
 using System.Collections;
 using System.Linq;
+using JalvoVan.Std.Bom.Interfaces;
+using JalvoVan.Std.Bom.Model.JalvoVan;
 using JalvoVan.Std.Data;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Data.JalvoVan;
 using JalvoVan.Std.Data.JalvoVan.Interfaces;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
+using JalvoVan.Std.Interop.JalvoVan.SmartCustomFilter;
 using Xunit;
 
 namespace Enterprise.Tests.Part180
@@ -48,6 +51,25 @@ namespace Enterprise.Tests.Part180
             Assert.Equal(car.ObjectId, ((IJalvoVanNode)node.ParentNode).SmObject.ObjectId);
             node.ChildNode.Attributes["QTY"] = 4.0;
             Assert.Equal(4.0, ((IJalvoVanNode)node.ChildNode).SmObject.get_Value("QTY"));
+        }
+
+        /// <summary>The BOM's part catalog (056) searches through the data layer's node query: text criteria match by prefix, in any case.</summary>
+        [Fact]
+        public void PartCatalogFindsPartsThroughTheNodesQuery()
+        {
+            SmSessionClass s = new SmSessionClass();
+            s.Services["SmartCustomFilter.SmRawFilterService"] = new SmRawFilterServiceClass();
+            SmClassClass item = s.MetaInfoObject.DefineClass(1, "Item", "ITEM", ClassTypeEnum.ClassType_SuperClass);
+            item.Specific.Add(new SmClassAttributeClass { Name = "NAME", AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING, Size = 40 });
+            s.MetaInfoObject.DefineClass(2, "Part", "PART", ClassTypeEnum.ClassType_SubClass, 1);
+            foreach (string name in new[] { "Bolt", "Box", "Nut" })
+                New(s, 2, "NAME", name);
+            JalvoVanNodeTypeFactory types = new JalvoVanNodeTypeFactory(s.MetaInfo);
+            JalvovanPartCatalog catalog = new JalvovanPartCatalog(s, new JalvoVan.Std.Bom.JalvoVan.JalvoVanQueryDefinitionFactory(s.ObjectStore),
+                new JalvoVanNodesStorage(s.ObjectStore, new JalvoVanNodeFactory(types)));
+
+            IPartCatalogItem[] found = catalog.GetPartsByMask(types.GetNodeTypeByName("Part"), null, new Hashtable { { "NAME", "bo" } }, new[] { "NAME" });
+            Assert.Equal(new[] { "Bolt", "Box" }, found.Select(i => i.Attributes["NAME"]).OrderBy(n => n));
         }
 
         private static ISmObject New(SmSessionClass s, short classId, string name, object value)

@@ -1,1 +1,3 @@
-// Scroller.js: its functions are in CATJDialog.js and ComboBox.js in this plain form.
+// Scroller.js: the arrows of a tab row scroll it by a tab's width.
+function previousTab(event, id) { var d = document.getElementById(id); if (d) d.scrollLeft -= 100; }
+function nextTab(event, id) { var d = document.getElementById(id); if (d) d.scrollLeft += 100; }

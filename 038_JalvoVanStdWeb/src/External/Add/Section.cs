@@ -7,6 +7,7 @@ namespace JalvoVan.Std.Web.External.Add
   {
     Title,
     Detail,
-    TitleActions
+    TitleActions,
+    Buttons, Content, Context, Document, Toolbar, ToolBar = Toolbar
   }
 }

@@ -7,6 +7,9 @@ namespace JalvoVan.Std.Web.External.LeadingObject
   {
     Title,
     Detail,
-    TitleActions
+    TitleActions,
+    Content, Context, ContextMenu, DataGrid, General, Menu, Tabs, Toolbar,
+    // The grid of the leading object's related objects, under the other name the add-ons use for it.
+    Grid = DataGrid
   }
 }

@@ -7,6 +7,9 @@ namespace JalvoVan.Std.Web.External.MainDesktopObjects
   {
     Title,
     Detail,
-    TitleActions
+    TitleActions,
+    Context, ContextMenu, DataGrid, General, Menu, Navigation, SearchBar, Tabs, TopToolbar, Toolbar, Content,
+    // The desktop's grid of objects, under the other name the add-ons use for it.
+    GridView = DataGrid
   }
 }

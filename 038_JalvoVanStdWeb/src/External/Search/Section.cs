@@ -7,6 +7,7 @@ namespace JalvoVan.Std.Web.External.Search
   {
     Title,
     Detail,
-    TitleActions
+    TitleActions,
+    Buttons, Context, Criteria, General, Menu, Options, SearchBar, SearchResults, Toolbar, ToolBar = Toolbar
   }
 }

@@ -6,6 +6,10 @@ namespace JalvoVan.Std.Web.External.SearchResults
   public enum Section
   {
     Title,
-    Detail
+    Detail,
+    Full,
+    Content, Objects, Preview, Toolbar, ToolBar = Toolbar,
+    // The grid of the found objects, under the names the add-ons use for it.
+    Grid = Objects, GridView = Objects
   }
 }

@@ -102,7 +102,33 @@ namespace JalvoVan.Std.VC.Web.UI.WebControls
 
         public string GetCallbackResult() { return m_callbackResult; }
 
+        /// <summary>
+        /// The nodes are made (NodeCreated raised) before the page renders, so that the page renders what its handlers
+        /// gathered from them; rendering writes them out.
+        /// </summary>
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            System.IO.StringWriter contents = new System.IO.StringWriter();
+            RenderNodes(new HtmlTextWriter(contents));
+            m_contents = contents.ToString();
+        }
+
+        private string m_contents;
+
         protected override void RenderContents(HtmlTextWriter writer)
+        {
+            if (m_contents != null)
+            {
+                writer.Write(m_contents);
+            }
+            else
+            {
+                RenderNodes(writer);
+            }
+        }
+
+        private void RenderNodes(HtmlTextWriter writer)
         {
             if (EnsureData())
             {

@@ -17,6 +17,7 @@ namespace JalvoVan.Std.SessionManagement.Service.Client
 	{
 		public const string SessionTimeoutSetting = "JalvoVan.Std.SessionManagement.SessionTimeout";
 		private const string ApplicationName = "JalvoVan.Std.SessionManagement";
+		private const string ConfigurationName = "SMTEAM32.INI";
 
 		private class UserSession
 		{
@@ -47,7 +48,7 @@ namespace JalvoVan.Std.SessionManagement.Service.Client
 			}
 		}
 
-		/// <summary>The PLM engine sessions are authenticated on, created on first use.</summary>
+		/// <summary>The PLM engine sessions are authenticated on, created on first use with the databases of SMTEAM32.INI.</summary>
 		public ISmEngine SmEngine
 		{
 			get
@@ -55,7 +56,10 @@ namespace JalvoVan.Std.SessionManagement.Service.Client
 				lock (this)
 				{
 					if (smEngine == null)
+					{
 						smEngine = new SmFreeThreadedEngineClass();
+						smEngine.Init(ConfigurationName);
+					}
 					return smEngine;
 				}
 			}

@@ -70,3 +70,20 @@ namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
     {
     }
 }
+
+namespace JalvoVan.Std.Bom.UI.Logic.Interfaces
+{
+    /// <summary>An optional part of the BOM tools that is switched on by the configuration (056's JalvoVanFeatureManager).</summary>
+    public interface IFeature
+    {
+        void Load();
+    }
+
+    /// <summary>Keeps the registered features and loads them when the configuration allows.</summary>
+    public interface IFeatureManager
+    {
+        void Build();
+        void Register(IFeature feature);
+        void UnRegister(IFeature feature);
+    }
+}

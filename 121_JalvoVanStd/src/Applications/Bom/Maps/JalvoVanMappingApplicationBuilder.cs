@@ -25,6 +25,9 @@ using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
 using JalvoVan.Std.Interop.JalvoVan.SmUtil;
 using JalvoVan.Std.SystemConfiguration.Service.Client;
+// 056 and 114 both declare IBomNlsTranslator; 056's BomNlsTranslator implements the 114 one.
+using IBomNlsTranslator = JalvoVan.Std.Bom.Interfaces.IBomNlsTranslator;
+using IContextUI = JalvoVan.Std.Bom.Model.UI.Interfaces.IContextUI;
 
 namespace JalvoVan.Std.Applications.Bom.Maps
 {
@@ -166,7 +169,7 @@ namespace JalvoVan.Std.Applications.Bom.Maps
             // exception displayer before the exception is thrown.
             if (smSession.Engine.DatabasesCount == 0)
             {
-                DatabaseConnectionException dbException1 = new DatabaseConnectionException(databaseConnectionErrorCode);
+                DatabaseConnectionException dbException1 = new DatabaseConnectionException((BomMessage)databaseConnectionErrorCode);
                 bomExceptionDisplayer.Display(dbException1);
                 throw dbException1;
             }
@@ -177,7 +180,7 @@ namespace JalvoVan.Std.Applications.Bom.Maps
             ISmDatabaseConnection smDatabaseConnection = smSession.OpenDatabaseConnection(smDatabase.Alias, smDatabase.Password, true);
             if ((smDatabaseConnection == null) || !smDatabaseConnection.Connected)
             {
-                DatabaseConnectionException dbException2 = new DatabaseConnectionException(databaseConnectionErrorCode);
+                DatabaseConnectionException dbException2 = new DatabaseConnectionException((BomMessage)databaseConnectionErrorCode);
                 bomExceptionDisplayer.Display(dbException2);
                 throw dbException2;
             }
@@ -206,7 +209,7 @@ namespace JalvoVan.Std.Applications.Bom.Maps
                 // covers only a failed or cancelled login.
                 if (!((ISmUserMetaInfo)context.SmSession.UserMetaInfo).UserAdmin)
                 {
-                    throw new BomException(233);
+                    throw new BomException((BomMessage)233);
                 }
                 return true;
             }

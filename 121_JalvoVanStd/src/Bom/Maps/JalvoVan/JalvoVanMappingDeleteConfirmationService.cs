@@ -6,6 +6,7 @@ using JalvoVan.Std.Bom.Model.JalvoVan;
 using JalvoVan.Std.Constants;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
+using BFCOMPUB = JalvoVan.Std.Constants.BFCOMPUB;
 
 #endregion
 

@@ -125,7 +125,7 @@ namespace JalvoVan.Std.MatrixIntegration.PriveZo
             
 
             // write to trace
-            if (queryResult != null) m_logger.Log(JalvoVan.Std.Foundation.Logger.LogTypes.Trace, "query of user {0} returned {1} results", m_loggerContext, new object[] { user, queryResult.Length }); 
+            if (queryResult != null) m_logger.Log(JalvoVan.Std.Foundation.Logger.LogTypes.Trace, "query of user {0} returned {1} results", m_loggerContext, user, queryResult.Length); 
 
             WriteTrace("query exit", ""); 
 

@@ -3,8 +3,8 @@
 <html>
 <head><title></title>
 <script type="text/javascript">
-  function saveCall() { <%= SaveControlSavedClickedPostbackScriptCall %>; }
-  function cancelCall() { <%= CancelControlSavedClickedPostbackScriptCall %>; }
+  function saveCall() { window.parent.frames['<%= SaveFrameName %>'].<%= SaveControlSavedClickedPostbackScriptCall %>(); }
+  function cancelCall() { window.parent.frames['<%= SaveFrameName %>'].<%= CancelControlSavedClickedPostbackScriptCall %>(); }
 </script>
 </head>
 <body>

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.ServiceModel;
+using JalvoVan.Std.Sequence.Service.Common.Interfaces;
+using JalvoVan.Std.Sequence.Service.Common.Requests;
+using JalvoVan.Std.Sequence.Service.Host;
+using Xunit;
+
+namespace Enterprise.Tests.Part225
+{
+    /// <summary>
+    /// The sequence service as its start builds it: the server services read the configuration set and load
+    /// the class object id provider (035) by name, which opens its own engine and session on the PLM database
+    /// the host defines.
+    /// </summary>
+    public class HostStartTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "seqhost-" + Guid.NewGuid().ToString("N"));
+        private readonly string previousFolder = Environment.GetEnvironmentVariable("JALVOVAN_CONFIGURATION_FOLDER");
+        private readonly ServiceHost host;
+
+        public HostStartTests()
+        {
+            // a configuration folder of its own, so that no hash key of an earlier run validates a cache file
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConfigurationSettings", "Data", "Default");
+            Directory.CreateDirectory(Path.Combine(folder, "Data", "Default"));
+            foreach (string file in Directory.GetFiles(source))
+                File.Copy(file, Path.Combine(folder, "Data", "Default", Path.GetFileName(file)));
+            Environment.SetEnvironmentVariable("JALVOVAN_CONFIGURATION_FOLDER", folder);
+            System.Threading.ThreadPool.SetMinThreads(64, 64);
+            PlmDatabase.Define();
+            host = Program.Open(new WCFSequenceService(), "127.0.0.1", 8744);
+        }
+
+        public void Dispose()
+        {
+            host.Close();
+            Environment.SetEnvironmentVariable("JALVOVAN_CONFIGURATION_FOLDER", previousFolder);
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AllocatesClassObjectIdsOfThePlmDatabase()
+        {
+            RequestParameters parameters = new RequestParameters();
+            parameters.Add("ClassId", "12");
+            parameters.Add("DatabaseReplicaId", PlmDatabase.ReplicaIdentifier);
+            AllocateRequest request = new AllocateRequest("ClassObjectId", parameters.ToString(), "USID1");
+            IWCFSequenceService client = new ChannelFactory<IWCFSequenceService>(new BasicHttpBinding(), "http://127.0.0.1:8744/SequenceService").CreateChannel();
+
+            Assert.Equal(new[] { "1-5", "6-10" }, client.Allocate("USID1", new[] { request, request }));
+
+            parameters = new RequestParameters();
+            parameters.Add("ClassId", "12");
+            parameters.Add("DatabaseReplicaId", "unknown");
+            Assert.ThrowsAny<FaultException>(() => client.Allocate("USID1", new[] { new AllocateRequest("ClassObjectId", parameters.ToString(), "USID1") }));
+        }
+    }
+}
