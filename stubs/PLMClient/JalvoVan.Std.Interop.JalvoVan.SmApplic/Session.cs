@@ -1,6 +1,6 @@
 // Stand-in for the PLM client (SmApplic COM server): engine, database, configuration and session.
-// Nothing is preset: the host (an example program or a test) defines databases, configuration values,
-// classes, users and services, and the parts then work on what it put in.
+// Nothing is preset: the host (an example program or a test, or the INI file and its data file) defines databases,
+// configuration values, classes, users and services, and the parts then work on what it put in.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -99,8 +99,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>
         /// Loads the databases the host configured in the configuration's INI file (beside the application, unless the
         /// name is a full path): one section "[Database ALIAS]" a database, with Name, Password, Identifier and
-        /// ReplicaIdentifier values and a "User=LOGIN,PASSWORD" line for each of its users (a database the host defined under
-        /// that alias is taken and given them). No file:
+        /// ReplicaIdentifier values, a "User=LOGIN,PASSWORD" line for each of its users and an optional "Data=FILE" naming its
+        /// data model and objects (a database the host defined under that alias is taken and given them). No file:
         /// the host's databases.
         /// </summary>
         public void Init(string configurationName)
@@ -317,7 +317,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     /// <summary>
     /// A session on the in-memory store. Users log in against the users the host put into
-    /// UserMetaInfo; services come from the Services table, by ProgId, as the host registered them.
+    /// UserMetaInfo; services come from the Services table, by ProgId, as the host registered them (else made from the ProgId).
     /// SQL goes to SqlHandler, which the host supplies (there is no database behind the stand-in).
     /// </summary>
     public class SmSessionClass : SmSession, ISmRawSession, ISmNativeSession
