@@ -91,7 +91,12 @@ namespace JalvoVan.Std.Web.Application
 
 		public ListenerWorkerRequest(HttpListenerContext context, string root) { this.context = context; this.root = root; }
 
-		public override string GetUriPath() { return context.Request.Url.AbsolutePath; }
+		/// <summary>The path asked for; a folder's is its Default.aspx, the default document of IIS and xsp.</summary>
+		public override string GetUriPath()
+		{
+			string path = context.Request.Url.AbsolutePath;
+			return path.EndsWith("/") && File.Exists(MapPath(path + "Default.aspx")) ? path + "Default.aspx" : path;
+		}
 		/// <summary>The path up to the first segment with an extension; the rest is path info.</summary>
 		public override string GetFilePath()
 		{
