@@ -103,6 +103,10 @@ namespace com.quavanex.catjsystem
 				if (t != null)
 					return Activator.CreateInstance(t);
 			}
+			// an assembly-qualified name loads its assembly (beside the program, or on MONO_PATH)
+			Type qualified = Type.GetType(iClassName, false);
+			if (qualified != null)
+				return Activator.CreateInstance(qualified);
 			throw new CATServerNotFoundException("No class " + iClassName);
 		}
 
