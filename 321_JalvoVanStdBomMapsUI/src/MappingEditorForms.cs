@@ -39,9 +39,6 @@ namespace JalvoVan.Std.Bom.Maps.UI
                 };
             }
         }
-
-        /// <summary>Runs the item of that name, as a click on it does.</summary>
-        public void PerformItem(string name) { Items[name].PerformClick(); }
     }
 
     internal static class Views

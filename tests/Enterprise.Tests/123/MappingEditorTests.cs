@@ -28,7 +28,7 @@ namespace Enterprise.Tests.Part123
                 dialog.DialogResult = DialogResult.OK;
             };
             answer.Start();
-            ((ContextMenuUI)edit.NodeMappingUI.GetContextMenu()).PerformItem("mniAddNodeMapping");
+            ((ContextMenuUI)edit.NodeMappingUI.GetContextMenu()).Items["mniAddNodeMapping"].PerformClick();
         }
 
         [Fact]
@@ -43,7 +43,7 @@ namespace Enterprise.Tests.Part123
                 EditMappingForm edit = (EditMappingForm)host.Context.EditMappingUI;
                 AddNodeMapping(edit, 0, 1);
 
-                ((ContextMenuUI)edit.AttributeMappingUI.GetContextMenu()).PerformItem("mniAddAttributeMapping");
+                ((ContextMenuUI)edit.AttributeMappingUI.GetContextMenu()).Items["mniAddAttributeMapping"].PerformClick();
                 CreateNewMapperEditorForm mapperDialog = (CreateNewMapperEditorForm)host.Context.CreateNewMapperEditorUI;
                 ((ComboBox)mapperDialog.copyMapperUI.Controls.Find("cmbSourceAttributes", true)[0]).SelectedIndex = 0;
                 ((ComboBox)mapperDialog.copyMapperUI.Controls.Find("cmbTargetAttributes", true)[0]).SelectedIndex = 0;
