@@ -78,5 +78,40 @@
     list.Items.Add("Document");
     list.SelectedValue = "Document";
     list.ReadOnly = true;
+
+    // 142's grid of PLM objects and its task commands, on the signed-in user's session (SignIn.aspx) and the
+    // sample data (PLM.xml): the documents of the projects (project 10, link 30, document 20) with their
+    // classes' display attributes (218), each linked to its profile card.
+    JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmSession smSession = JalvoVan.Std.Foundation.SessionUtility.SmSession;
+    if (smSession == null) return;
+    var query = smSession.ObjectStore.NewQuery();
+    query.QueryDefinition.Roles.Add(10, "F");
+    query.QueryDefinition.Roles.Add(30, "L");
+    query.QueryDefinition.Roles.Add(20, "S");
+    var objects = new JalvoVan.Std.Web.UI.WebControls.ObjectGrid.ObjectGrid();
+    objects.ID = "Objects";
+    objects.DataSource = new JalvoVan.Std.Foundation.Data.DataSource.PagedDataSource(query, new[] { "Document" });
+    objects.NavigateUrl = "Views/Object/ProfileCard.aspx?CID=(ClassId)&OID=(ObjectId)";
+    Built.Controls.Add(objects);
+    objects.DataBind();
+
+    // The Perform command of the user's tasks at a workflow node of the inbox (parameter NodeId) for the leading
+    // object (CID, OID), shown when the user can perform one of them.
+    var taskCommands = new JalvoVan.Std.Web.UI.SmartMenu.CommandBar();
+    taskCommands.ID = "TaskCommands";
+    taskCommands.AddCommand("Tasks", "PERFORM", "Perform");
+    var tasks = new JalvoVan.Std.Web.UI.WebControls.WorkFlow.TaskGrid();
+    tasks.ID = "Tasks";
+    int nodeId, classId, objectId;
+    if (int.TryParse(Request["NodeId"], out nodeId)) tasks.NodeObjectId = nodeId;
+    var binder = new JalvoVan.Std.Web.UI.WebControls.Commands.CommandBarBinder.TasksBinder(taskCommands, tasks);
+    if (int.TryParse(Request["CID"], out classId) && int.TryParse(Request["OID"], out objectId))
+      binder.LeadingObject = new JalvoVan.Std.Foundation.Data.ObjectIdentifier(classId, objectId, null, null);
+    binder.CommandBarContexts["InternalPerformContext"] = "Tasks";
+    binder.CommandBarCommands["InternalPerformCommand"] = "PERFORM";
+    Built.Controls.Add(taskCommands);
+    Built.Controls.Add(tasks);
+    Built.Controls.Add(binder);
+    binder.DataBind();
   }
 </script>

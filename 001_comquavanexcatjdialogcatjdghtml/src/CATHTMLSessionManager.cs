@@ -216,7 +216,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 					name = name.Substring(0, idSep);
 				}
 
-				CATDialog iWidget = getDialog("/" + name.Replace('_', '/'));
+				CATDialog iWidget = getDialog("/" + CATHTMLUtilities.decodeID(name));
 				if (iWidget == null)
 				{
 					// The parent widget may have been deleted (ex: DynamicContentContainer) after rendering.
@@ -256,12 +256,12 @@ namespace com.quavanex.catjdialog.catjdghtml
 				return null;
 			}
 			iHtmlName = iHtmlName.Substring(WIDGET_PREFIX.Length);
-			return getDialog("/" + iHtmlName.Replace('_', '/'));
+			return getDialog("/" + CATHTMLUtilities.decodeID(iHtmlName));
 		}
 
 		public static string getHTMLName(CATDialog iDialog)
 		{
-			return WIDGET_PREFIX + iDialog.getPath().Substring(1).Replace('/', '_');
+			return WIDGET_PREFIX + CATHTMLUtilities.encodeID(iDialog.getPath().Substring(1));
 		}
 
 

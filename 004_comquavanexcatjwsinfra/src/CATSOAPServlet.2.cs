@@ -4,11 +4,14 @@ namespace com.quavanex.catjwsinfra
     using CATSession = com.quavanex.catjsystem.CATSession;
 
     // The service router's POST: the service named by ?service= (':' written '!') or by the path
-    // receives the SOAP request; an unknown service gets a SOAP fault.
+    // receives the SOAP request; an unknown service gets a SOAP fault. The first request sets up
+    // the service directory, which publishes the services of the installed descriptors.
     public partial class CATSOAPServlet
     {
         public override void requestPost(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
         {
+            setServerProperties(iSession, iRequest);
+            InternalServiceManager.initializeServiceDirectory(iSession);
             string serviceId = iRequest.getParameter("service");
             if (serviceId == null && iPathInfo != null)
                 serviceId = iPathInfo.TrimStart('/');
@@ -28,6 +31,19 @@ namespace com.quavanex.catjwsinfra
             }
             object service = CATServiceManager.getInstance().findService(serviceId, false);
             (descriptor.isCaa() ? _caaTransport : _dsTransport).invoke(new ServletWsRequest(iRequest), service, descriptor);
+        }
+
+        /// <summary>
+        /// The server's root as the services read it from the session (HTTP.Server, HTTP.ContextPath),
+        /// taken from the request when the session lacks it.
+        /// </summary>
+        internal static void setServerProperties(CATSession iSession, CATServletRequest iRequest)
+        {
+            if (iSession.getProperty("HTTP.Server") != null)
+                return;
+            iSession.setProperty("HTTP.Server", "http://" + iRequest.getHeader("Host"));
+            string root = com.quavanex.catjsystem.CATServletManager.getURI(iSession, "");
+            iSession.setProperty("HTTP.ContextPath", root.Substring(0, root.Length - com.quavanex.catjsystem.CATServletManager.SUFFIX.Length));
         }
 
         private static void fault(CATServletRequest iRequest, string message)

@@ -9,6 +9,7 @@ namespace com.quavanex.catjwsinfra
     {
         public override void request(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
         {
+            CATSOAPServlet.setServerProperties(iSession, iRequest);
             string serviceId = iRequest.getParameter("service");
             java.lang.StringBuffer wsdl;
             try

@@ -5,7 +5,7 @@ namespace com.quavanex.catjwsinfra.transport.soap
 	/// <summary>
 	/// Writes an envelope as a SOAP 1.1 message (a Call as the operation element with one element
 	/// per parameter, a Response as operationResponse/return, a Fault as soap:Fault) and reads one
-	/// back. Values are typed with xsi:type: the XML Schema scalars and strings; null is xsi:nil.
+	/// back. Values are typed with xsi:type: the XML Schema scalars and strings; arrays and structures are nested elements; null is xsi:nil.
 	/// </summary>
 	public class SoapBuilder
 	{
@@ -56,7 +56,19 @@ namespace com.quavanex.catjwsinfra.transport.soap
 				: v is short || v is java.lang.Short ? "short" : v is sbyte || v is java.lang.Byte ? "byte" : v is float || v is java.lang.Float ? "float"
 				: v is double || v is java.lang.Double ? "double" : v is bool || v is java.lang.Boolean ? "boolean" : null;
 			if (type == null)
-				throw new CATServiceException("No SOAP encoding for " + v.GetType());
+			{
+				// an array as one item element a value, a structure (a bean such as ServiceInfo) as one element a property
+				sb.Append("<").Append(tag).Append(">");
+				if (v is System.Array items)
+					foreach (object item in items)
+						value(sb, "item", item);
+				else
+					foreach (System.Reflection.MethodInfo m in v.GetType().GetMethods())
+						if (m.Name.StartsWith("get") && m.Name.Length > 3 && m.GetParameters().Length == 0 && m.DeclaringType != typeof(object) && m.ReturnType != typeof(void))
+							value(sb, char.ToLowerInvariant(m.Name[3]) + m.Name.Substring(4), m.Invoke(v, null));
+				sb.Append("</").Append(tag).Append(">");
+				return;
+			}
 			string text = v is bool b ? (b ? "true" : "false") : v is System.IFormattable f ? f.ToString(null, System.Globalization.CultureInfo.InvariantCulture) : v.ToString();
 			sb.Append("<").Append(tag).Append(" xsi:type=\"xsd:").Append(type).Append("\">").Append(escape(text)).Append("</").Append(tag).Append(">");
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Jalvovan.Std.Foundation.DataProvider;
 using Jalvovan.Std.Foundation.DataProvider.Schema;
+using JalvoVan.Std.Data.JalvoVan;
 using JalvoVan.Std.Foundation.Logger;
 using JalvoVan.Std.SessionManagement.Service.Client;
 
@@ -23,6 +24,11 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider
 		private string m_usid;
 		private ISchemaExposer m_schemaExposer;
 		private IRunCommand m_runCommand;
+
+		/// <summary>As the native OLE DB provider creates it: the PLM user sessions and data provider.</summary>
+		public OleDbAdapter() : this(new JalvoVanAuthenticationHelperFactory(), new JalvoVanDataProvider(), new JalvoVanDataProvider())
+		{
+		}
 
 		public OleDbAdapter(IAuthenticationFactory authenticationFactory, ISchemaExposerFactory schemaExposerFactory, IRunCommandFactory runCommandFactory)
 		{

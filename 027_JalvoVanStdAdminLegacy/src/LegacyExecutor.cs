@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
@@ -34,6 +35,9 @@ namespace JalvoVan.Std.Admin.Legacy
 				// running is cleared first, so a tool that closes during Show never gets a message
 				// loop started.
 				this.running = false;
+				// Under Mono a context without a MainForm posts its quit to the first UI thread (the
+				// console's): the tool's window of this thread takes it to this loop instead.
+				MainForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.InvokeRequired);
 				ExitThreadCore();
 			}
 

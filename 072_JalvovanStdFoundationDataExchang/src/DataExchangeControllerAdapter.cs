@@ -19,6 +19,8 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAda
         private List<ISaveRelationHandler> saveHandlers = new List<ISaveRelationHandler>();
         private Dictionary<string, List<ILoadRelationHandler>> loadClassHandlersMapping = new Dictionary<string, List<ILoadRelationHandler>>();
         private Dictionary<string, List<ISaveRelationHandler>> saveClassHandlersMapping = new Dictionary<string, List<ISaveRelationHandler>>();
+        // The objects whose references could not be resolved at evaluation, with their parents: they are adjusted again once saving has created their children.
+        private Dictionary<IDataExchangeControllerObject, IDataExchangeControllerObject> unresolvedObjects = new Dictionary<IDataExchangeControllerObject, IDataExchangeControllerObject>();
 
         private static object staticSyncRoot = new object();
 
@@ -681,7 +683,8 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAda
                     if (packageObject.ChildrenEvaliationRank == packageObject.AttributesCount)
                     {
                         packageObject.ChildrenEvaliationRank++;
-                        this.FillAjustedAttributes(packageObject, parentPackageObject);
+                        if (!this.FillAjustedAttributes(packageObject, parentPackageObject))
+                            lock (unresolvedObjects) unresolvedObjects[packageObject] = parentPackageObject;
                         if (AfterEvaluateObjectEvent != null)
                         {
                             if (evaluateObjectEventArgs == null)
@@ -802,26 +805,33 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAda
         public bool IntSaveObjectTree(IDataExchangeControllerObject packageObject, List<IDataExchangeControllerObject> savedObjectsList)
         {
             bool result = true;
-            if (packageObject.IsSaveable)
+            // An object saved by an earlier call still counts as success. The list holds the
+            // objects on the way, which ends cycles, and keeps those this call saved.
+            if (packageObject.IsSaveable && !packageObject.IsSaved && !savedObjectsList.Contains(packageObject))
             {
-                bool saved = SaveObjectAttributes(packageObject, packageObject.SaveObjectActtion);
-                // result reflects IsSaved, so an object saved by an earlier call still counts as
-                // success. Its children are walked only when this call did the saving.
-                result = packageObject.IsSaved;
-                if (saved)
+                savedObjectsList.Add(packageObject);
+                // The referenced children are saved first, so that the object's references
+                // resolve to them.
+                for (int i = 0; i < packageObject.AttributesCount; i++)
                 {
-                    savedObjectsList.Add(packageObject);
-                    for (int i = 0; i < packageObject.AttributesCount; i++)
+                    IDataExchangeControllerAttribute dataExchangeControllerAttribute = packageObject[i];
+                    if (dataExchangeControllerAttribute.Value.ResolvedValue is IDataExchangeControllerAttribute)
                     {
-                        IDataExchangeControllerAttribute dataExchangeControllerAttribute = packageObject[i];
-                        if (dataExchangeControllerAttribute.Value.ResolvedValue is IDataExchangeControllerAttribute)
-                        {
-                            IDataExchangeControllerObject childDataExchangeControllerObject = ((IDataExchangeControllerAttribute)dataExchangeControllerAttribute.Value.ResolvedValue).DataExchangeControllerObject;
-                            // Only the last child's result survives, because each recursive call
-                            // overwrites result.
-                            result = IntSaveObjectTree(childDataExchangeControllerObject, savedObjectsList);
-                        }
+                        IDataExchangeControllerObject childDataExchangeControllerObject = ((IDataExchangeControllerAttribute)dataExchangeControllerAttribute.Value.ResolvedValue).DataExchangeControllerObject;
+                        // Only the last child's result survives, because each recursive call
+                        // overwrites result.
+                        result = IntSaveObjectTree(childDataExchangeControllerObject, savedObjectsList);
                     }
+                }
+                IDataExchangeControllerObject parentPackageObject;
+                bool unresolved;
+                lock (unresolvedObjects) unresolved = unresolvedObjects.TryGetValue(packageObject, out parentPackageObject) && unresolvedObjects.Remove(packageObject);
+                if (unresolved)
+                    this.FillAjustedAttributes(packageObject, parentPackageObject);
+                if (!SaveObjectAttributes(packageObject, packageObject.SaveObjectActtion))
+                {
+                    savedObjectsList.Remove(packageObject);
+                    result = packageObject.IsSaved;
                 }
             }
             return result;

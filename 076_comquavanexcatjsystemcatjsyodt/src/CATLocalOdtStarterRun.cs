@@ -12,9 +12,9 @@ namespace com.quavanex.catjsystem.catjsyodt
 	/// </summary>
 	public sealed partial class CATLocalOdtStarter
 	{
-		private static int _failed;
+		internal static int _failed;
 
-		/// <summary>How many tests of the last run failed.</summary>
+		/// <summary>How many tests of the last run (local, or remote as the server counted them) failed.</summary>
 		public static int getFailedCount()
 		{
 			return _failed;
@@ -72,16 +72,6 @@ namespace com.quavanex.catjsystem.catjsyodt
 			CATMonitorManager.removeListener(listener);
 			session.close();
 			CATSession.setCurrentSession(null);
-		}
-	}
-
-	public sealed partial class CATRemoteOdtStarter
-	{
-		/// <summary>Remote runs need the test server, which this build does not hold: only local runs are made.</summary>
-		private CATRemoteOdtStarter(string[] args, java.util.Properties iEnvironment)
-		{
-			java.lang.System.@out.println("Error: ODTMode=remote is not available, run the tests locally.");
-			java.lang.System.exit(130);
 		}
 	}
 

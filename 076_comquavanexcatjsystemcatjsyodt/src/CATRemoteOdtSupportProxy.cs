@@ -226,7 +226,7 @@ namespace com.quavanex.catjsystem.catjsyodt
 
 		[JavaFlags(34)]
 		[InnerAttribute]
-		private class OdtSupportSocketManager : java.lang.Thread
+		private partial class OdtSupportSocketManager : java.lang.Thread
 		{
 			private CATRemoteOdtSupportProxy _proxy;
 

@@ -22,6 +22,10 @@ namespace JalvoVan.Std.Solutions.JobServer
         public const string VBS_EMAIL_FROM = "EMAIL_FROM";
         public const string VBS_EMAIL_SUBJECT = "EMAIL_SUBJECT";
         public const string VBS_EMAIL_MESSAGE = "EMAIL_MESSAGE";
+        // the executor that runs the job (AutoCad, SolidWorks, csMail) and its outcome
+        public const string VBS_JOB_TYPE = "JOB_TYPE";
+        public const string VBS_JOB_STATUS = "JOB_STATUS";
+        public const string VBS_JOB_ERROR = "JOB_ERROR";
         // attributes of the electronic signature objects
         public const string VBS_DATE_TIME = "DATE_TIME";
         public const string VBS_ES_OBJECT_ID = "ES_OBJECT_ID";

@@ -68,6 +68,8 @@ namespace JalvoVan.Std.SessionManagement.Connection.Providers
 				if (database == null)
 					throw new ArgumentException("Unknown database " + replicationId, "replicationId");
 				smSession = engine.CreateSession(applicationName, configurationName);
+				// The PLM session goes by its user session's USID, under which the web parts find it (ValidateUser).
+				((ISmRawSession)smSession).USID = Usid;
 				smSession.OpenDatabaseConnection(database.Alias, database.Password, false);
 				if (!smSession.UserLogin(data.UserName, data.Password))
 				{

@@ -66,10 +66,11 @@ namespace JalvoVan.Std.Web.Viewers.Markup.Server
 			{
 				if (smFreeThreadedEngine != null && smSessions.ContainsKey(usid))
 				{
-					((ISmSession)smSessions[usid]).Close();
-					Marshal.ReleaseComObject(smSessions[usid]);
-					smSessions[usid] = null;
+					object smSession = smSessions[usid];
 					smSessions.Remove(usid);
+					((ISmSession)smSession).Close();
+					// Only a COM session holds a reference to release (the PLM stand-in's sessions are managed objects).
+					if (Marshal.IsComObject(smSession)) Marshal.ReleaseComObject(smSession);
 				}
 			}
 			catch(Exception ex)

@@ -3,7 +3,7 @@ using System;
 namespace com.quavanex.catjsystem
 {
 	/// <summary>
-	/// Ends the caller's session, then sends the browser to the ClientRequestHandler parameter when given (to start
+	/// Ends the caller's session in the session manager (its CATSESSION row goes), then sends the browser to the ClientRequestHandler parameter when given (to start
 	/// again), else writes the logout page (environment value CATLogOutPage under CATInstallPath).
 	/// </summary>
 	public class CATLogoutServlet : CATServlet
@@ -31,7 +31,10 @@ namespace com.quavanex.catjsystem
 
 		public override void requestGet(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
 		{
-			if (iSession != null)
+			CATServletManager manager = getManager();
+			if (iSession != null && manager != null && manager.getSessionManager() != null)
+				manager.getSessionManager().end(iSession);
+			else if (iSession != null)
 				iSession.close();
 			string next = iRequest.getParameter("ClientRequestHandler");
 			if (next != null)

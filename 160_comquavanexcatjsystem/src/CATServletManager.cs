@@ -5,14 +5,14 @@ using com.quavanex.catjsystem.catjsyenv;
 namespace com.quavanex.catjsystem
 {
 	/// <summary>
-	/// Knows the servlets declared by the descriptors &lt;CATInstallPath&gt;/resources/servlets/&lt;name&gt;.XMLServlet
+	/// Knows the servlets declared by the descriptors &lt;CATInstallPath&gt;/resources/servlet/&lt;name&gt;.XMLServlet
 	/// (attribute Class: the servlet's type; Assembly: the assembly file that holds it, when not loaded
 	/// yet), makes each on its first request, initialises it with the environment and hands it each
 	/// request with the caller's session, which is the thread's current session meanwhile.
 	/// </summary>
 	public partial class CATServletManager
 	{
-		public const string SUBDIR = "resources/servlets";
+		public const string SUBDIR = "resources/servlet";
 		public const string EXTENSION = ".XMLServlet";
 		public const string SUFFIX = ".catservlet";
 

@@ -4,6 +4,8 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Http;
 using System.Text;
 using System.Threading;
 using Microsoft.BizTalk.Agent.Interop;
@@ -22,6 +24,8 @@ namespace JalvoVan.Std.Gateway.Bts2004AdapterHost
 		static int Main(string[] args)
 		{
 			string xml = args.Length > 0 ? File.ReadAllText(args[0]) : "<Objects/>";
+			// The host process's own HTTP channel (any free port), through which the gateway's remote streams call back.
+			ChannelServices.RegisterChannel(new HttpChannel(0), false);
 			TransportProxy proxy = new TransportProxy();
 			Receive(proxy, ConfigurationManager.AppSettings["BrokerUrl"], int.Parse(ConfigurationManager.AppSettings["PollingSeconds"]));
 			Console.WriteLine("receive location {0}: {1} message(s) submitted", ConfigurationManager.AppSettings["BrokerUrl"], proxy.Submitted.Count);

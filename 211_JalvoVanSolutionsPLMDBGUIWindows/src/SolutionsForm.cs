@@ -77,8 +77,10 @@ namespace JalvoVan.Solutions.PLMDB.GUI.Windows
             pnButtonContainer = new PanelControl { Dock = DockStyle.Bottom, Height = 42, Name = "pnButtonContainer" };
             btnCancel = new SimpleButton { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(436, 9), Size = new Size(75, 23), DialogResult = DialogResult.Cancel, Name = "btnCancel", Text = "PLMBTNSOLUTIONSFORM.CANCEL" };
             btnHelp = new SimpleButton { Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new Point(517, 9), Size = new Size(75, 23), Name = "btnHelp", Text = "PLMBTNSOLUTIONSFORM.HELP" };
-            pnButtonContainer.Controls.AddRange(new Control[] { btnCancel, btnHelp });
+            // The dialogs' size before the bars are docked, so the buttons anchored in them (the utilities' too) keep their places.
+            ClientSize = new Size(604, 435);
             Controls.AddRange(new Control[] { pnMain, pbImage, pnButtonContainer, pnScreenInstructions });
+            pnButtonContainer.Controls.AddRange(new Control[] { btnCancel, btnHelp });
             CancelButton = btnCancel;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;

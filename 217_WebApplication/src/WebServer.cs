@@ -27,6 +27,8 @@ namespace JalvoVan.Std.Web.Application
 				else if (args[i] == "--root") root = args[i + 1];
 			}
 			root = Path.GetFullPath(root);
+			// The application's relative settings (e.g. the Matrix mapping files' folder) are found from its root, as under IIS.
+			Directory.SetCurrentDirectory(root);
 			// ASP.NET unloads the application's domain when web.config or bin/ change: listen again in a new one.
 			while (true)
 			{

@@ -25,7 +25,7 @@ namespace JalvoVan.Std.Sequence.Service.Host
             // Each open service host keeps thread pool threads waiting for requests; without spare
             // threads the first requests wait until the pool grows.
             ThreadPool.SetMinThreads(64, 64);
-            PlmDatabase.Define();
+            PlmDatabase.Define("PlmDatabase.INI");
             ServiceHost serviceHost = Open(new WCFSequenceService(), ConfigurationManager.AppSettings["Host"], int.Parse(ConfigurationManager.AppSettings["Port"]));
             ManualResetEvent stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (sender, e) =>

@@ -87,7 +87,8 @@ namespace JalvoVan.Std.Admin.Console
             }
             AppletList.SelectedIndexChanged += delegate
             {
-                if (AppletList.SelectedItems.Count == 1) ((IAdminApplet)AppletList.SelectedItems[0].Tag).Show(Workspace);
+                IAdminApplet selected = AppletList.SelectedItems.Count == 1 ? (IAdminApplet)AppletList.SelectedItems[0].Tag : null;
+                if (selected != null && (all == null || !all.Disabled.Contains(selected))) selected.Show(Workspace);
             };
         }
 

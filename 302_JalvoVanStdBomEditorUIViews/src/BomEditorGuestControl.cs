@@ -92,6 +92,7 @@ namespace JalvoVan.Std.Bom.Editor.UI
             var export = new TreeViewExportProvider(treeData, root, convertor, productNode.NodeType, linkType);
             var find = new FindItemLogic(new FindItemUILogic(new FindItemUI(), treeData.DisplayAttributeDefinitions), treeData, new AttributeValueComparerFactory(), () => ui.FocusedTreeNode);
             find.OnItemFound += (found, alert) => ui.FocusedTreeNode = found;
+            find.OnItemNotFound += alert => messages.DisplayError("No item matches the search.");
             var excelExporter = new TreeViewDataExcelExporter(new CachedJalvoVanReferenceFactory(session.ObjectStore));
             editor.OnExportToExcel += file => excelExporter.Export(export, treeData, file);
             Add(new CopyAction(editor, clipboard));

@@ -275,6 +275,7 @@ namespace JalvoVan.Std.Bom.Maps.UI
             FlowLayoutPanel buttons = Views.Add(this, new FlowLayoutPanel { Height = 36 }, DockStyle.Bottom);
             AcceptButton = Views.Button(buttons, "OK", delegate { if (OnOkClicked != null) OnOkClicked(); });
             CancelButton = Views.Button(buttons, "Cancel", delegate { Close(); });
+            tabs.BringToFront();
         }
 
         public INodeMappingConditionsUI NodeMappingConditionsUI { get { return conditionsUI; } }
@@ -367,6 +368,7 @@ namespace JalvoVan.Std.Bom.Maps.UI
             cmbMapperType.Items.AddRange(new object[] { "Copy", "Default Value", "Sequence" });
             cmbMapperType.SelectedIndexChanged += delegate
             {
+                if (cmbMapperType.SelectedIndex == -1) return;
                 copyMapperUI.Visible = defaultValueMapperUI.Visible = sequenceMapperUI.Visible = false;
                 if (OnChosenMapperTypeChanged != null) OnChosenMapperTypeChanged(mapperTypes[cmbMapperType.SelectedIndex]);
             };

@@ -57,7 +57,8 @@ namespace JalvoVan.Std.Bom.Maps.UI.Logic
 
         private void Add(IMapping mapping)
         {
-            if (context.mappingStorage.Add(mapping))
+            // MappingStorage.Add answers true when the name already exists (the add was refused).
+            if (!context.mappingStorage.Add(mapping))
             {
                 context.mappingStorage.CurrentMappingName = mapping.Name;
                 Modified();

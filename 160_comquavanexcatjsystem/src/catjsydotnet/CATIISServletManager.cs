@@ -61,7 +61,7 @@ namespace com.quavanex.catjsystem.catjsydotnet
 			request.flush();
 		}
 
-		/// <summary>The caller's CATSession: the one its ASP.NET session names, else a new one.</summary>
+		/// <summary>The caller's CATSession: the one its ASP.NET session names, else a new one; its user is the signed-in one.</summary>
 		public static CATSession getSession(HttpContext context)
 		{
 			CATSessionManager sessions = _manager.getSessionManager();
@@ -73,6 +73,9 @@ namespace com.quavanex.catjsystem.catjsydotnet
 				if (context.Session != null)
 					context.Session[SESSION_KEY] = s.getID();
 			}
+			// The log-on: a caller signed in to the web application is the session's user, when CATJsyPO knows it.
+			if (s.getUser() == null && context.User != null && context.User.Identity.IsAuthenticated)
+				s.setUser(((catjsypo.CATPO)CATServerManager.getServer(_manager.getEnv(), "CATJsyPO")).getUserFromID(context.User.Identity.Name));
 			return s;
 		}
 	}

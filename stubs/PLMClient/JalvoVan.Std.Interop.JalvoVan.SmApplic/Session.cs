@@ -40,6 +40,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public Action<SmSessionClass> Content;
         /// <summary>The last object id the database handed out (GetNextObjectId), for all the sessions that open it.</summary>
         public int LastObjectId;
+        /// <summary>The Data file that keeps LastObjectId across runs (its root's attribute of that name), or null.</summary>
+        public string CounterFile;
+        /// <summary>The database's Data file, for the other parts of the client stand-in that read theirs from it (SmartFlow's processes).</summary>
+        public System.Xml.Linq.XElement Data;
+        /// <summary>The database's vaults (Data file): the vault type's name (VT_WIP, VT_OS), the vault object's class and id, and the folder of its files.</summary>
+        public readonly List<Tuple<string, short, int, string>> Vaults = new List<Tuple<string, short, int, string>>();
     }
 
     [Guid("A0F2D6C1-3B77-11D2-BD22-00104B27975F")]
@@ -149,20 +155,30 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         }
         /// <summary>
         /// "Data=FILE" in a database's section: the XML file (beside the INI) of the database's data model and objects, given
-        /// to every session that opens it: &lt;Database&gt; holding &lt;Mechanism Id Name/&gt;, &lt;Class Id Name Table [Super] [From To]
-        /// [Primary="ATTR,..."] [Mechanisms="NAME,..."]&gt; with &lt;Attribute Name Type Size/&gt; (Type an SmDataTypesEnum name), and
-        /// &lt;Object Class Id ATTR="value" .../&gt; (a link object carries CLASS_ID1, OBJECT_ID1, CLASS_ID2, OBJECT_ID2).
+        /// to every session that opens it: &lt;Database&gt; holding &lt;Mechanism Id Name/&gt;, &lt;Operation Id Name [Classes="ID,..."]/&gt;, &lt;Class Id Name Table [Super] [From To]
+        /// [Primary="ATTR,..."] [Mechanisms="NAME,..."] [FileManaged="true"]&gt; with &lt;Attribute Name Type Size/&gt; (Type an SmDataTypesEnum name), and
+        /// &lt;Object Class Id ATTR="value" .../&gt; (a link object carries CLASS_ID1, OBJECT_ID1, CLASS_ID2, OBJECT_ID2), and
+        /// &lt;Vault Type Class Id Folder/&gt;: the vault object of that type that holds the objects' files, in Folder (beside the file unless a full path),
+        /// and &lt;Config Key Value/&gt;: a value of the sessions' configuration (e.g. the administrator's $Admin\... settings).
         /// </summary>
         static void AddData(SmDatabaseClass db, string file)
         {
             Action<SmSessionClass> content = db.Content;
             System.Xml.Linq.XElement data = System.Xml.Linq.XElement.Load(file);
+            db.Data = data;
+            if (data.Attribute("LastObjectId") != null) { db.LastObjectId = (int)data.Attribute("LastObjectId"); db.CounterFile = file; }
+            foreach (System.Xml.Linq.XElement v in data.Elements("Vault"))
+                db.Vaults.Add(Tuple.Create((string)v.Attribute("Type"), (short)(int)v.Attribute("Class"), (int)v.Attribute("Id"), System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), (string)v.Attribute("Folder"))));
             Func<System.Xml.Linq.XElement, string, string[]> list = (e, n) => ((string)e.Attribute(n) ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             db.Content = s =>
             {
                 if (content != null) content(s);
+                foreach (System.Xml.Linq.XElement v in data.Elements("Config"))
+                    s.ConfigObject.Values[(string)v.Attribute("Key")] = (string)v.Attribute("Value");
                 foreach (System.Xml.Linq.XElement m in data.Elements("Mechanism"))
                     s.MetaInfoObject.DefineMechanism((int)m.Attribute("Id"), (string)m.Attribute("Name"));
+                foreach (System.Xml.Linq.XElement op in data.Elements("Operation"))
+                    s.MetaInfoObject.DefineOperation((int)op.Attribute("Id"), (string)op.Attribute("Name")).ClassIds.AddRange(Array.ConvertAll(list(op, "Classes"), short.Parse));
                 foreach (System.Xml.Linq.XElement c in data.Elements("Class"))
                 {
                     SmClassClass sc = s.MetaInfoObject.DefineClass((short)(int)c.Attribute("Id"), (string)c.Attribute("Name"), (string)c.Attribute("Table"),
@@ -170,6 +186,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                     sc.FromClassId = (short)((int?)c.Attribute("From") ?? 0);
                     sc.ToClassId = (short)((int?)c.Attribute("To") ?? 0);
                     sc.PrimaryAttributeNames.AddRange(list(c, "Primary"));
+                    sc.FileManaged = (bool?)c.Attribute("FileManaged") ?? false;
                     foreach (string m in list(c, "Mechanisms")) sc.Mechanisms.Add(s.MetaInfoObject.MechanismId(m));
                     foreach (System.Xml.Linq.XElement a in c.Elements("Attribute"))
                         sc.AddAttribute((string)a.Attribute("Name"), (SmDataTypesEnum)Enum.Parse(typeof(SmDataTypesEnum), (string)a.Attribute("Type")), (int)a.Attribute("Size"));
@@ -179,7 +196,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                     ISmObject so = s.Store.NewObject((short)(int)o.Attribute("Class"));
                     so.ObjectId = (int)o.Attribute("Id");
                     foreach (System.Xml.Linq.XAttribute a in o.Attributes())
-                        if (a.Name != "Class" && a.Name != "Id") so.set_Value(a.Name.LocalName, a.Value);
+                        if (a.Name != "Class" && a.Name != "Id")
+                        {
+                            // An integer attribute of the class holds a number, as the database gives it.
+                            ISmClassAttribute attribute = so.SmClass.GetAttribute(a.Name.LocalName, true);
+                            so.set_Value(a.Name.LocalName, attribute != null && attribute.AttributeType == SmDataTypesEnum.SM_DATATYPE_INTEGER ? (object)int.Parse(a.Value) : a.Value);
+                        }
                     so.InsertEx(null);
                 }
             };
@@ -297,6 +319,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
     public interface ISmRawSession
     {
+        /// <summary>Set before the login by the session management: the user session's USID, under which the session then logs on.</summary>
+        string USID { get; set; }
         ISmObjectStore ObjectStore { get; }
         SmRecordList CutAndPasteRecList { get; set; }
         object NLS_Translator { get; }

@@ -64,7 +64,17 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
 
         public SmSessionUtilClass() { }
         public SmSessionUtilClass(SmSession session) { Init(session); }
-        public void Init(object session) { this.session = (SmSessionClass)session; }
+        /// <summary>Binds to the session; the vaults its database declares (Data file) are taken in.</summary>
+        public void Init(object session)
+        {
+            this.session = (SmSessionClass)session;
+            if (this.session.DatabaseObject == null) return;
+            foreach (Tuple<string, short, int, string> vault in this.session.DatabaseObject.Vaults)
+            {
+                VaultFolders[vault.Item3] = vault.Item4;
+                ObjectVaults[(VaultTypeEnum)Enum.Parse(typeof(VaultTypeEnum), vault.Item1)] = this.session.Store.RetrieveObject(vault.Item2, vault.Item3);
+            }
+        }
 
         public string CurrentSessionPreference(string section, string key) { return session.Config.get_Value(section + "\\" + key); }
 
@@ -173,7 +183,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
 
         public void CopyObjectFileFromVaultPermission(ISmObject smObject, string fileName, string directory, FileModeEnum mode)
         {
-            string source = Path.Combine(GetVaultDirectoryForObject(VaultTypeEnum.VT_WIP, smObject) ?? string.Empty, SmRecordListClass.AsString(smObject.get_Value("FILE_NAME")));
+            // The vault that holds the object's file (work in progress or released).
+            string name = SmRecordListClass.AsString(smObject.get_Value("FILE_NAME"));
+            string source = ((VaultTypeEnum[])Enum.GetValues(typeof(VaultTypeEnum))).Select(t => Path.Combine(GetVaultDirectoryForObject(t, smObject) ?? string.Empty, name)).FirstOrDefault(File.Exists) ?? name;
             string target = Path.Combine(directory, fileName);
             Directory.CreateDirectory(directory);
             File.Copy(source, target, true);
@@ -190,7 +202,17 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
         {
             SmDatabaseClass db = session.DatabaseObject;
             if (db == null) return ++session.Store.lastObjectId;
-            lock (db) return session.Store.lastObjectId = db.LastObjectId = Math.Max(db.LastObjectId, session.Store.lastObjectId) + 1;
+            lock (db)
+            {
+                session.Store.lastObjectId = db.LastObjectId = Math.Max(db.LastObjectId, session.Store.lastObjectId) + 1;
+                if (db.CounterFile != null)
+                {
+                    System.Xml.Linq.XDocument data = System.Xml.Linq.XDocument.Load(db.CounterFile);
+                    data.Root.SetAttributeValue("LastObjectId", db.LastObjectId);
+                    data.Save(db.CounterFile);
+                }
+                return db.LastObjectId;
+            }
         }
     }
 }

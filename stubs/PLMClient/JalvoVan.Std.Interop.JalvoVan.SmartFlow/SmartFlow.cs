@@ -295,7 +295,29 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
     {
         internal SmSessionClass session;
         public SmFlowStoreClass() { }
-        public SmFlowStoreClass(SmSession session) { this.session = (SmSessionClass)session; }
+        /// <summary>
+        /// The flow store of the session, with the processes of its database's Data file: &lt;Process Class Id Name&gt; holding
+        /// &lt;Node Id Description Users="LOGIN,..."&gt; with &lt;Task Name Operation Class Object/&gt;; each node is in the inbox.
+        /// </summary>
+        public SmFlowStoreClass(SmSession session)
+        {
+            this.session = (SmSessionClass)session;
+            if (this.session.DatabaseObject == null || this.session.DatabaseObject.Data == null) return;
+            foreach (System.Xml.Linq.XElement p in this.session.DatabaseObject.Data.Elements("Process"))
+            {
+                SmFlowProcessClass process = AddProcess((short)(int)p.Attribute("Class"), (int)p.Attribute("Id"), (string)p.Attribute("Name"));
+                foreach (System.Xml.Linq.XElement n in p.Elements("Node"))
+                {
+                    SmNodeClass node = new SmNodeClass { store = this, ObjectID = (int)n.Attribute("Id"), Description = (string)n.Attribute("Description") };
+                    foreach (System.Xml.Linq.XElement t in n.Elements("Task"))
+                        node.TaskList.Add(new SmTaskClass { Name = (string)t.Attribute("Name"), OperationID = (int)t.Attribute("Operation"), ClassID = (short)(int)t.Attribute("Class"), ObjectID = (int)t.Attribute("Object") });
+                    foreach (string login in ((string)n.Attribute("Users") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                        node.UserIds.AddRange(this.session.UserMetaInfoObject.Users.Where(u => string.Equals(u.Login, login, StringComparison.OrdinalIgnoreCase)).Select(u => u.Id));
+                    process.Chart.NodeList.Add(node);
+                    AddInboxItem(process, node);
+                }
+            }
+        }
         public readonly List<SmFlowProcessClass> Processes = new List<SmFlowProcessClass>();
         public readonly List<SmFlowQueueItemClass> Inbox = new List<SmFlowQueueItemClass>();
         public bool Closed { get; private set; }

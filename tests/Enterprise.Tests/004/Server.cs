@@ -31,7 +31,8 @@ namespace Enterprise.Tests.Part004
             copy(data, "ICalc.wsdl", root, "resources/wsdl/CATJWSTest/Calc/ICalc.wsdl");
             File.WriteAllText(Path.Combine(root, "resources/descriptors/internal/Broken.xmlsd"), "<service><id>com:quavanex:test:Broken</id><poolSize>many</poolSize></service>");
             CATEnvironment env = new CATEnvironment("JWSTest");
-            env.setValue("CATInstallPath", root);
+            // then 004's install folder, which ships the service directory's descriptors
+            env.setValue("CATInstallPath", root + ";" + Install("004"));
             Session = new CATSession("jws", env);
             Session.setProperty("HTTP.Server", Url);
             Session.setProperty("HTTP.ContextPath", "/");
@@ -39,6 +40,12 @@ namespace Enterprise.Tests.Part004
             InternalServiceManager.setServiceDirectory(Session);
             // Published to the local directory; later lookups name this server's directory.
             env.setValue("CATJWSServiceDirectory", Url);
+        }
+
+        /// <summary>The install folder of part NNN in the checkout.</summary>
+        public static string Install(string part, [System.Runtime.CompilerServices.CallerFilePath] string file = null)
+        {
+            return Directory.GetDirectories(Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "../../..")), part + "_*")[0] + "/install";
         }
 
         private static void copy(string data, string name, string root, string rel)

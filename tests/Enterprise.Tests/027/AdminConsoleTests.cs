@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using JalvoVan.Std.Admin.Common;
 using JalvoVan.Std.Admin.Console;
 using JalvoVan.Std.Admin.Legacy;
+using JalvoVan.Std.Admin.Legacy.Interfaces;
 using JalvoVan.Std.Common.Infrastructure.CompositeUI;
 using Xunit;
 
@@ -68,12 +69,60 @@ namespace Enterprise.Tests.Part027
 
         static AdminConsoleForm OpenConsole;
 
+        /// <summary>A tool with one window, whose close reports the tool's close, as File > Exit does.</summary>
+        public class ClosingTool : ILegacyTool
+        {
+            public static volatile Form Window;
+
+            public void Show(JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmSession session, ILegacyEvents events)
+            {
+                Form window = new Form();
+                window.Closed += delegate { events.OnClose(); };
+                window.Show();
+                Window = window;
+            }
+
+            public void GetLegacySettings(ILegacySettings settings) { }
+        }
+
+        [Fact]
+        public void AToolClosedFromItsWindowEndsItsOwnThreadOnly()
+        {
+            string folder = ConsoleFolder("/bin/true");
+            File.WriteAllText(Path.Combine(folder, "LegacyApplets.xml"), "<LegacyApplets><Applets Assembly=\"" + typeof(ClosingTool).Assembly.Location + "\">" +
+                "<Applet Uri=\"" + typeof(ClosingTool).FullName + "\" ID=\"Closing\" Name=\"Closing\" /></Applets></LegacyApplets>");
+            var form = new AdminConsoleForm(Start("admin", folder));
+            form.Show();
+            form.AppletList.Items[0].Selected = true;
+            Application.DoEvents();
+            var link = ((Control)form.Workspace.ActiveSmartPart).Controls.OfType<LinkLabel>().Single();
+            var applet = (LegacyAppletWorkItem)form.AppletList.Items[0].Tag;
+
+            applet.Commands["Cmd://ExecuteLegacyCommand"].Execute();
+            var watch = Stopwatch.StartNew();
+            while (ClosingTool.Window == null && watch.ElapsedMilliseconds < 15000) System.Threading.Thread.Sleep(20);
+            ClosingTool.Window.BeginInvoke(new MethodInvoker(ClosingTool.Window.Close));
+            while (!link.Enabled && watch.ElapsedMilliseconds < 15000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.True(applet.RequestClose());
+            Assert.True(link.Enabled);
+            Assert.True(form.Visible);
+            form.Dispose();
+        }
+
         [Fact]
         public void AdminToolsAreDisabledForAUserWhoIsNoAdministrator()
         {
             WorkItem root = Start("user", ConsoleFolder("/bin/true"));
             var applets = (AdminApplets)root.Services.Get<IAdminApplets>();
             Assert.Equal(applets.ToArray(), applets.Disabled.ToArray());
+
+            var form = new AdminConsoleForm(root);
+            form.Show();
+            form.AppletList.Items[0].Selected = true;
+            Application.DoEvents();
+            Assert.Null(form.Workspace.ActiveSmartPart);
+            form.Dispose();
         }
     }
 }

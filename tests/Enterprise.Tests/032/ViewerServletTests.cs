@@ -8,13 +8,10 @@ using Xunit;
 namespace Enterprise.Tests.Part032
 {
     /// <summary>A page showing a 3D viewer ready on one viewer.</summary>
-    public class ViewerCommand : CATFrame
+    public class ViewerCommand : com.quavanex.enovwebviewerservices.ViewerCommand
     {
-        public CAT3DViewer viewer;
-
         public ViewerCommand(CATDialog iParent, string iName) : base(iParent, iName)
         {
-            viewer = new CAT3DViewer(this, "viewer");
             viewer.addDescriptor(new CATViewerDescriptor("V3D-7"), true);
         }
     }

@@ -14,8 +14,8 @@ namespace Enterprise.Tests.Part034
 {
     /// <summary>
     /// The web application's side of the adaplet, hosted by ASP.NET in its own application domain (the
-    /// adapter keeps its results in the application cache of the request): the PLM database MATRIX-PLM
-    /// (classes Document, Part, link DocPart; users adaplet and anna; documents D-001/A "Spec", D-002/B
+    /// adapter keeps its results in the application cache of the request): the PLM database of replica 1
+    /// (classes Document, Part, link DocPart; users adaplet and designer; documents D-001/A "Spec", D-002/B
     /// "Plan", part P-1, D-001 linked to P-1, D-001's file in a vault), the settings of 217_WebApplication
     /// with the mapping files' folder. Call runs one ServiceAdapter method in a request and gives its
     /// result as text.
@@ -70,7 +70,7 @@ namespace Enterprise.Tests.Part034
             vault = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vault");
             Directory.CreateDirectory(vault);
             File.WriteAllText(Path.Combine(vault, "d001.txt"), "the specification");
-            ((SmEngineClass)JalvoVanEngine.SmEngine).DatabaseList.Add(new SmDatabaseClass { Alias = "PLM", Password = "dbpw", ReplicaIdentifier = "MATRIX-PLM", Content = Fill });
+            ((SmEngineClass)JalvoVanEngine.SmEngine).DatabaseList.Add(new SmDatabaseClass { Alias = "PLM", Password = "dbpw", ReplicaIdentifier = "1", Content = Fill });
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Enterprise.Tests.Part034
             }
             meta.DefineOperation(5, "VIEW");
             s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 1, Login = "adaplet", Password = "adaplet", Admin = true });
-            s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 7, Login = "anna", Password = "anna" });
+            s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 7, Login = "designer", Password = "designer" });
             SmSessionUtilClass util = new SmSessionUtilClass();
             util.Init(s);
             util.VaultFolders[3] = vault;

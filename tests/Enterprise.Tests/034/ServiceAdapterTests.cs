@@ -4,10 +4,10 @@ using Xunit;
 
 namespace Enterprise.Tests.Part034
 {
-    /// <summary>The adaplet's jobs as the web service (068) calls them, for the Matrix user "Anna Matrix" (PLM user anna).</summary>
+    /// <summary>The adaplet's jobs as the web service (068) calls them, for the Matrix user "Designer Matrix" (PLM user designer).</summary>
     public class ServiceAdapterTests
     {
-        private const string User = "Anna Matrix";
+        private const string User = "Designer Matrix";
 
         private static string[] Call(string method, params object[] args)
         {
@@ -94,7 +94,7 @@ namespace Enterprise.Tests.Part034
         public void SuperUserSessionGoesOnAsTheMappedUser()
         {
             Call("Init");
-            Assert.Equal("anna", MatrixHost.Instance.SessionUser(User));
+            Assert.Equal("designer", MatrixHost.Instance.SessionUser(User));
         }
 
         [Fact]
@@ -128,7 +128,7 @@ namespace Enterprise.Tests.Part034
             Assert.Equal(200, status);
             Assert.Contains("type_Document", init);
             string query = MatrixHost.Instance.Send("JalvoVanAdaplet.asmx", headers, string.Format(envelope, "<q1:lookupTNR xmlns:q1=\"http://mxff\">"
-                + "<user xsi:type=\"xsd:string\">Anna Matrix</user><busType xsi:type=\"xsd:string\">type_Document</busType>"
+                + "<user xsi:type=\"xsd:string\">Designer Matrix</user><busType xsi:type=\"xsd:string\">type_Document</busType>"
                 + "<name xsi:type=\"xsd:string\">D-001</name><rev xsi:type=\"xsd:string\">A</rev></q1:lookupTNR>"), out status);
             Assert.Equal(200, status);
             Assert.Contains("10|1", query);

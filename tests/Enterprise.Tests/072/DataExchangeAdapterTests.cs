@@ -80,6 +80,31 @@ namespace Enterprise.Tests.Part072
         }
 
         [Fact]
+        public void AReferenceToAnObjectCreatedInTheSameSaveIsKept()
+        {
+            SmSessionClass source = ExchangeData.NewSession();
+            int titanium = ExchangeData.Add(source, 101, "NAME", "Titanium", "DENSITY", "4.5");
+            ExchangeData.Add(source, 100, "PART_NUMBER", "P-2", "DESCRIPTION", "Frame", "MATERIAL", titanium);
+            SmSessionClass target = ExchangeData.NewSession();
+            DataExchangeControllerAdapter adapter = ExchangeData.Adapter(source, target);
+            IDataExchangeControllerObject part = Package(adapter).GetObject(ExchangeData.PartId("P-2"));
+            adapter.RetrieveAllAttibutes(part);
+            adapter.ThreadPoolResolveValuesFinishedEvent.WaitOne();
+            adapter.EvaluatePackageObjectTree(part);
+
+            Assert.True(adapter.SaveObjectTree(part));
+
+            ISmQuery query = target.ObjectStore.NewQuery();
+            query.QueryDefinition.Roles.Add(101, "F");
+            query.Run();
+            Assert.Equal(1, query.QueryResult.RecordCount);
+            ISmQuery parts = target.ObjectStore.NewQuery();
+            parts.QueryDefinition.Roles.Add(100, "F");
+            parts.Run();
+            Assert.Equal(query.QueryResult.GetRecord(0).get_ValueAsInteger("OBJECT_ID"), parts.QueryResult.GetRecord(0).get_ValueAsInteger("MATERIAL"));
+        }
+
+        [Fact]
         public void TheObjectsTheNewPackageRemovesAreDeletedFromTheTarget()
         {
             SmSessionClass oldSource = ExchangeData.NewSession();

@@ -127,6 +127,17 @@ namespace Enterprise.Tests.Part094
         }
 
         [Fact]
+        public void LoadPropertiesCopiesTheVaultsAttributesIntoTheWorkbook()
+        {
+            string file = plm.NewFile("Prices.xls");
+            plm.Store(file, 2, "Revision", "C");
+            Workbook book = excel.Workbooks.Open(file);
+            Click("mniActivate");
+            Click("mniLoadProperties");
+            Assert.Equal("C", Prop(book, "Revision"));
+        }
+
+        [Fact]
         public void ObsoleteLeavesTheWorkbookClosed()
         {
             string book = plm.NewFile("Old.xls");

@@ -1,63 +1,54 @@
 using com.quavanex.catjdialog;
 using com.quavanex.catjdialog.catjdghtml;
 using com.quavanex.catjsystem;
-using com.quavanex.PPRNBJdialog.component;
+using com.quavanex.PPRNBJdialog.dialog;
 using com.quavanex.PPRNBJdialog.portal;
 using com.quavanex.PPRNBJdialog.servlet;
 using Enterprise.Tests.Part001;
+using Enterprise.Tests.Part109;
 using Xunit;
+using Guid = System.Guid;
 using CATSessionManager = com.quavanex.catjdialog.CATSessionManager;
+using HomePortal = com.quavanex.PPRNBJdialog.portal.HomePortal;
 
 namespace Enterprise.Tests.Part098
 {
-    /// <summary>A search page whose combo proposes completions of the typed text.</summary>
-    public class SearchCommand : CATFrame
-    {
-        public CATComboBoxExt combo;
-
-        public SearchCommand(CATDialog iParent, string iName) : base(iParent, iName)
-        {
-            combo = new CATComboBoxExt(this, "find");
-            combo.addCallback(combo.getDropDownActivatedNotification(), this, "onDropDown", null);
-        }
-
-        public virtual void onDropDown(CATDialog iDialog, CATNotification iNotification, object iData)
-        {
-            combo.setItems(new[] { combo.getText() + "-part", combo.getText() + "-drawing" });
-        }
-    }
-
-    /// <summary>An LCA portal with its banner and one starter.</summary>
-    public class HomePortal : LCAPortal
-    {
-        public HomePortal(CATDialog iParent, string iName) : base(iParent, iName)
-        {
-            new CATLabel(this, "Header").setTitle("Home");
-            new CATLabel(this, "Starter0").setTitle("Start");
-        }
-    }
-
     public class LcaServletTests
     {
         private static CATSession session()
         {
-            CATSession s = Web.Session(new[] { "001", "098" }, new[] {
-                "CATJdgCommand.Search=Enterprise.Tests.Part098.SearchCommand",
-                "CATJdgCommand.Home=Enterprise.Tests.Part098.HomePortal",
-                "CATJdgCommand.Form=Enterprise.Tests.Part001.FormCommand" });
+            CATSession s = Web.Session(new[] { "160", "001", "098", "108", "109" }, new[] {
+                "CATJdgCommand.ENOVIA3dcom=com.quavanex.PPRNBJdialog.portal.HomePortal",
+                "CATJdgCommand.Home=com.quavanex.PPRNBJdialog.portal.HomePortal",
+                "CATJdgCommand.Form=Enterprise.Tests.Part001.FormCommand",
+                "PPRPersistencyConnection=PPRTest" + Guid.NewGuid().ToString("N"),
+                "PPRPersistencyRepository=" + PersistencyTests.Repository });
             Web.UseMetrics(s, "Font", "Button.Normal.Font", "Button.Highlight.Font", "Portal.TitleBar.Font", "Banner.Font");
             return s;
         }
 
+        private static Req run(CATServletManager iServlets, string iName, CATSession iSession, Req iRequest)
+        {
+            Assert.True(iServlets.processRequest(iName, null, iSession, iRequest));
+            return iRequest;
+        }
+
         [Fact]
-        public void ComboServletRefillsTheDropDownFromTheTypedText()
+        public void NavigatorOpensOnItsHomePageWhoseSearchSavesAndProposesTheUsersQueries()
         {
             CATSession s = session();
-            Assert.Contains("initComboExt(", Web.Run(new CATHTMLServlet(), "html", s, "/Search", new Req()).Text);
-            SearchCommand page = (SearchCommand)((CATHTMLSessionManager)CATSessionManager.getSessionManager(s)).getTopWindow(null).getRoot().getChildren().nextElement();
+            s.setUser(new User("u" + Guid.NewGuid().ToString("N")));
+            CATServletManager servlets = new CATServletManager(s.getEnv(), null);
+            Assert.Equal("/html.catservlet", run(servlets, "PPRQuickOpen", s, new Req()).Redirect);
+            Assert.Contains("NAME='Starter0'", run(servlets, "html", s, new Req()).Text);
+            HomePortal portal = Assert.IsType<HomePortal>(((CATHTMLSessionManager)CATSessionManager.getSessionManager(s)).getCommandWindow(null).getActiveCommand());
+            SearchCommand search = Assert.IsType<SearchCommand>(portal.getStarterArea(0));
+            Assert.Contains("Save query", run(servlets, "html", s, new Req("JdgFrame", "top.Starter0")).Text);
 
-            Req combo = Web.Run(new CATComboServlet(), "htmlcombo", s, null, new Req("WidgetPath", CATHTMLSessionManager.getHTMLName(page.combo), "text", "wing"));
-            Assert.Equal("<root><item>wing-part</item><item>wing-drawing</item></root>", combo.Text);
+            string find = CATHTMLSessionManager.getHTMLName(search.combo);
+            run(servlets, "html", s, new Req("JdgFrame", "top.Starter0", find, "wing rib", CATHTMLSessionManager.getHTMLName(search.save), "Activate"));
+            Assert.Equal("<root><item>wing rib</item></root>", run(servlets, "htmlcombo", s, new Req("WidgetPath", find, "text", "wing")).Text);
+            Assert.Equal("<root></root>", run(servlets, "htmlcombo", s, new Req("WidgetPath", find, "text", "bolt")).Text);
         }
 
         [Fact]

@@ -83,6 +83,56 @@ namespace Enterprise.Tests.Part107
         }
 
         [Fact]
+        public void TheJobServerRunsItsJobOnAReleasedDrawingAndWritesTheOutcomeOnTheJob()
+        {
+            string vault = Path.Combine(Path.GetTempPath(), "jobserver-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(vault, "dwg"));
+            File.WriteAllText(Path.Combine(vault, "dwg", "A200.dwg"), "drawing A200");
+            // The PLM database the job server logs on to: a released drawing in the released vault and its job.
+            SmDatabaseClass database = new SmDatabaseClass { Alias = "JOBS", Password = "", Content = s =>
+            {
+                s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 1, Login = "jobserver", Password = "pw" });
+                s.MetaInfoObject.DefineClass(JobClass, "Job", "TDM_JOBS", ClassTypeEnum.SM_CLASS_NORMAL);
+                s.MetaInfoObject.DefineClass(600, "Drawing", "TDM_DRAWINGS", ClassTypeEnum.SM_CLASS_NORMAL);
+                s.MetaInfoObject.DefineClass(700, "Vault", "TDM_VAULTS", ClassTypeEnum.SM_CLASS_NORMAL);
+                Insert(s, 700, 2, "VAULT_NAME", "Released");
+                Insert(s, 600, 12, "CAD_REF_FILE_NAME", "A200.dwg", "FILE_NAME", "A200.dwg", "DIRECTORY", "dwg", "STATE", 3);
+                Insert(s, JobClass, 22, Globals.VBS_JOB_TYPE, "AutoCad", Globals.VBS_ON_CLASS_ID, 600, Globals.VBS_ON_OBJECT_ID, 12, Globals.VBS_EXECUTING_SERVER, "S1");
+            } };
+            database.Vaults.Add(Tuple.Create("VT_OS", (short)700, 2, vault));
+            SmEngineClass.HostDatabases.Add(database);
+            string saved = Environment.CurrentDirectory;
+            try
+            {
+                Assert.Equal(0, typeof(Globals).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "JOBS", "jobserver", "pw", "S1" } }));
+                ISmObject job = Globals.SmGlobalSession.ObjectStore.RetrieveObject(JobClass, 22);
+                Assert.Equal("", job.get_Value(Globals.VBS_JOB_ERROR));
+                Assert.Equal("Done", job.get_Value(Globals.VBS_JOB_STATUS));
+                Assert.Equal("drawing A200", File.ReadAllText(Path.Combine(vault, "dwg", "A200.dwg")));
+                Assert.Contains("Job 22 (AutoCad): Done", File.ReadAllText(Globals.LogFileName));
+            }
+            finally
+            {
+                SmEngineClass.HostDatabases.Remove(database);
+                Environment.CurrentDirectory = saved;
+                Globals.m_autoCadObject = null;
+                Globals.m_solidWorksObject = null;
+                File.Delete(Globals.LogFileName);
+                Globals.LogFileName = null;
+                Directory.Delete(vault, true);
+            }
+        }
+
+        private static void Insert(SmSessionClass session, short classId, int objectId, params object[] namesAndValues)
+        {
+            ISmObject o = session.ObjectStore.NewObject(classId);
+            o.ObjectId = objectId;
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                o.set_Value((string)namesAndValues[i], namesAndValues[i + 1]);
+            o.InsertEx(null);
+        }
+
+        [Fact]
         public void MailJobSendsTheJobsMessage()
         {
             ISmObject job = Job(Globals.VBS_EMAIL_TO, "engineer@example.com", Globals.VBS_EMAIL_FROM, "plm@example.com",

@@ -4,6 +4,8 @@ using com.quavanex.catjsystem;
 using com.quavanex.PPRNBregistry.admin;
 using com.quavanex.PPRNBregistry.dialog;
 using com.quavanex.PPRNBregistry.icon.registry;
+using Enterprise.Tests.Part001;
+using com.quavanex.catjdialog.catjdghtml;
 using Xunit;
 
 namespace Enterprise.Tests.Part109
@@ -47,6 +49,21 @@ namespace Enterprise.Tests.Part109
             prefs.onNumberFormatChanged(prefs, null, null);
             Assert.Equal("0.00", prefs._option.getSetting().getString("PPRNavigator", "NumberFormat", null));
             Assert.EndsWith("67.89", prefs._lblNumberSample.getTitle());
+        }
+
+        [Fact]
+        public void FormatPanelTakesADatePatternPostedThroughTheHtmlServlet()
+        {
+            CATSession s = Web.Session(new[] { "001", "109", "108" }, null, "resources/settings/PPRNavigator.CATSetting", "DateFormat=yyyy-MM-dd\n");
+            CATServletManager servlets = new CATServletManager(s.getEnv(), null);
+            string page = "/com.quavanex.PPRNBregistry.admin.PPRAdmInfoFormatPrefs";
+            Assert.True(servlets.processRequest("html", page, s, new Req()));
+            PPRAdmInfoFormatPrefs prefs = (PPRAdmInfoFormatPrefs)((CATHTMLSessionManager)com.quavanex.catjdialog.CATSessionManager.getSessionManager(s)).getTopWindow(null).getRoot().getChildren().nextElement();
+
+            Req post = new Req("JdgFrame", "top", CATHTMLSessionManager.getHTMLName(prefs._cbDate), "dd.MM.yyyy");
+            Assert.True(servlets.processRequest("html", page, s, post));
+            Assert.Contains(DateTime.Now.ToString("dd.MM.yyyy"), post.Text);
+            Assert.Equal("dd.MM.yyyy", prefs._option.getSetting().getString("PPRNavigator", "DateFormat", null));
         }
 
         [Fact]

@@ -313,6 +313,23 @@ namespace Enterprise.Tests.Part110
         }
 
         [Fact]
+        public void TheWebApplicationSavesCATIAsTreeUnderTheChosenProjectWhichItsProjectManagerThenShows()
+        {
+            const string tree = "<TreeData><File Id=\"_0\" FileName=\"Wing.CATProduct\" ComponentName=\"Wing\" IntegrationBehavior=\"CATIA\" Root=\"1\" />"
+                + "<File Id=\"_1\" FileName=\"Rib.CATPart\" ComponentName=\"Rib\" IntegrationBehavior=\"CATIA\" /><Link Parent=\"_0\" Child=\"_1\" /></TreeData>";
+            Enterprise.Tests.Part143.SignedInBrowser browser = new Enterprise.Tests.Part143.SignedInBrowser();
+            string saved = browser.Send("/AddOns/CATIA/Views/Save/Save.aspx?ap.HAN=CATIA&ap.TID=T-1&PS=true&LTPCID=10&LTPOID=1", tree, "text/xml");
+            Assert.Contains("Link to project: Wing", saved);
+            Assert.Contains("(\"onSaveComplete\"", saved);
+            string product = System.Text.RegularExpressions.Regex.Match(saved, "<td>Wing.CATProduct</td><td>Wing</td><td>21/([0-9]+)</td>").Groups[1].Value;
+            Assert.Matches("<td>Rib.CATPart</td><td>Rib</td><td>21/[0-9]+</td>", saved);
+            // The project holds the product, the product the part.
+            const string projectManager = "/AddOns/CATIA/Views/SaveProjectManager/ProjectManager.aspx?ap.HAN=CATIA";
+            Assert.Contains("id=\"objectTree_10.1/21." + product + "\"", browser.Send(projectManager + "&CID=10&OID=1", null, null));
+            Assert.Matches("id=\"objectTree_21." + product + "/21.[0-9]+\"><a [^>]*>Rib.CATPart</a>", browser.Send(projectManager + "&CID=21&OID=" + product, null, null));
+        }
+
+        [Fact]
         public void SaveNeedsTheHostApplication()
         {
             InvalidOperationException error = Assert.Throws<InvalidOperationException>(() => PageHost.Instance.Run("JalvoVan.Std.Applications.CATIAIntegration.Views.Save.Save",

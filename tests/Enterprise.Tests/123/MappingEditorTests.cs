@@ -15,7 +15,7 @@ namespace Enterprise.Tests.Part123
         static void Click(Control parent, string button) { ((Button)parent.Controls.Find(button, true)[0]).PerformClick(); }
 
         /// <summary>Adds a node mapping of the given source and target types (indexes of the data model's node types) in the node mapping dialog.</summary>
-        static void AddNodeMapping(EditMappingForm edit, int source, int target)
+        internal static void AddNodeMapping(EditMappingForm edit, int source, int target)
         {
             NodeMappingEditorForm dialog = (NodeMappingEditorForm)edit.NodeMappingEditorUI;
             Timer answer = new Timer { Interval = 50 };
@@ -68,6 +68,24 @@ namespace Enterprise.Tests.Part123
             }
         }
     
+        [Fact]
+        public void ANewMappingIsListedAndSaved()
+        {
+            using (RunningUtility host = new RunningUtility())
+            {
+                MappingStorage storage = new MappingStorage();
+                storage.Add(new MappingFactory(new MappingIdentifier()).Create("Assemblies"));
+                host.Store(storage);
+                host.Start();
+
+                host.Names.Enqueue("Parts");
+                host.Main.Perform("NewMappingAction");
+
+                Assert.Equal(new object[] { "Assemblies", "Parts" }, host.Main.lstMappings.Items.Cast<object>().ToArray());
+                Assert.Equal(new[] { "Assemblies", "Parts" }, host.Stored().GetNames().OrderBy(n => n).ToArray());
+            }
+        }
+
         [Fact]
         public void AMappingIsNotRenamedToANameAnotherMappingHas()
         {

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Enterprise.Tests.Part217;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
@@ -12,6 +13,44 @@ using Xunit;
 
 namespace Enterprise.Tests.Part143
 {
+    /// <summary>A browser (its cookies) signed in to the web application as the README's sample user; the user session's USID that CATIA gets.</summary>
+    internal class SignedInBrowser
+    {
+        private readonly CookieContainer cookies = new CookieContainer();
+        public readonly string Usid;
+
+        public SignedInBrowser()
+        {
+            const string connect = "/AddOns/CATIA/Views/Connect/Default.aspx?ap.HAN=CATIA";
+            string signIn = "/SignIn.aspx?ReturnUrl=" + Uri.EscapeDataString(connect), form = "";
+            string page = Send(signIn, null, null);
+            foreach (string field in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
+                form += field + "=" + Uri.EscapeDataString(Regex.Match(page, "id=\"" + field + "\" value=\"([^\"]*)\"").Groups[1].Value) + "&";
+            Send(signIn, form + "dataBase=PLM&userName=designer&password=designer&signIn=Sign+in", "application/x-www-form-urlencoded");
+            Usid = Regex.Match(Send(connect, null, null), "\"USID\": \"([^\"]*)\"").Groups[1].Value;
+        }
+
+        /// <summary>A GET, or a POST of the body; the answer's text.</summary>
+        public string Send(string path, string body, string contentType)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(WebApplication.Url(path));
+            request.CookieContainer = cookies;
+            request.AllowAutoRedirect = false;
+            request.Timeout = 120000;
+            if (body != null)
+            {
+                request.Method = "POST";
+                request.ContentType = contentType;
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                using (Stream s = request.GetRequestStream())
+                    s.Write(bytes, 0, bytes.Length);
+            }
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+    }
+
     public class MarkupServerTests
     {
         [Fact]
@@ -84,20 +123,27 @@ namespace Enterprise.Tests.Part143
             return new EventsProcessor(session, "viewer1");
         }
 
-        [Fact]
-        public void SavedMarkupIsDeclaredToTheVaultThenQueriedAndLoaded()
+        private static string Markup(string page, string[] headers, string body)
         {
-            SmSessionClass session; ISmObject document; string vault;
-            EventsProcessor processor = Processor(out session, out document, out vault);
-            string auth = session.USID + ",viewer1";
-            string meta = "10:" + document.ObjectId;
+            int status;
+            return WebApplication.Send("POST", "/DSMarkupHandlers/" + page + ".aspx", headers, Encoding.UTF8.GetBytes(body), "text/plain", out status);
+        }
 
-            string saved = processor.OnSave(auth, "xml", "<markup a='1'/>");
-            Assert.StartsWith("0\n", saved);
-            Assert.Equal("0\n", processor.OnDeclare(auth, "PORTAL-1", meta, "xml"));
-            Assert.Contains("<markup a='1'/>", File.ReadAllText(Path.Combine(vault, "docs", "10_" + document.ObjectId + ".xml")).Replace("&lt;", "<").Replace("&gt;", ">"));
-            Assert.Equal("0\nPORTAL-1\n", processor.OnQuery(auth, meta, "xml"));
-            Assert.Equal("0\n<markup a='1'/>\n", processor.OnLoad(auth + "," + meta, "xml", saved.Substring(2)));
+        [Fact]
+        public void TheSignedInUsersMarkupsOfADocumentAreSavedDeclaredQueriedAndLoadedAndAnUnknownUsidIsRefused()
+        {
+            string auth = new SignedInBrowser().Usid + ",viewer1", portal = "PORTAL-" + Guid.NewGuid().ToString("N");
+            string first = Markup("save", new[] { "userAuthentication", auth, "type", "xml" }, "<markup n='1'/>");
+            string second = Markup("save", new[] { "userAuthentication", auth, "type", "xml" }, "<markup n='2'/>");
+            Assert.StartsWith("0\n", first);
+            Assert.StartsWith("0\n", second);
+            Assert.Equal("0\n", Markup("Declare", new[] { "userAuthentication", auth, "type", "xml", "id", portal, "meta", "20:2" }, ""));
+            Assert.Contains("\n" + portal + "\n", Markup("query", new[] { "userAuthentication", auth, "type", "xml", "meta", "20:2" }, ""));
+            Assert.Equal("0\n<markup n='1'/>\n", Markup("load", new[] { "userAuthentication", auth + ",20:2", "type", "xml", "id", first.Substring(2) }, ""));
+            Assert.Equal("0\n<markup n='2'/>\n", Markup("load", new[] { "userAuthentication", auth + ",20:2", "type", "xml", "id", second.Substring(2) }, ""));
+            // A refused session is not kept: the unknown USID is refused again.
+            for (int i = 0; i < 2; i++)
+                Assert.Equal("1\n", Markup("save", new[] { "userAuthentication", "USID-of-nobody,viewer1", "type", "xml" }, "x"));
         }
 
         [Fact]

@@ -20,8 +20,8 @@ namespace Enterprise.Tests.Part160
                     return _path;
                 }
                 string p = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "catjsy-" + Guid.NewGuid().ToString("N"));
-                write(p, "resources/servlets/Echo.XMLServlet", "<Servlet Class=\"Enterprise.Tests.Part160.EchoServlet\"/>");
-                write(p, "resources/servlets/Broken.XMLServlet", "<Servlet Description=\"no class\"/>");
+                write(p, "resources/servlet/Echo.XMLServlet", "<Servlet Class=\"Enterprise.Tests.Part160.EchoServlet\"/>");
+                write(p, "resources/servlet/Broken.XMLServlet", "<Servlet Description=\"no class\"/>");
                 write(p, "resources/env/Default.CATEnv", "# test environment\nCATSessionRepository=" + Repository + "\nCATSessionTimeout=2\n");
                 write(p, "resources/settings/TranslationService.CATSetting", "TSStorePath = /tmp/ts\nSmall=true\nCount=x12\n");
                 write(p, "resources/licensing/CATLM.dat", "PRD W3E.prd 12 1 Web viewer\nPRD InternalDS.prd 1 0 All\nOPT W3E.prd Markup\n");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.ServiceModel;
+using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Sequence.Service.Common.Interfaces;
 using JalvoVan.Std.Sequence.Service.Common.Requests;
 using JalvoVan.Std.Sequence.Service.Host;
@@ -28,13 +29,16 @@ namespace Enterprise.Tests.Part225
                 File.Copy(file, Path.Combine(folder, "Data", "Default", Path.GetFileName(file)));
             Environment.SetEnvironmentVariable("JALVOVAN_CONFIGURATION_FOLDER", folder);
             System.Threading.ThreadPool.SetMinThreads(64, 64);
-            PlmDatabase.Define();
+            foreach (string file in new[] { "PlmDatabase.INI", "PlmDatabase.xml" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(folder, file));
+            PlmDatabase.Define(Path.Combine(folder, "PlmDatabase.INI"));
             host = Program.Open(new WCFSequenceService(), "127.0.0.1", 8744);
         }
 
         public void Dispose()
         {
             host.Close();
+            lock (SmEngineClass.HostDatabases) SmEngineClass.HostDatabases.Clear();
             Environment.SetEnvironmentVariable("JALVOVAN_CONFIGURATION_FOLDER", previousFolder);
             Directory.Delete(folder, true);
         }
@@ -49,6 +53,11 @@ namespace Enterprise.Tests.Part225
             IWCFSequenceService client = new ChannelFactory<IWCFSequenceService>(new BasicHttpBinding(), "http://127.0.0.1:8744/SequenceService").CreateChannel();
 
             Assert.Equal(new[] { "1-5", "6-10" }, client.Allocate("USID1", new[] { request, request }));
+            // a restarted service defines the database again from its files and goes on from the last id handed out
+            lock (SmEngineClass.HostDatabases) SmEngineClass.HostDatabases.Clear();
+            SmEngineClass restarted = new SmEngineClass();
+            restarted.Init(Path.Combine(folder, "PlmDatabase.INI"));
+            Assert.True(restarted.DatabaseList[0].LastObjectId >= 10);
 
             parameters = new RequestParameters();
             parameters.Add("ClassId", "12");

@@ -280,6 +280,8 @@ namespace JalvoVan.Std.SystemConfiguration.Service.Client
             XmlNamespaceManager manager = new XmlNamespaceManager(schema.NameTable);
             manager.AddNamespace("xs", XsdNamespace);
             XmlElement declaration = (XmlElement)schema.SelectSingleNode("//xs:element[@name='" + key.Replace("'", "") + "']", manager);
+            if (declaration != null && declaration.SelectSingleNode("xs:complexType", manager) != null)
+                return element;
             if (declaration == null || text.Length == 0)
                 return text;
             string xsdType = declaration.GetAttribute("type");

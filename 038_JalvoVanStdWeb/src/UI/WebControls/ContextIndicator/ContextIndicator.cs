@@ -17,8 +17,9 @@ namespace JalvoVan.Std.Web.UI.WebControls.ContextIndicator
 
 	/// <summary>The title bar of a view: what the view shows, a link to its help and the view's command bar
 	/// (the hard-coded menu items, each linked to its URL or to its callback to the host application; one with
-	/// neither posts back and raises Command).</summary>
-	public class ContextIndicator : BaseWebControl, INamingContainer, IPostBackEventHandler
+	/// neither posts back and raises Command). As the add-ons fill it (ICommands), a command given a URL or a
+	/// callback that is no hard-coded item shows after them, captioned by its NLS message.</summary>
+	public class ContextIndicator : BaseWebControl, INamingContainer, IPostBackEventHandler, ICommands
 	{
 		public event JalvoVan.Std.Web.UI.WebControls.Commands.CommandEventHandler Command;
 
@@ -55,6 +56,41 @@ namespace JalvoVan.Std.Web.UI.WebControls.ContextIndicator
 			commandsUrlTarget.Add(commandId, "javascript:" + callback.GetCallbackScript(), string.Empty);
 		}
 
+		/// <summary>The menu contexts added to the bar (the groups its commands belong to).</summary>
+		private readonly StringCollection contexts = new StringCollection();
+
+		public void AddContext(string contextName) { if (!contexts.Contains(contextName)) contexts.Add(contextName); }
+		public void RemoveContext(string contextName) { contexts.Remove(contextName); }
+		public void ClearContexts() { contexts.Clear(); }
+
+		/// <summary>The command links to the URL in the target frame; a disabled command is left out.</summary>
+		public void SetCommandUrl(string commandName, string url, string target, bool enabled)
+		{
+			if (enabled) commandsUrlTarget.Add(commandName, url, target ?? string.Empty);
+			else commandsUrlTarget.Remove(commandName);
+		}
+
+		public void SetCallback(string commandName, string eventName, bool enabled, NameValueCollection parameters = null)
+		{
+			if (!enabled)
+			{
+				commandsUrlTarget.Remove(commandName);
+				return;
+			}
+			Callback callback = new Callback();
+			callback.Page = Page;
+			callback.EventName = eventName;
+			if (parameters != null) callback.Parameters.Add(parameters);
+			commandsUrlTarget.Add(commandName, "javascript:" + callback.GetCallbackScript(), string.Empty);
+		}
+
+		private bool IsHardCoded(string commandId)
+		{
+			for (int i = 0; HardCodedMenuItems != null && i < HardCodedMenuItems.Count; i++)
+				if (HardCodedMenuItems[i].CommandId == commandId) return true;
+			return false;
+		}
+
 		protected override HtmlTextWriterTag TagKey { get { return HtmlTextWriterTag.Table; } }
 
 		protected override void RenderContents(HtmlTextWriter writer)
@@ -86,6 +122,20 @@ namespace JalvoVan.Std.Web.UI.WebControls.ContextIndicator
 					writer.RenderEndTag();
 				}
 				writer.WriteEncodedText(command.Text);
+				writer.RenderEndTag();
+				writer.RenderEndTag();
+			}
+			foreach (DictionaryEntry command in commandsUrlTarget)
+			{
+				string commandId = (string)command.Key;
+				string[] urlTarget = (string[])command.Value;
+				if (IsHardCoded(commandId)) continue;
+				writer.RenderBeginTag(HtmlTextWriterTag.Td);
+				writer.AddAttribute(HtmlTextWriterAttribute.Href, urlTarget[0]);
+				if (urlTarget[1].Length > 0) writer.AddAttribute(HtmlTextWriterAttribute.Target, urlTarget[1]);
+				writer.AddAttribute(HtmlTextWriterAttribute.Id, commandId);
+				writer.RenderBeginTag(HtmlTextWriterTag.A);
+				writer.WriteEncodedText(NlsUtility.GetTranslatedMessage(commandId, commandId));
 				writer.RenderEndTag();
 				writer.RenderEndTag();
 			}
