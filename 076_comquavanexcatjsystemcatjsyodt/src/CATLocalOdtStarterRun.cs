@@ -44,31 +44,7 @@ namespace com.quavanex.catjsystem.catjsyodt
 				}
 				else
 					tests.addElement(arg);
-			_failed = 0;
-			for (int i = 0; i < tests.size(); i++)
-			{
-				string name = (string)tests.elementAt(i);
-				support.printTitle("ODT " + name);
-				try
-				{
-					object test = CATServletManager.newInstance(name);
-					System.Reflection.MethodInfo run = test.GetType().GetMethod("run", new Type[] { typeof(CATIOdtSupport) });
-					if (run == null)
-						throw new java.lang.RuntimeException(name + " has no run(CATIOdtSupport)");
-					run.Invoke(test, new object[] { support });
-					support.printTrace("ODT " + name + ": OK");
-				}
-				catch (Exception e)
-				{
-					Exception cause = e is System.Reflection.TargetInvocationException ? e.InnerException : e;
-					_failed++;
-					if (cause is java.lang.Throwable)
-						support.printStack("ODT " + name + ": KO", (java.lang.Throwable)cause);
-					else
-						support.printTrace("ODT " + name + ": KO " + cause);
-				}
-			}
-			support.printTrace(tests.size() + " ODT run, " + _failed + " failed");
+			_failed = CATRemoteOdtServlet.runTests(support, tests);
 			CATMonitorManager.removeListener(listener);
 			session.close();
 			CATSession.setCurrentSession(null);

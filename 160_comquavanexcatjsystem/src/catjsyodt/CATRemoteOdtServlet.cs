@@ -84,6 +84,16 @@ namespace com.quavanex.catjsystem.catjsyodt
 				}
 				else
 					tests.addElement(arg);
+			int failed = runTests(support, tests);
+			CATMonitorManager.removeListener(support);
+			session.close();
+			return failed;
+		}
+
+		/// <summary>Runs the named tests in the current session, as both the local and the remote launcher do: a test is made and
+		/// its public run(CATIOdtSupport) called; a test that throws has failed. Gives the count of failed tests.</summary>
+		public static int runTests(CATIOdtSupport support, java.util.Vector tests)
+		{
 			int failed = 0;
 			for (int i = 0; i < tests.size(); i++)
 			{
@@ -109,8 +119,6 @@ namespace com.quavanex.catjsystem.catjsyodt
 				}
 			}
 			support.printTrace(tests.size() + " ODT run, " + failed + " failed");
-			CATMonitorManager.removeListener(support);
-			session.close();
 			return failed;
 		}
 	}
