@@ -317,7 +317,7 @@ namespace Enterprise.Tests.Part110
         {
             const string tree = "<TreeData><File Id=\"_0\" FileName=\"Wing.CATProduct\" ComponentName=\"Wing\" IntegrationBehavior=\"CATIA\" Root=\"1\" />"
                 + "<File Id=\"_1\" FileName=\"Rib.CATPart\" ComponentName=\"Rib\" IntegrationBehavior=\"CATIA\" /><Link Parent=\"_0\" Child=\"_1\" /></TreeData>";
-            Enterprise.Tests.Part143.SignedInBrowser browser = new Enterprise.Tests.Part143.SignedInBrowser();
+            Enterprise.Tests.Part217.SignedInBrowser browser = new Enterprise.Tests.Part217.SignedInBrowser();
             string saved = browser.Send("/AddOns/CATIA/Views/Save/Save.aspx?ap.HAN=CATIA&ap.TID=T-1&PS=true&LTPCID=10&LTPOID=1", tree, "text/xml");
             Assert.Contains("Link to project: Wing", saved);
             Assert.Contains("(\"onSaveComplete\"", saved);
