@@ -72,8 +72,7 @@ namespace JalvoVan.Std.PlmClient.Host
         /// <summary>
         /// The client's log-on: the engine reads SMTEAM32.INI, a session opens the database as user admin; then the
         /// client's GUI services (active view: product view 1) and home directory, and from the database's data file
-        /// what the client keeps beside its classes and objects (class types, states, workflow history,
-        /// revisions, settings).
+        /// what the client keeps beside its classes and objects (workflow history, revisions, settings).
         /// </summary>
         static SmSessionClass LogOn(string alias)
         {
@@ -85,22 +84,6 @@ namespace JalvoVan.Std.PlmClient.Host
             session.ConfigObject.HomeDirectory = Folder.TrimEnd(Path.DirectorySeparatorChar);
             session.Services["SmGUISrv.SmGUIServices"] = new SmGUIServicesClass { Session = session, ActiveViewWindow = new SmViewClass { ProductViewId = 1 } };
             XElement data = XElement.Load(Path.Combine(Folder, alias + ".xml"));
-            SmMetaInfoClass meta = session.MetaInfoObject;
-            foreach (XElement c in data.Elements("Class"))
-            {
-                SmClassClass smClass = (SmClassClass)meta.get_SmClass((short)(int)c.Attribute("Id"));
-                if (c.Attribute("Type") != null) smClass.ClassType = (ClassTypeEnum)Enum.Parse(typeof(ClassTypeEnum), (string)c.Attribute("Type"));
-                smClass.DefaultHierachicalClassId = (short)((int?)c.Attribute("Hierarchical") ?? 0);
-                if (c.Attribute("States") != null)
-                    meta.ClassStates[smClass.ClassId] = ((string)c.Attribute("States")).Split(',').Select(s => Reference(session, s)).ToList();
-                if (c.Attribute("Service") != null)
-                {
-                    smClass.Data.AddHeader("SERVICE", 2, SmDataTypesEnum.smTypeInteger);
-                    smClass.Data.set_ValueAsSmallInt("SERVICE", (short)(int)c.Attribute("Service"));
-                }
-                foreach (XElement a in c.Elements("Attribute").Where(a => a.Attribute("Refers") != null))
-                    ((SmClassAttributeClass)smClass.Specific.ItemByName((string)a.Attribute("Name"))).ReferencedClassId = (short)(int)a.Attribute("Refers");
-            }
             if (data.Elements("FlowHistory").Any())
             {
                 SmFlowStoreClass flow = new SmFlowStoreClass(session);

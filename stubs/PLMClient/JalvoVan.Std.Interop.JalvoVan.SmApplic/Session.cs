@@ -3,6 +3,7 @@
 // configuration values, classes, users and services, and the parts then work on what it put in.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
@@ -156,7 +157,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         /// <summary>
         /// "Data=FILE" in a database's section: the XML file (beside the INI) of the database's data model and objects, given
         /// to every session that opens it: &lt;Database&gt; holding &lt;Mechanism Id Name/&gt;, &lt;Operation Id Name [Classes="ID,..."]/&gt;, &lt;Class Id Name Table [Super] [From To]
-        /// [Primary="ATTR,..."] [Mechanisms="NAME,..."] [FileManaged="true"]&gt; with &lt;Attribute Name Type Size/&gt; (Type an SmDataTypesEnum name), and
+        /// [Primary="ATTR,..."] [Mechanisms="NAME,..."] [FileManaged="true"] [Type=ClassTypeEnum name] [Hierarchical=link class id] [Service=id]
+        /// [States="CLASS.OBJECT,..."]&gt; with &lt;Attribute Name Type Size [Refers=class id]/&gt; (Type an SmDataTypesEnum name), and
         /// &lt;Object Class Id ATTR="value" .../&gt; (a link object carries CLASS_ID1, OBJECT_ID1, CLASS_ID2, OBJECT_ID2), and
         /// &lt;Vault Type Class Id Folder/&gt;: the vault object of that type that holds the objects' files, in Folder (beside the file unless a full path),
         /// and &lt;Config Key Value/&gt;: a value of the sessions' configuration (e.g. the administrator's $Admin\... settings).
@@ -182,14 +184,21 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                 foreach (System.Xml.Linq.XElement c in data.Elements("Class"))
                 {
                     SmClassClass sc = s.MetaInfoObject.DefineClass((short)(int)c.Attribute("Id"), (string)c.Attribute("Name"), (string)c.Attribute("Table"),
-                        ClassTypeEnum.SM_CLASS_NORMAL, (short)((int?)c.Attribute("Super") ?? -32767));
+                        (ClassTypeEnum)Enum.Parse(typeof(ClassTypeEnum), (string)c.Attribute("Type") ?? "SM_CLASS_NORMAL"), (short)((int?)c.Attribute("Super") ?? -32767));
+                    sc.DefaultHierachicalClassId = (short)((int?)c.Attribute("Hierarchical") ?? 0);
+                    if (c.Attribute("Service") != null)
+                    {
+                        sc.Data.AddHeader("SERVICE", 2, SmDataTypesEnum.smTypeInteger);
+                        sc.Data.set_ValueAsSmallInt("SERVICE", (short)(int)c.Attribute("Service"));
+                    }
                     sc.FromClassId = (short)((int?)c.Attribute("From") ?? 0);
                     sc.ToClassId = (short)((int?)c.Attribute("To") ?? 0);
                     sc.PrimaryAttributeNames.AddRange(list(c, "Primary"));
                     sc.FileManaged = (bool?)c.Attribute("FileManaged") ?? false;
                     foreach (string m in list(c, "Mechanisms")) sc.Mechanisms.Add(s.MetaInfoObject.MechanismId(m));
                     foreach (System.Xml.Linq.XElement a in c.Elements("Attribute"))
-                        sc.AddAttribute((string)a.Attribute("Name"), (SmDataTypesEnum)Enum.Parse(typeof(SmDataTypesEnum), (string)a.Attribute("Type")), (int)a.Attribute("Size"));
+                        sc.AddAttribute((string)a.Attribute("Name"), (SmDataTypesEnum)Enum.Parse(typeof(SmDataTypesEnum), (string)a.Attribute("Type")), (int)a.Attribute("Size"))
+                            .ReferencedClassId = (int?)a.Attribute("Refers") ?? 0;
                 }
                 foreach (System.Xml.Linq.XElement o in data.Elements("Object"))
                 {
@@ -204,6 +213,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
                         }
                     so.InsertEx(null);
                 }
+                foreach (System.Xml.Linq.XElement c in data.Elements("Class").Where(c => c.Attribute("States") != null))
+                    s.MetaInfoObject.ClassStates[(short)(int)c.Attribute("Id")] = list(c, "States")
+                        .Select(state => s.ObjectStore.RetrieveObject(short.Parse(state.Split('.')[0]), int.Parse(state.Split('.')[1]))).ToList();
             };
         }
         static SmDatabaseClass HostDatabase(string alias)
