@@ -42,8 +42,7 @@ namespace com.quavanex.catjwsinfra
             if (iSession.getProperty("HTTP.Server") != null)
                 return;
             iSession.setProperty("HTTP.Server", "http://" + iRequest.getHeader("Host"));
-            string root = com.quavanex.catjsystem.CATServletManager.getURI(iSession, "");
-            iSession.setProperty("HTTP.ContextPath", root.Substring(0, root.Length - com.quavanex.catjsystem.CATServletManager.SUFFIX.Length));
+            iSession.setProperty("HTTP.ContextPath", com.quavanex.catjsystem.CATServletManager.getURI(iSession, ""));
         }
 
         private static void fault(CATServletRequest iRequest, string message)

@@ -115,10 +115,10 @@ namespace com.quavanex.catjsystem
 			_rootURI = iRootURI.TrimEnd('/');
 		}
 
-		/// <summary>The URI of servlet iName in the web application.</summary>
+		/// <summary>The URI of servlet iName in the web application; with no name, the application's root (ending in '/').</summary>
 		public static string getURI(CATSession iSession, string iName)
 		{
-			return _rootURI + "/" + iName + SUFFIX;
+			return _rootURI + "/" + (string.IsNullOrEmpty(iName) ? "" : iName + SUFFIX);
 		}
 
 		/// <summary>True when the URL (scheme://host[:port]) names this machine.</summary>

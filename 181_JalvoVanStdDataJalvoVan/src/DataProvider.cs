@@ -217,7 +217,7 @@ namespace JalvoVan.Std.Data.JalvoVan
 			ISimpleTable from = select == null || select.From.Count != 1 ? null : select.From[0] as ISimpleTable;
 			if (from == null)
 				throw new NotSupportedException("Only SELECT ... FROM <class> [WHERE ...] is supported: " + sql);
-			INodeType nodeType = nodeTypeFactory.GetNodeTypeByName(from.Name);
+			INodeType nodeType = nodeTypeFactory.GetNodeTypeByName(from.Name.Trim('"'));
 			DataTable table = new DataTable(nodeType.Name);
 			List<string> names = new List<string>();
 			for (int i = 0; i < select.Select.Count; i++)

@@ -390,7 +390,7 @@ namespace JalvoVan.Std.PlmClient.Host
             }
             foreach (ISmObject o in Objects(target, target.MetaInfo.get_SmClassByName("Component").ClassId))
                 Console.WriteLine("PLM2 component " + o.get_Value("PART_NUMBER") + ": " + o.get_Value("DESCRIPTION") + ", material "
-                    + target.ObjectStore.RetrieveObject(target.MetaInfo.get_SmClassByName("Material").ClassId, Convert.ToInt32(o.get_Value("MATERIAL"))).get_Value("NAME"));
+                    + target.ObjectStore.RetrieveObject(target.MetaInfo.get_SmClassByName("Material").ClassId, Convert.ToInt32(o.get_Value("MATERIAL")))?.get_Value("NAME"));
             foreach (ISmObject o in Objects(target, target.MetaInfo.get_SmClassByName("Material").ClassId))
                 Console.WriteLine("PLM2 material " + o.get_Value("NAME") + ": density " + o.get_Value("DENSITY"));
             return 0;

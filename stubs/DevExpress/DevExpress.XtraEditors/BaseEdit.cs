@@ -517,6 +517,8 @@ namespace DevExpress.XtraEditors
             base.OnPropertiesChanged();
         }
 
+        protected override void OnVisibleChanged(EventArgs e) { UpdateDisplay(); base.OnVisibleChanged(e); }
+
         protected override void OnLayout(LayoutEventArgs e)
         {
             base.OnLayout(e);

@@ -17,8 +17,9 @@ namespace DevExpress.XtraEditors
         public static void Apply(Control control, AppearanceObject a)
         {
             // A transparent back colour is skipped: WinForms controls without that style refuse it.
+            // A transparent fore colour too: the child labels would inherit it and draw no text.
             if (a.Options.UseBackColor && a.BackColor != Color.Transparent) control.BackColor = a.BackColor;
-            if (a.Options.UseForeColor) control.ForeColor = a.ForeColor;
+            if (a.Options.UseForeColor && a.ForeColor != Color.Transparent) control.ForeColor = a.ForeColor;
             if (a.Options.UseFont && a.Font != null) control.Font = a.Font;
             control.Invalidate();
         }

@@ -39,6 +39,7 @@ namespace Enterprise.Tests.Part032
             Assert.Equal("text/html", viewer.ContentType);
             Assert.Contains("<Activate>V3D-7</Activate>", viewer.Text);
             Assert.Contains("multios/intel_a/", viewer.Text);
+            Assert.Contains("<ENOVIAWebServerURL>/</ENOVIAWebServerURL>", viewer.Text);
 
             // The page's entries are used once: the same uuid again, like an unknown one, gets no page.
             Req again = Web.Run(new ENOVWebViewerServlet(), "enoviaWebViewer", s, null, new Req("uuid", uuid));
