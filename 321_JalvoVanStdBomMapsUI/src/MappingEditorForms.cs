@@ -185,8 +185,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
 
         public NodeMappingConditionsUIControl()
         {
-            lstConditions = Views.Add(this, new ListBox(), DockStyle.Fill);
             FlowLayoutPanel row = Views.Add(this, new FlowLayoutPanel { Height = 32, AutoSize = true }, DockStyle.Top);
+            lstConditions = Views.Add(this, new ListBox(), DockStyle.Fill);
             row.Controls.AddRange(new Control[] { cmbAttribute, cmbOperator, txtValue });
             Views.Button(row, "Add", delegate { if (OnAddConditionRequest != null) OnAddConditionRequest(); });
             Views.Button(row, "Delete", delegate { if (OnDeleteConditionRequest != null) OnDeleteConditionRequest(); });

@@ -55,6 +55,7 @@ namespace Enterprise.Tests.Part123
                 conditions.cmbOperator.SelectedItem = "Equal";
                 conditions.txtValue.Text = "Car";
                 Click(conditions, "btnAdd");
+                Assert.Equal(new[] { "NAME Equal Car" }, conditions.lstConditions.Items.Cast<string>());
                 Click(edit, "btnOK");
 
                 INodeMapping saved = host.Stored()["Parts to documents"].Cast<INodeMapping>().Single();
