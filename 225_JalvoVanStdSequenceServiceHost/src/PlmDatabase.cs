@@ -7,8 +7,6 @@ namespace JalvoVan.Std.Sequence.Service.Host
 {
     public static class PlmDatabase
     {
-        public const string ReplicaIdentifier = "1";
-
         /// <summary>Defines the databases of the INI file (beside the program unless a full path) for every engine the providers create in this process.</summary>
         public static void Define(string iniFile)
         {

@@ -48,7 +48,7 @@ namespace Enterprise.Tests.Part225
         {
             RequestParameters parameters = new RequestParameters();
             parameters.Add("ClassId", "12");
-            parameters.Add("DatabaseReplicaId", PlmDatabase.ReplicaIdentifier);
+            parameters.Add("DatabaseReplicaId", "1"); // PlmDatabase.INI's replica identifier
             AllocateRequest request = new AllocateRequest("ClassObjectId", parameters.ToString(), "USID1");
             IWCFSequenceService client = new ChannelFactory<IWCFSequenceService>(new BasicHttpBinding(), "http://127.0.0.1:8744/SequenceService").CreateChannel();
 
