@@ -7,7 +7,7 @@
 <head><title>JalvoVan.Std.Web controls</title><link rel="stylesheet" href="Default.css" /></head>
 <body>
 <form id="form1" runat="server">
-  <jvi:ContextIndicator id="Indicator" runat="server" ContextDescription="Web controls" HelpNavigateUrl="Help.htm" HelpMessage="Help" />
+  <jvi:ContextIndicator id="Indicator" runat="server" ContextDescription="Web controls" />
   <jvn:ContextNavigator id="Navigator" runat="server" ViewId="Controls" />
   <jv:TimeZonePicker id="TimeZone" runat="server" />
   <jv:ScrollPane id="Pane" runat="server" Height="60px" />
@@ -19,8 +19,15 @@
     <Columns><asp:BoundColumn DataField="Name" /></Columns>
   </asp:DataGrid>
   <asp:PlaceHolder id="Built" runat="server" />
+  <span id="DueWas"></span>
   <input type="submit" value="Apply" />
 </form>
+<script type="text/javascript">
+  // The date picker's client events (Page_Load): the date shown before it is edited, and the change made.
+  var dueBefore = null;
+  function saveDue() { dueBefore = document.getElementById('Due_Date').value; }
+  function dueChanged() { document.getElementById('DueWas').innerHTML = 'was ' + dueBefore; }
+</script>
 </body>
 </html>
 <script runat="server">
@@ -44,13 +51,15 @@
     var root = tree.Roots.Add("P-100");
     root.Text = "Assembly P-100";
     root.Children.Add("P-110").Text = "Bracket P-110";
-    root.Images.Add("part.gif");
+    root.Images.Add("file.catservlet/resources/graphic/folder.gif");
     root.Expand();
 
     var table = new System.Data.DataTable();
     table.Columns.Add("Name");
     table.Columns.Add("Url");
-    for (int i = 1; i <= 3; i++) table.Rows.Add("Doc " + i, "Object.aspx?id=" + i);
+    table.Rows.Add("Wing", "Views/Object/ProfileCard.aspx?CID=10&OID=1");
+    table.Rows.Add("WingRib.CATPart", "Views/Object/ProfileCard.aspx?CID=21&OID=5");
+    table.Rows.Add("Wing rib review", "Views/Object/ProfileCard.aspx?CID=50&OID=7");
     var treeGrid = new JalvoVan.Std.Web.UI.WebControls.TreeGrid.TreeGrid();
     treeGrid.ID = "Documents";
     var name = new JalvoVan.Std.Web.UI.WebControls.TreeGrid.ColumnInfo.HyperLinkColumnInfo();
@@ -67,7 +76,6 @@
     date.ID = "Due";
     Built.Controls.Add(date);
     date.Value = new DateTime(2026, 12, 24);
-    date.SelectDateDialog.DialogUrl = "SelectDate.aspx";
     date.ClientSideSupport.Events.AddToOnEnterEvent("saveDue();");
     date.ClientSideSupport.Events.AddToOnChangeEvent("dueChanged();");
 
@@ -106,7 +114,12 @@
     if (int.TryParse(Request["NodeId"], out nodeId)) tasks.NodeObjectId = nodeId;
     var binder = new JalvoVan.Std.Web.UI.WebControls.Commands.CommandBarBinder.TasksBinder(taskCommands, tasks);
     if (int.TryParse(Request["CID"], out classId) && int.TryParse(Request["OID"], out objectId))
+    {
       binder.LeadingObject = new JalvoVan.Std.Foundation.Data.ObjectIdentifier(classId, objectId, null, null);
+      tasks.LeadingObjectAsISmObject = smSession.ObjectStore.RetrieveObject((short)classId, objectId);
+    }
+    // The user performs the tasks as the user's object (internal class USERS, its id the user's).
+    tasks.Executor = smSession.ObjectStore.RetrieveObject(smSession.MetaInfo.GetInternalSmClass("USERS").ClassId, smSession.UserMetaInfo.UserId);
     binder.CommandBarContexts["InternalPerformContext"] = "Tasks";
     binder.CommandBarCommands["InternalPerformCommand"] = "PERFORM";
     Built.Controls.Add(taskCommands);

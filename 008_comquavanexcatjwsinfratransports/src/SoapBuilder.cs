@@ -102,7 +102,8 @@ namespace com.quavanex.catjwsinfra.transport.soap
 
 		/// <summary>
 		/// The value of an element: typed by its xsi:type (primitives as their Java wrappers), else
-		/// by the wanted class; null for xsi:nil.
+		/// by the wanted class (an array from its item elements, a bean from its property elements
+		/// through its setters); null for xsi:nil.
 		/// </summary>
 		public static object readValue(XmlElement e, java.lang.Class wanted)
 		{
@@ -119,7 +120,25 @@ namespace com.quavanex.catjwsinfra.transport.soap
 			if (type == "float" || t == typeof(float)) return new java.lang.Float(float.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
 			if (type == "double" || t == typeof(double)) return new java.lang.Double(double.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
 			if (type == "boolean" || t == typeof(bool)) return text == "true" ? java.lang.Boolean.TRUE : java.lang.Boolean.FALSE;
-			return text;
+			if (t == null || t.IsAssignableFrom(typeof(string)))
+				return text;
+			System.Collections.Generic.List<XmlElement> children = new System.Collections.Generic.List<XmlElement>();
+			foreach (XmlNode n in e.ChildNodes)
+				if (n is XmlElement child)
+					children.Add(child);
+			if (t.IsArray)
+			{
+				object array = java.lang.reflect.Array.newInstance(wanted.getComponentType(), children.Count);
+				for (int i = 0; i < children.Count; i++)
+					java.lang.reflect.Array.set(array, i, readValue(children[i], wanted.getComponentType()));
+				return array;
+			}
+			object bean = wanted.newInstance();
+			foreach (XmlElement property in children)
+				foreach (java.lang.reflect.Method m in wanted.getMethods())
+					if (m.getName() == "set" + char.ToUpperInvariant(property.LocalName[0]) + property.LocalName.Substring(1) && m.getParameterTypes().Length == 1)
+						m.invoke(bean, new object[] { readValue(property, m.getParameterTypes()[0]) });
+			return bean;
 		}
 	}
 

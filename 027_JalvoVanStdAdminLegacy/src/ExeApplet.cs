@@ -77,7 +77,7 @@ namespace JalvoVan.Std.Admin.Legacy
 			this.events = events;
 			Process proc = Process.Start(GetFileName());
 			// Exited is raised only when EnableRaisingEvents is set. The handler ends the tool's
-			// message loop through events.OnClose.
+			// wait for its close through events.OnClose.
 			proc.EnableRaisingEvents = true;
 			proc.Exited += new EventHandler(proc_Exited);
 		}

@@ -1,7 +1,5 @@
 using System;
-using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using JalvoVan.Std.Admin.Legacy.Interfaces;
@@ -16,38 +14,28 @@ namespace JalvoVan.Std.Admin.Legacy
 	internal class LegacyExecutor : ILegacyExecutor
 	{
 		/// <summary>
-		/// Passed to the tool as its ILegacyEvents. The tool's OnClose ends the message loop run on
-		/// this context.
+		/// Passed to the tool as its ILegacyEvents. The tool's OnClose, from whatever thread the tool
+		/// raises it on, releases the tool's thread waiting in ThreadProc.
 		/// </summary>
-		class ToolContext : ApplicationContext, ILegacyEvents
+		class ToolContext : ILegacyEvents
 		{
-			bool running;
-
-			public ToolContext()
-			{
-				this.running = true;
-			}
+			readonly ManualResetEvent closed = new ManualResetEvent(false);
 
 			#region ILegacyEvents Members
 
 			public void OnClose()
 			{
-				// running is cleared first, so a tool that closes during Show never gets a message
-				// loop started.
-				this.running = false;
-				// Under Mono a context without a MainForm posts its quit to the first UI thread (the
-				// console's): the tool's window of this thread takes it to this loop instead.
-				MainForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.InvokeRequired);
-				ExitThreadCore();
+				// A tool that closes during Show leaves the event set, so its thread does not wait.
+				closed.Set();
 			}
 
 			#endregion
 
-			public bool Running
+			public WaitHandle Closed
 			{
 				get
 				{
-					return running;
+					return closed;
 				}
 			}
 		}
@@ -56,6 +44,8 @@ namespace JalvoVan.Std.Admin.Legacy
 		private IJalvoVanLegacyServices m_jalvoVanLegacyService;
 		private Type m_toolType;
 		private bool m_separateThread;
+		// The UI thread that started a separate-thread tool: the tool's windows are created there.
+		private SynchronizationContext m_ui;
 
 		/// <summary>
 		///  Raises when the applet is closed.
@@ -108,13 +98,13 @@ namespace JalvoVan.Std.Admin.Legacy
 				ToolContext t = new ToolContext();
 				try
 				{
-					tool = CreateTool(m_toolType);
-					tool.Show(session, t);
-					// A message loop runs only on a separate thread, and only if the tool has not
-					// already closed during Show.
-					if (m_separateThread && t.Running)
+					// Mono's WinForms cannot run windows on two threads: the tool is created and shown
+					// on the UI thread that started it, and its own thread waits for its close.
+					SendOrPostCallback show = delegate { tool = CreateTool(m_toolType); tool.Show(session, t); };
+					if (m_ui != null) m_ui.Send(show, null); else show(null);
+					if (m_separateThread)
 					{
-						Application.Run(t);
+						t.Closed.WaitOne();
 					}
 				}
 				catch (Exception ex)
@@ -157,6 +147,7 @@ namespace JalvoVan.Std.Admin.Legacy
 
 			if (m_separateThread)
 			{
+				m_ui = SynchronizationContext.Current;
 				// A background thread keeps an open tool from holding the process alive.
 				Thread t = new Thread(new ThreadStart(ThreadProc)) {IsBackground = true};
 				// Only the exact, case-sensitive value "STA" requests STA, and it must be set

@@ -27,7 +27,7 @@ namespace JalvoVan.Solutions.ElectronicSignature
                 t.Init("en");
                 translator = t;
             }
-            string text = translator.GetMessage(nameSpace, messageId, "", "");
+            string text = translator.GetMessage(nameSpace, "e" + messageId.PadLeft(5, '0'), "Errors", "1.0");
             if (string.IsNullOrEmpty(text))
                 text = string.IsNullOrEmpty(defaultMessage) ? nameSpace + " " + messageId + ": " + string.Join(" | ", Array.ConvertAll(parameters ?? new object[0], Convert.ToString)) : defaultMessage;
             else if (parameters != null)

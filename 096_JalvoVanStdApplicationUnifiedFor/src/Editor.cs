@@ -2032,7 +2032,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             this.designerTabControl.BorderColor = System.Drawing.SystemColors.ControlDark;
             this.designerTabControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.designerTabControl.EmptyControlBackColor = System.Drawing.SystemColors.AppWorkspace;
-            this.designerTabControl.ItemSize = new System.Drawing.Size(160, 0);
+            this.designerTabControl.ItemSize = new System.Drawing.Size(160, 22);
             this.designerTabControl.Location = new System.Drawing.Point(0, 0);
             this.designerTabControl.Name = "designerTabControl";
             this.designerTabControl.SelectedIndex = 0;

@@ -98,6 +98,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
                 // Cust states
                 //
                 statesBindingSource.DataSource = dataSource;
+                statesBindingSource.DataMember = "States";
                 // Makes the first state the current item once the list has been rebound.
                 statesBindingSource.Position = 0;
             }

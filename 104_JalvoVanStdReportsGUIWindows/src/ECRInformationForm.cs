@@ -55,6 +55,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 				base.DoDataBindings(dataSource);
 
 				ECRInfoBindingSource.DataSource = dataSource;
+				ECRInfoBindingSource.DataMember = "ECRKinds";
 				// Start on the first row of the newly bound list.
 				ECRInfoBindingSource.Position = 0;
 			}

@@ -150,8 +150,10 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 				// pick its States and Classes lists through their DataMember.
 				itemByStateBindingSource.DataSource = dataSource;
 				statesBindingSource.DataSource = dataSource;
+				statesBindingSource.DataMember = "States";
 				statesBindingSource.Position = 0;
 				classesBindingSource.DataSource = dataSource;
+				classesBindingSource.DataMember = "Classes";
 				classesBindingSource.Position = 0;
 
 				// Expand the classes tree

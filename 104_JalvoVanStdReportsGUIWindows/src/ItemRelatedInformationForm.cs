@@ -71,6 +71,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
                         // The designer sets DataMember to "Classes", so the tree lists
                         // dataSource.Classes, not the data source itself.
                         this.classInfoBindingSource.DataSource = dataSource;
+                        this.classInfoBindingSource.DataMember = "Classes";
                         this.classInfoBindingSource.Position = 0;
                     }
                     catch(Exception exc) { throw exc; }

@@ -58,6 +58,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
                 this.partListDataSourceBindingSource.DataSource = dataSource;
                 //it is important to fill both [States]
                 this.statesBindingSource.DataSource = dataSource;
+                this.statesBindingSource.DataMember = "States";
                 // statesBindingSource has DataMember States, so the tree lists dataSource.States,
                 // starting at the first state.
                 this.statesBindingSource.Position = 0;

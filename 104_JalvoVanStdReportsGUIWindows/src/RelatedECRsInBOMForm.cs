@@ -84,12 +84,14 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 
                 //Bind lookups
                 processStatusesBindingSource.DataSource = dataSource;
+                processStatusesBindingSource.DataMember = "ProcessStatuses";
                 // Each lookup binding source keeps its designer DataMember, so setting the
                 // instance here binds it to that list on the data source; Position 0 puts the
                 // current row on the first item.
                 processStatusesBindingSource.Position = 0;
 
                 reasonsBindingSource.DataSource = dataSource;
+                reasonsBindingSource.DataMember = "Reasons";
                 reasonsBindingSource.Position = 0;
 
 

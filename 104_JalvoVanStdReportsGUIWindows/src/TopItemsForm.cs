@@ -44,6 +44,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 				// The designer set DataMember to "States", so the object passed in must expose
 				// that list to fill the checklist.
 				this.statesBindingSource.DataSource = dataSource;
+				this.statesBindingSource.DataMember = "States";
 				// Puts the current row back on the first state after the data source is swapped.
 				statesBindingSource.Position = 0;
 			}

@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Reflection;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 
@@ -28,6 +30,9 @@ namespace JalvoVan.Std.Solutions.JobServer
             Globals.WorkDirecroty = Path.Combine(Environment.CurrentDirectory, "Work");
             Directory.CreateDirectory(Globals.WorkDirecroty);
             Globals.ExecutingServerName = args.Length > 3 ? args[3] : Globals.MachineName;
+            DataSet customJobs = new DataSet();
+            customJobs.ReadXml("icustomjobs.xml");
+            Globals.ICustomJobInfo = customJobs.Tables[0];
 
             ISmEngine engine = new SmEngineClass();
             engine.Init(ConfigurationName);
@@ -61,6 +66,8 @@ namespace JalvoVan.Std.Solutions.JobServer
             SmRecordList parameters = new SmRecordListClass();
             parameters.AddHeader("WORK_DIR", 255, SmDataTypesEnum.SM_DT_STRING);
             parameters.set_Value("WORK_DIR", parameters.AddRecord(), Globals.WorkDirecroty);
+            SmLogFile log = new SmLogFileClass();
+            log.SetUp(Globals.LogFileName);
             for (int i = 0; i < query.QueryResult.RecordCount; i++)
             {
                 ISmObject job = session.ObjectStore.RetrieveObject(jobClass.ClassId, query.QueryResult.GetRecord(i).get_ValueAsInteger("OBJECT_ID"));
@@ -74,7 +81,17 @@ namespace JalvoVan.Std.Solutions.JobServer
                         case "AutoCad": done = new AutoCad().ExecuteJob(job, out errorInfo, parameters); break;
                         case "SolidWorks": done = new SolidWorks().ExecuteJob(job, out errorInfo, parameters); break;
                         case "csMail": done = new csMail().ExecuteJob(job, out errorInfo, parameters); break;
-                        default: done = false; errorInfo = "Unknown job type '" + jobType + "'"; break;
+                        default:
+                            // A custom job, named "Assembly.Type" (the assembly beside the job server).
+                            Assembly assembly;
+                            Type type;
+                            done = new csUtil().LoadCustomJobAssembly(jobType, out errorInfo, out assembly, out type, Environment.CurrentDirectory);
+                            if (done)
+                            {
+                                ICustomJob customJob = (ICustomJob)Activator.CreateInstance(type);
+                                done = customJob.IsAvailable(ref errorInfo) && customJob.ExecuteJob(ref job, ref errorInfo, ref log, ref parameters);
+                            }
+                            break;
                     }
                 }
                 catch (Exception e)

@@ -7,7 +7,7 @@ namespace JalvoVan.Solutions.Infrastructure
     /// <summary>Field names of the admin and user setting records and the item id attribute.</summary>
     public class Globals
     {
-        public const string VBS_ID = "TDM_ID";
+        public const string VBS_ID = "TDMX_ID";
         public const string VBS_SUBJECT = "SUBJECT";
         public const string VBS_VALUE_1 = "VALUE_1";
         public const string VBS_VALUE_2 = "VALUE_2";

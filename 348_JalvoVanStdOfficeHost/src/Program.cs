@@ -2,9 +2,9 @@
 // Office and PLM client stand-ins. The PLM client runs with the database of SMTEAM32.INI and its data file PLM.xml, its
 // user logged on, its CAD interface keeping Office documents as objects of class 12 and its configuration checking Word
 // documents in on close. Excel or Word loads the add-in (Connect.OnConnection); then each argument in turn is a click on
-// the JalvoVan menu entry of that tag or, when no entry has that tag, the opening of that file; at the end the open
-// documents are closed and the add-in unloaded. After each step the vault's state and attributes of the active document
-// and the document's own properties are printed.
+// the JalvoVan menu entry of that tag (TAG=FILE: the user then enters FILE in the Save As dialog) or, when no entry has
+// that tag, the opening of that file; at the end the open documents are closed and the add-in unloaded. After each step
+// the vault's state and attributes of the active document and the document's own properties are printed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +30,7 @@ namespace JalvoVan.Std.Office.Host
         {
             if (args.Length < 1 || (args[0] != "excel" && args[0] != "word"))
             {
-                Console.Error.WriteLine("usage: JalvoVan.Std.Office.Host.exe excel|word [menu-entry-tag|file]...");
+                Console.Error.WriteLine("usage: JalvoVan.Std.Office.Host.exe excel|word [menu-entry-tag[=file]|file]...");
                 return 2;
             }
             bool word = args[0] == "word";
@@ -55,9 +55,12 @@ namespace JalvoVan.Std.Office.Host
 
             for (int i = 1; i < args.Length; i++)
             {
-                CommandBarControl entry = bars.FindControl(Type: null, Tag: args[i]);
+                string[] tagFile = args[i].Split(new[] { '=' }, 2);
+                CommandBarControl entry = bars.FindControl(Type: null, Tag: tagFile[0]);
                 if (entry != null)
                 {
+                    if (tagFile.Length > 1)
+                        office.Dialogs[word ? (dynamic)Microsoft.Office.Interop.Word.WdWordDialog.wdDialogFileSaveAs : Microsoft.Office.Interop.Excel.XlBuiltInDialog.xlDialogSaveAs].FileNameToEnter = Path.GetFullPath(tagFile[1]);
                     // A disabled or hidden entry cannot be clicked.
                     Console.WriteLine((entry.Enabled && entry.Visible ? "click " : "not clicked, disabled: ") + args[i] + " (" + entry.Caption + ")");
                     if (entry.Enabled && entry.Visible)

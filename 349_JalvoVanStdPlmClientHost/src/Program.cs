@@ -30,7 +30,6 @@ using Jalvovan.Std.Foundation.DataExchangePackages.PublicDataExchangeLibrary.Int
 using Jalvovan.Std.Foundation.DataExchangePackages.TransferClientServer;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmartDataModelDesigner;
-using JalvoVan.Std.Interop.JalvoVan.SmartFlow;
 using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
 using JalvoVan.Std.Interop.JalvoVan.SmIntegrationTools;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
@@ -42,7 +41,7 @@ namespace JalvoVan.Std.PlmClient.Host
     {
         const string Usage = "commands: report <ProgId or name> [<class> <object>...] | filter <class> <object> [<from> <to>] | bomcopy <class> <object> <link class>"
             + " | esupgrade | dmd 079 | dmd 085 | integration <object> | exchange save <file> <part number>... | exchange load <file> | exchange delta <old file> <new file>"
-            + " | oledb [<user> <password> <database> <SQL>]";
+            + " | oledb [<user> <password> <database> <SQL>] | vault put <file>... | vault list | vault get <name>... <folder>";
         static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
 
         [STAThread]
@@ -59,6 +58,7 @@ namespace JalvoVan.Std.PlmClient.Host
                 case "integration": return Integration(session, args);
                 case "exchange": return Exchange(session, args);
                 case "oledb": return OleDbJob.Run(args.Skip(1).ToArray());
+                case "vault": return VaultJob.Run(session, args.Skip(1).ToArray());
                 default: return Fail(Usage);
             }
         }
@@ -72,7 +72,7 @@ namespace JalvoVan.Std.PlmClient.Host
         /// <summary>
         /// The client's log-on: the engine reads SMTEAM32.INI, a session opens the database as user admin; then the
         /// client's GUI services (active view: product view 1) and home directory, and from the database's data file
-        /// what the client keeps beside its classes and objects (workflow history, revisions, settings).
+        /// what the client keeps beside its classes and objects (revisions, settings).
         /// </summary>
         static SmSessionClass LogOn(string alias)
         {
@@ -84,17 +84,6 @@ namespace JalvoVan.Std.PlmClient.Host
             session.ConfigObject.HomeDirectory = Folder.TrimEnd(Path.DirectorySeparatorChar);
             session.Services["SmGUISrv.SmGUIServices"] = new SmGUIServicesClass { Session = session, ActiveViewWindow = new SmViewClass { ProductViewId = 1 } };
             XElement data = XElement.Load(Path.Combine(Folder, alias + ".xml"));
-            if (data.Elements("FlowHistory").Any())
-            {
-                SmFlowStoreClass flow = new SmFlowStoreClass(session);
-                foreach (XElement h in data.Elements("FlowHistory"))
-                {
-                    ISmObject o = Reference(session, (string)h.Attribute("Object"));
-                    (flow.Processes.Find(p => p.ClassId == o.ClassId && p.ObjectId == o.ObjectId) ?? flow.AddProcess(o.ClassId, o.ObjectId, (string)h.Attribute("Process")))
-                        .History.Add(new SmProcessHistoryItemClass { SmObject = Reference(session, (string)h.Attribute("Node")), Executor = Reference(session, (string)h.Attribute("Executor")), Date = (DateTime)h.Attribute("Date") });
-                }
-                session.Services["SmartFlow.SmFlowStore"] = flow;
-            }
             foreach (XElement r in data.Elements("Revision"))
                 session.Store.AddRevision(session.ObjectStore.RetrieveObject((short)(int)r.Attribute("Class"), (int)r.Attribute("Previous")),
                     session.ObjectStore.RetrieveObject((short)(int)r.Attribute("Class"), (int)r.Attribute("Next")));
@@ -108,13 +97,6 @@ namespace JalvoVan.Std.PlmClient.Host
                 settings.SetSettingValues((string)s.Attribute("Section"), (string)s.Attribute("Subject"), admin, session.UserMetaInfo.UserId, record);
             }
             return session;
-        }
-
-        /// <summary>The object CLASS.OBJECT.</summary>
-        static ISmObject Reference(ISmSession session, string classAndObject)
-        {
-            string[] ids = classAndObject.Split('.');
-            return session.ObjectStore.RetrieveObject(short.Parse(ids[0]), int.Parse(ids[1]));
         }
 
         /// <summary>The records of the objects the user selected, as the client hands them to an add-in.</summary>

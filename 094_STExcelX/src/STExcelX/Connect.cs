@@ -779,6 +779,7 @@ namespace STExcelX
                 {
                     p_mctlBtnEventsAlwaysActive.State = MsoButtonState.msoButtonUp;
                 }
+                STMenu.ST_EnableMenu();
             }
             catch (Exception ex)
             {

@@ -23,8 +23,8 @@ namespace JalvoVan.Std.Foundation.Data
 			{
 				for (int j = 0; j < all.Count; j++)
 				{
-					bool linked = (direction != LinkQueryDirectionEnum.lqdRelatedToChild && classes[i].GeneralLinks.GetLinkClasses(all[j].ClassId).Count > 0)
-						|| (direction != LinkQueryDirectionEnum.lqdChildren && all[j].GeneralLinks.GetLinkClasses(classes[i].ClassId).Count > 0);
+					bool linked = (direction != LinkQueryDirectionEnum.lqdRelatedToChild && Links(classes[i], all[j]))
+						|| (direction != LinkQueryDirectionEnum.lqdChildren && Links(all[j], classes[i]));
 					if (!linked) continue;
 					for (int k = 0; k < behaviors.Count; k++)
 					{
@@ -33,6 +33,19 @@ namespace JalvoVan.Std.Foundation.Data
 				}
 			}
 			return names.ToArray(typeof(string));
+		}
+
+		/// <summary>Whether a link class of the two classes links the parent class to the child class (its child end).</summary>
+		private static bool Links(ISmClass parent, ISmClass child)
+		{
+			ISmClasses links = parent.GeneralLinks.GetLinkClasses(child.ClassId);
+			for (int i = 0; i < links.Count; i++)
+			{
+				ISmClasses children = parent.ObjectTree.GetChildClasses(links[i].ClassId);
+				for (int j = 0; j < children.Count; j++)
+					if (children[j].ClassId == child.ClassId) return true;
+			}
+			return false;
 		}
 
 		/// <summary>The object as users name it: its primary attributes.</summary>

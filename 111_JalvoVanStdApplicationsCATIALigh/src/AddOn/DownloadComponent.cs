@@ -133,8 +133,9 @@ namespace JalvoVan.Std.Applications.CATIALightIntegration.AddOn
                 here we update the Menu-Commands accourding to the commands on the documents.
             */
 
-            string clientCid = HttpContext.Current.Request.QueryString[ParameterValue.CatiaLightParameterPrefix + "CID"];
-            string clientOid = HttpContext.Current.Request.QueryString[ParameterValue.CatiaLightParameterPrefix + "OID"];
+            // The object picked in the search view (its CID and OID parameters).
+            string clientCid = HttpContext.Current.Request.QueryString["CID"];
+            string clientOid = HttpContext.Current.Request.QueryString["OID"];
             ObjectIdentifier oid = null;
             // The same five host parameters as the redirect page, forwarded to the download url.
             string parameters = "ap.HAN" + "=" + HttpContext.Current.Request["ap.HAN"] + "&" +
@@ -145,15 +146,15 @@ namespace JalvoVan.Std.Applications.CATIALightIntegration.AddOn
             PageOutput pageOut = new PageOutput();
             // Parameters are cleared first, so the back url carries only the two ids added below.
             pageOut.Parameters.Clear();
-            // The page url without its file name is url-encoded before it becomes the target.
-            pageOut.NavigateUrl = HttpContext.Current.Server.UrlEncode(JalvoVan.Std.Applications.WebEditor.Utilities.RemoveFileNameFromURL(HttpContext.Current.Request.Url));
+            // The page url without its file name is the target.
+            pageOut.NavigateUrl = JalvoVan.Std.Applications.WebEditor.Utilities.RemoveFileNameFromURL(HttpContext.Current.Request.Url);
             pageOut.Parameters.Remove(ParameterValue.CatiaLightParameterPrefix + "CID");
             pageOut.Parameters.Remove(ParameterValue.CatiaLightParameterPrefix + "OID");
             // The client ids are added under short names without the "CL_" prefix.
             pageOut.Parameters.Add("CID", clientCid);
             pageOut.Parameters.Add("OID", clientOid);
-            // The back url is appended to the download url as a parameter value.
-            string backUrl = pageOut.GenerateNavigateUrl();
+            // The back url is appended to the download url as a parameter value, url-encoded whole.
+            string backUrl = HttpContext.Current.Server.UrlEncode(pageOut.GenerateNavigateUrl());
 
             switch (type)
             {

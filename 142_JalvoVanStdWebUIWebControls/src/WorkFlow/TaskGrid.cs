@@ -13,7 +13,7 @@ using JalvoVan.Std.Web.UI.WebControls.ObjectTreeGrid;
 namespace JalvoVan.Std.Web.UI.WebControls.WorkFlow
 {
 	/// <summary>
-	/// The operation tasks of a workflow node, one row with a check box each (value
+	/// The tasks of a workflow node that the executor can perform on the leading object, one row with a check box each (value
 	/// "classId|objectId" of the task's object); the rows checked come back as SelectedNodes.
 	/// </summary>
 	public class TaskGrid : WebControl, INamingContainer, IPostBackDataHandler
@@ -79,7 +79,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.WorkFlow
 			ISmTasks tasks = SessionUtility.GetFlowStore().OpenNode(NodeObjectId).Tasks;
 			for (int i = 0; i < tasks.Count; i++)
 			{
-				if (tasks[i].TaskType == TaskTypesEnum.TT_SUB_PROCESS) continue;
+				if (!Utilities.TaskCanBePerformed(tasks[i], LeadingObjectAsISmObject, Executor)) continue;
 				ISmRawTask task = (ISmRawTask)tasks[i];
 				writer.Write("<tr><td><input type=\"checkbox\" name=\"" + UniqueID + "\" value=\"" + task.ClassID + "|" + task.ObjectID + "\" /></td><td>"
 					+ HttpUtility.HtmlEncode(tasks[i].Name) + "</td></tr>");

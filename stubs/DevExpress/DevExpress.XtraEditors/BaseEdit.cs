@@ -206,10 +206,14 @@ namespace DevExpress.XtraEditors
             if (buttonPanel != null && Properties != null)
             {
                 buttonPanel.Controls.Clear();
+                bool spin = this is BaseSpinEdit;
+                buttonPanel.FlowDirection = spin ? FlowDirection.TopDown : FlowDirection.LeftToRight;
                 foreach (EditorButton b in Properties.Buttons)
                 {
-                    if (!b.Visible) continue;
-                    var button = new Button { Text = b.Glyph, Tag = b, Enabled = b.Enabled, Width = 18, Height = Math.Max(16, box.PreferredHeight), Margin = Padding.Empty, FlatStyle = FlatStyle.System, TabStop = false };
+                    // A spin editor's default button (the designer's EditorButton()) is its up/down pair, stacked and drawn as arrows.
+                    if (!b.Visible || spin && b.Kind < ButtonPredefines.SpinUp) continue;
+                    var button = new Button { Text = spin ? "" : b.Glyph, Tag = b, Enabled = b.Enabled, Width = 18, Height = Math.Max(16, box.PreferredHeight) / (spin ? 2 : 1), Margin = Padding.Empty, FlatStyle = FlatStyle.System, TabStop = false };
+                    if (spin) button.Paint += (s, e) => ControlPaint.DrawScrollButton(e.Graphics, ((Control)s).ClientRectangle, b.Kind == ButtonPredefines.SpinUp ? ScrollButton.Up : ScrollButton.Down, ButtonState.Normal);
                     button.Click += (s, e) => OnClickButton((EditorButton)((Control)s).Tag);
                     buttonPanel.Controls.Add(button);
                 }

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft Excel's workbooks, sheets and cells (Microsoft.Office.Interop.Excel Workbooks, Workbook,
 // Sheets, Worksheet, Range, Font, Borders): cell values, formats and custom document properties are kept in memory;
-// SaveAs writes the workbook as an XML spreadsheet, whose custom properties Open reads back; OpenXML reads a flat XML
+// SaveAs writes the workbook as an XML spreadsheet, whose cells and custom properties Open reads back; OpenXML reads a flat XML
 // file into a list on a new sheet.
 using System;
 using System.Collections;
@@ -26,7 +26,7 @@ namespace Microsoft.Office.Interop.Excel
             return Register(new Workbook(app, null, "Book" + (items.Count + 1)));
         }
 
-        /// <summary>Opens a file as a workbook with one empty sheet; of one this stand-in saved, its custom properties are read back.</summary>
+        /// <summary>Opens a file as a workbook: one this stand-in saved with its sheets, cells and custom properties, another with one empty sheet.</summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
             object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
             object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
@@ -143,6 +143,17 @@ namespace Microsoft.Office.Interop.Excel
                 else if (type == MsoDocProperties.msoPropertyTypeBoolean) value = bool.Parse(p.InnerText);
                 else if (type == MsoDocProperties.msoPropertyTypeDate) value = DateTime.Parse(p.InnerText, System.Globalization.CultureInfo.InvariantCulture);
                 props.Add(XmlConvert.DecodeName(p.LocalName), false, type, value);
+            }
+            int n = 0;
+            foreach (XmlElement s in x.SelectNodes("/ss:Workbook/ss:Worksheet", ns))
+            {
+                Worksheet sheet = (Worksheet)(++n > Sheets.Count ? Sheets.Add() : Sheets[n]);
+                sheet.Name = s.GetAttribute("Name", ss);
+                foreach (XmlElement c in s.SelectNodes("ss:Table/ss:Column", ns))
+                    sheet.columnWidths[int.Parse(c.GetAttribute("Index", ss))] = double.Parse(c.GetAttribute("Width", ss), System.Globalization.CultureInfo.InvariantCulture) / 5.25;
+                foreach (XmlElement d in s.SelectNodes("ss:Table/ss:Row/ss:Cell/ss:Data", ns))
+                    sheet.At(int.Parse(((XmlElement)d.ParentNode.ParentNode).GetAttribute("Index", ss)), int.Parse(((XmlElement)d.ParentNode).GetAttribute("Index", ss)), true).Value =
+                        d.GetAttribute("Type", ss) == "Number" ? (object)double.Parse(d.InnerText, System.Globalization.CultureInfo.InvariantCulture) : d.InnerText;
             }
         }
 

@@ -5,13 +5,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
     public enum ClassTypeEnum
     {
         SM_CLASS_NORMAL = 0, SM_CLASS_TYPE_CLASS = 0, ClassType_SubClass = 0, ctENGINEERING_CLASS = 0,
-        SM_CLASS_TYPE_PARENT = 1, ClassType_SuperClass = 1, CTE_ABSTRACT = 1, ClassStructure = 1, PLM_BOM_CLASS = 1,
+        SM_CLASS_TYPE_PARENT = 1, ClassType_SuperClass = 1, CTE_ABSTRACT = 1, PLM_BOM_CLASS = 1,
         SM_CLASS_LINK = 2, SM_CLASS_TYPE_LINK = 2, ClassType_OneLevelLink = 2,
         SM_CLASS_1_N_LINK = 3, ClassType_HierarchicalLink = 3, SM_CLASS_TYPE_LINK_WITH_FROM_TO_CARD = 3,
         SM_CLASS_N_N_REFERENCE = 4, ClassType_ComplexLink = 4, SM_CLASS_TYPE_LINK_WITH_FROM_TO_MANY = 4,
         SM_CLASS_TYPE_ATTACHMENT_LINK = 5, ClassType_LinkSubClass = 5,
         SM_CLASS_REFERENCE = 6, ClassType_LookUp = 6,
-        ClassType_InternalLookUp = 7, ClassType_InternalClass = 8, storedFolders = 9, CTE_ROOT = 10,
+        ClassType_InternalLookUp = 7, ClassType_InternalClass = 8, storedFolders = 9, CTE_ROOT = 10, ClassStructure = 11,
     }
 
     public enum RevisionFilterEnum

@@ -166,10 +166,11 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         }
         public ISmGeneralLinks GeneralLinks { get { return this; } }
         public ISmObjectTree ObjectTree { get { return this; } }
-        /// <summary>The link classes that link this class (or a super class) with classId.</summary>
+        /// <summary>The link classes that link this class (or a super class) with classId, at either end.</summary>
         public ISmClasses GetLinkClasses(int classId)
         {
-            return meta.Classes(c => c.FromClassId != 0 && Related(c.FromClassId, ClassId) && Related(c.ToClassId, (short)classId));
+            return meta.Classes(c => c.FromClassId != 0 && (Related(c.FromClassId, ClassId) && Related(c.ToClassId, (short)classId)
+                || Related(c.ToClassId, ClassId) && Related(c.FromClassId, (short)classId)));
         }
         /// <summary>The classes the link class links this class with (at its other end).</summary>
         public ISmClasses GetRelatedClasses(int linkClassId)

@@ -1,5 +1,5 @@
 // Stand-in for the PLM client (SmApplic COM server): the object store. Objects are records
-// (CLASS_ID, OBJECT_ID and attribute values) kept per session in memory; links are objects of link
+// (CLASS_ID, OBJECT_ID and attribute values) kept in memory, one store a database; links are objects of link
 // classes carrying CLASS_ID1/OBJECT_ID1 (parent) and CLASS_ID2/OBJECT_ID2 (child).
 using System;
 using System.Collections.Generic;
@@ -57,12 +57,20 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         ISmObject RetrieveOneLevelLink(short linkClassId, short classId1, int objectId1, short classId2, int objectId2);
     }
 
-    /// <summary>The objects of a session, by class and object id.</summary>
+    /// <summary>The objects a session works on, by class and object id: those of its database, which all its sessions share.</summary>
     public class SmObjectStoreClass : ISmObjectStore
     {
+        /// <summary>What a store holds (the database's one, SmDatabaseClass.Objects): objects, revision families, the last object id.</summary>
+        internal class Contents
+        {
+            internal readonly Dictionary<short, SortedDictionary<int, SmRecordClass>> Rows = new Dictionary<short, SortedDictionary<int, SmRecordClass>>();
+            internal readonly Dictionary<Tuple<short, int>, int> Families = new Dictionary<Tuple<short, int>, int>();
+            internal int LastObjectId;
+        }
+        internal Contents contents = new Contents();
         internal readonly SmSessionClass session;
-        internal readonly Dictionary<short, SortedDictionary<int, SmRecordClass>> rows = new Dictionary<short, SortedDictionary<int, SmRecordClass>>();
-        internal int lastObjectId;
+        internal Dictionary<short, SortedDictionary<int, SmRecordClass>> rows { get { return contents.Rows; } }
+        internal int lastObjectId { get { return contents.LastObjectId; } set { contents.LastObjectId = value; } }
         internal SmObjectStoreClass(SmSessionClass session) { this.session = session; }
 
         public SmSession Session { get { return session; } }
@@ -228,7 +236,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         internal IEnumerable<SmRecordClass> Links(short linkClassId) { return Extent(linkClassId); }
 
         /// <summary>Revision families: (class, object) to the first revision's object id.</summary>
-        readonly Dictionary<Tuple<short, int>, int> families = new Dictionary<Tuple<short, int>, int>();
+        Dictionary<Tuple<short, int>, int> families { get { return contents.Families; } }
         /// <summary>Makes the (stored) object next a later revision of previous (host side).</summary>
         public void AddRevision(ISmObject previous, ISmObject next)
         {

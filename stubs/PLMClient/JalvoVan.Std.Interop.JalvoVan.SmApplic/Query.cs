@@ -198,9 +198,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             IEnumerable<SmRecordClass> firsts = from != null ? new[] { from.record } : fClass.HasValue ? store.Extent(fClass.Value) : Enumerable.Empty<SmRecordClass>();
             List<Dictionary<string, SmRecordClass>> rows = new List<Dictionary<string, SmRecordClass>>();
             bool linked = from != null || lClass.HasValue;
-            // A query of the class at the link class's "to" end joins the links at that end.
-            SmClassClass lc = from == null && fClass.HasValue && lClass.HasValue && direction == LinkQueryDirectionEnum.lqdChildren ? store.Meta.Find(lClass.Value) : null;
-            SmClassClass fcc = lc == null ? null : store.Meta.Find(fClass.Value);
+            // A query of the class at the link class's "to" end (or from an object of it) joins the links at that end.
+            SmClassClass lc = (from != null || fClass.HasValue) && lClass.HasValue && direction == LinkQueryDirectionEnum.lqdChildren ? store.Meta.Find(lClass.Value) : null;
+            SmClassClass fcc = lc == null ? null : store.Meta.Find(from != null ? from.ClassId : fClass.Value);
             if (fcc != null && !(fcc.ClassId == lc.FromClassId || fcc.ChildOf(lc.FromClassId)) && (fcc.ClassId == lc.ToClassId || fcc.ChildOf(lc.ToClassId)))
                 direction = LinkQueryDirectionEnum.lqdRelatedToChild;
             foreach (SmRecordClass f in firsts)

@@ -37,8 +37,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
         public string ReplicaIdentifier { get; set; }
         public DateTime ModificationDate { get; set; }
         public int DatabaseType { get; set; }
-        /// <summary>What the host keeps in this database (users, classes, services), put into every session that opens it.</summary>
+        /// <summary>What the host keeps in this database (users, classes, services), put into every session that opens it; its objects go into Objects once.</summary>
         public Action<SmSessionClass> Content;
+        /// <summary>The database's objects and object id counter, which all the sessions that open it work on (made by the first).</summary>
+        internal SmObjectStoreClass.Contents Objects;
         /// <summary>The last object id the database handed out (GetNextObjectId), for all the sessions that open it.</summary>
         public int LastObjectId;
         /// <summary>The Data file that keeps LastObjectId across runs (its root's attribute of that name), or null.</summary>
@@ -415,7 +417,13 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
             SmDatabaseClass db = EngineObject == null ? null : EngineObject.DatabaseList.Find(d => string.Equals(d.Alias, alias, StringComparison.OrdinalIgnoreCase));
             if (db == null || db.Password != password) throw new COMException("Cannot open database " + alias, unchecked((int)0x80004005));
             DatabaseObject = db;
-            if (db.Content != null) db.Content(this);
+            lock (db)
+            {
+                // The content's objects go into the database's store when the first session opens it; later ones work on those.
+                if (db.Objects != null) Store.contents = new SmObjectStoreClass.Contents();
+                if (db.Content != null) db.Content(this);
+                Store.contents = db.Objects = db.Objects ?? Store.contents;
+            }
             DatabaseConnection = new SmDatabaseConnectionClass(this);
             string[] login = pendingLogin;
             pendingLogin = null;

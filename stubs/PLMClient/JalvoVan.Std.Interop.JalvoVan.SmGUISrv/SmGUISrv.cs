@@ -1,9 +1,10 @@
 // Stand-in for the PLM client (SmGUISrv COM server): its GUI services. There is no client window:
 // each call records what it was asked and answers with what the host put in beforehand
-// (credentials, database, dialog results, control data).
+// (credentials, database, dialog results, control data); a message with none put in is shown in a message box.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using JalvoVan.Std.Interop.JalvoVan.SmApplic;
 using JalvoVan.Std.Interop.JalvoVan.SmRecList;
 
@@ -52,7 +53,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
     {
         internal SmGUIServicesClass services;
         public string UserName, Password, DatabaseAlias, DatabasePassword;
-        /// <summary>The answers the dialogs give, in turn; MrOK once none is left.</summary>
+        /// <summary>The answers the dialogs give, in turn; once none is left, MrOK (Demote) or the user's (DisplayMessage).</summary>
         public readonly Queue<ModalResultEnum> DialogResults = new Queue<ModalResultEnum>();
         public readonly List<string> Messages = new List<string>();
         public readonly List<int> HelpContexts = new List<int>();
@@ -70,10 +71,17 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmGUISrv
         }
         public void SelectDatabaseFromConfig(out string database, out string password) { database = DatabaseAlias; password = DatabasePassword; }
         ModalResultEnum Answer() { return DialogResults.Count > 0 ? DialogResults.Dequeue() : ModalResultEnum.MrOK; }
+        /// <summary>
+        /// Shows the message (type 0 error, 1 warning, else information) with the buttons asked for, a set of TDM_MsgDlgBtn
+        /// (bit 0 Yes, bit 1 No; none: OK), and gives the button the user clicks (DialogResult and ModalResultEnum share the
+        /// values); an answer put in goes first.
+        /// </summary>
         public ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, string message)
         {
             Messages.Add(message);
-            return Answer();
+            if (DialogResults.Count > 0) return DialogResults.Dequeue();
+            return (ModalResultEnum)MessageBox.Show(message, "", (buttons & 3) == 3 ? MessageBoxButtons.YesNo : MessageBoxButtons.OK,
+                messageType == 0 ? MessageBoxIcon.Error : messageType == 1 ? MessageBoxIcon.Warning : MessageBoxIcon.Information);
         }
         /// <summary>A message of the PLM message table: recorded as its id and arguments.</summary>
         public ModalResultEnum DisplayMessage(int messageType, int messageId, int buttons, int defaultButton, ISmVariantList buttonList, SmStrings messageArguments)

@@ -197,7 +197,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmUtil
             FileCopies.Add(Tuple.Create(smObject, copyObject, directory, fileName));
         }
 
-        /// <summary>The next object id of the session's database (each session filled with the database's content keeps its own ids).</summary>
+        /// <summary>The next object id of the session's database.</summary>
         public int GetNextObjectId(short classId)
         {
             SmDatabaseClass db = session.DatabaseObject;

@@ -1,6 +1,6 @@
 // Stand-in for the PLM client (SmartFlow COM server): workflow processes kept in memory. The host
-// builds the processes (flowchart nodes with their events, tasks and users) in the flow store;
-// the parts read them, select tasks and objects and run them.
+// or the database's Data file builds the processes (flowchart nodes with their events, tasks and users,
+// the objects they hold, their history) in the flow store; the parts read them, select tasks and objects and run them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,12 +36,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
     }
 
     public interface ISmTask { int OperationID { get; } TaskTypesEnum TaskType { get; } string Name { get; } }
-    public interface ISmRawTask { int ObjectID { get; } short ClassID { get; } }
+    public interface ISmRawTask { int ObjectID { get; } short ClassID { get; } int NodeID { get; } }
 
     [ComImport, Guid("D3A5C4F1-3EAA-11D2-BD22-00104B27975F"), CoClass(typeof(SmTaskClass))]
     public interface SmTask : ISmTask { }
 
-    /// <summary>A task of a node: an operation on one object (ClassID/ObjectID), or a sub process.</summary>
+    /// <summary>A task of a node (NodeID): an operation on one object (ClassID/ObjectID), or a sub process.</summary>
     public class SmTaskClass : SmTask, ISmRawTask
     {
         public int OperationID { get; set; }
@@ -49,7 +49,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
         public string Name { get; set; }
         public int ObjectID { get; set; }
         public short ClassID { get; set; }
-        public bool Done { get; set; }
+        internal SmNodeClass Node;
+        public int NodeID { get { return Node == null ? 0 : Node.ObjectID; } }
     }
 
     public interface ISmTasks { int Count { get; } ISmTask this[int index] { get; } void Add(ISmTask task); }
@@ -60,9 +61,11 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
     public class SmTasksClass : SmTasks, System.Collections.IEnumerable
     {
         internal readonly List<ISmTask> items = new List<ISmTask>();
+        /// <summary>The node whose tasks these are (a task added is its), or none.</summary>
+        internal SmNodeClass node;
         public int Count { get { return items.Count; } }
         public ISmTask this[int index] { get { return items[index]; } }
-        public void Add(ISmTask task) { items.Add(task); }
+        public void Add(ISmTask task) { items.Add(task); if (node != null) ((SmTaskClass)task).Node = node; }
         public System.Collections.IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
@@ -93,8 +96,9 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
         public int Policy { get; set; }
         public NodeStatusEnum FlowStatus { get; set; }
         public SmFlowEventsClass Events = new SmFlowEventsClass();
-        public SmTasksClass TaskList = new SmTasksClass();
+        public SmTasksClass TaskList;
         public SmNodeUsersClass UserIds = new SmNodeUsersClass();
+        public SmNodeClass() { TaskList = new SmTasksClass { node = this }; }
         public ISmFlowEvents FlowEvents { get { return Events; } }
         public ISmTasks Tasks { get { return TaskList; } }
         public ISmNodeUsers Users { get { return UserIds; } }
@@ -194,7 +198,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
     [ComImport, Guid("D3A5C4F6-3EAA-11D2-BD22-00104B27975F"), CoClass(typeof(SmActiveProcessClass))]
     public interface SmActiveProcess : ISmActiveProcess { }
 
-    /// <summary>Runs the tasks selected on a queue item: each is marked done and written to the process history.</summary>
+    /// <summary>Runs the tasks selected on a queue item: each leaves its node's (open) tasks and is written to the process history.</summary>
     public class SmActiveProcessClass : SmActiveProcess
     {
         internal SmFlowQueueItemClass item;
@@ -204,7 +208,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
             for (int i = 0; i < item.SelectedTasks.Count; i++)
             {
                 SmTaskClass t = (SmTaskClass)item.SelectedTasks[i];
-                t.Done = true;
+                ((SmNodeClass)item.Node).TaskList.items.Remove(t);
                 if (item.Process != null) item.Process.History.Add(new SmProcessHistoryItemClass { Description = t.Name, Date = DateTime.Now });
             }
         }
@@ -296,8 +300,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
         internal SmSessionClass session;
         public SmFlowStoreClass() { }
         /// <summary>
-        /// The flow store of the session, with the processes of its database's Data file: &lt;Process Class Id Name&gt; holding
-        /// &lt;Node Id Description Users="LOGIN,..."&gt; with &lt;Task Name Operation Class Object/&gt;; each node is in the inbox.
+        /// The flow store of the session, with the processes of its database's Data file: &lt;Process Class Id Name
+        /// [Objects="CLASS.OBJECT,..."] [Linked="CLASS.OBJECT,..."]&gt; (the objects attached and the secondary linked ones) holding
+        /// &lt;Node Id Description Users="LOGIN,..."&gt; with &lt;Task Name Operation Class Object/&gt;, each node in the inbox, and
+        /// &lt;History Node="CLASS.OBJECT" Executor="CLASS.OBJECT" Date/&gt;, a step done (the node's object, the executor's user object).
         /// </summary>
         public SmFlowStoreClass(SmSession session)
         {
@@ -306,6 +312,16 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
             foreach (System.Xml.Linq.XElement p in this.session.DatabaseObject.Data.Elements("Process"))
             {
                 SmFlowProcessClass process = AddProcess((short)(int)p.Attribute("Class"), (int)p.Attribute("Id"), (string)p.Attribute("Name"));
+                foreach (string o in ((string)p.Attribute("Objects") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                    process.Objects.CatSmRecord(Reference(o).Data);
+                foreach (string o in ((string)p.Attribute("Linked") ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    SmCompositeObjectClass linked = new SmCompositeObjectClass();
+                    linked.AddObject(Reference(o));
+                    process.SecondaryLinkedObjects.AddCompositeObject(o.Split('.')[0], linked);
+                }
+                foreach (System.Xml.Linq.XElement h in p.Elements("History"))
+                    process.History.Add(new SmProcessHistoryItemClass { SmObject = Reference((string)h.Attribute("Node")), Executor = Reference((string)h.Attribute("Executor")), Date = (DateTime)h.Attribute("Date") });
                 foreach (System.Xml.Linq.XElement n in p.Elements("Node"))
                 {
                     SmNodeClass node = new SmNodeClass { store = this, ObjectID = (int)n.Attribute("Id"), Description = (string)n.Attribute("Description") };
@@ -317,6 +333,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
                     AddInboxItem(process, node);
                 }
             }
+        }
+        /// <summary>The object CLASS.OBJECT of the session.</summary>
+        ISmObject Reference(string classAndObject)
+        {
+            string[] ids = classAndObject.Split('.');
+            return session.ObjectStore.RetrieveObject(short.Parse(ids[0]), int.Parse(ids[1]));
         }
         public readonly List<SmFlowProcessClass> Processes = new List<SmFlowProcessClass>();
         public readonly List<SmFlowQueueItemClass> Inbox = new List<SmFlowQueueItemClass>();

@@ -67,7 +67,8 @@ namespace SmCadInterfaceServer
 
         public short GetObjectState(object RecList) { return State(Find(RecList)); }
 
-        /// <summary>Puts a new file into the vault, or updates one that is new or checked out, with the list's further columns as attribute values.</summary>
+        /// <summary>Puts a new file into the vault, or updates one that is new or checked out, with the list's further columns as attribute values
+        /// (except STATE and DIRECTORY, which the vault sets itself).</summary>
         public short Save(object RecList)
         {
             ISmObject o = Find(RecList);
@@ -85,7 +86,7 @@ namespace SmCadInterfaceServer
             for (int i = 0; i < list.HeaderCount; i++)
             {
                 string name = list.Headers.ItemByIndex(i).Name;
-                if (name != "FILE_NAME" && name != "OBJECT_ID" && name != "CLASS_ID") o.set_Value(name, list.get_Value(name, 0));
+                if (Array.IndexOf(new[] { "FILE_NAME", "DIRECTORY", "STATE", "OBJECT_ID", "CLASS_ID" }, name) < 0) o.set_Value(name, list.get_Value(name, 0));
             }
             o.UpdateEx(session.ObjectStore.DefaultBehavior);
             return 0;

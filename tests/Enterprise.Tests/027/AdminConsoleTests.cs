@@ -48,9 +48,7 @@ namespace Enterprise.Tests.Part027
             var applets = root.Services.Get<IAdminApplets>();
             Assert.Equal(new[] { "Tool" }, applets.Select(a => a.Name));
 
-            // The form stays open: under Mono a message loop cannot be ended from another thread, so the tool's
-            // thread (ended by the program's exit, on a pool thread) keeps waiting and reports the close only at unload.
-            var form = OpenConsole = new AdminConsoleForm(root);
+            var form = new AdminConsoleForm(root);
             form.Show();
             form.AppletList.Items[0].Selected = true;
             Application.DoEvents();
@@ -62,12 +60,14 @@ namespace Enterprise.Tests.Part027
             applet.Commands["Cmd://ExecuteLegacyCommand"].Execute();
             Assert.False(link.Enabled);
             Assert.False(applet.RequestClose());
+            // The program's exit, reported on a pool thread, ends the tool: the console learns of it.
             var watch = Stopwatch.StartNew();
-            while (!File.Exists(marker) && watch.ElapsedMilliseconds < 15000) System.Threading.Thread.Sleep(20);
+            while (!link.Enabled && watch.ElapsedMilliseconds < 15000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             Assert.True(File.Exists(marker));
+            Assert.True(link.Enabled);
+            Assert.True(applet.RequestClose());
+            form.Dispose();
         }
-
-        static AdminConsoleForm OpenConsole;
 
         /// <summary>A tool with one window, whose close reports the tool's close, as File > Exit does.</summary>
         public class ClosingTool : ILegacyTool
@@ -100,7 +100,7 @@ namespace Enterprise.Tests.Part027
 
             applet.Commands["Cmd://ExecuteLegacyCommand"].Execute();
             var watch = Stopwatch.StartNew();
-            while (ClosingTool.Window == null && watch.ElapsedMilliseconds < 15000) System.Threading.Thread.Sleep(20);
+            while (ClosingTool.Window == null && watch.ElapsedMilliseconds < 15000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             ClosingTool.Window.BeginInvoke(new MethodInvoker(ClosingTool.Window.Close));
             while (!link.Enabled && watch.ElapsedMilliseconds < 15000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 

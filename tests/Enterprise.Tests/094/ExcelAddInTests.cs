@@ -32,6 +32,13 @@ namespace Enterprise.Tests.Part094
         void Click(string tag) { Control(tag).Execute(); }
 
         [Fact]
+        public void BeforeActivateNoVaultCommandCanBeClicked()
+        {
+            Assert.True(Control("mniActivate").Enabled);
+            Assert.False(Control("mniCheckIn").Visible);
+        }
+
+        [Fact]
         public void MenuAndToolbarAreEnabledFromTheStateAndTheUsersRights()
         {
             string book = plm.NewFile("Parts.xls");

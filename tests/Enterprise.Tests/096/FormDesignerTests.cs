@@ -30,20 +30,21 @@ namespace Enterprise.Tests.Part096
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        // Answers the class picker the designer shows with the named class, as the user would.
+        // Answers the class picker the designer shows next with the named class, as the user would: the picker is
+        // modal on the designer's thread (the console's), so it is answered when that thread idles in it.
         static void PickClass(string className)
         {
-            Form picker = null;
-            var watch = System.Diagnostics.Stopwatch.StartNew();
-            while ((picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "ClassPicker" && f.Visible)) == null && watch.ElapsedMilliseconds < 15000)
-                System.Threading.Thread.Sleep(50);
-            Assert.NotNull(picker);
-            picker.Invoke((Action)(() =>
+            EventHandler pick = null;
+            pick = delegate
             {
+                Form picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "ClassPicker" && f.Visible);
+                if (picker == null) return;
+                Application.Idle -= pick;
                 var list = (ListBox)picker.Controls["Classes"];
                 list.SelectedItem = list.Items.Cast<ClassInfo>().Single(c => c.Name == className);
                 picker.DialogResult = DialogResult.OK;
-            }));
+            };
+            Application.Idle += pick;
         }
 
         [Fact]
@@ -60,7 +61,7 @@ namespace Enterprise.Tests.Part096
             WorkItem root = Shell.Start(services, folder);
             Assert.Contains("Web Form Designer", root.Services.Get<IAdminApplets>().Select(a => a.Name));
 
-            // the console runs the applet: its executor opens the designer on its own STA thread and session
+            // the console runs the applet: its executor opens the designer on the console's thread, with its own session
             var applets = root.Services.Get<IAdminApplets>().ToList();
             var applet = (JalvoVan.Std.Admin.Legacy.LegacyAppletWorkItem)applets.Single(a => a.Name == "Web Form Designer");
             var console = new AdminConsoleForm(root);
@@ -71,7 +72,10 @@ namespace Enterprise.Tests.Part096
             Editor editor = null;
             var watch = System.Diagnostics.Stopwatch.StartNew();
             while ((editor = Application.OpenForms.OfType<Editor>().FirstOrDefault()) == null && watch.ElapsedMilliseconds < 15000)
+            {
+                Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
+            }
             Assert.NotNull(editor);
             Func<Func<object>, object> onEditor = f => editor.Invoke(f);
             var session = (SmSessionClass)onEditor(() => Field<ISmSession>(editor, "m_smSession"));
@@ -94,15 +98,13 @@ namespace Enterprise.Tests.Part096
             Assert.False((bool)onEditor(() => Field<bool>(editor, "m_saved")));
 
             // saved: the class is picked and the card stored under it
-            var saved = editor.BeginInvoke((Func<object>)(() => Call(editor, "Save")));
             PickClass("Items");
-            Assert.Equal(DialogResult.OK, editor.EndInvoke(saved));
+            Assert.Equal(DialogResult.OK, onEditor(() => Call(editor, "Save")));
             Assert.Equal((short)20, (short)onEditor(() => Field<short>(editor, "m_classId")));
 
             // reopened from the storage
-            var opened = editor.BeginInvoke((Func<object>)(() => Call(editor, "Open", false)));
             PickClass("Items");
-            editor.EndInvoke(opened);
+            onEditor(() => Call(editor, "Open", false));
             XmlDocument card = (XmlDocument)onEditor(() => Field<HostControl>(editor, "m_hostControl").Save());
             var ns = new XmlNamespaceManager(card.NameTable);
             ns.AddNamespace("p", HostControl.Namespace);

@@ -27,7 +27,7 @@ namespace Enterprise.Tests.Part104
             SmMetaInfoClass meta = Session.MetaInfoObject;
             SmClassClass item = meta.DefineClass(Item, "Item", "TDMX_ITEMS", ClassTypeEnum.CTE_ABSTRACT);
             item.DefaultHierachicalClassId = Bom;
-            foreach (string a in new[] { "TDMX_ID", "TDM_NAME", "TDM_DESCRIPTION", "TDM_REVISION", "STATE", "TDMX_LONG_LEAD_ITEM", "TDMX_TOP_ITEM" })
+            foreach (string a in new[] { "TDMX_ID", "TDM_NAME", "TDM_DESCRIPTION", "REVISION", "STATE", "TDMX_LONG_LEAD_ITEM", "TDMX_TOP_ITEM" })
                 item.Specific.Add(new SmClassAttributeClass { Name = a, ExternalName = a, AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
             meta.DefineClass(Part, "Part", "TDMX_PART", ClassTypeEnum.SM_CLASS_NORMAL, Item);
             meta.DefineClass(StdPart, "Std Part", "TDMX_STD_PART", ClassTypeEnum.SM_CLASS_NORMAL, Item);

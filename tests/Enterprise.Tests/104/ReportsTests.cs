@@ -37,6 +37,7 @@ namespace Enterprise.Tests.Part104
             using (ReportsHost host = new ReportsHost())
             {
                 host.Setting("ECMsetting", "ECRfolders", true, "Drawings", "Part");
+                host.Gui.Store.DialogResults.Enqueue(JalvoVan.Std.Interop.JalvoVan.SmGUISrv.ModalResultEnum.MrOK);
                 Assert.Equal(failure, Run(ui, host, ReportsHost.Selection()));
                 Assert.Equal("No object is selected.", Assert.Single(host.Gui.Store.Messages));
             }
@@ -137,6 +138,13 @@ namespace Enterprise.Tests.Part104
                 Assert.Empty(host.Gui.Store.Messages);
                 Assert.Equal(new[] { "0 A-1", "1 B-1", "2 S-2", "1 S-1" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["LEVEL"].InnerText + " " + r["TDMX_ID"].InnerText));
             }
+        }
+
+        [Fact]
+        public void ReportDialogHeaderShowsTheItemsId()
+        {
+            using (ReportsHost host = new ReportsHost())
+                Assert.Equal("A-1", new JalvoVan.Std.Reports.StandardReportsDataSource(host.Session, host.Object(ReportsHost.Part, 1, "Assembly", "TDMX_ID", "A-1")).Item.Id);
         }
 
         [Fact]
@@ -263,13 +271,13 @@ namespace Enterprise.Tests.Part104
         {
             using (ReportsHost host = new ReportsHost())
             {
-                ISmObject r1 = host.Object(ReportsHost.Part, 1, "Bracket", "TDMX_ID", "B-1", "TDM_REVISION", "A", "CREATION_DATE", new DateTime(2024, 1, 10));
-                ISmObject r2 = host.Object(ReportsHost.Part, 2, "Bracket", "TDMX_ID", "B-1", "TDM_REVISION", "B", "CREATION_DATE", new DateTime(2024, 3, 31, 17, 0, 0));
-                ISmObject r3 = host.Object(ReportsHost.Part, 3, "Bracket", "TDMX_ID", "B-1", "TDM_REVISION", "C", "CREATION_DATE", new DateTime(2024, 5, 2));
+                ISmObject r1 = host.Object(ReportsHost.Part, 1, "Bracket", "TDMX_ID", "B-1", "REVISION", "A", "CREATION_DATE", new DateTime(2024, 1, 10));
+                ISmObject r2 = host.Object(ReportsHost.Part, 2, "Bracket", "TDMX_ID", "B-1", "REVISION", "B", "CREATION_DATE", new DateTime(2024, 3, 31, 17, 0, 0));
+                ISmObject r3 = host.Object(ReportsHost.Part, 3, "Bracket", "TDMX_ID", "B-1", "REVISION", "C", "CREATION_DATE", new DateTime(2024, 5, 2));
                 SmObjectStoreClass store = (SmObjectStoreClass)host.Session.ObjectStore;
                 store.AddRevision(r1, r2); store.AddRevision(r2, r3);
                 host.Setting("ItemHistoryReport", "Header", true, "TDMX_ID");
-                host.Setting("ItemHistoryReport", "Table1", true, "TDM_REVISION");
+                host.Setting("ItemHistoryReport", "Table1", true, "REVISION");
                 host.Setting("StandardReports", "ItemHistoryReport", false, "FALSE;FALSE", "1", new DateTime(2024, 1, 1).ToShortDateString(), new DateTime(2024, 3, 31).ToShortDateString());
                 string file = ReportsHost.ReportFile("B-1", "ItemHistoryReport", ".xml");
                 File.Delete(file);
@@ -277,7 +285,7 @@ namespace Enterprise.Tests.Part104
                 Assert.Equal(ErrorCodeEnum.NoError, Run(typeof(ItemHistoryUI), host, ReportsHost.Selection(r3)));
 
                 Assert.Empty(host.Gui.Store.Messages);
-                Assert.Equal(new[] { "B", "A" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["TDM_REVISION"].InnerText));
+                Assert.Equal(new[] { "B", "A" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["REVISION"].InnerText));
             }
         }
 

@@ -123,6 +123,37 @@ namespace Enterprise.Tests.Part107
             }
         }
 
+        [Fact]
+        public void TheJobServerRunsACustomJobAndRefusesATypeThatIsNone()
+        {
+            SmDatabaseClass database = new SmDatabaseClass { Alias = "CUSTOM", Password = "", Content = s =>
+            {
+                s.UserMetaInfoObject.Users.Add(new SmUserMetaInfoClass.User { Id = 1, Login = "jobserver", Password = "pw" });
+                s.MetaInfoObject.DefineClass(JobClass, "Job", "TDM_JOBS", ClassTypeEnum.SM_CLASS_NORMAL);
+                Insert(s, JobClass, 31, Globals.VBS_JOB_TYPE, "Enterprise.Tests.Part107CustomJob", Globals.VBS_EXECUTING_SERVER, "S2");
+                Insert(s, JobClass, 32, Globals.VBS_JOB_TYPE, "Enterprise.Tests.Part107NoJob", Globals.VBS_EXECUTING_SERVER, "S2");
+            } };
+            SmEngineClass.HostDatabases.Add(database);
+            string saved = Environment.CurrentDirectory;
+            try
+            {
+                Assert.Equal(0, typeof(Globals).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "CUSTOM", "jobserver", "pw", "S2" } }));
+                ISmObject job = Globals.SmGlobalSession.ObjectStore.RetrieveObject(JobClass, 31);
+                Assert.Equal("Done", job.get_Value(Globals.VBS_JOB_STATUS));
+                Assert.Contains("Custom job 31 ran", File.ReadAllText(Globals.LogFileName));
+                job = Globals.SmGlobalSession.ObjectStore.RetrieveObject(JobClass, 32);
+                Assert.Equal("Failed", job.get_Value(Globals.VBS_JOB_STATUS));
+                Assert.Equal("It does not implement ICustomJob", job.get_Value(Globals.VBS_JOB_ERROR));
+            }
+            finally
+            {
+                SmEngineClass.HostDatabases.Remove(database);
+                Environment.CurrentDirectory = saved;
+                File.Delete(Globals.LogFileName);
+                Globals.LogFileName = null;
+            }
+        }
+
         private static void Insert(SmSessionClass session, short classId, int objectId, params object[] namesAndValues)
         {
             ISmObject o = session.ObjectStore.NewObject(classId);
@@ -178,4 +209,21 @@ namespace Enterprise.Tests.Part107
             }
         }
     }
+}
+
+namespace Enterprise.Tests
+{
+    // Custom jobs are named "Assembly.Type", so these live in the test assembly's own namespace.
+    public class Part107CustomJob : ICustomJob
+    {
+        public bool IsAvailable(ref string ErrorInfo) { ErrorInfo = ""; return true; }
+
+        public bool ExecuteJob(ref ISmObject ToDoJob, ref string ErrorInfo, ref SmLogFile LogFile, ref SmRecordList Parameters)
+        {
+            LogFile.Write("Custom job " + ToDoJob.ObjectId + " ran", 1);
+            return true;
+        }
+    }
+
+    public class Part107NoJob { }
 }

@@ -327,6 +327,8 @@ namespace Enterprise.Tests.Part110
             const string projectManager = "/AddOns/CATIA/Views/SaveProjectManager/ProjectManager.aspx?ap.HAN=CATIA";
             Assert.Contains("id=\"objectTree_10.1/21." + product + "\"", browser.Send(projectManager + "&CID=10&OID=1", null, null));
             Assert.Matches("id=\"objectTree_21." + product + "/21.[0-9]+\"><a [^>]*>Rib.CATPart</a>", browser.Send(projectManager + "&CID=21&OID=" + product, null, null));
+            // Another sign-in's search (where CATIA Light is sent) finds what CATIA saved.
+            Assert.Contains("CID=21&amp;OID=" + product + "\">Wing.CATProduct</a>", new Enterprise.Tests.Part217.SignedInBrowser().Send("/Views/Searches/?ap.HAN=CATIALight&ap.HAVP=DC;CATIA&class=21&name=Wing*", null, null));
         }
 
         [Fact]

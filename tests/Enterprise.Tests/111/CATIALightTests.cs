@@ -61,13 +61,22 @@ namespace Enterprise.Tests.Part111
             Commands own = Desktop(session, 1), others = Desktop(session, 2);
             string url = own.Urls[JalvoVan.Std.Applications.CATIALightIntegration.Constants.MenuCommand.DownloadIXFPackage];
             Assert.Contains("DownloadComponent.aspx?ap.HAN=CATIALight&ap.HAVP=&ap.AMS=&ap.CS=&ap.STB=&CL_CDP=C:\\in&CL_CID=100&CL_OID=1&CL_BU=", url);
+            // The back URL, one parameter value, returns to the view with the object picked there.
+            Assert.EndsWith("%2fViews%2fDesktop%2f%3fCID%3d100%26OID%3d1", url);
             Assert.Contains("std.CtxCAILightOpen", own.Contexts);
             Assert.Empty(others.Urls);
         }
 
+        [Fact]
+        public void TheDownloadCommandsPageSendsTheDocumentsFileFromItsVault()
+        {
+            string file = new SignedInBrowser().Send("/AddOns/CATIALight/Views/DownloadComponent/DownloadComponent.aspx?ap.HAN=CATIALight&CL_CID=21&CL_OID=5", null, null);
+            Assert.Equal(System.IO.File.ReadAllText(System.IO.Path.Combine(WebApplication.Folder, "Vault/WingRib.CATPart")), file);
+        }
+
         private static Commands Desktop(ISmSession session, int objectId)
         {
-            HttpContext.Current = new HttpContext(new QueryRequest("/Views/Desktop/Default.aspx", "ap.HAN=CATIALight&CL_CDP=C%3a%5cin"));
+            HttpContext.Current = new HttpContext(new QueryRequest("/Views/Desktop/Default.aspx", "ap.HAN=CATIALight&CL_CDP=C%3a%5cin&CID=100&OID=1"));
             Commands commands = new Commands();
             ObjectIdentifierCollection selected = new ObjectIdentifierCollection();
             selected.Add(new ObjectIdentifier(100, objectId, null, null));

@@ -5,6 +5,7 @@ using JalvoVan.Std.Bom.Maps;
 using JalvoVan.Std.Bom.Maps.Interfaces;
 using JalvoVan.Std.Bom.Maps.UI;
 using JalvoVan.Std.Data.Interfaces;
+using JalvoVan.Std.Interop.JalvoVan.SmGUISrv;
 using Xunit;
 
 namespace Enterprise.Tests.Part123
@@ -105,6 +106,27 @@ namespace Enterprise.Tests.Part123
 
                 Assert.Single(host.Errors);
                 Assert.Equal(new[] { "Assemblies", "Parts" }, host.Stored().GetNames().OrderBy(n => n).ToArray());
+            }
+        }
+
+        [Fact]
+        public void DeleteAsksAndDeletesTheMappingOnlyOnYes()
+        {
+            using (RunningUtility host = new RunningUtility())
+            {
+                MappingStorage storage = new MappingStorage();
+                storage.Add(new MappingFactory(new MappingIdentifier()).Create("Assemblies"));
+                host.Store(storage);
+                host.Start();
+                host.Main.lstMappings.SelectedItem = "Assemblies";
+                SmGUIStoreClass gui = ((SmGUIServicesClass)host.Session.GetService("SmGUISrv.SmGUIServices")).Store;
+
+                gui.DialogResults.Enqueue(ModalResultEnum.MrNo);
+                host.Main.Perform("DeleteConfirmationAction");
+                Assert.Equal(new[] { "Assemblies" }, host.Stored().GetNames());
+                gui.DialogResults.Enqueue(ModalResultEnum.MrYes);
+                host.Main.Perform("DeleteConfirmationAction");
+                Assert.Empty(host.Stored().GetNames());
             }
         }
     }

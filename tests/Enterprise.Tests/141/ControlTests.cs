@@ -32,11 +32,11 @@ namespace Enterprise.Tests.Part141
             Assert.Contains("history panel", page);
             Assert.DoesNotContain("general panel", page);
             // Tree: the expanded root shows its child.
-            Assert.Contains("src=\"part.gif\"/><a href=\"javascript:__doPostBack('Tree','click:P-100')\">Assembly P-100</a>", page);
+            Assert.Contains("src=\"file.catservlet/resources/graphic/folder.gif\"/><a href=\"javascript:__doPostBack('Tree','click:P-100')\">Assembly P-100</a>", page);
             Assert.Contains("<div style=\"padding-left:16px\"><a href=\"javascript:__doPostBack('Tree','click:P-110')\">Bracket P-110</a>", page);
             // Tree grid: the first page of two rows, and the link to the second page.
-            Assert.Contains("<a href=\"Object.aspx?id=2\">Doc 2</a>", page);
-            Assert.DoesNotContain("Doc 3", page);
+            Assert.Contains("<a href=\"Views/Object/ProfileCard.aspx?CID=21&amp;OID=5\">WingRib.CATPart</a>", page);
+            Assert.DoesNotContain("Wing rib review", page);
             Assert.Contains("<a href=\"javascript:__doPostBack('Documents','1')\">2</a>", page);
             // Date picker: enter scripts run before the dialog opens, change scripts only when it changed the date.
             Assert.Contains("value=\"2026-12-24\" name=\"Due$Date\"", page);

@@ -73,7 +73,7 @@ namespace Enterprise.Tests.Part141
             Assert.Contains("(GMT+01:00)Amsterdam, Berlin, Bern, Rome, Stockholm, Vienna</option>", page);
             Assert.Contains("<input type=\"text\" value=\"Alpha\" readonly=\"ReadOnly\" name=\"Choice$TextBox\"", page);
             Assert.Contains("<input name=\"Grid$ctl01$ctl00\" type=\"checkbox\" />", page);
-            Assert.Contains("<a href=\"Help.htm\" title=\"Help\">Help</a>", page);
+            Assert.Contains("<td>Web controls</td>", page);
         }
     }
 }

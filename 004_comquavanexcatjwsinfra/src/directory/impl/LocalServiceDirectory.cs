@@ -79,5 +79,6 @@ namespace com.quavanex.catjwsinfra.directory.impl
     /// <summary>The directory this server hosts for other servers: the same store, never locked.</summary>
     public class ServiceDirectory : LocalServiceDirectory
     {
+        public override void @lock() { }
     }
 }

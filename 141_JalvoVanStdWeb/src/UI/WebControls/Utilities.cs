@@ -30,17 +30,19 @@ namespace JalvoVan.Std.Web.UI.WebControls
 		}
 	
 		/// <summary>
-		/// Whether the executor can perform the task now: an operation task (not a sub process)
-		/// on an object that still exists in the user's session.
+		/// Whether the executor (a user object) can perform the task now: an operation task (not a
+		/// sub process) on the leading object, at a workflow node the executor is a user of.
 		/// </summary>
 		public static bool TaskCanBePerformed(ISmTask task, object leadingObject, ISmObject executor)
 		{
-			if (task.TaskType != TaskTypesEnum.TT_OPERATION)
+			ISmObject smObject = leadingObject as ISmObject;
+			if (task.TaskType != TaskTypesEnum.TT_OPERATION || smObject == null || executor == null)
 			{
 				return false;
 			}
 			ISmRawTask rawTask = (ISmRawTask)task;
-			return ObjectCache.GetObject(SessionUtility.SmSession, rawTask.ClassID, rawTask.ObjectID) != null;
+			return rawTask.ClassID == smObject.ClassId && rawTask.ObjectID == smObject.ObjectId
+				&& SessionUtility.GetFlowStore().OpenNode(rawTask.NodeID).Users.IndexOf(executor.ObjectId) > -1;
 		}
 
 		/// <summary>The super class of the workflow processes (table TDM_SF_PROCESS).</summary>
