@@ -252,7 +252,17 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmApplic
 
         internal void Insert(SmObjectClass o)
         {
-            if (o.ObjectId <= 0) o.record.set_Value("OBJECT_ID", ++lastObjectId);
+            if (o.ObjectId <= 0)
+            {
+                o.record.set_Value("OBJECT_ID", ++lastObjectId);
+                // a new object's creator is the session's user, where its class keeps one (USER_OBJECT_ID)
+                ISmClass c = Meta.Find(o.ClassId);
+                if (c != null && c.Attributes.ItemByName("USER_OBJECT_ID") != null && Convert.ToString(o.record.headers.HeaderExists("USER_OBJECT_ID") ? o.record.get_Value("USER_OBJECT_ID") : null) == "")
+                {
+                    o.record.AddHeader("USER_OBJECT_ID", 4, SmDataTypesEnum.SM_DATATYPE_INTEGER);
+                    o.record.set_Value("USER_OBJECT_ID", session.UserMetaInfoObject.UserId);
+                }
+            }
             else lastObjectId = Math.Max(lastObjectId, o.ObjectId);
             Table(o.ClassId)[o.ObjectId] = o.record.Copy();
         }

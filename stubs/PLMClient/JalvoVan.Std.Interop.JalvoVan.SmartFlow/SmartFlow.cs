@@ -209,6 +209,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartFlow
             {
                 SmTaskClass t = (SmTaskClass)item.SelectedTasks[i];
                 ((SmNodeClass)item.Node).TaskList.items.Remove(t);
+                // it leaves the database's Data too, whose processes the flow store of every later session reads
+                SmDatabaseClass db = item.store == null || item.store.session == null ? null : item.store.session.DatabaseObject;
+                if (item.Process != null && db != null && db.Data != null)
+                    db.Data.Elements("Process").Where(p => (int)p.Attribute("Class") == item.Process.ClassId && (int)p.Attribute("Id") == item.Process.ObjectId)
+                        .SelectMany(p => p.Elements("Node")).Where(n => (int)n.Attribute("Id") == item.Node.ObjectID).SelectMany(n => n.Elements("Task"))
+                        .Where(e => (string)e.Attribute("Name") == t.Name && (int)e.Attribute("Class") == t.ClassID && (int)e.Attribute("Object") == t.ObjectID).ToList().ForEach(e => e.Remove());
                 if (item.Process != null) item.Process.History.Add(new SmProcessHistoryItemClass { Description = t.Name, Date = DateTime.Now });
             }
         }
