@@ -22,6 +22,7 @@ namespace Enterprise.Tests.Part094
             STGlobalVars.goSmSes = STGlobalVars.goSmCADInt = STGlobalVars.goSmEng = null;
             STGlobalVars.gST_IntegrationActive = STGlobalVars.gInLFC = false;
             STActivate.X = null;
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Microsoft\Office\Excel\Addins\STExcel.Connect", false); // no Always Activate of a run before
             Array custom = null;
             new Connect().OnConnection(excel, ext_ConnectMode.ext_cm_AfterStartup, null, ref custom);
         }
