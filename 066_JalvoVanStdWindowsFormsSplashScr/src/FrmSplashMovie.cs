@@ -187,7 +187,8 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.SystemColors.Control;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.ClientSize = new System.Drawing.Size(0, 0);
+            // The size ShowMovie gives it; under Mono a 0 x 0 form fails its first paint (GDI+ GenericError).
+            this.ClientSize = new System.Drawing.Size(300, 130);
             this.ControlBox = false;
             this.Controls.Add(this.tableLayoutPanel);
             this.DoubleBuffered = true;

@@ -24,6 +24,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 		private bool isSemiTrasparent;
 		private bool CaptionWasWritten;
 		private bool CopyrightWasWritten;
+		private bool closeByOwner;
 		public delegate void DlgFirstShown(Bitmap imgSplash);
 		public DlgFirstShown dlgFirstShown;
 
@@ -130,6 +131,12 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 				// Undoes the wait cursor set in FirstShown.
 				this.Cursor = Cursors.Default;
 				this.Hide();
+				// The owner's Hide ends the splash: the form leaves the owner's events, and WndProc
+				// passes this Close's 0x0010, so the form and its message loop end.
+				splashOwner.ProgressBarPropertiesChangedEvent	-= new EventHandler(SetProgressBarProperties);
+				splashOwner.ParentWindowHandleChangedEvent		-= new EventHandler(SetParentWindowHandle);
+				splashOwner.OnHideEvent							-= new EventHandler(this.DoOnHideEvent);
+				this.closeByOwner = true;
 				this.Close();
 				return;
 			}
@@ -241,9 +248,10 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 		protected override void WndProc(ref Message m)
 		{
 		    //to eliminate Alt+F4
-			if (m.Msg != 0x0010)
+			if (m.Msg != 0x0010 || closeByOwner)
 			{
-				// Every message except 0x0010 reaches the base handler.
+				// Every message except 0x0010 reaches the base handler, and 0x0010 too once the
+				// owner's Hide closes the form.
 				base.WndProc (ref m);
 			}
 		}

@@ -33,7 +33,9 @@ namespace Enterprise.Tests.Part066
             {
                 splash.Hide();
             }
-            Assert.False(form.Visible);
+            // Closed, not only hidden: its message loop and thread end with it.
+            Assert.True(form.IsDisposed);
+            Assert.Empty(Open("SplashForm"));
         }
 
         [Fact]

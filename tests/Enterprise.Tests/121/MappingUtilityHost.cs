@@ -21,7 +21,7 @@ namespace Enterprise.Tests.Part121
     /// The utility started as its Main does on the example host (347), the System Configuration in a temporary
     /// folder, with the answers of the name dialog given in turn.
     /// </summary>
-    public sealed class RunningUtility : IDisposable, INameEditorScreenUI, ISplashScreenUI
+    public sealed class RunningUtility : IDisposable, INameEditorScreenUI
     {
         public readonly ConfigurationFolder Folder = new ConfigurationFolder();
         public readonly System.Collections.Generic.Queue<string> Names = new System.Collections.Generic.Queue<string>();
@@ -37,13 +37,10 @@ namespace Enterprise.Tests.Part121
             MappingUtilityHost.Install(Folder.Root);
         }
 
-        /// <summary>
-        /// Starts the utility as Program.Main does, its main window shown; without 066's splash, whose thread keeps its own
-        /// message loop (its form ignores WM_CLOSE), as two WinForms threads in one Mono process may deadlock in libgdiplus.
-        /// </summary>
+        /// <summary>Starts the utility as Program.Main does (the splash of 066 included), its main window shown.</summary>
         public bool Start()
         {
-            ISplashScreenUI splash = this;
+            ISplashScreenUI splash = new MappingSplashScreenUI();
             ISmSession session = JalvoVanMappingApplicationBuilder.CreateSession(splash, new SmEngineClass(), Program.ApplicationName, "no-such.ini");
             Session = (SmSessionClass)session;
             Main = new MainMapScreenForm();
@@ -71,8 +68,6 @@ namespace Enterprise.Tests.Part121
 
         public string EditName(string title, string name) { return Names.Count > 0 ? Names.Dequeue() : null; }
         public void ShowError(string message) { Errors.Add(message); }
-        void ISplashScreenUI.Show() { }
-        void ISplashScreenUI.Hide() { }
 
         public void Dispose()
         {

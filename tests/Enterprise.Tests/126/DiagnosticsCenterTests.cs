@@ -115,10 +115,13 @@ namespace Enterprise.Tests.Part126
             Assert.False(new PackageManager(null).LoadPackage("p2").IsReadyToComplete());
 
             center.Channel<IAgentControlService>().UpdatePackage(new UpdatePackageRequest { ExecutionHandler = "LogFiles", PackageName = "p2", MachineName = "agent-1" });
-            // One pass of the packaging thread; it then sleeps until interrupted.
+            // One pass of the packaging thread; it then sleeps until interrupted. It saves the package
+            // complete, then moves its new zip in place, so the test waits for that zip.
+            string zip = Path.Combine(center.Packages, "p2.zip");
+            File.Delete(zip);
             Thread pass = new Thread(() => { try { new PackagingThread().ThreadFunc(); } catch (ThreadInterruptedException) { } });
             pass.Start();
-            for (int i = 0; i < 100 && !new PackageManager(null).LoadPackage("p2").IsComplete; i++)
+            for (int i = 0; i < 100 && !File.Exists(zip); i++)
                 Thread.Sleep(100);
             pass.Interrupt();
             pass.Join();
