@@ -117,7 +117,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public override void setBookmark(string iURL, string iName)
 		{
-			_scriptBuffer.append("bookmark('" + iURL + "','" + iName + "');\n");
+			_scriptBuffer.append("bookmark('" + CATUtilities.encodeToJsString(iURL) + "','" + CATUtilities.encodeToJsString(iName) + "');\n");
 		}
 
 		public override void setClipboard(string iText)
