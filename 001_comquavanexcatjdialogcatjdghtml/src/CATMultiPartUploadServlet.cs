@@ -419,7 +419,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				iParser.skipChars(BLANK_CHARS);
 				
 				/* "value" */
-				String lValue = iParser.readStringUntil(BLANK_CHARS+HEADERSEP_CHARS+CR);
+				String lValue = iParser.readStringUntil(BLANK_CHARS+";"+CR);
 				if (lValue==null)
 				{
 					_trace.traceText("Warning: null header value read for [" + lName + "].");
