@@ -175,7 +175,7 @@ public class CATTabPage_html : CATHTMLWidgetRenderer, CATIImageGenerator
         iDocumentWriter.write(" class=JdgTopWPF");
         iDocumentWriter.write(" width='100%'");
         iDocumentWriter.write(" background='");
-        iDocumentWriter.write(aThis.getURI(iDialog, FIXED_BORDER_LENGTH, aBorderImageMargin.h, "T"));
+        iDocumentWriter.write(aThis.getURI(iDialog, FIXED_BORDER_LENGTH, aRect.h, "T"));
         iDocumentWriter.write("'>");
 
         if (aTabPage.getTabVisibility()) {
