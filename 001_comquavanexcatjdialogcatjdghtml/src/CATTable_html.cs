@@ -409,7 +409,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			
 			// Display last lines
 			if (nbkeys >= 0 && table.getFirstLine() >= nbkeys)
-				table.setFirstLine(nbkeys - newmaxlines);
+				table.setFirstLine(System.Math.Max(0, nbkeys - newmaxlines));
 			
 			//
 			
@@ -454,7 +454,16 @@ namespace com.quavanex.catjdialog.catjdghtml
 				if (keys.Length > 0) model.getKeys(table.getFirstLine(), keys);
 			}
 			
-			if (serializer != null) serializer.setRows(table.getFirstLine(), keys);
+			if (serializer != null)
+			{
+				string[] rowKeys = keys;
+				if (nbnotnull < keys.Length)
+				{
+					rowKeys = new string[nbnotnull];
+					System.Array.Copy(keys, 0, rowKeys, 0, nbnotnull);
+				}
+				serializer.setRows(table.getFirstLine(), rowKeys);
+			}
 			
 			//
 			
@@ -1447,7 +1456,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			
 			//
 			
-			int nbpagekeys = System.Math.Min(minHeight, maxLines);
+			int nbpagekeys = (maxLines >= 0) ? System.Math.Min(minHeight, maxLines) : minHeight;
 			
 			int pheight = nbpagekeys * size.h;
 			
@@ -1801,6 +1810,22 @@ namespace com.quavanex.catjdialog.catjdghtml
 			private Cell getCellDesc(string iKey, int iCol)
 			{
 				object arr = _key2Cells.get(iKey);
+				
+				if (arr == null)
+				{
+					Cell c = new Cell();
+					c.type = _model.getType(iKey, iCol);
+					c.level = _model.getLevel(iKey, iCol);
+					c.text = _model.getCell(iKey, iCol);
+					if ((c.type & CATKeyTableModel.CELL_PIX) != 0) c.image = _model.getImage(iKey, iCol);
+					if ((c.type & CATKeyTableModel.CELL_CHECKBOX) != 0 || (c.type & CATKeyTableModel.CELL_RADIO) != 0)
+					{
+						c.enable = _model.getEnable(iKey, iCol);
+						c.state = _model.getState(iKey, iCol);
+					}
+					if ((c.type & CATKeyTableModel.CELL_LINK) != 0) c.link = _model.getLink(iKey, iCol);
+					return c;
+				}
 				
 				Cell[] cells = (Cell[]) arr;
 				
