@@ -138,7 +138,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
             // Example: a 200-pixel title gives 200+4+8 = 212 as the least width.
             int				width = titleSize.w + 4 + 2 * 4;
-            width = java.lang.Math.max( width, imageSize.w + childSize.w + 6 );
+            width = java.lang.Math.max( width, imageSize.w + childSize.w + 4 + 4 + 8 );
             width = java.lang.Math.max( width, areaSize.w + 4 );
 
             int				height = titleSize.h;
