@@ -137,7 +137,7 @@ public class CATDocWriterImpl : CATHTMLDocumentWriter, CATHTMLRootDef {
         _session  = iSession ;
         // Resources are resolved against CATDialogResourceURI, which defaults to "/file/". The
         // iframe and spacer image URLs depend on this value.
-        _resourceURI = _session.getEnv().getValue("CATDialogResourceURI", "/file/");
+        _resourceURI = _session.getEnv() != null ? _session.getEnv().getValue("CATDialogResourceURI", "/file/") : "/file/";
         _browser  = iBrowser ;
         _mode = iMode ;
 
