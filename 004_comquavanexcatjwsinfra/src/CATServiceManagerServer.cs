@@ -203,8 +203,8 @@ public partial class CATServiceManagerServer:CATServiceManagerBase
 							// when transaction is over (see ServiceTxListener.afterCompletion)
 							_serviceIdToProxy.put(targetService, serviceObject);
 						}
-						// Stored for getInterface. This happens only on the remote path, so for a
-						// local service getInterface can return null.
+						// Stored for getInterface, which queries the directory itself for a local
+						// service.
 						_serviceIdToItfDescriptor.put(serviceId, results[1]);
 					}
 				}
@@ -215,9 +215,13 @@ public partial class CATServiceManagerServer:CATServiceManagerBase
 		/// <summary> Returns the interface descriptor for the service identified by serviceId</summary>
 		public override System.Object getInterface(System.String serviceId)
 		{
-			// Fills the interface map as a side effect of a lookup when the entry is missing.
+			// Fills the interface map from a service query when the entry is missing.
 			if (!_serviceIdToItfDescriptor.containsKey((System.Object) serviceId))
-				findService(serviceId);
+			{
+				System.Object[] results = queryService(serviceId);
+				if (results != null)
+					_serviceIdToItfDescriptor.put(serviceId, results[1]);
+			}
 			return _serviceIdToItfDescriptor.get((System.Object) serviceId);
 		}
 

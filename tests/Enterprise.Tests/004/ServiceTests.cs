@@ -51,6 +51,16 @@ namespace Enterprise.Tests.Part004
         }
 
         [Fact]
+        public void LocalServiceGivesItsInterfaceAndUrlWithoutUrnKeepsItsId()
+        {
+            Server.Enter();
+            CATServiceManager manager = CATServiceManager.getInstance();
+            InterfaceDescriptor itf = (InterfaceDescriptor)manager.getInterface(Server.ServiceId);
+            Assert.Equal(Server.InterfaceId, itf?.getId());
+            Assert.Equal(Server.Url + "/servicerouter?service=Calc", manager.getServiceId(Server.Url + "/servicerouter?service=Calc"));
+        }
+
+        [Fact]
         public void BrokenDescriptorIsSkippedAndLockedDirectoryRefusesChanges()
         {
             Server.Enter();
