@@ -26,6 +26,8 @@ namespace com.quavanex.catjwsinfra
 
             _directory = directory;
             String[] fileList = directory.list();
+            if (fileList == null)
+                fileList = new String[0];
             _directoryContents = new File[fileList.Length];
             for (int i = 0; i < fileList.Length; i++)
                 _directoryContents[i] = new File(_directory, fileList[i]);
