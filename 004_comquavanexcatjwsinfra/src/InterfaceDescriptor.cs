@@ -85,6 +85,7 @@ namespace com.quavanex.catjwsinfra
 		}
 		
 		/// <summary> Loads the set of descriptors if not already done. Use the CATEnvironment to get the instalation directory. </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public static java.util.Map readDescriptors()
 		{
 			if (_idToDescriptor == null)
@@ -93,10 +94,10 @@ namespace com.quavanex.catjwsinfra
 				if (trace.isActivated())
 					trace.println("InterfaceDescriptor.readDescriptors()");
 				
-				// The map is assigned before it is filled, so a concurrent caller can see a null
-				// or partly filled map, and a failure during the scan leaves it partly filled with
-				// no retry.
-				_idToDescriptor = new java.util.HashMap();
+				// The map is filled locally and published only once the scan is complete, so a
+				// concurrent caller never sees a partly filled map, and a failure during the scan
+				// leaves the registry unset so the next call retries.
+				java.util.Map descriptors = new java.util.HashMap();
 				
 				com.quavanex.catjsystem.catjsyenv.CATEnvironment env = null;
 				CATJSystem.CATSession session = CATJSystem.CATSession.getCurrentSession();
@@ -148,7 +149,7 @@ namespace com.quavanex.catjwsinfra
 								System.String id = getInterfaceId(file);
 								// Only the first descriptor found for an id is kept; a descriptor
 								// with the same id in a later root is ignored.
-								if (!_idToDescriptor.containsKey(id))
+								if (!descriptors.containsKey(id))
 								{
 									java.io.File wsdlFile = (java.io.File) filesHash.get(id);
 									InterfaceDescriptor desc = readDescriptor(file, wsdlFile);
@@ -157,7 +158,7 @@ namespace com.quavanex.catjwsinfra
 									// layout, so the map key always equals getId().
 									if (desc != null && id.Equals(desc.getId()))
 									{
-										_idToDescriptor.put(id, desc);
+										descriptors.put(id, desc);
 										if (trace.isActivated())
 											trace.println("Loaded: " + desc.getPath());
 									}
@@ -166,6 +167,7 @@ namespace com.quavanex.catjwsinfra
 						}
 					}
 				}
+				_idToDescriptor = descriptors;
 			}
 			
 			// Callers get a copy, so changing the returned map does not alter the registry.

@@ -152,6 +152,7 @@ public partial class ServiceDescriptor {
     /// "resources/descriptors/internal" in each installation directory of CATInstallPath. 
 	/// </summary>
 	/// <returns> A map associating the service id to his service descriptor </returns>
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 	public static java.util.Hashtable readDescriptors()
 	{
 		// The map is built once; later calls skip the disk scan and only return a copy.
@@ -161,7 +162,9 @@ public partial class ServiceDescriptor {
 			if (trace.isActivated())
 				trace.println("ServiceDescriptor.readDescriptors()");
 
-			_idToDescriptorMap = new java.util.Hashtable();
+			// Filled locally and published once the scan is complete, so a concurrent caller never
+			// sees a partly filled map and a failed scan is retried by the next call.
+			java.util.Hashtable descriptors = new java.util.Hashtable();
 
 			CATEnvironment env = null;
 			// The current session's environment takes precedence; the service utilities'
@@ -209,9 +212,9 @@ public partial class ServiceDescriptor {
 								// The first descriptor seen for an id wins; a later file with the
 								// same id is dropped, and its name is not recorded, so another
 								// file of that name can still be tried.
-								if (!_idToDescriptorMap.containsKey(id))
+								if (!descriptors.containsKey(id))
 								{
-									_idToDescriptorMap.put(id, sd);
+									descriptors.put(id, sd);
 									loadedDescriptorsFileNames[name] = null;
 									if (trace.isActivated())
 										trace.println("Loaded: " + sd.getPath());
@@ -221,6 +224,7 @@ public partial class ServiceDescriptor {
 					}
 				}
 			}
+			_idToDescriptorMap = descriptors;
 		}
 
 		// A copy is returned so callers cannot add or remove entries in the shared map.
