@@ -686,7 +686,7 @@ public abstract class CATServiceManagerBase : com.quavanex.catjwsinfra.CATServic
         if (com.ms.vjsharp.lang.StringImpl.startsWith(targetService, "http://"))
         {
             int index = (com.ms.vjsharp.lang.StringImpl.indexOf(targetService, "urn:"));
-            targetServiceId = com.ms.vjsharp.lang.StringImpl.substring(targetService, index);
+            targetServiceId = (index >= 0) ? com.ms.vjsharp.lang.StringImpl.substring(targetService, index) : targetService;
         }
         else
         {
