@@ -47,7 +47,7 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 						// NumberFormatException rather than IllegalArgumentException.
 						int length = Integer.parseInt(stringBuffer.ToString());
 						stringBuffer = new StringBuffer();
-						// A zero length adds no entry, so "0;" is skipped and does not shift the
+						// A zero length adds an empty string, so "0;" does not shift the
 						// key and value pairing.
 						if (length > 0)
 						{
@@ -57,6 +57,10 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 								throw new IllegalArgumentException("Invalid environment");
 							}
 							vector.addElement(StringImpl.createString(chars));
+						}
+						else
+						{
+							vector.addElement("");
 						}
 					}
 				}

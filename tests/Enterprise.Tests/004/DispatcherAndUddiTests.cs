@@ -49,6 +49,34 @@ namespace Enterprise.Tests.Part004
         }
 
         [Fact]
+        public void PasswordWithAmpersandAuthenticatesAtTheSimulatedServerManager()
+        {
+            java.lang.System.setProperty("CATJWS_SIMULATION_SERVER", "true");
+            var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            ServerManagerLauncher launcher = new ServerManagerLauncher();
+            launcher.start(port);
+            try
+            {
+                Assert.NotNull(new RemoteHost("127.0.0.1", port, 1, null, null, "sleep", null, "lambda", "R&D2024", 1000, 3).authenticate());
+            }
+            finally
+            {
+                launcher.stop();
+            }
+        }
+
+        [Fact]
+        public void NativeEnvironmentWithAnEmptyValueKeepsKeysAndValuesPaired()
+        {
+            java.util.Hashtable variables = com.quavanex.catjwsinfra.catjwsicppdispatcher.Environment.convertToMap("4;HOME0;4;LANG2;fr");
+            Assert.Equal("", variables.get("HOME"));
+            Assert.Equal("fr", variables.get("LANG"));
+        }
+
+        [Fact]
         public void UddiBusinessIsPublishedAndFoundThroughTheConnection()
         {
             string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "uddi-" + Guid.NewGuid().ToString("N"));
