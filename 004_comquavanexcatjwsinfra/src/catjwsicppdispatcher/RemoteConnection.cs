@@ -39,11 +39,15 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 		}
 
 		/// <summary>
-		/// Mean over completed requests, for example 750 ms over 3 requests gives 250. It throws
-		/// ArithmeticException when no request has completed yet.
+		/// Mean over completed requests, for example 750 ms over 3 requests gives 250. It returns
+		/// 0 when no request has completed yet.
 		/// </summary>
 		public virtual long getMeanServiceTime()
 		{
+			if (this._nbRequest == 0)
+			{
+				return 0L;
+			}
 			return this._totalServiceTime / this._nbRequest;
 		}
 
