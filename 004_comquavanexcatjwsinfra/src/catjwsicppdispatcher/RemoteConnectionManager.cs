@@ -264,8 +264,8 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 				StringBuffer statusLine = new StringBuffer();
 				int ch;
 				// The reply header line is "status!contentType[!header...]" ended by '\n'. A
-				// missing status or type token throws NoSuchElementException, which the
-				// IOException handler below does not catch.
+				// missing status or type token throws a runtime exception, and the handler below
+				// deletes the connection before passing it on.
 				while ((ch = inputStream.read()) != -1 && ch != '\n')
 				{
 					statusLine.append((char)ch);
@@ -341,6 +341,11 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 				// than reused.
 				this._pool.deleteRemoteConnection(ssoKey, remoteConnection);
 			}
+			catch (RuntimeException)
+			{
+				this._pool.deleteRemoteConnection(ssoKey, remoteConnection);
+				throw;
+			}
 		}
 
 		public virtual void setHostServer(string servName)
@@ -406,10 +411,13 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 				IRemoteConnection remoteConnection = null;
 				if (remoteHost != null)
 				{
-					// The chosen host takes this key's credentials before authenticating,
-					// overwriting whatever it held before.
-					remoteHost.setUser(key.getUser());
-					remoteHost.setPassword(key.getPassword());
+					// Without configured credentials the chosen host takes this key's credentials
+					// before authenticating; configured hosts keep their own.
+					if (this._manager._user == null)
+					{
+						remoteHost.setUser(key.getUser());
+						remoteHost.setPassword(key.getPassword());
+					}
 					remoteConnection = new RemoteConnection();
 					if (!remoteConnection.mapHost(remoteHost))
 					{
