@@ -136,15 +136,27 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
 					return ;
 				}
 
+				IRemoteConnection existing = (IRemoteConnection) _ssokeyToConnection.get(key);
+				if (existing != null && existing != connection)
+				{
+					// Another opening thread already stored a connection for this key; this one
+					// is not needed.
+					connection.close();
+					return ;
+				}
+
 				_ssokeyToConnection.put(key, connection);
 			}
 
 			try
 			{
-				// Wakes one waiter per returned connection; an empty queue throws
-				// EmptyStackException, which is only traced.
-				RemoteConnectionPool.RemoteConnectionWaiting waiting = (RemoteConnectionPool.RemoteConnectionWaiting) _waitingQueue.pop();
-				waiting.notifyEvent();
+				// Wakes every waiter present now, since the returned connection may be for any of
+				// their keys; an empty queue throws EmptyStackException, which is only traced.
+				for (int count = _waitingQueue.size(); count > 0; count--)
+				{
+					RemoteConnectionPool.RemoteConnectionWaiting waiting = (RemoteConnectionPool.RemoteConnectionWaiting) _waitingQueue.pop();
+					waiting.notifyEvent();
+				}
 			}
 			catch (java.util.EmptyStackException e)
 			{
