@@ -111,9 +111,9 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
             buffer.Append( ", " );
             buffer.Append( _user );
             buffer.Append( ", " );
-            buffer.Append( _password );
+            buffer.Append( _password == null ? null : "****" );
             buffer.Append( ", " );
-            buffer.Append( _ssoToken );
+            buffer.Append( _ssoToken == null ? null : "****" );
             buffer.Append( ", " );
             buffer.Append( _sessionId );
             buffer.Append( ")" );
