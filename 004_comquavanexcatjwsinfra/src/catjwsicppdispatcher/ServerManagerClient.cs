@@ -49,7 +49,7 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
             if( crypt )
                 passwd = _cryptPassword( passwd );
 
-            String request = "/Authenticate?user=" + user + "&pwd=" + passwd;
+            String request = "/Authenticate?user=" + _escape( user ) + "&pwd=" + _escape( passwd );
             if( !crypt )
                 request += "&code=1";
 
@@ -161,6 +161,15 @@ namespace com.quavanex.catjwsinfra.catjwsicppdispatcher
                 }
             }
             return table;
+        }
+
+        /// <summary>
+        /// Escapes only '&amp;' and line breaks, so a value cannot add parameters or header lines;
+        /// every other character goes as before.
+        /// </summary>
+        private static String _escape( String value )
+        {
+            return value == null ? null : value.Replace( "&", "%26" ).Replace( "\r", "%0D" ).Replace( "\n", "%0A" );
         }
 
         private static String _hidePassword( String text )
