@@ -379,6 +379,8 @@ namespace com.quavanex.enovtranslationservices.comp
 
 		private void  buildFrequencyTable(java.io.File fileToEncode)
 		{
+			for (int i = 255; i >= 0; i--)
+				freqTable[i] = new HuffmanNode((System.SByte) ((System.Byte) i), 0);
 			java.io.FileInputStream in_Renamed = new java.io.FileInputStream(fileToEncode);
 			long fileLength = fileToEncode.length();
 			long length = 0;
@@ -415,6 +417,8 @@ namespace com.quavanex.enovtranslationservices.comp
 				}
 			}
 			
+			if (freqTable.Length - firstVisibleCharacter < 2)
+				firstVisibleCharacter = freqTable.Length - 2;
 			nbBytes = freqTable.Length - firstVisibleCharacter;
 			HuffmanNode[] nodes = new HuffmanNode[nbBytes];
 			Array.Copy((Array) freqTable, firstVisibleCharacter, (Array) nodes, 0, freqTable.Length - firstVisibleCharacter);
@@ -424,6 +428,7 @@ namespace com.quavanex.enovtranslationservices.comp
 			HuffmanNode node = new HuffmanNode();
 			node.setChild0(nodes[0]);
 			node.setChild1(nodes[1]);
+			root = node;
 			
 			// Each pass replaces the two smallest nodes with their parent and re-sorts, so the
 			// array loses one entry per pass until two remain.

@@ -116,6 +116,20 @@ namespace Enterprise.Tests.Part005
         }
 
         [Fact]
+        public void HuffmanRoundTripsFilesOfOneOrTwoByteValuesWithOneEncoder()
+        {
+            Directory.CreateDirectory(_dir);
+            HuffmanEncoder encoder = new HuffmanEncoder();
+            foreach (string content in new[] { "aaaa", "abba", "dd" })
+            {
+                File.WriteAllText(_dir + "/in.txt", content);
+                encoder.encodeFile(new java.io.File(_dir + "/in.txt"), new java.io.File(_dir + "/in.huf"));
+                new HuffmanDecoder().decodeFile(new java.io.File(_dir + "/in.huf"), new java.io.File(_dir + "/out.txt"));
+                Assert.Equal(content, File.ReadAllText(_dir + "/out.txt"));
+            }
+        }
+
+        [Fact]
         public void UnknownDefinitionTypeIsAnsweredWithItsErrorCode()
         {
             XmlDocument reply = post("Ftp", new byte[0]);
