@@ -59,7 +59,8 @@ namespace com.quavanex.enovtranslationservices.msg
 		}
 
 		/// <summary>
-		/// Returns the entry at the cursor and advances it, or null when nothing has been added.
+		/// Returns the entry at the cursor and advances it, or null when nothing has been added or
+		/// the cursor is at the end.
 		/// </summary>
 		public virtual ENOVTranslationRequest get()
 		{
@@ -67,7 +68,7 @@ namespace com.quavanex.enovtranslationservices.msg
 			System.Threading.Monitor.Enter(@lock);
 			try
 			{
-				if (isEmpty())
+				if (isEmpty() || !hasMoreElements())
 					return null;
 				value = curPos;
 				skip();
