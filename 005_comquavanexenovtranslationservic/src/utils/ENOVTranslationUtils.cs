@@ -50,9 +50,10 @@ namespace com.quavanex.enovtranslationservices.utils
 
 			java.util.Hashtable result = new java.util.Hashtable();
 
+			java.io.BufferedReader r = null;
 			try
 			{
-				java.io.BufferedReader r = new java.io.BufferedReader(new java.io.FileReader(file));
+				r = new java.io.BufferedReader(new java.io.FileReader(file));
 
 				String l = r.readLine();
 				while (l != null)
@@ -81,6 +82,19 @@ namespace com.quavanex.enovtranslationservices.utils
 			catch (java.io.IOException)
 			{
 				System.Console.Out.WriteLine("I/O exception while reading " + tail);
+			}
+			finally
+			{
+				if (r != null)
+				{
+					try
+					{
+						r.close();
+					}
+					catch (java.io.IOException)
+					{
+					}
+				}
 			}
 
 			return result;
