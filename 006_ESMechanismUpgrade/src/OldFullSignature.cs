@@ -41,7 +41,8 @@ namespace ESMechanismUpgrade
 
             // Convert.ToDateTime throws on text it cannot parse, and an empty date becomes
             // DateTime.MinValue; the empty case is reported just after.
-            m_date = Convert.ToDateTime(OnObject.Data.get_ValueAsString(signDateAttributeName));
+            string dateText = OnObject.Data.get_ValueAsString(signDateAttributeName);
+            m_date = string.IsNullOrEmpty(dateText) ? DateTime.MinValue : Convert.ToDateTime(dateText);
             m_nodeDescAttributeName = nodeDescriptionAttributeName;
             SignerFullName = OnObject.Data.get_ValueAsString(signerNameAttributeName);
 
@@ -138,8 +139,8 @@ namespace ESMechanismUpgrade
 
         /// <summary>
         /// Adds the step description after this signer's bracketed header, e.g. "[Ann Lee]
-        /// Approved" becomes "[Ann Lee Review] Approved". Replace changes every copy of that header
-        /// text. An empty result means nothing is written.
+        /// Approved" becomes "[Ann Lee Review] Approved". Only this signer's first matching header
+        /// is changed. An empty result means nothing is written.
         /// </summary>
         public override string SignatureMemo
         {
@@ -155,7 +156,7 @@ namespace ESMechanismUpgrade
 
                     if (m_nodeDescription != string.Empty)
                     {
-                        return AllSignaturesMeanings.Replace(meaning, meaning + " " + m_nodeDescription);
+                        return AllSignaturesMeanings.Insert(meaningHeaderEndPosition, " " + m_nodeDescription);
                     }
                     else
                     {
@@ -491,9 +492,19 @@ namespace ESMechanismUpgrade
                 this.Error_Occured(94, errorParams, "jalvovan.std.NLS.Errors.FDA");
                 return false;
             }
-            // Matches the first "[" followed by the full name, so "[Ann Lee" also matches a header
-            // such as "[Ann Leeds".
-            meaningStartPosition = allSignatureMeanings.IndexOf("[" + SignerFullName);
+            // Matches the first "[" followed by the full name and a space or "]", so "[Ann Lee"
+            // does not match a header such as "[Ann Leeds".
+            string signerHeader = "[" + SignerFullName;
+            meaningStartPosition = allSignatureMeanings.IndexOf(signerHeader);
+            while (meaningStartPosition != -1)
+            {
+                int afterName = meaningStartPosition + signerHeader.Length;
+                if (afterName >= allSignatureMeanings.Length || allSignatureMeanings[afterName] == ' ' || allSignatureMeanings[afterName] == ']')
+                {
+                    break;
+                }
+                meaningStartPosition = allSignatureMeanings.IndexOf(signerHeader, meaningStartPosition + 1);
+            }
             meaningHeaderEndPosition = -1;
             meaningEndPosition = -1;
 

@@ -186,9 +186,8 @@ namespace JalvoVan.Solutions.ESMechanismUpgrade
                     string currentMeaning = AllSignaturesMeanings.Substring(meaningStartPosition, meaningHeaderEndPosition - meaningStartPosition);
                     if (m_nodeDescription != string.Empty)
                     {
-                        // Replace changes every occurrence of the header text, not only the one at
-                        // meaningStartPosition.
-                        meaning = AllSignaturesMeanings.Replace(currentMeaning, currentMeaning + " " + m_nodeDescription);
+                        // Only the header at meaningStartPosition is changed.
+                        meaning = AllSignaturesMeanings.Insert(meaningHeaderEndPosition, " " + m_nodeDescription);
                     }
                 }
 

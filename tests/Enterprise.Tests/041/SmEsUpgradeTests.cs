@@ -107,6 +107,38 @@ namespace Enterprise.Tests.Part041
         }
 
         [Fact]
+        public void SignerTakesHisOwnBlockAndAnEmptyDateIsReported()
+        {
+            ISmObject doc = Insert(Document, "TDM_ID", "D1", "TDM_ES_BY_1", "Doe, John", "TDM_ES_DATE_1", "2020-03-04",
+                "TDM_MEANING_OF_SIGNATURE", "[Doe, Johnny 3/1/2020]Rejected[Doe, John 3/4/2020]Approved");
+            Insert(Document, "TDM_ID", "D2", "TDM_ES_BY_1", "Doe, John", "TDM_ES_DATE_1", "",
+                "TDM_MEANING_OF_SIGNATURE", "[Doe, John 3/4/2020]Approved");
+
+            string warning;
+            new SmEsUpgrade().Execute(session, out warning);
+
+            Assert.NotEqual(string.Empty, warning);
+            ISmObject signature = Signatures().Single();
+            Assert.Equal(doc.ObjectId, Convert.ToInt32(signature.get_Value(csSignatureHandeling.ON_OBJECT_ID)));
+            Assert.Equal("Approved", signature.get_Value(csSignatureHandeling.MEANING));
+        }
+
+        [Fact]
+        public void DatabaseWithoutTheSignatureMechanismGivesTheFailureWarning()
+        {
+            SmSessionClass bare = new SmSessionClass();
+            SmEngineClass engine = new SmEngineClass();
+            engine.DatabaseList.Add(new SmDatabaseClass { Alias = "PLM", Password = "pw" });
+            bare.Init(engine, "DMD", "cfg");
+            bare.OpenDatabaseConnection("PLM", "pw", false);
+
+            string warning;
+            new SmEsUpgrade().Execute(bare, out warning);
+
+            Assert.NotEqual(string.Empty, warning);
+        }
+
+        [Fact]
         public void UnknownSignerIsLoggedKeptAsErrorObjectAndRetriedByTheUpgradeProgram()
         {
             ISmObject doc = SignedDocument("D1", "Roe, Jane");
