@@ -65,6 +65,7 @@ namespace ESMechanismUpgrade
                 util = csUpgradeUtil.Instance();
                 util.WriteMessageToLogFile(ex.Message);
                 warningString = FailedWarning(util);
+                return;
             }
 
             util = csUpgradeUtil.Instance();
@@ -350,7 +351,7 @@ namespace ESMechanismUpgrade
                     onObject = null;
                     
                 }
-                if (records.RecordCount < numberOfRecords)
+                if (records.RecordCount < numberOfRecords || !csUpgradeUtil.RunByDmd)
                 {
                     lastObjectID = -2147483647;
                     return;
