@@ -53,7 +53,7 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider
 		IAttributeList m_attributes;
 		IProviderAttribute m_current;
 		/// <summary>
-		/// Starts at 0, not -1, so MoveNext before any Reset skips the first attribute.
+		/// Starts at -1, so the first MoveNext yields the first attribute.
 		/// </summary>
 		int m_index; //the iterator index.
 
