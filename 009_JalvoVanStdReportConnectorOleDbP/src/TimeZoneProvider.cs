@@ -9,9 +9,8 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider {
             // 0 is taken to mean unset, so a user who is really at UTC gets the machine's local
             // offset.
             if (userValue == 0) {
-                // Example: local time at UTC+2 gives 120, since Now and UtcNow are read
-                // separately.
-                TimeSpan dif = DateTime.Now - DateTime.UtcNow;
+                // Example: local time at UTC+2 gives 120.
+                TimeSpan dif = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow);
                 return (int)dif.TotalMinutes;
             } else {
                 return userValue;
