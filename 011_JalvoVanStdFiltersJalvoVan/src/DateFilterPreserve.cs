@@ -73,9 +73,9 @@ namespace JalvoVan.Std.Filters.JalvoVan
 			}
 
 			var currentDate = configuration.get_ExpandValue(CurrentDateKey, envString);
-			// Any stored CurrentDate value, even "no", switches the type to currentdate here. Only
+			// Any stored CurrentDate value other than "no" switches the type to currentdate here. Only
 			// the check at the end can undo that.
-			if (currentDate != null)
+			if (currentDate != null && !currentDate.ToLower().Equals("no"))
 			{
 				dateFrom = DateTime.Now;
 				dateUntil = DateTime.Now;
