@@ -71,15 +71,15 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
 		#endregion
 
 		/// <summary>
-		/// This sum forms part of the cache keys; two filters with the same settings give the same
+		/// This hash forms part of the cache keys; two filters with the same settings give the same
 		/// key and share cached entries.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return this.authorizationFilter.GetHashCode() +
-			this.nodeTypeFilter.GetHashCode() +
-			this.behaviorFilter.GetHashCode() +
-			this.attributeFilter.GetHashCode();
+			return unchecked(((this.authorizationFilter.GetHashCode() * 31 +
+			this.nodeTypeFilter.GetHashCode()) * 31 +
+			this.behaviorFilter.GetHashCode()) * 31 +
+			this.attributeFilter.GetHashCode());
 		}
 
 		/// <summary>
