@@ -96,13 +96,15 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
 				smSession.Database.ReplicaIdentifier, smSession.DefaultLanguage, 
 				smSession.Database.ModificationDate, this.filter.GetHashCode());
 
-			if (!cachedSerializableMetaInfos.ContainsKey(cacheKey))
+			ISerializableMetaInfo result = (ISerializableMetaInfo)cachedSerializableMetaInfos[cacheKey];
+			if (result == null)
 			{
 				// Checked again under the lock so two threads missing at once build the entry only
 				// once.
 				lock(cachedSerializableMetaInfos.SyncRoot)
 				{
-					if (!cachedSerializableMetaInfos.ContainsKey(cacheKey))
+					result = (ISerializableMetaInfo)cachedSerializableMetaInfos[cacheKey];
+					if (result == null)
 					{
 						// Removes one older entry for the same replica and language before adding
 						// the new one; the break is needed because the key set cannot change while
@@ -125,6 +127,7 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
 							serializer.Serialize(this);
 
 						cachedSerializableMetaInfos[cacheKey] = serializableMetaInfo;
+						result = serializableMetaInfo;
 
 						metaInfoCached = false;
 					}
@@ -148,7 +151,7 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
                     cacheKey);
             }
 
-			return (ISerializableMetaInfo)cachedSerializableMetaInfos[cacheKey];
+			return result;
 		}
 
 		/// <summary>
