@@ -79,11 +79,12 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
 
             List<SerializableStates> states = new List<SerializableStates>(names.Length);
 
-			// Unlike the metainfo key, this key has no language, although state display names come
+			// Like the metainfo key, this key holds the language, since state display names come
 			// from a lookup.
-			string cacheKeyPatern = string.Format("{0}-{1}-{2}", 
+			string cacheKeyPatern = string.Format("{0}-{1}-{2}-{3}", 
 				smSession.Database.ReplicaIdentifier,  
-				smSession.Database.ModificationDate, filter.GetHashCode());
+				smSession.Database.ModificationDate, filter.GetHashCode(),
+				smSession.DefaultLanguage);
 
             foreach (string name in names)
             {
