@@ -623,7 +623,7 @@ namespace com.quavanex.catjadministration.catjaddotnetsetup {
             webConfig.Load(webConfigPath);
             try {
                 System.Xml.XmlNode settings = webConfig.SelectSingleNode("configuration/appSettings");
-                string node = "";
+                string node = settings != null ? settings.InnerXml : "";
                 // When there is no appSettings section, the new section is built by text. The
                 // existing children of configuration are copied and the new block is appended, so
                 // that assigning InnerXml to configuration below keeps them.
@@ -660,8 +660,8 @@ namespace com.quavanex.catjadministration.catjaddotnetsetup {
                     if (!lODT) node += "</appSettings>\n"; else node += "</appSettings>";
                     settings = webConfig.SelectSingleNode("configuration");
                 }
-                // InnerXml replaces all children of the node. When appSettings already exists, it
-                // ends up holding only the keys built above.
+                // InnerXml replaces all children of the node. When appSettings already exists, its
+                // earlier children are kept ahead of the keys built above.
                 settings.InnerXml = node;
                 webConfig.Save(webConfigPath);
             }
@@ -857,10 +857,9 @@ namespace com.quavanex.catjadministration.catjaddotnetsetup {
             }
             for (System.Collections.IEnumerator enumerator = unsecuredServlets.GetEnumerator(); enumerator.MoveNext(); ) {
                 string unsecuredServlet = (string) enumerator.Current;
-                // The search is case-sensitive here while GetFiles matches case-insensitively. A
-                // file named with other casing, such as x.xmlservlet, gives -1, and Substring then
-                // throws.
-                int index = unsecuredServlet.IndexOf(".XMLServlet", System.StringComparison.Ordinal);
+                // The search ignores case, as GetFiles does, so a file named with other casing,
+                // such as x.xmlservlet, is still found.
+                int index = unsecuredServlet.IndexOf(".XMLServlet", System.StringComparison.OrdinalIgnoreCase);
                 unsecuredServlet = unsecuredServlet.Substring(0, index);
                 iWriter.WriteLine("   <location path=\"" + unsecuredServlet + "" + ".catservlet\">");
                 iWriter.WriteLine("     <system.web>");
