@@ -439,9 +439,8 @@ namespace JalvoVan.Std.Collections
             {
                 ArrayList indexList = (ArrayList)indexedAttributes[e.AttributeName];
 
-                // The lock guards only this index list, not the indexes lock taken for adds and
-                // removes.
-                lock(indexList)	// Forcing thread-safe updates to the index
+                // The lock is the same indexes lock taken for adds and removes.
+                lock(indexedAttributes)	// Forcing thread-safe updates to the index
                 {
                     IIndexedItem sourceItem = (IIndexedItem)sender;
                     int compareVal = ((IComparable)e.NewAttributeValue).CompareTo( sourceItem[e.AttributeName] );
@@ -537,6 +536,8 @@ namespace JalvoVan.Std.Collections
         {
             if(indexedAttributes.Count > 0)
             {
+                try
+                {
                 IIndexedItem item = parentCollection.GetItemAt(e.ItemIndex);
                 ArrayList attrNames = new ArrayList( indexedAttributes.Keys );
 
@@ -576,8 +577,11 @@ namespace JalvoVan.Std.Collections
                 // AddIndexByAttributeName subscribes the existing items when the first index is
                 // created.
                 newItem.Changed += new IndexedItemChangedEventHandler(OnIndexedItemChange);
-
-                Monitor.Exit(indexedAttributes);
+                }
+                finally
+                {
+                    Monitor.Exit(indexedAttributes);
+                }
             }
         }
 
@@ -590,6 +594,8 @@ namespace JalvoVan.Std.Collections
             if(indexedAttributes.Count > 0)
             {
                 Monitor.Enter(indexedAttributes);	// Forcing thread-safe updates to the indexes
+                try
+                {
 
                 ArrayList attrNames = new ArrayList( indexedAttributes.Keys );
                 IIndexedItem item = parentCollection.GetItemAt(e.ItemIndex);
@@ -624,6 +630,12 @@ namespace JalvoVan.Std.Collections
                         if(mapper.CurrentCollectionIndex > e.ItemIndex)
                             --mapper.CurrentCollectionIndex;
                     }
+                }
+                }
+                catch
+                {
+                    Monitor.Exit(indexedAttributes);
+                    throw;
                 }
             }
         }
