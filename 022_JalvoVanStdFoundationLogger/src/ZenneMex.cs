@@ -34,8 +34,8 @@ string filename=FilenameNode.InnerXml; appender=new FileAppender(filename); brea
 break; case "Custom":string module=m_xmlConfig.SelectSingleNode("ZenneMex/Output/Appender[@name='"+activeAppenderName+"']/Parameter[@name='Module']").InnerXml;
 string @class=m_xmlConfig.SelectSingleNode("ZenneMex/Output/Appender[@name='"+activeAppenderName+"']/Parameter[@name='Class']").InnerXml;
 IAssemblyBinder ab=new AssemblyBinder(); ab.SetAssemblyInstance(module);object customAppender;ab.GetObjectFromAssembly(@class,out customAppender,null);
-// A class that does not implement IAppender leaves the appender null here.
-appender=customAppender as IAppender; break;default: throw new ApplicationException("Invalid ActiveAppenderName. Check configuration.");
+// A class that does not implement IAppender is rejected here as a configuration error.
+appender=customAppender as IAppender; if (appender==null) throw new ApplicationException("Custom appender class does not implement IAppender."); break;default: throw new ApplicationException("Invalid ActiveAppenderName. Check configuration.");
 }}catch (Exception e) {throw new ApplicationException("Configuration file error.\n"+ "Error reading information for appender.\nException: "+ e.Message);
 }}private void SetLoggerTypesActivations() {XmlNode node;node=m_xmlConfig.SelectSingleNode("ZenneMex/Type[@Level='Debug']");
 // Convert.ToBoolean accepts "true" or "false" in any case. Any other value throws FormatException,
@@ -72,7 +72,7 @@ appender.Write(message,type,context);}public override void Log(LogTypes type,str
 string output=Format(message,parameters);appender.Write(output,type,m_defaultContext);}public override void Log(LogTypes type,string message,Context context,object[] parameters) {
 if ((!IsLoggerEnabledForType(type))||(!appender.IsActive)||(!isIncluded(context.Name))) return;string output=Format(message,parameters);
 appender.Write(output,type,context);}public override void Log(LogTypes type,string message,ILoggable loggedDataObject) {if ((!IsLoggerEnabledForType(type))||(!appender.IsActive)||(!isIncluded(m_defaultContext.Name))) return;
-appender.Write(message,type,m_defaultContext);}public override void Log(LogTypes type,string message,ILoggable loggedDataObject,Context context) {
+string output=Format(message,new object[] {loggedDataObject.GetLoggedDataAsString()});appender.Write(output,type,m_defaultContext);}public override void Log(LogTypes type,string message,ILoggable loggedDataObject,Context context) {
 if ((!IsLoggerEnabledForType(type))||(!appender.IsActive)||(!isIncluded(context.Name))) return;
 // The object's data string fills placeholder {0} of the message.
 string output=Format(message,new object[] {loggedDataObject.GetLoggedDataAsString()});appender.Write(output,type,context);
