@@ -41,6 +41,8 @@ namespace STWord
 			{
 				STWord.STOfficeShared.SetActiveDoc();
 				NewLateBinding.LateSet(STWord.STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] { false }, null, null);
+				try
+				{
 				STWord.STGlobalVars.SetMainWindowHandle();
 				// Check-in proceeds only after a successful save, so the vault receives the file
 				// as it is on disk.
@@ -61,7 +63,12 @@ namespace STWord
 						STWord.STGlobalVars.ST_FileOpen(ref saveFile);
 					}
 				}
-				NewLateBinding.LateSet(STWord.STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] { true }, null, null);
+				}
+				finally
+				{
+					STWord.STGlobalVars.gInLFC = false;
+					NewLateBinding.LateSet(STWord.STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] { true }, null, null);
+				}
 			}
 		}
 		
@@ -166,9 +173,9 @@ namespace STWord
 					reopenFile = true;
 				}
 			}
-			// ST_FileOpen runs when Approve is skipped or returns nonzero. If the save failed,
-			// saveFile is still the empty string at that point.
-			if (reopenFile == false)
+			// ST_FileOpen runs when Approve returns nonzero. If the save failed, saveFile is
+			// still the empty string and the open document is left as it is.
+			if (reopenFile == false && saveFile.Length != 0)
 			{
 				STWord.STGlobalVars.ST_FileOpen(ref saveFile);
 			}

@@ -167,9 +167,9 @@ namespace STExcel
 					releaseCompleted = true;
 			}
 
-			// On any failure, including a failed save, the workbook is reopened. After a failed
-			// save, currFilePath is still an empty string.
-			if (!releaseCompleted)
+			// When approval fails the workbook is reopened. After a failed save, currFilePath is
+			// still an empty string and the open workbook is left as it is.
+			if (!releaseCompleted && currFilePath.Length != 0)
 				STGlobalVars.ST_FileOpen(ref currFilePath);
 			NewLateBinding.LateSet(STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] { true }, null, null);
 		}

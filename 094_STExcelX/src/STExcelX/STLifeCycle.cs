@@ -179,8 +179,7 @@ namespace STExcelX
 
 		public static void Release()
 		{
-			// Stays empty if the save is declined, and this empty path is then passed to
-			// ST_FileOpen below.
+			// Stays empty if the save is declined; the open workbook is then left as it is.
 			string strRetvalPath = "";
 			bool bMainFileOpen = false;
 			STGlobalVars.SetMainWindowHandle();
@@ -221,7 +220,7 @@ namespace STExcelX
 					bMainFileOpen = true;
 				}
 			}
-			if (!bMainFileOpen)
+			if (!bMainFileOpen && strRetvalPath.Length != 0)
 			{
 				STGlobalVars.ST_FileOpen(ref strRetvalPath);
 			}

@@ -135,6 +135,27 @@ namespace Enterprise.Tests.Part094
         }
 
         [Fact]
+        public void ACheckInTheVaultFailsDoesNotBlockTheNextCheckIn()
+        {
+            string file = plm.NewFile("Plan.xls");
+            plm.Store(file, 0);
+            excel.Workbooks.Open(file);
+            Click("mniActivate");
+            STGlobalVars.goSmCADInt = new VaultDown(plm.Session) { TemporaryFolder = plm.Cad.TemporaryFolder };
+            Assert.ThrowsAny<Exception>(() => Click("mniCheckIn"));
+            STGlobalVars.goSmCADInt = plm.Cad;
+            Click("mniCheckIn");
+            Assert.Equal(1, plm.State(file));
+        }
+
+        /// <summary>The CAD interface while the vault server cannot be reached: its check-in fails.</summary>
+        public class VaultDown : SmCadInterfaceServer.SmCADInterfaceServer
+        {
+            public VaultDown(SmSession session) : base(session, PlmHost.Document) { }
+            public new short CheckIn(object RecList) { throw new System.Runtime.InteropServices.COMException("The vault server is not available."); }
+        }
+
+        [Fact]
         public void LoadPropertiesCopiesTheVaultsAttributesIntoTheWorkbook()
         {
             string file = plm.NewFile("Prices.xls");
