@@ -16,7 +16,14 @@ namespace STExcelX
             STGlobalFunc.ST_CursorWait();
             // Reuses a running JalvoVan.Application instance when one is registered; otherwise a
             // new instance is created below.
-            objSwitchApp = RuntimeHelpers.GetObjectValue(Interaction.GetObject(null, "JalvoVan.Application"));
+            try
+            {
+                objSwitchApp = RuntimeHelpers.GetObjectValue(Interaction.GetObject(null, "JalvoVan.Application"));
+            }
+            catch (System.Exception)
+            {
+                objSwitchApp = null;
+            }
             if (objSwitchApp == null)
             {
                 objSwitchApp = RuntimeHelpers.GetObjectValue(Interaction.CreateObject("JalvoVan.Application", ""));
