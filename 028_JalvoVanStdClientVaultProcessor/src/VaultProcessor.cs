@@ -43,6 +43,22 @@ namespace JalvoVan.Std.Client.VaultProcessor
             this.vaultClients = vaultClients;
         }
 
+        private bool ContainsClient(string vaultIp)
+        {
+            lock (lockObject)
+            {
+                return vaultClients.ContainsKey(vaultIp);
+            }
+        }
+
+        private IVaultClient GetClient(string vaultIp)
+        {
+            lock (lockObject)
+            {
+                return vaultClients[vaultIp];
+            }
+        }
+
         /// <summary>
         /// This property has no getter. Only the first non-null assignment is kept, and later sets
         /// are silently ignored. It must be set before any method creates a client, because the
@@ -85,10 +101,10 @@ namespace JalvoVan.Std.Client.VaultProcessor
                         ? string.Empty
                         : vaultTicketDefinition.VaultServerInfo.IpAddress;
 
-                    // The unlocked check avoids locking when the client already exists. The second
+                    // The first check reads the map under a short lock. The second
                     // check inside the lock keeps a racing thread from adding the same key twice,
                     // which Add would reject.
-                    if (!vaultClients.ContainsKey(vaultIp))
+                    if (!ContainsClient(vaultIp))
                     {
                         lock (lockObject)
                         {
@@ -127,7 +143,7 @@ namespace JalvoVan.Std.Client.VaultProcessor
 
                     SystemLogger.WriteDebug("Before vaultClients[vaultIp].OpenSession");
                     // Results are added in ticket order, one per ticket.
-                    OpenSessionResult openSessionResult = vaultClients[vaultIp].OpenSession(vaultTicketDefinition.OpenSessionDefinition);
+                    OpenSessionResult openSessionResult = GetClient(vaultIp).OpenSession(vaultTicketDefinition.OpenSessionDefinition);
                     SystemLogger.WriteDebug("After vaultClients[vaultIp].OpenSession");
                     operationResults.Add(openSessionResult);
                 }
@@ -162,7 +178,7 @@ namespace JalvoVan.Std.Client.VaultProcessor
 
                     // A server with no existing client gets one created and initialized here, even
                     // though the call only closes a session.
-                    if (!vaultClients.ContainsKey(vaultIp))
+                    if (!ContainsClient(vaultIp))
                     {
                         lock (lockObject)
                         {
@@ -192,7 +208,7 @@ namespace JalvoVan.Std.Client.VaultProcessor
                         }
                     }
 
-                    CloseSessionResult closeSessionResult = vaultClients[vaultIp].CloseSession(vaultTicketDefinition.CloseSessionDefinition);
+                    CloseSessionResult closeSessionResult = GetClient(vaultIp).CloseSession(vaultTicketDefinition.CloseSessionDefinition);
                     operationResults.Add(closeSessionResult);
                 }
 
@@ -224,7 +240,7 @@ namespace JalvoVan.Std.Client.VaultProcessor
                         ? string.Empty
                         : vaultServerOperationDefinition.VaultServerInfo.IpAddress;
 
-                    if (!vaultClients.ContainsKey(vaultIp))
+                    if (!ContainsClient(vaultIp))
                     {
                         lock (lockObject)
                         {
@@ -256,7 +272,7 @@ namespace JalvoVan.Std.Client.VaultProcessor
 
                     // This loop only queues definitions against each server's client. Nothing is
                     // sent until Process runs after every server has been added.
-                    processor.Add(vaultClients[vaultIp], vaultServerOperationDefinition.OperationDefinitions);
+                    processor.Add(GetClient(vaultIp), vaultServerOperationDefinition.OperationDefinitions);
                 }
 
                 // Process runs all queued jobs across servers in priority order and gathers their
