@@ -195,6 +195,11 @@ namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 			}
 			catch (Exception exc)
 			{
+				if (fs != null)
+				{
+					fs.Close();
+					fs = null;
+				}
 				if ((outputFileInfo!=null)&&(outputFileInfo.Exists))
 					outputFileInfo.Delete();
 				throw new ApplicationException("Upload operation failed", exc);
@@ -359,8 +364,8 @@ namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 			if (newline > 0 && buffer[newline - 1] == '\r')
 				newline--;
 
-			// Return line as ASCII string.
-			return Encoding.ASCII.GetString(buffer, start, newline - start);
+			// Return line as UTF-8 string.
+			return Encoding.UTF8.GetString(buffer, start, newline - start);
 		}
 
 		private int ReadOrigEntityBody(HttpWorkerRequest httpWorker, byte[] origPreloadedBody, byte[] destBuf, int count)

@@ -40,6 +40,21 @@ namespace Enterprise.Tests.Part029
         }
 
         [Fact]
+        public void AFileNameWithNonAsciiLettersKeepsItsName()
+        {
+            WebApplication.UseItsSettings();
+            string usid = "U" + Guid.NewGuid().ToString("N");
+            ISessionFileStorage storage = FileStorageManager.GetInstance().GetSessionFileStorage(usid);
+            StoredFileSet set = storage.CreateStoredFileSet(null, new UploadPolicy(), new DownloadPolicy());
+            byte[] body = Encoding.UTF8.GetBytes("--XyZ123\r\nContent-Disposition: form-data; name=\"file\"; filename=\"Übersicht.txt\"\r\n\r\nx\r\n--XyZ123--\r\n");
+            int status;
+            WebApplication.Send("POST", "/FileStorageManager/Upload.axd?id=" + set.Ticket.Id, new[] { "USID", usid }, body, "multipart/form-data; boundary=XyZ123", out status);
+
+            Assert.Equal(200, status);
+            Assert.Equal(Path.Combine("/tmp/jalvovan/uploads", usid, set.Ticket.Id, "Übersicht.txt"), storage.GetStoredFileTicketSetByTicketId(set.Ticket.Id).Ticket.Filename);
+        }
+
+        [Fact]
         public void TheTicketGivesTheUserAndAFolderNameCannotLeaveIt()
         {
             WebApplication.UseItsSettings();
