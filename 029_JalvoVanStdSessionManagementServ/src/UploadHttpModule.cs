@@ -71,7 +71,7 @@ namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 			HttpApplication application = sender as HttpApplication;
 			string path = application.Context.Request.Url.LocalPath;
 
-			if ((path != null) && (path.ToLower().IndexOf(this.UploadRequestUrl.ToLower()) >= 0))
+			if ((path != null) && (this.UploadRequestUrl.Length > 0) && (path.ToLower().IndexOf(this.UploadRequestUrl.ToLower()) >= 0))
 			{
 				string requestMethod = application.Context.Request.HttpMethod.ToUpper();
 				if ((requestMethod == "POST") || (requestMethod == "PUT"))
