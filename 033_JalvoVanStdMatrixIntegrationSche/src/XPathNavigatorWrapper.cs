@@ -15,6 +15,11 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
         private XPathNavigator m_navigator;
 
         /// <summary>
+        /// Namespace manager used by Select once AddNamespaceToNamespaceManager has been called.
+        /// </summary>
+        private XmlNamespaceManager m_nsmgr;
+
+        /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="filePath">Path to file to read xml from</param>
@@ -53,8 +58,8 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
         {
             if (m_navigator != null)
             {
-                XmlNamespaceManager nsmgr = new XmlNamespaceManager(m_navigator.NameTable);
-                nsmgr.AddNamespace(string.Empty, m_navigator.NamespaceURI);
+                m_nsmgr = new XmlNamespaceManager(m_navigator.NameTable);
+                m_nsmgr.AddNamespace(string.Empty, m_navigator.NamespaceURI);
             }
         }
 
@@ -102,7 +107,7 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
 
             if (m_navigator != null)
             {
-                XPathNodeIterator iterator = m_navigator.Select(xpath);
+                XPathNodeIterator iterator = m_nsmgr != null ? m_navigator.Select(xpath, m_nsmgr) : m_navigator.Select(xpath);
                 retVal = new XPathNodeIteratorWrapper(iterator);
             }
 
