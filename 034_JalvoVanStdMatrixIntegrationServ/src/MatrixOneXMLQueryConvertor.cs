@@ -351,11 +351,11 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
         private static bool IsStatementInRegularExpression(string expression, string statement)
         {
             // Only * and ? are turned into wildcards. Other characters keep their regex meaning,
-            // and the pattern is not anchored. So "Part" also matches "SubPart", and "*" matches
-            // every name. An invalid regex throws ArgumentException.
+            // and the pattern must match the whole name. So "Part" does not match "SubPart", and
+            // "*" matches every name. An invalid regex throws ArgumentException.
             string pattern = expression.Replace("*", ".*");
             pattern = pattern.Replace("?", ".");
-            Regex regularExpression = new Regex(pattern);
+            Regex regularExpression = new Regex("^(?:" + pattern + ")$");
             if (regularExpression.IsMatch(statement))
             {
                 return true;
