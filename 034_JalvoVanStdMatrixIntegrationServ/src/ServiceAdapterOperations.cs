@@ -82,11 +82,11 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 				}
 			}
 			// If the page starts after the last item, or sourceCollections is empty, the method
-			// returns null. ConvertJalvoVanToBusinessObjects then iterates that null.
+			// returns an empty array.
 			if (currentSourceCollectionIndex == sourceCollections.Length)
 			{
 				// no such page exists
-				return null; // will cause an error in the caller method
+				return new JalvoVanPagedCollection[0];
 			}
 			List<JalvoVanPagedCollection> reultCollection = new List<JalvoVanPagedCollection>();
 			int countedItemsOnPage = 0;
@@ -293,7 +293,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 					}
 					else
 					{
-						currentClassNames = attributesNamesList;
+						currentClassNames = (string[])attributesNamesList.Clone();
 					}
 					if (currentClassNames != null)
 					{
@@ -304,8 +304,8 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 							smLink = schemaMapper.GetLinkClassBySmName(className, false);
 						}
 						// The mapped names are overwritten in place with their SmName. When
-						// attributesNamesList is supplied, this writes back into the caller's
-						// array. CLASS_ID and OBJECT_ID are left untouched because they already
+						// attributesNamesList is supplied, this writes into a copy of it.
+						// CLASS_ID and OBJECT_ID are left untouched because they already
 						// are Sm names.
 						for (int i = 0; i < currentClassNames.Length; i++)
 						{
@@ -769,13 +769,13 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 
 		/// <summary>
 		/// Turns a wildcard pattern into a regex: * becomes .* and ? becomes a single character.
-		/// The pattern is not anchored and other regex characters are not escaped, so "Part" also
-		/// matches "SubPart".
+		/// The pattern must match the whole name and other regex characters are taken literally,
+		/// so "Part" does not match "SubPart".
 		/// </summary>
 		private static bool IsStatementInRegularExpression(string expression, string statement)
 		{
-			string regExp = expression.Replace("*",".*");
-			regExp = regExp.Replace("?", ".");
+			string regExp = Regex.Escape(expression).Replace("\\*",".*");
+			regExp = "^" + regExp.Replace("\\?", ".") + "$";
 			Regex regex = new Regex(regExp);
 			if (regex.IsMatch(statement))
 			{
@@ -1026,7 +1026,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 
 		/// <summary>
 		/// Runs the full query and then pages it in memory. A page past the end makes
-		/// GetObjectsByPage return null.
+		/// GetObjectsByPage return an empty array.
 		/// </summary>
 		public mxffffBusinessObject[] queryGetPage(string user, string typePattern, string namePattern,
 			string revPattern, string ownerPattern, string where, int pageSize, int pageNumber)

@@ -55,6 +55,12 @@ namespace Enterprise.Tests.Part034
         }
 
         [Fact]
+        public void QueryNextPastTheLastPageIsEmpty()
+        {
+            Assert.Empty(Call("queryNext", User, "type_Document", "*", "*", "*", "", 1, 2));
+        }
+
+        [Fact]
         public void BasicsAndAttributesOfObjects()
         {
             // Part's identifier is not in the schema, so its objects come without a name.
