@@ -9,7 +9,7 @@ namespace JalvoVan.Std.Sequence.Service.Providers
     /// </summary>
     public class SmEngineProvider : ISmEngineProvider
     {
-        private static SmFreeThreadedEngine m_smEngine;
+        private static volatile SmFreeThreadedEngine m_smEngine;
         private static readonly object m_engineCreationLock = new object();
 
         public ISmEngine GetSmEngine()
@@ -22,8 +22,9 @@ namespace JalvoVan.Std.Sequence.Service.Providers
                 {
                     if (m_smEngine == null)
                     {
-                        m_smEngine = new SmFreeThreadedEngineClass();
-                        m_smEngine.Init("SMTEAM32.INI");
+                        SmFreeThreadedEngine engine = new SmFreeThreadedEngineClass();
+                        engine.Init("SMTEAM32.INI");
+                        m_smEngine = engine;
                     }
                 }
             }
