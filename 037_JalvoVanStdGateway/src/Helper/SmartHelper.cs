@@ -166,7 +166,7 @@ namespace JalvoVan.Std.Gateway.Helper
 					m_hAutoFinishEvent.WaitOne(System.Threading.Timeout.Infinite, false);
 					if(null != m_RequestPullingTimer)
 					{
-						m_RequestPullingTimer.Change(0,0);
+						m_RequestPullingTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
 						m_RequestPullingTimer.Dispose();
 						m_RequestPullingTimer = null;
 					}
@@ -316,7 +316,7 @@ namespace JalvoVan.Std.Gateway.Helper
 
 				// The caller owns the returned stream. Null means the export failed and the error
 				// was logged.
-				return File.Open(filepath, FileMode.Open, FileAccess.Read );		
+				return new FileStream(filepath, FileMode.Open, FileAccess.Read, FileShare.None, 4096, FileOptions.DeleteOnClose);		
 			}
 			catch (SystemException systemException)
 			{
@@ -451,7 +451,7 @@ namespace JalvoVan.Std.Gateway.Helper
 						string filepath = Path.GetTempFileName();
 						objGatewayObjectsStore.Save(filepath);//out file
 						
-						Stream stream = File.Open(filepath, FileMode.Open, FileAccess.Read );
+						Stream stream = new FileStream(filepath, FileMode.Open, FileAccess.Read, FileShare.None, 4096, FileOptions.DeleteOnClose);
 						try
 						{
 							if (stream != null)
