@@ -113,7 +113,10 @@ namespace JalvoVan.Std.Gateway.Service
 		{
 			try
 			{
-				ChannelServices.UnregisterChannel(m_objChannel);
+				if(m_objChannel != null)
+				{
+					ChannelServices.UnregisterChannel(m_objChannel);
+				}
 
 				if(m_objSmartHelper != null)
 				{
