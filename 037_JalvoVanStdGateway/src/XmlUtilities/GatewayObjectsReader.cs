@@ -43,6 +43,7 @@ namespace JalvoVan.Std.Gateway.XmlUtilities
 
 				objGatewayObject = m_GatewayRawObjectsStore.NewGatewayObject(root.Name);
 				objGatewayAttributes = objGatewayObject.Attributes; 
+				bool bIsEmptyElement = root.IsEmptyElement;
 
 				//Read object's attributes
 				if(root.HasAttributes)
@@ -52,6 +53,9 @@ namespace JalvoVan.Std.Gateway.XmlUtilities
 						objGatewayAttributes.AddWithValue(root.Name, root.Value);
 					}
 				}
+
+				if(bIsEmptyElement)
+					return objGatewayObject;
 
 				//Read object's containing elements
 				while(root.Read() && root.NodeType != XmlNodeType.EndElement)
@@ -66,6 +70,7 @@ namespace JalvoVan.Std.Gateway.XmlUtilities
 							{
 								objGatewayRefObject = ReadObject(root);
 								objGatewayAttributes.AddWithReference(strRefAttrName,objGatewayRefObject);
+								root.Read();
 							}
 							else
 							{
