@@ -32,7 +32,8 @@ namespace JalvoVan.Solutions.ESMechanismUpgrade
         {
             // Convert.ToDateTime throws on unparsable text; an empty value gives DateTime.MinValue
             // rather than throwing.
-            m_date = Convert.ToDateTime(OnObject.Data.get_ValueAsString(signDateAttributeName));
+            string signDateValue = OnObject.Data.get_ValueAsString(signDateAttributeName);
+            m_date = string.IsNullOrEmpty(signDateValue) ? DateTime.MinValue : Convert.ToDateTime(signDateValue);
             m_nodeDescAttributeName = nodeDescriptionAttributeName;
             // SignerFullName must be set before constructor(), because an error raised there
             // reports it.
@@ -540,9 +541,19 @@ namespace JalvoVan.Solutions.ESMechanismUpgrade
                 Error_Occured(94, parameters, "jalvovan.std.NLS.Errors.RegulatoryComplaince");
                 return false;
             }
-            // Matches the first block starting with "[" plus the signer name, so a signer whose
-            // name is a prefix of another signer's name can match the wrong block.
-            meaningStartPosition = allMeanings.IndexOf("[" + SignerFullName);
+            // Matches the first block starting with "[" plus the signer name, where the name is
+            // followed by a space or "]".
+            string signerHeader = "[" + SignerFullName;
+            meaningStartPosition = allMeanings.IndexOf(signerHeader);
+            while (meaningStartPosition != -1)
+            {
+                int afterName = meaningStartPosition + signerHeader.Length;
+                if (afterName >= allMeanings.Length || allMeanings[afterName] == ' ' || allMeanings[afterName] == ']')
+                {
+                    break;
+                }
+                meaningStartPosition = allMeanings.IndexOf(signerHeader, meaningStartPosition + 1);
+            }
             meaningHeaderEndPosition = -1;
             meaningEndPosition = -1;
 
