@@ -60,9 +60,8 @@ namespace JalvoVan.Std.Gateway.Infrastructure
         /// </summary>
         public void LogError(Exception e)
         {
-            // StackTrace is null for an exception that was never thrown, and the two-argument
-            // overload then throws on Trim.
-            LogError(e.Message, e.StackTrace);
+            // StackTrace is null for an exception that was never thrown; it is logged as empty.
+            LogError(e.Message, e.StackTrace ?? string.Empty);
         }
 
         /// <summary>
@@ -85,7 +84,7 @@ namespace JalvoVan.Std.Gateway.Infrastructure
         /// </summary>
         public void LogErrorAndThrow(Exception e)
         {
-            LogError(e.Message, e.StackTrace);
+            LogError(e.Message, e.StackTrace ?? string.Empty);
             throw e;
         }
 
