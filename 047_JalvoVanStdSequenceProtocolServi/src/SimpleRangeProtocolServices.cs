@@ -153,8 +153,8 @@ namespace JalvoVan.Std.Sequence.ProtocolServices
         }
 
         /// <summary>
-        /// Returns null if any segment fails to parse or a start value repeats, because the
-        /// dictionary is keyed by start.
+        /// Throws an ApplicationException if any segment fails to parse or a start value repeats,
+        /// because the dictionary is keyed by start.
         /// </summary>
         private static Dictionary<int, int> GetExpressionAsRanges(string expression)
         {
@@ -170,9 +170,10 @@ namespace JalvoVan.Std.Sequence.ProtocolServices
                     ranges.Add(startValue, endValue);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                return null;
+                Logger.Log(LogTypes.Error, "Expression error on parsing: \"{0}\", Exception: {1}", new Context("SequenceService"), expression, ex.Message);
+                throw new ApplicationException("Invalid expression", ex);
             }
             return ranges;
         }
