@@ -82,6 +82,7 @@ namespace JalvoVan.Std.Bom.Maps
 				{
 					// Wildcards apply only to string attributes, and only to Equal and NotEqual.
 					if ( attributeDefinition.AttributeType.Type == AttributeTypeEnum.String &&
+					     conditionValue != null &&
 					     conditionValue.ToString().IndexOf( '*' ) >= 0 )
 					{
 						valid = CompareStringsWithWildCard( conditionValue.ToString() , otherValue.ToString() );
@@ -118,9 +119,8 @@ namespace JalvoVan.Std.Bom.Maps
 					}
 					else
 					{
-						// Dates are ordered by comparing their short date strings as text, not as
-						// dates.
-						valid = comparer.Compare( ( (DateTime) otherValue ).ToShortDateString() , ( (DateTime)conditionValue ).ToShortDateString() ) > 0;						
+						// Dates are ordered by their date part, so the time of day is ignored.
+						valid = comparer.Compare( ( (DateTime) otherValue ).Date , ( (DateTime)conditionValue ).Date ) > 0;						
 					}				
 				}
 				else if ( condition.Operator == ConditionOperator.Smaller )
@@ -133,7 +133,7 @@ namespace JalvoVan.Std.Bom.Maps
 					}
 					else
 					{
-						valid = comparer.Compare( ( (DateTime) otherValue ).ToShortDateString() , ( (DateTime)conditionValue ).ToShortDateString() ) < 0;						
+						valid = comparer.Compare( ( (DateTime) otherValue ).Date , ( (DateTime)conditionValue ).Date ) < 0;						
 					}					
 				}
 			}
