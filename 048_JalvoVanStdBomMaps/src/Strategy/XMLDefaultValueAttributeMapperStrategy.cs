@@ -36,7 +36,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
         {
             System.Xml.XmlNode child = xmlTextReader.CurrentNode;
 
-            return new DefaultValueMapperDefinition(child.ChildNodes[0].InnerXml, child.ChildNodes[1].InnerXml);
+            return new DefaultValueMapperDefinition(child.ChildNodes[0].InnerXml, child.ChildNodes[1].InnerText);
         }
 
         #endregion

@@ -56,5 +56,16 @@ namespace Enterprise.Tests.Part048
             Assert.Null(mapper.SourceAttribute);
             Assert.Equal("NAME", mapper.TargetAttribute.Name);
         }
+
+        [Fact]
+        public void ADefaultValueWithAnAmpersandAndBracketsReadsBackAsWritten()
+        {
+            IMappingStorage storage = plm.NewStorage();
+            INodeMapping written = storage["Parts to documents"].Cast<INodeMapping>().Single();
+            ((IDefaultValueMapper)written.Mappers[1]).DefaultValue = "Nuts & <bolts>";
+
+            INodeMapping read = Read(Write(storage)).Cast<INodeMapping>().Single();
+            Assert.Equal("Nuts & <bolts>", ((IDefaultValueMapper)read.Mappers[1]).DefaultValue);
+        }
     }
 }
