@@ -39,10 +39,13 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
                xmlTextWriter.StringElement(attributesCondition.AttributeName);
                xmlTextWriter.EndElement();
 
-               xmlTextWriter.StartElement("ConditionValue");
-               // ConditionalValue must be non-null, or ToString throws.
-               xmlTextWriter.StringElement(attributesCondition.ConditionalValue.ToString());
-               xmlTextWriter.EndElement();
+               // A null value is left out, so Read gives it back as null.
+               if (attributesCondition.ConditionalValue != null)
+               {
+                  xmlTextWriter.StartElement("ConditionValue");
+                  xmlTextWriter.StringElement(attributesCondition.ConditionalValue.ToString());
+                  xmlTextWriter.EndElement();
+               }
 
                xmlTextWriter.StartElement("ConditionOperator");
                xmlTextWriter.StringElement(global::JalvoVan.Std.Data.Interfaces.ConditionOperatorConvertor.ConvertToString(attributesCondition.Operator));

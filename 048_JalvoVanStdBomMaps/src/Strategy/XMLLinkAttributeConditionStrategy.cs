@@ -37,10 +37,13 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
                xmlTextWriter.StringElement(attributesCondition.AttributeName);
                xmlTextWriter.EndElement();
 
-               xmlTextWriter.StartElement("ConditionValue");
-               // Throws if a condition has a null value.
-               xmlTextWriter.StringElement(attributesCondition.ConditionalValue.ToString());
-               xmlTextWriter.EndElement();
+               // A null value is left out, so Read gives it back as null.
+               if (attributesCondition.ConditionalValue != null)
+               {
+                  xmlTextWriter.StartElement("ConditionValue");
+                  xmlTextWriter.StringElement(attributesCondition.ConditionalValue.ToString());
+                  xmlTextWriter.EndElement();
+               }
 
                xmlTextWriter.StartElement("ConditionOperator");
                xmlTextWriter.StringElement(global::JalvoVan.Std.Data.Interfaces.ConditionOperatorConvertor.ConvertToString(attributesCondition.Operator));

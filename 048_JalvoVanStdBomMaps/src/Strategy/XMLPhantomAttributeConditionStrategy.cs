@@ -41,9 +41,13 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
 					xmlTextWriter.StartElement(XMLMappingConstant.ConditionName);
 					xmlTextWriter.StringElement(condition.AttributeName);
 					xmlTextWriter.EndElement();
-					xmlTextWriter.StartElement(XMLMappingConstant.ConditionValue);
-					xmlTextWriter.StringElement(condition.ConditionalValue.ToString());
-					xmlTextWriter.EndElement();
+					// A null value is left out, so Read gives it back as null.
+					if (condition.ConditionalValue != null)
+					{
+						xmlTextWriter.StartElement(XMLMappingConstant.ConditionValue);
+						xmlTextWriter.StringElement(condition.ConditionalValue.ToString());
+						xmlTextWriter.EndElement();
+					}
 					xmlTextWriter.StartElement(XMLMappingConstant.ConditionOperator);
 					xmlTextWriter.StringElement(ConditionOperatorConvertor.ConvertToString(condition.Operator));
 					xmlTextWriter.EndElement();
