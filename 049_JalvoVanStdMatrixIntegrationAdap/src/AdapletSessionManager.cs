@@ -446,11 +446,27 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager {
             ISmSession session = ConnectToJalvoVan(m_superUserLogin, m_superUserPassword);
 
             // The maps are replaced rather than merged, so users missing from the fetched list
-            // drop out of both. If the connection returned null, the maps stay empty.
-            m_userIDs = new Dictionary<string, int>();
-            m_userIDsReverse = new Dictionary<int, string>();
+            // drop out of both. If the connection returned null, the maps end up empty. The new
+            // maps are filled first and published afterwards, so readers never see a partial map.
+            Dictionary<string, int> userIDs = new Dictionary<string, int>();
+            Dictionary<int, string> userIDsReverse = new Dictionary<int, string>();
 
-            ReadUsersList(session);
+            if ((session != null) && (m_usersProvider != null)) {
+                ISmUsers users = m_usersProvider.GetUsersList(session);
+                for (int i = 0; i < users.Count; i++) {
+                    ISmUser user = users[i];
+                    if (!userIDs.ContainsKey(user.LogIn)) {
+                        userIDs.Add(user.LogIn, user.Id);
+                    }
+                    if (!userIDsReverse.ContainsKey(user.Id)) {
+                        userIDsReverse.Add(user.Id, user.LogIn);
+                    }
+                }
+            }
+
+            Thread.MemoryBarrier();
+            m_userIDs = userIDs;
+            m_userIDsReverse = userIDsReverse;
         }
 
         /// <summary>
