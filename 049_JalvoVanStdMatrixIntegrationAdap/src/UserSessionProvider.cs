@@ -30,10 +30,17 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager
         public void ChangeSessionUserId(ISmSession session, int UserId)
         {
             // Passes the COM interface pointer for the session to the native setter; the reference
-            // count this adds is not released here.
+            // count this adds is released once the call returns.
             IntPtr pSession = Marshal.GetComInterfaceForObject(session, typeof(SmSession));
 
-            METAINFO_SetUserId(pSession, UserId);
+            try
+            {
+                METAINFO_SetUserId(pSession, UserId);
+            }
+            finally
+            {
+                Marshal.Release(pSession);
+            }
         }
 
         #endregion
