@@ -51,7 +51,7 @@ namespace com.quavanex.enovwebpublishservlet
 					childNode.setNodeValue((string)vaultIdTable.get("ENOVIAWebToolbars.xml"));
 				}
 			}
-			// When parsing fails, doc is null and that null is handed on to serialization.
+			// When parsing fails, doc is null and only the XML declaration is serialized.
 			return stringToBytes(toString(doc));
 		}
 
@@ -93,12 +93,15 @@ namespace com.quavanex.enovwebpublishservlet
 			}
 			string docBuf=toString(doc);
 			// The serialized output comes without the leading instruction, so it is inserted again
-			// just before <Publish. A document without a <Publish element throws here.
-			string str1=docBuf.Substring(0,docBuf.IndexOf("<Publish",StringComparison.Ordinal));
-			string str2=docBuf.Substring(docBuf.IndexOf("<Publish",StringComparison.Ordinal));
-			// When the document has no stylesheet instruction, actualfile is still null and the
-			// literal text null is written into the instruction.
-			docBuf=str1+"<?xml-stylesheet "+(actualfile ?? "null")+"?>"+str2;
+			// just before <Publish. A document without a <Publish element is left as it is.
+			int publishAt=docBuf.IndexOf("<Publish",StringComparison.Ordinal);
+			// When the document has no stylesheet instruction, actualfile is still null and no
+			// instruction is written.
+			if(actualfile!=null && publishAt>=0){
+				string str1=docBuf.Substring(0,publishAt);
+				string str2=docBuf.Substring(publishAt);
+				docBuf=str1+"<?xml-stylesheet "+actualfile+"?>"+str2;
+			}
 			return stringToBytes(docBuf);
 		}
 
@@ -116,10 +119,12 @@ namespace com.quavanex.enovwebpublishservlet
 			Console.WriteLine(fileStreamStr);
 			code="ENOVIAWebViewer.jar";
 			// Replaces the last remaining occurrence. If the first pass removed the only one, this
-			// lookup fails.
-			CodeAttach_Before=fileStreamStr.Substring(0,fileStreamStr.LastIndexOf(code,StringComparison.Ordinal));
-			CodeAttach_After=fileStreamStr.Substring(fileStreamStr.LastIndexOf(code,StringComparison.Ordinal)+code.Length);
-			fileStreamStr=CodeAttach_Before+(vaultIdTable.get(code) ?? "null")+CodeAttach_After;
+			// step is skipped.
+			if(fileStreamStr.LastIndexOf(code,StringComparison.Ordinal)>=0){
+				CodeAttach_Before=fileStreamStr.Substring(0,fileStreamStr.LastIndexOf(code,StringComparison.Ordinal));
+				CodeAttach_After=fileStreamStr.Substring(fileStreamStr.LastIndexOf(code,StringComparison.Ordinal)+code.Length);
+				fileStreamStr=CodeAttach_Before+(vaultIdTable.get(code) ?? "null")+CodeAttach_After;
+			}
 
 			code="./ENOVIAWebProperties.xml";
 			CodeAttach_Before=fileStreamStr.Substring(0,fileStreamStr.IndexOf(code,StringComparison.Ordinal));

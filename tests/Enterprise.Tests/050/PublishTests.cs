@@ -38,6 +38,18 @@ namespace Enterprise.Tests.Part050
             Assert.Equal("load('vault:13'); open('vault:13', 'vault:14');", text(new ENOVWebPublish().chgJavaScript(vault(), bytes(script))));
         }
 
+        [Fact]
+        public void ScriptNamingTheJarOnceAndPageWithoutStylesheetAreRewritten()
+        {
+            string script = "open('ENOVIAWebViewer.jar', './ENOVIAWebProperties.xml');";
+            Assert.Equal("open('vault:13', 'vault:14');", text(new ENOVWebPublish().chgJavaScript(vault(), bytes(script))));
+
+            string page = "<Publish><Image><Param name=\"Path\">/pub/img/part.jpg</Param></Image></Publish>";
+            string rewritten = text(new ENOVWebPublish().ChangePublishSrc(vault(), bytes(page)));
+            Assert.DoesNotContain("xml-stylesheet", rewritten);
+            Assert.Contains(">vault:12</Param>", rewritten);
+        }
+
         /// <summary>The registry is one a process and reads its configuration once, from the first session's install path.</summary>
         private static void freshRegistry()
         {
