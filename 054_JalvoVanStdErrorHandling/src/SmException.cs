@@ -21,6 +21,7 @@ namespace JalvoVan.Std.ErrorHandling
             /// appended after it.
             /// </summary>
             public SmException(string key, Exception innerException)
+                : base(string.Empty, innerException)
             {
                 if (innerException != null)
                 {
@@ -53,11 +54,24 @@ namespace JalvoVan.Std.ErrorHandling
             }
 
             /// <summary>
-            /// The inner exception is not read here, so only the code and parameters reach the
-            /// message.
+            /// The inner exception is handled as in the constructor without parameters, and the
+            /// code and parameters are appended after it.
             /// </summary>
             public SmException(string key, Exception innerException, object[] parameters)
+                : base(string.Empty, innerException)
             {
+                if (innerException != null)
+                {
+                    if (IsSmartException(innerException.Message))
+                    {
+                        this.message = innerException.Message;
+                    }
+                    else
+                    {
+                        this.message = ParseUnknownExceptionToErrorChunk(innerException);
+                    }
+                }
+
                 this.message += CreateErrorChunk(defaultErrorNamespace + keyAndNamespaceSeperator + key, string.Empty, parameters, this.StackTrace);
             }
 
@@ -73,6 +87,7 @@ namespace JalvoVan.Std.ErrorHandling
             }
 
             public SmException(string key, string errorNamespace, Exception innerException)
+                : base(string.Empty, innerException)
             {
                 if (innerException != null)
                 {
@@ -98,10 +113,23 @@ namespace JalvoVan.Std.ErrorHandling
             }
 
             /// <summary>
-            /// The inner exception is not read here either; only the code and parameters are used.
+            /// The inner exception is handled the same way; the code and parameters follow it.
             /// </summary>
             public SmException(string key, string errorNamespace, Exception innerException, object[] parameters)
+                : base(string.Empty, innerException)
             {
+                if (innerException != null)
+                {
+                    if (IsSmartException(innerException.Message))
+                    {
+                        this.message = innerException.Message;
+                    }
+                    else
+                    {
+                        this.message = ParseUnknownExceptionToErrorChunk(innerException);
+                    }
+                }
+
                 this.message += CreateErrorChunk(errorNamespace + keyAndNamespaceSeperator + key, string.Empty, parameters, this.StackTrace);
 
             }
