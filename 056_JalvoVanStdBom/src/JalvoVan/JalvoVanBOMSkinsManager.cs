@@ -57,8 +57,8 @@ namespace JalvoVan.Std.Bom.JalvoVan
 
         protected override bool GetUseOSCaption()
         {
-            // Only the exact value "YES" turns on the OS caption; the value must not be null.
-            return smSession.Config.get_Value(useOSCaptionKey).Equals("YES");
+            // Only the exact value "YES" turns on the OS caption; a missing value turns it off.
+            return object.Equals(smSession.Config.get_Value(useOSCaptionKey), "YES");
         }
 
         public override void ChangeSkin(string jalvovanSkinName)
