@@ -138,7 +138,8 @@ public class CATTransactionManagerImpl : CATTransactionManager
                     lListenerWrapper.receiveUCOMConnectionPointInfo(connectionPoint, lAdviseCookie);
                     // Stored only after Advise succeeds, so a failed Advise leaves no entry
                     // behind.
-                    _wrapperTable[lTxId] = lListenerWrapper;
+                    lock (_wrapperTable.SyncRoot)
+                        _wrapperTable[lTxId] = lListenerWrapper;
                 }
                 lListenerWrapper.addTransactionListener(iListener);
             }
@@ -150,7 +151,8 @@ public class CATTransactionManagerImpl : CATTransactionManager
 
     public virtual void unregisterTransactionWrapper(Guid iTxID)
     {
-        _wrapperTable.Remove(iTxID);
+        lock (_wrapperTable.SyncRoot)
+            _wrapperTable.Remove(iTxID);
     }
 
     /// <summary>
