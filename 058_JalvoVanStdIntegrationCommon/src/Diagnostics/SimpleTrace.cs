@@ -20,9 +20,10 @@ namespace JalvoVan.Std.Integration.Common.Diagnostics
 			string fullPath = Path.Combine(tempDir, SIMPLETRACEFILE);
 
 			Enabled = File.Exists(fullPath);
-			// Assumes at least one trace listener is registered. It adds the thread id to the
+			// If at least one trace listener is registered, it adds the thread id to the
 			// output of the first listener.
-			Trace.Listeners[0].TraceOutputOptions |= TraceOptions.ThreadId;
+			if (Trace.Listeners.Count > 0)
+				Trace.Listeners[0].TraceOutputOptions |= TraceOptions.ThreadId;
 		}
 
 		public static bool Enabled
