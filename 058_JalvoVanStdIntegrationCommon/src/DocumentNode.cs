@@ -59,8 +59,8 @@ namespace JalvoVan.Std.Integration.Common
         #region IDocumentNode Members
 
         /// <summary>
-        /// Builds the clone from this node's current properties, then sets every value on this node
-        /// to null. The keys stay, so the clone keeps the values and this node is left emptied.
+        /// Builds the clone from this node's current properties, then sets every value on the clone
+        /// to null. The keys stay, so this node keeps the values and the clone is left emptied.
         /// </summary>
         public IDocumentNode GetEmptyClone()
         {
@@ -68,13 +68,13 @@ namespace JalvoVan.Std.Integration.Common
 
             // The keys are copied to an array first because assigning through the indexer while
             // enumerating Keys would invalidate the enumerator.
-            int[] keys = new int[this.Keys.Count];
+            int[] keys = new int[newNode.Keys.Count];
 
-            this.Keys.CopyTo(keys, 0);
+            newNode.Keys.CopyTo(keys, 0);
 
             foreach (int current in keys)
             {
-                this[current] = null;
+                newNode[current] = null;
             }
 
             // A new outer dictionary, but the IList<int> values are the same instances, so

@@ -53,6 +53,21 @@ namespace Enterprise.Tests.Part058
         }
 
         [Fact]
+        public void EmptyCloneKeepsTheKeysWithoutValuesAndLeavesTheNodeAlone()
+        {
+            DocumentNode node = Node("bolt.sldprt");
+            node[1] = "M8";
+            node[2] = "steel";
+
+            IDocumentNode clone = node.GetEmptyClone();
+
+            Assert.Equal("M8", node[1]);
+            Assert.Equal("steel", node[2]);
+            Assert.Equal(new[] { 1, 2 }, ((DocumentNode)clone).Keys);
+            Assert.All(((DocumentNode)clone).Values, Assert.Null);
+        }
+
+        [Fact]
         public void StartingKeysStayRoots()
         {
             DocumentTree tree = new DocumentTree();
