@@ -44,14 +44,14 @@ namespace JalvoVan.Std.Integration.Common
 
 		/// <summary>
 		/// XOR of field values, which is order-independent, so it agrees with the key-based
-		/// equality. A null Value throws here.
+		/// equality. A null Value contributes zero.
 		/// </summary>
 		public override int GetHashCode()
 		{
 			int hashCode = 0;
 			
 			foreach(IDataField dataField in this.Values)
-				hashCode ^= dataField.Value.GetHashCode();	
+				hashCode ^= (dataField.Value == null) ? 0 : dataField.Value.GetHashCode();	
 
 			return hashCode;
 		}
