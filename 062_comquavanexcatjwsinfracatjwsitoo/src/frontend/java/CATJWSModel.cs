@@ -252,7 +252,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 				}
 			}
 			
-			if (result == null)
+			if (result[0] == null)
 				throw new com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException("JavaFrontend error: Unable to compute the framework of file " + file);
 			
 			return result;
