@@ -82,7 +82,7 @@ namespace JalvoVan.Std.Reports
                 foreach (TableSectionArray oTableSectionElement in m_oRAS.TablesSections)
                 {
                     oTableSection = oTableSectionElement as TableSectionArray;
-                    if (oTableSection.Checked)
+                    if (oTableSection != null && oTableSection.Checked)
                         return base.IsInputValid;
 
                 }
