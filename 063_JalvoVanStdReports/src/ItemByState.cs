@@ -276,14 +276,15 @@ namespace JalvoVan.Std.Reports
                         if (oClass.ClassType == 2)
                             continue;
                         // The first class opens a group with "and(" and the rest join it with
-                        // "or". If every entry is skipped, the closing ")" below still gets added.
+                        // "or". The closing ")" below is added only if a group was opened.
                         string sAndOr = nCountElements == 0 ? "and(" : "or";
                         smQueryDefinition.Where.Add(sAndOr, "CLASS_ID", "=", oClass.Id.ToString(), false, "S");
                         nCountElements++;
 
                     }
 
-                    smQueryDefinition.Where.Add(")", string.Empty, string.Empty, DBNull.Value, false, DBNull.Value);
+                    if (nCountElements > 0)
+                        smQueryDefinition.Where.Add(")", string.Empty, string.Empty, DBNull.Value, false, DBNull.Value);
                 }
 
                 IInfo[] arrCheckedStates = TypedDataSource.CheckedStates;
