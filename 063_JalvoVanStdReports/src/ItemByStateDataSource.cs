@@ -70,6 +70,7 @@ namespace JalvoVan.Std.Reports
                     // Parent updates are suspended while the children change, so each child does
                     // not recompute its ancestors. The parents are then left unrefreshed for type
                     // 2.
+                    bool bWasSuspended = m_bCheckParentSuspended;
                     SuspendCheckParents();
                     foreach (ClassInfo oChild in arrChildren)
                     {
@@ -79,7 +80,8 @@ namespace JalvoVan.Std.Reports
                             continue;
                         oChild.Checked = oClass.Checked;
                     }
-                    ResumeCheckParents();
+                    if (!bWasSuspended)
+                        ResumeCheckParents();
                 }
                 if (oClass.ClassType == 3 || oClass.ClassType == 1)
                 {
