@@ -142,6 +142,12 @@ namespace JalvoVan.Std.Reports
                     ISmClasses oLinkClasses = m_smSession.ObjectStore.GetPossibleLinkedClasses(SmObject, oTablesClasses.ClassId, LinkQueryDirectionEnum.QUERY_LINKS_BOTH);
                     ISmClass oSmClass = null;
 
+                    // A link class with no possible linked class for this item gets no table.
+                    if (oLinkClasses.Count == 0)
+                    {
+                        continue;
+                    }
+
                     if (oLinkClasses.Count > 1)
                     {
                         oSmClass = oLinkClasses.GetCommonParentClass();
