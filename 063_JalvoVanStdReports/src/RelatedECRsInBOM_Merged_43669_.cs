@@ -152,8 +152,8 @@ namespace JalvoVan.Std.Reports
             }
 
             ISmObjects smECRs = smECRCompositeObjects.ObjectsByClassId(m_smECRClass.ClassId);
-            // Class index 1 is the second object added to each composite, which is the BOM item.
-            ISmObjects smAffectedItems = smECRCompositeObjects.ObjectsByClassId(smECRCompositeObjects.get_ClassId(1));
+            // The BOM item is the second object added to each composite; all items share the super class.
+            ISmObjects smAffectedItems = smECRCompositeObjects.ObjectsByClassId(SuperClassId);
 
             for (int i = 0; i < smECRs.Count; i++)
             {

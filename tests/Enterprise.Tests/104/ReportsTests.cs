@@ -357,5 +357,52 @@ namespace Enterprise.Tests.Part104
                 Assert.Equal(new[] { "ECR-7 B-1" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["TDM_ID"].InnerText + " " + r["P.TDMX_ID"].InnerText));
             }
         }
+
+        [Fact]
+        public void RelatedECRsInBOMReportListsTheECRsOfItemsOfEverySubclass()
+        {
+            ISmObject a, b;
+            using (ReportsHost host = Structure(out a, out b))
+            {
+                SmMetaInfoClass meta = host.Session.MetaInfoObject;
+                meta.DefineClass(910, "Flow Status", "TDM_FLOW_STATUS", ClassTypeEnum.ClassType_InternalLookUp);
+                meta.DefineClass(911, "Reason", "TDM_REASON", ClassTypeEnum.ClassType_InternalLookUp);
+                SmClassClass change = meta.DefineClass(129, "Change", "TDM_CHANGES", ClassTypeEnum.CTE_ABSTRACT);
+                change.Specific.Add(new SmClassAttributeClass { Name = "TDM_ID", ExternalName = "TDM_ID", AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
+                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_FLOW_PROCESS_STATUS", ExternalName = "Status", ReferencedClassId = 910 });
+                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_REASON_FOR_CHANG1", ExternalName = "Reason", ReferencedClassId = 911 });
+                meta.DefineClass(130, "ECR", "TDM_ECR", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                meta.DefineClass(120, "ECR Folder", "TDM_FOLDERS", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+                SmClassClass affected = meta.DefineClass(133, "Affected", "TDM_FOLDER_ITEMS", ClassTypeEnum.SM_CLASS_LINK);
+                affected.FromClassId = ReportsHost.Item; affected.ToClassId = 120;
+                SmClassClass folderOf = meta.DefineClass(134, "Folder of", "TDM_ECR_FOLDERS", ClassTypeEnum.SM_CLASS_LINK);
+                folderOf.FromClassId = 120; folderOf.ToClassId = 130;
+                host.Object(910, 1, "Open"); host.Object(911, 1, "Cost");
+                // An open ECR on the part B-1 and one on the standard part S-1: two subclasses of the items.
+                foreach (ISmObject item in new[] { b, host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 3) })
+                {
+                    string id = item.ObjectId == 2 ? "ECR-7" : "ECR-8";
+                    ISmObject f = host.Object(120, 0, null, "TDM_ID", id + " Affected Items");
+                    ISmObject e = host.Object(130, 0, id, "TDM_ID", id, "TDMX_FLOW_PROCESS_STATUS", 1, "TDMX_REASON_FOR_CHANG1", 1);
+                    host.Object(133, 0, null, "CLASS_ID1", item.ClassId, "OBJECT_ID1", item.ObjectId, "CLASS_ID2", f.ClassId, "OBJECT_ID2", f.ObjectId);
+                    host.Object(134, 0, null, "CLASS_ID1", f.ClassId, "OBJECT_ID1", f.ObjectId, "CLASS_ID2", e.ClassId, "OBJECT_ID2", e.ObjectId);
+                }
+                host.Setting("ECMsetting", "ECRfolders", true, "Affected Items", "ECR Folder");
+                host.Setting("StandardReports", "ECR", true, null, "ECR");
+                host.Setting("RelatedECRsInBOMReport", "ECRFolders", true, "Affected Items");
+                host.Setting("RelatedECRsInBOMReport", "Header", true, "TDMX_ID");
+                host.Setting("RelatedECRsInBOMReport", "Table1", true, "TDM_ID;P.TDMX_ID");
+                host.Setting("StandardReports", "RelatedECRsInBOMReport", false, "FALSE;FALSE", "-1", "1", "");
+                string file = ReportsHost.ReportFile("A-1", "RelatedECRsInBOMReport", ".xml");
+                File.Delete(file);
+                // Answers an error message, if one comes, instead of waiting for a click.
+                host.Gui.Store.DialogResults.Enqueue(JalvoVan.Std.Interop.JalvoVan.SmGUISrv.ModalResultEnum.MrOK);
+
+                Assert.Equal(ErrorCodeEnum.Success, Run(typeof(RelatedECRsInBOMUI), host, ReportsHost.Selection(a)));
+
+                Assert.Empty(host.Gui.Store.Messages);
+                Assert.Equal(new[] { "ECR-7 B-1", "ECR-8 S-1" }, Rows(file, "Table1").Cast<XmlNode>().Select(r => r["TDM_ID"].InnerText + " " + r["P.TDMX_ID"].InnerText).OrderBy(r => r));
+            }
+        }
     }
 }
