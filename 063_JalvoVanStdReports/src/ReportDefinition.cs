@@ -233,6 +233,8 @@ namespace JalvoVan.Std.Reports
 				for(short i=0; i<arrAttributeNames.Length; i++)
 				{
 					string sAttribute = arrAttributeNames[i];
+					if (sAttribute.Length == 0)
+						continue;
 					// Contains, not StartsWith, decides the section, while Remove(0,2) assumes the
 					// prefix sits at the start.
 					if (sAttribute.Contains("L."))
@@ -263,8 +265,11 @@ namespace JalvoVan.Std.Reports
 						{
 							if (sAttribute[0] == '-')
 							{
-								// A '-' entry assumes the main section already exists; if none was
-								// created before, this fails on a null section.
+								// A '-' entry creates the main section if none was created before.
+								if (oTableSections[Sections.sMain] == null)
+								{
+									oTableSections[Sections.sMain] = new TableSection(smClasses[(int)Sections.sMain]);
+								}
 								oTableSections[Sections.sMain].Attributes.Add(i, sAttribute);
 							}
 							else
