@@ -106,7 +106,7 @@ namespace JalvoVan.Std.Reports
 
         /// <summary>
         /// Runs on the thread that started the worker. This is the only place that sets
-        /// m_bProcessReportCompleted, and every outcome sets it.
+        /// m_bProcessReportCompleted to true, and every outcome sets it.
         /// </summary>
         private void BackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
@@ -176,13 +176,14 @@ namespace JalvoVan.Std.Reports
 
         /// <summary>
         /// Blocks the caller until the background work has finished, while the progress window
-        /// keeps repainting. The flag is never reset here, so a second call on the same instance
-        /// returns as soon as the message loop has run once.
+        /// keeps repainting. The flag is reset before each run, so a second call on the same
+        /// instance waits for its own run to finish.
         /// </summary>
         protected virtual void RunWorker()
         {
             try
             {
+                m_bProcessReportCompleted = false;
                 m_oBackgroundWorker.RunWorkerAsync();
                 // Pumps the message loop on the UI thread until RunWorkerCompleted sets the flag.
                 // RunWorkerCompleted is raised on this thread, so without DoEvents the flag would
@@ -787,13 +788,14 @@ namespace JalvoVan.Std.Reports
                 for (short nIndex = 0; nIndex < Report.HeaderTableSections.AttributesCount; nIndex++)
                 {
                     ISmClassAttribute smClassAttribute = Report.HeaderTableSections[nIndex];
-                    // Only unprefixed attributes get a value, written by position. The index lines
-                    // up with the column only while no earlier entry was skipped in CreateColumns.
+                    if (smClassAttribute == null) continue;
+                    // Only unprefixed attributes get a value, written by the prefixed column name
+                    // that CreateColumns used.
                     switch (Report.HeaderTableSections.GetPrefix(nIndex))
                     {
                         case "":
                             {
-                                oNewDataRow[nIndex] = GetValue(SmObject, smClassAttribute); break;
+                                oNewDataRow[Report.HeaderTableSections.GetAttributePrefixedName(nIndex)] = GetValue(SmObject, smClassAttribute); break;
                             }
                     }
                 }
