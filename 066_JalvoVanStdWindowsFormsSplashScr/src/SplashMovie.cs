@@ -50,7 +50,9 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 			// Reading Handle creates the native window on this thread, which is why every later
 			// call goes through Invoke.
 			newMovieHandle = frmSplashMovie.Handle.ToInt32();
-			splashMovies.Add(newMovieHandle, frmSplashMovie);
+			lock (splashMovies) {
+				splashMovies.Add(newMovieHandle, frmSplashMovie);
+			}
 			// Subscribed before ShowDialog so the Shown signal cannot be missed.
 			frmSplashMovie.Shown += new EventHandler(frmSplashMovie_Shown);
 			if (parentWin == IntPtr.Zero) {
@@ -70,6 +72,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 		[DispId(10)]
 		public int ShowMovie(int intParentHandle, string headerText, string fileName) {
 			IntPtr winParentHandle;
+			int movieHandle;
 			lock (this) {
 				winParentHandle = new IntPtr(intParentHandle);
 				// Reset before queuing, so a leftover signal cannot release WaitOne before this
@@ -77,13 +80,17 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 				shownEvent.Reset();
 				ThreadPool.QueueUserWorkItem(new WaitCallback(startSplashMovie), winParentHandle);
 				shownEvent.WaitOne();
-				FrmSplashMovie frmSplashMovie = splashMovies[newMovieHandle];
+				movieHandle = newMovieHandle;
+				FrmSplashMovie frmSplashMovie;
+				lock (splashMovies) {
+					frmSplashMovie = splashMovies[movieHandle];
+				}
 				frmSplashMovie.Invoke(frmSplashMovie.dlgSetSize, new Size(300, 130));
 				frmSplashMovie.Invoke(frmSplashMovie.dlgHeader, headerText);
 				frmSplashMovie.Invoke(frmSplashMovie.dlgPlayMovie, fileName);
 				frmSplashMovie.Invoke(frmSplashMovie.dlgSetOpacity, (double)0.85);
 			}
-			return newMovieHandle;
+			return movieHandle;
 		}
 		[ComVisible(true)]
 		[DispId(20)]
@@ -91,7 +98,10 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 			// An unknown or already-ended handle makes the indexer throw. The catch absorbs that,
 			// so such calls do nothing.
 			try {
-				FrmSplashMovie frmSplashMovie = splashMovies[movieHandle];
+				FrmSplashMovie frmSplashMovie;
+				lock (splashMovies) {
+					frmSplashMovie = splashMovies[movieHandle];
+				}
 				if (frmSplashMovie != null) {
 					frmSplashMovie.Invoke(frmSplashMovie.dlgStatus, statusText);
 				}
@@ -103,7 +113,10 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 		[DispId(30)]
 		public void PlayMovie(int movieHandle, string fileName) {
 			try {
-				FrmSplashMovie frmSplashMovie = splashMovies[movieHandle];
+				FrmSplashMovie frmSplashMovie;
+				lock (splashMovies) {
+					frmSplashMovie = splashMovies[movieHandle];
+				}
 				if (frmSplashMovie != null) {
 					frmSplashMovie.Invoke(frmSplashMovie.dlgPlayMovie, fileName);
 				}
@@ -114,7 +127,10 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 		[DispId(40)]
 		public void StopMovie(int movieHandle) {
 			try {
-				FrmSplashMovie frmSplashMovie = splashMovies[movieHandle];
+				FrmSplashMovie frmSplashMovie;
+				lock (splashMovies) {
+					frmSplashMovie = splashMovies[movieHandle];
+				}
 				if (frmSplashMovie != null) {
 					frmSplashMovie.Invoke(frmSplashMovie.dlgStopMovie);
 				}
@@ -126,7 +142,10 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 		[DispId(50)]
 		public void SetBackground(int movieHandle, int argb) {
 			try {
-				FrmSplashMovie frmSplashMovie = splashMovies[movieHandle];
+				FrmSplashMovie frmSplashMovie;
+				lock (splashMovies) {
+					frmSplashMovie = splashMovies[movieHandle];
+				}
 				if (frmSplashMovie != null) {
 					// Color.FromArgb(int) reads alpha from the high byte, then red, green and
 					// blue. For example, unchecked((int)0xFFFF0000) gives opaque red.
@@ -141,11 +160,16 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 		[DispId(60)]
 		public void EndMovie(int movieHandle) {
 			try {
-				FrmSplashMovie frmSplashMovie = splashMovies[movieHandle];
+				FrmSplashMovie frmSplashMovie;
+				lock (splashMovies) {
+					frmSplashMovie = splashMovies[movieHandle];
+				}
 				if (frmSplashMovie != null) {
 					// Removed before disposing, so the handle no longer resolves even if the
 					// Invoke fails.
-					splashMovies.Remove(movieHandle);
+					lock (splashMovies) {
+						splashMovies.Remove(movieHandle);
+					}
 					frmSplashMovie.Invoke(frmSplashMovie.dlgDispose);
 				}
 			}
