@@ -248,8 +248,8 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAda
                     for (int i = handlerIndex + 1; i < threadDefinitions.Length; i++)
                     {
                         Object[] handlerResults1 = (Object[])threadDefinitions[i].Result;
-                        isObjectExists = (bool)handlerResults1[0];
-                        if (!isObjectExists)
+                        bool otherObjectExists = (bool)handlerResults1[0];
+                        if (!otherObjectExists)
                         {
                             throw new Exception("Only one hander can return attributes for non existing object.");
                         }
