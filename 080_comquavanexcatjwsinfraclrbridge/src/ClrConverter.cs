@@ -1576,6 +1576,9 @@ namespace com.quavanex.catjwsinfra.clrbridge
 
                 // Create proxy type
 
+                if(javaInterfaceToCsInterface (javaInterface) == null)
+                    return null;
+
                 string className = javaInterface.FullName + "ClrProxy";
 
                 // Calls reach GenericClrProxy through the transparent proxy made in
@@ -1729,6 +1732,9 @@ namespace com.quavanex.catjwsinfra.clrbridge
                 {
 
                 // Create CLR interface matching java interface
+
+                if(javaInterface.GetCustomAttributes (typeof(GuidAttribute), false).Length == 0)
+                    return null;
 
                 string className = javaInterface.FullName + "Clr";
 
@@ -2487,6 +2493,8 @@ namespace com.quavanex.catjwsinfra.clrbridge
             string dateFormat = "yyyy-MM-dd'T'HH:mm:ss'Z'";
 
             java.text.SimpleDateFormat formatter = new java.text.SimpleDateFormat (dateFormat);
+
+            formatter.setTimeZone (gmtTimezone);
 
             java.util.Date procPU = formatter.parse(date);
    
