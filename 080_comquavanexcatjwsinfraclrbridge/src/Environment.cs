@@ -294,8 +294,8 @@ namespace com.quavanex.catjwsinfra.clrbridge
                                        ServiceDescriptor   descriptor,
                                        Object              service)
     {
-      // The native main thread stays locked for the whole transport call. Unlock runs only on
-      // success, because the catch rethrows before reaching it.
+      // The native main thread stays locked for the whole transport call. Unlock runs in the
+      // finally block, so it also runs when the call throws.
       LockMainThread();
 
       try
@@ -309,8 +309,10 @@ namespace com.quavanex.catjwsinfra.clrbridge
         _trace.println("Internal GenericClrStub error: " + e);
         throw e;
       }
-
-      UnlockMainThread();
+      finally
+      {
+        UnlockMainThread();
+      }
     }
   }
 
