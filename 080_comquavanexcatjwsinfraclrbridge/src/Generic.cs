@@ -531,7 +531,7 @@ namespace com.quavanex.catjwsinfra.clrbridge
 						if(!miJava.ReturnType.Equals(typeof(void)))
 							ClrConverter.convertToJava(csOutArg, miCs.ReturnType, ref outArg, miJava.ReturnType);
 
-						ret = new ReturnMessage(outArg, inAndOutArgs, inAndOutArgs != null ? inAndOutArgs.Length : 0, null, call);
+						ret = new ReturnMessage(outArg, javaInAndOutArgs, javaInAndOutArgs != null ? javaInAndOutArgs.Length : 0, null, call);
 					}
 					catch(System.Reflection.TargetInvocationException e)
 					{
