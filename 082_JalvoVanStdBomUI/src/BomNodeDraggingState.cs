@@ -46,10 +46,12 @@ namespace JalvoVan.Std.Bom.UI
         {
             if(nodeDragListener != null)
             {
-                // The node is dereferenced without a check, so a drop with no target node throws
-                // here; with a listener the base drop is skipped and the listener must complete or
-                // cancel it.
-                nodeDragListener.InitiateEndNodeDraggingRequest(nodeTo.Tag);
+                // A drop with no target node is cancelled here; otherwise, with a listener the base
+                // drop is skipped and the listener must complete or cancel it.
+                if(nodeTo == null)
+                    CancelNodeDragging();
+                else
+                    nodeDragListener.InitiateEndNodeDraggingRequest(nodeTo.Tag);
             }else
             {
                 base.DoEndNodeDragging(p, nodeTo, copy);
