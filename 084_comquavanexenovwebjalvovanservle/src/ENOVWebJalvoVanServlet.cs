@@ -32,7 +32,7 @@ namespace com.quavanex.enovwebjalvovanservlet
 			
 			
 			System.String requestURI = iRequest.getRequestURI();
-			System.Console.Error.WriteLine(new System.Text.StringBuilder("ENOVWebJalvoVanServlet : getRequestURI = ").Append(requestURI).ToString());
+			System.Console.Error.WriteLine(new System.Text.StringBuilder("ENOVWebJalvoVanServlet : getRequestURI length = ").Append(requestURI == null ? 0 : requestURI.Length).ToString());
 			// The search starts at index 2, so the leading slash and the first path character are
 			// skipped.
 			int firstSlashIndex = com.ms.vjsharp.lang.StringImpl.indexOf(requestURI, '/', 2);
