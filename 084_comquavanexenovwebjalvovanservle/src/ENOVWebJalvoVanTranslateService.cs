@@ -33,10 +33,14 @@ namespace com.quavanex.enovwebjalvovanservlet
 				try
 				{
 					
-					// The status code is logged but not checked; the first reply line is used as
-					// the link either way.
+					// The status code is logged and checked; the first reply line is used as
+					// the link only on success.
 					int statusCode = aService.request();
 					System.Console.Error.WriteLine(new System.Text.StringBuilder("statuscode : ").Append(statusCode).ToString());
+					if (statusCode != 0)
+					{
+						throw new com.quavanex.PPRNBbase.exception.TranslateServiceException(new System.Text.StringBuilder("Translation failed, status : ").Append(statusCode).ToString());
+					}
 					
 					System.String url = aService.readLine();
 					System.Console.Error.WriteLine(new System.Text.StringBuilder("Line : ").Append(url).ToString());

@@ -15,7 +15,7 @@ namespace Enterprise.Tests.Part084
 {
     /// <summary>
     /// Test double of the JalvoVan HTTP Request Server (an outside host) on 127.0.0.1: answers each
-    /// action with a status line and data lines; a type "broken" fails with status 1.
+    /// action with a status line and data lines; a type or uuid "broken" fails with status 1.
     /// </summary>
     public sealed class JalvoVanServer : IDisposable
     {
@@ -40,7 +40,7 @@ namespace Enterprise.Tests.Part084
                 try { c = _listener.GetContext(); } catch (Exception) { return; }
                 LastBody = new System.IO.StreamReader(c.Request.InputStream).ReadToEnd();
                 string action = c.Request.QueryString["action"], reply;
-                if (c.Request.QueryString["type"] == "broken") reply = "1\n";
+                if (c.Request.QueryString["type"] == "broken" || c.Request.QueryString["uuid"] == "broken") reply = "1\n";
                 else if (action == "save") reply = "0\nDOC-" + c.Request.QueryString["type"] + "\n";
                 else if (action == "load") reply = "0\n" + Convert.ToBase64String(Encoding.UTF8.GetBytes("content of " + c.Request.QueryString["id"])) + "\n";
                 else if (action == "UUIDToHTTP") reply = "0\nhttp://127.0.0.1/docs/" + c.Request.QueryString["uuid"] + "\n";
@@ -123,6 +123,22 @@ namespace Enterprise.Tests.Part084
                     string xml = UIDTranslateServices.getTranslateServiceFor(s, "JalvoVan", 0).translate(uid);
                     Assert.Contains("http://127.0.0.1/docs/U-7", xml);
                     Assert.Contains("Plan", xml);
+                }
+                finally { CATSession.setCurrentSession(null); }
+            }
+        }
+
+        [Fact]
+        public void TranslateServiceRefusesAFailedConversion()
+        {
+            using (JalvoVanServer server = new JalvoVanServer())
+            {
+                CATSession s = session(server);
+                try
+                {
+                    PortalUID uid = PortalUID.getPortalUID("JalvoVan", "HttpIntegration", "broken", "Drawing");
+                    uid.addParameter("Nickname", "Plan");
+                    Assert.Throws<com.quavanex.PPRNBbase.exception.TranslateServiceException>(() => UIDTranslateServices.getTranslateServiceFor(s, "JalvoVan", 0).translate(uid));
                 }
                 finally { CATSession.setCurrentSession(null); }
             }
