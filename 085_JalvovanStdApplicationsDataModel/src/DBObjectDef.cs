@@ -168,18 +168,19 @@ namespace Jalvovan.Std.Applications.DataModelDesign.DBLayer
         {
             this.DBObjectDefsOnWhichDepends.Clear();
             List<DBObjectDef> previousLevelList = new List<DBObjectDef>();
-            previousLevelList.AddRange(allDBObjectDefs);
+            previousLevelList.Add(this);
             List<DBObjectDef> currLevelList = new List<DBObjectDef>();
             for (;;)
             {
-                foreach (DBObjectDef dbObjectDef in previousLevelList)
+                foreach (DBObjectDef levelDbObjectDef in previousLevelList)
+                foreach (DBObjectDef dbObjectDef in allDBObjectDefs)
                 {
                     // Skips itself, anything already collected, and any definition whose class is
                     // not listed; already collected items are skipped, so the loop ends.
                     if (!(
                         ReferenceEquals(dbObjectDef, this) ||
                         DependsOn(dbObjectDef) ||
-                        !this.DBObjectDefTypeNamesOnWhichDepends.Contains(dbObjectDef.GetType().Name)))
+                        !levelDbObjectDef.DBObjectDefTypeNamesOnWhichDepends.Contains(dbObjectDef.GetType().Name)))
                         {
                             // If the other definition already depends on this one, adding it would
                             // make a cycle.
