@@ -8,7 +8,7 @@ namespace com.quavanex.catjsystem.catjsylm
     public class IntSet : java.util.Vector
     {
         /// <summary>
-        /// Cached result of toArray. It is cleared whenever the contents change.
+        /// Cached result of toArray. It is rebuilt whenever it no longer matches the contents.
         /// </summary>
         private Object[] array;
 
@@ -39,12 +39,24 @@ namespace com.quavanex.catjsystem.catjsylm
         /// </summary>
         public override object[] toArray()
         {
-            if (array == null)
+            if (array == null || !arrayMatches())
             {
                 this.array = new Object[this.size()];
                 copyInto(array);
             }
             return array;
+        }
+
+        private bool arrayMatches()
+        {
+            if (array.Length != this.size())
+                return false;
+            for (int i = 0; i < array.Length; i++)
+            {
+                if (!Object.ReferenceEquals(array[i], this.elementAt(i)))
+                    return false;
+            }
+            return true;
         }
 
         public IntSet() : base()
