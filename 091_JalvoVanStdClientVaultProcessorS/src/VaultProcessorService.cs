@@ -51,10 +51,11 @@ namespace JalvoVan.Std.Client.VaultProcessor.Service
                     {
                         if(vaultProcessor == null)
                         {
-                            vaultProcessor = new JalvoVan.Std.Client.VaultProcessor.VaultProcessor();
+                            IVaultProcessor processor = new JalvoVan.Std.Client.VaultProcessor.VaultProcessor();
                             // Reading VaultConfiguration here may load it from the session, so
                             // Init or IsEnabled must have supplied a session before first use.
-                            vaultProcessor.VaultClientConfiguration = this.VaultConfiguration;
+                            processor.VaultClientConfiguration = this.VaultConfiguration;
+                            vaultProcessor = processor;
                         }
                     }
                 }
