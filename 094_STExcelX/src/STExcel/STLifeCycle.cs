@@ -17,6 +17,8 @@ namespace STExcel
 				NewLateBinding.LateSet(STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] {
 					false
 				}, null, null);
+				try
+				{
 				STGlobalVars.SetMainWindowHandle();
 				// If saving fails, nothing is sent to the vault, but alerts are still turned back
 				// on below.
@@ -43,9 +45,14 @@ namespace STExcel
 					if ((CheckInResult != 0) & (Operators.CompareString(STGlobalVars.ST_ActiveFileFullName(), ST_FileName, false) != 0))
 						STGlobalVars.ST_FileOpen(ref ST_FileName);
 				}
-				NewLateBinding.LateSet(STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] {
-					true
-				}, null, null);
+				}
+				finally
+				{
+					STGlobalVars.gInLFC = false;
+					NewLateBinding.LateSet(STOfficeShared.gobjAppInstance, null, "DisplayAlerts", new object[] {
+						true
+					}, null, null);
+				}
 			}
 		}
 		/// <summary>
