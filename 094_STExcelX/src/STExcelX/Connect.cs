@@ -670,6 +670,7 @@ namespace STExcelX
             p_mctlBtnEventsSTLocate = null;
             p_mctlBtnEventsSTSave = null;
             p_mctlBtnEventsSTSwitch = null;
+            p_mctlBtnEventsOfficeSaveAs = null;
             // The shared active document and application references are cleared last, after the
             // code above that may still use them has run.
             STOfficeShared.ActiveDoc = null;
