@@ -30,23 +30,29 @@ namespace STExcelX
 					object Envir = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(STGlobalVars.goSmartApp, null, "NewRecordList", new object[0], null, null, null));
 					STGlobalVars.ST_SetUpFileDescription(ref Envir);
 					STGlobalVars.gInLFC = true;
-					object[] paramArray;
-					bool[] paramIndByRef;
-					object[] argArgs = new object[1];
-					argArgs[0] = RuntimeHelpers.GetObjectValue(Envir);
-					paramArray = argArgs;
-					paramIndByRef = new bool[] { true };
-					object objResult = NewLateBinding.LateGet(STGlobalVars.goSmCADInt, null, "CheckIn", argArgs, null, null, paramIndByRef);
-					// The late-bound call may replace the argument by reference; copying it back
-					// keeps Envir pointing at the returned record.
-					if (paramIndByRef[0])
+					try
 					{
-						Envir = RuntimeHelpers.GetObjectValue(paramArray[0]);
+						object[] paramArray;
+						bool[] paramIndByRef;
+						object[] argArgs = new object[1];
+						argArgs[0] = RuntimeHelpers.GetObjectValue(Envir);
+						paramArray = argArgs;
+						paramIndByRef = new bool[] { true };
+						object objResult = NewLateBinding.LateGet(STGlobalVars.goSmCADInt, null, "CheckIn", argArgs, null, null, paramIndByRef);
+						// The late-bound call may replace the argument by reference; copying it back
+						// keeps Envir pointing at the returned record.
+						if (paramIndByRef[0])
+						{
+							Envir = RuntimeHelpers.GetObjectValue(paramArray[0]);
+						}
+						retval = Conversions.ToShort(objResult);
 					}
-					retval = Conversions.ToShort(objResult);
-					// Reset right after the call returns; an exception from the call would leave
-					// it true and block later check-ins.
-					STGlobalVars.gInLFC = false;
+					finally
+					{
+						// Reset once the call returns or throws, so later check-ins are not
+						// blocked.
+						STGlobalVars.gInLFC = false;
+					}
 					// Reopens the original file only when the call returned non-zero and the
 					// active file is no longer the one captured before.
 					if ((retval != 0) & (Operators.CompareString(STGlobalVars.ST_ActiveFileFullName(), objActiveFileFullName, false) != 0))
