@@ -386,9 +386,9 @@ namespace STExcelX
 
         public static void PutIconOnButton(CommandBarButton ctlBtnAddIn, string BmpFileName)
         {
-            // The icon path is fixed rather than built from the home directory, and a missing file
+            // The icon path is built from the home directory, and a missing file
             // throws.
-            Image image = Image.FromFile("C:\\progra~1\\jalvovan\\msoffice\\" + BmpFileName);
+            Image image = Image.FromFile(STGlobalFunc.GetJalvoVanHomeDir() + "\\MsOffice\\" + BmpFileName);
             stdole.IPictureDisp picture = ImageConverter.ImageToIPicDisp(image);
             ctlBtnAddIn.Picture = picture;
         }
