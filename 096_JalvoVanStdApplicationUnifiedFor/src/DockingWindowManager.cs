@@ -365,7 +365,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
         void HookEventHandler(object sender, HookEventArgs e)
         {
             //  Read the message from the structure lParam points to
-            Msgs message = (Msgs)Marshal.ReadInt32(e.lParam, (IntPtr.Size * 3));
+            Msgs message = (Msgs)Marshal.ReadInt32(e.lParam, IntPtr.Size);
 
             switch (message)
             {
