@@ -592,6 +592,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
                     else
                     {
                         MessageBox.Show(string.Format(Messages.ProfileCardDoesntExist, m_className), Messages.ProfileCardDoesntExistCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        m_classId = -1;
                         this.Cursor = this.DefaultCursor;
                         return;
                     }
@@ -689,9 +690,19 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
 
             NewDesignSurface(m_className, false);
 
+            // The store holds only the document of the open form, so it is taken whatever class
+            // ID it was stored under.
+            XmlDocument revertDoc = null;
+            foreach (XmlDocument doc in m_revertStore.Values)
+                revertDoc = doc;
+
             // This reloads the document exactly as it was stored when the form was opened, not the
             // last saved state.
-            HostControl.LoadProfileCard(m_classId, m_revertStore[m_classId]);
+            HostControl.LoadProfileCard(m_classId, revertDoc);
+
+            ((DesignSurface)DesignSurfaceManager.ActiveDesignSurface).IsLoading = false;
+            SetAppTitle(m_className);
+            m_saved = true;
         }
 
         private void About()

@@ -123,5 +123,49 @@ namespace Enterprise.Tests.Part096
             onEditor(() => { editor.Close(); return null; });
             Assert.True(editor.IsDisposed);
         }
+
+        [Fact]
+        public void ACardSavedToAClassRevertsToItsOpenedStateAsSaved()
+        {
+            var services = new JalvoVanServices(PlmDatabase.CreateEngine(), PlmDatabase.Alias, "admin", "");
+            Assert.True(services.Login());
+            var session = (SmSessionClass)services.GetNewSession("FormDesigner");
+            session.ConfigObject.Values[@"$Admin\Directory Structure\PROFILE_CARDS_DIR"] = Path.Combine(Path.GetTempPath(), "formdesigner" + Guid.NewGuid().ToString("N"));
+            using (var editor = new Editor(session))
+            {
+                editor.Show();
+                Call(editor, "New");
+                var host = Field<HostControl>(editor, "m_hostControl");
+                var textBox = host.DesignerHost.Container.Components.OfType<DsControlBase>().Single(c => c.Id == "TextBox1");
+                TypeDescriptor.GetProperties(textBox)["AttributeName"].SetValue(textBox, "CN_ID");
+                PickClass("Items");
+                Assert.Equal(DialogResult.OK, Call(editor, "Save"));
+
+                // Revert is confirmed with OK in its message box.
+                EventHandler confirm = null;
+                confirm = delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box == null) return;
+                    Application.Idle -= confirm;
+                    box.DialogResult = DialogResult.OK;
+                };
+                Application.Idle += confirm;
+                Call(editor, "Revert");
+                Assert.True(Field<bool>(editor, "m_saved"));
+                Assert.StartsWith(Field<string>(editor, "m_className") + " - ", editor.Text);
+            }
+        }
+
+        [Fact]
+        public void AnImageButtonPlacedBeforeItsImageIsSetKeepsItsSize()
+        {
+            using (var form = new Form())
+            {
+                var picture = new JalvoVan.Std.Application.UnifiedFormDesigner.GUI.PictureBox { Size = new System.Drawing.Size(20, 10) };
+                form.Controls.Add(picture);
+                Assert.Equal(new System.Drawing.Size(20, 10), picture.Size);
+            }
+        }
     }
 }
