@@ -27,9 +27,9 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             // The designer-set Image is captured once here as the resting image; MouseLeave always
             // restores it, even after a click.
             m_Image = Image;
-            // Sizes the control to the resting image, so an Image must be assigned before layout
-            // or this throws.
-            this.Size = m_Image.Size;
+            // Sizes the control to the resting image when one has been assigned.
+            if (m_Image != null)
+                this.Size = m_Image.Size;
         }
 
         protected override void OnClick(System.EventArgs e)
