@@ -67,17 +67,19 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
         {
             Trace.WriteLine("OnMouseClick");
 
-            // m_closeImageRect holds only the close button of the last tab drawn, and a hit always
-            // requests closing the selected tab, not the tab under the mouse.
-            if ((e.Button == MouseButtons.Left)
-                && this.m_closeImageRect.Contains(e.Location))
+            // Each tab's close button is hit-tested, and a hit requests closing the tab under the mouse.
+            if (e.Button == MouseButtons.Left)
             {
-                if ((this.SelectedIndex > -1) && (this.SelectedIndex < this.TabPages.Count))
+                for (int i = 0; i < this.TabCount; i++)
                 {
-                    if (this.TabCloseRequested != null)
+                    if (this.GetCloseImageRect(i).Contains(e.Location))
                     {
-                        // Only asks for the close; the handler decides and calls CloseTab.
-                        this.TabCloseRequested.Invoke(this.SelectedIndex);
+                        if (this.TabCloseRequested != null)
+                        {
+                            // Only asks for the close; the handler decides and calls CloseTab.
+                            this.TabCloseRequested.Invoke(i);
+                        }
+                        break;
                     }
                 }
             }
@@ -179,7 +181,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             backBrush2 = new SolidBrush(TabPages[i].ForeColor);
 
             //  Draw the Closed image
-            this.m_closeImageRect = new Rectangle((bounds2.Width - this.CloseImage.Width) - OuterPadding.Right,
+            this.m_closeImageRect = new Rectangle((bounds2.Right - this.CloseImage.Width) - OuterPadding.Right,
                 bounds2.Y + (bounds2.Height / 2) - (this.CloseImage.Height / 2),
                 this.CloseImage.Width, this.CloseImage.Height);
             g.DrawImage(this.CloseImage, this.m_closeImageRect);
@@ -189,6 +191,17 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             g.DrawString(TabPages[i].Text, Font, backBrush2, TextBounds(bounds2), this.stringFormat);
 
             backBrush2.Dispose();
+        }
+
+        private Rectangle GetCloseImageRect(int i)
+        {
+            Rectangle bounds = GetTabRect(i);
+            bounds.Y += 1;
+            bounds.Height -= 1;
+            bounds.X += 3;
+            return new Rectangle((bounds.Right - this.CloseImage.Width) - OuterPadding.Right,
+                bounds.Y + (bounds.Height / 2) - (this.CloseImage.Height / 2),
+                this.CloseImage.Width, this.CloseImage.Height);
         }
 
         private Image CloseImage
