@@ -24,7 +24,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI.UI.Controls
         {
             base.OnPaint(e);
             // Drawn after the base paint so the border sits over the label text and background.
-            e.Graphics.DrawRectangle(new Pen(m_borderColor), ClientRectangle);
+            e.Graphics.DrawRectangle(new Pen(m_borderColor), ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
         }
 
         #endregion
