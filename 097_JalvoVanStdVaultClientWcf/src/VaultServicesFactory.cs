@@ -197,12 +197,14 @@ namespace JalvoVan.Std.Vault.Client.Wcf
 
         #region GetAddressPrefix
         /// <summary>
-        /// Only None gives http. Transport, Message, TransportWithMessageCredential and
-        /// TransportCredentialOnly all give https.
+        /// None, Message and TransportCredentialOnly give http. Transport and
+        /// TransportWithMessageCredential give https.
         /// </summary>
         private static string GetAddressPrefix(BasicHttpBinding binding)
         {
-            if (binding.Security.Mode == BasicHttpSecurityMode.None)
+            if (binding.Security.Mode == BasicHttpSecurityMode.None
+                || binding.Security.Mode == BasicHttpSecurityMode.Message
+                || binding.Security.Mode == BasicHttpSecurityMode.TransportCredentialOnly)
             {
                 return HttpPrefix;
             }
@@ -212,12 +214,14 @@ namespace JalvoVan.Std.Vault.Client.Wcf
 
         #region GetPort
         /// <summary>
-        /// Follows the same rule as the prefix: Port is used for None, and SslPort for every other
-        /// mode.
+        /// Follows the same rule as the prefix: Port is used for None, Message and
+        /// TransportCredentialOnly, and SslPort for every other mode.
         /// </summary>
         private static int GetPort(BasicHttpBinding binding, IVaultClientConfiguration configuration)
         {
-            if (binding.Security.Mode == BasicHttpSecurityMode.None)
+            if (binding.Security.Mode == BasicHttpSecurityMode.None
+                || binding.Security.Mode == BasicHttpSecurityMode.Message
+                || binding.Security.Mode == BasicHttpSecurityMode.TransportCredentialOnly)
             {
                 return configuration.Port;
             }
