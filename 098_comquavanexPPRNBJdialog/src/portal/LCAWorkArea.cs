@@ -19,6 +19,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			_persistentCmdContainer = new LCAWorkArea.LCAPersistentCmdContainer(this, this, "CmdArea");
 			_transientCmdContainer = createTransientCmdContainer("StackArea");
 			CATCallbackSource pageHookup = CATPrivate.getPageHookup(iParent);
+			_pageHookup = pageHookup;
 			pageHookup.addCallback(new CATPrivate.CATActivateNotification(null, true, null, null), this, "onActivate", null);
 			pageHookup.addCallback(new CATPrivate.CATStackFromClassNotification(null, null, null), this, "onStackFromClass", null);
 			// The page callbacks are removed on destroy so the page does not keep calling a
@@ -39,7 +40,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		{
 			// Removal must use the same notification shape, target and method name as the
 			// registration in the constructor, or the callbacks stay attached.
-			CATCallbackSource pageHookup = CATPrivate.getPageHookup(this);
+			CATCallbackSource pageHookup = _pageHookup;
 			pageHookup.removeCallback(new CATPrivate.CATActivateNotification(null, true, null, null), this, "onActivate", null);
 			pageHookup.removeCallback(new CATPrivate.CATStackFromClassNotification(null, null, null), this, "onStackFromClass", null);
 		}
@@ -127,6 +128,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorFactory.getInstance().getMonitor("PPRNBJdialog");
 		private LCAWorkArea.LCAPersistentCmdContainer _persistentCmdContainer;
 		private LCACommandContainer _transientCmdContainer;
+		private CATCallbackSource _pageHookup;
 		/// <summary>
 		/// Holds a list of stacks, one per view, in _stacks; _stack is the current one. The
 		/// constructor leaves exactly one stack in the list, and the code expects _stack to always
@@ -283,7 +285,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 				while (i < _stacks.size())
 				{
 					java.util.Vector stack = (java.util.Vector)_stacks.elementAt(i);
-					if (stack.size() == 0)
+					if (stack.size() == 0 && stack != _stack)
 					{
 						_stacks.removeElementAt(i);
 					}
