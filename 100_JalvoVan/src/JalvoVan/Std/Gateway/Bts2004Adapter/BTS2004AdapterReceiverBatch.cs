@@ -49,11 +49,12 @@ namespace JalvoVan.Std.Gateway.Bts2004Adapter
 			}
 			catch (System.Runtime.InteropServices.COMException e)
 			{
-				// Only this error code closes the tracked body streams. Any other COM error from
-				// Done is caught here without closing them.
-				if (e.ErrorCode == -1061153220)
+				// Any COM error from Done closes the tracked body streams. Errors other than
+				// this code are passed on to the caller.
+				CloseMessageDataHandles();
+				if (e.ErrorCode != -1061153220)
 				{
-					CloseMessageDataHandles();	
+					throw;
 				}
 			}
 
