@@ -181,9 +181,11 @@ namespace JalvoVan.Std.Gateway.Bts2004Adapter
 			try
 			{
 				PickupObjectsSubmit();
+				errorCount = 0;
 			}
 			catch (Exception ex)
 			{
+				errorCount++;
 				// The error goes to BizTalk, and the poll still runs to the threshold check that
 				// follows.
 				transportProxy.SetErrorInfo(ex);				
@@ -242,9 +244,9 @@ namespace JalvoVan.Std.Gateway.Bts2004Adapter
 			}
 			catch(Exception)
 			{
-				// A failed remote call is dropped silently. It reaches neither SetErrorInfo nor
-				// errorCount, and the poll simply retries on the next tick.
-				return;
+				// A failed remote call is passed on to EndpointTask, which reports it through
+				// SetErrorInfo and counts it in errorCount.
+				throw;
 			}
 			
 			// Every entry has to be a Stream; any other type makes the foreach cast throw, and
