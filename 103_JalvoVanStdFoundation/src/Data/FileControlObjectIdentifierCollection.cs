@@ -105,7 +105,9 @@ namespace JalvoVan.Std.Foundation.Data
 			get 
 			{
 				// The identifiers are cached on first successful read and kept after that, even
-				// when items are later removed or replaced.
+				// when items are later removed or replaced, until the collection is empty.
+				if (this.Count == 0)
+					databaseIdentifier = databaseReplicaIdentifier = null;
 				if (databaseIdentifier == null)
 				{
 					if (this.Count > 0)
@@ -131,6 +133,8 @@ namespace JalvoVan.Std.Foundation.Data
 		{
 			get 
 			{
+				if (this.Count == 0)
+					databaseIdentifier = databaseReplicaIdentifier = null;
 				if (databaseReplicaIdentifier == null)
 				{
 					if (this.Count > 0)
