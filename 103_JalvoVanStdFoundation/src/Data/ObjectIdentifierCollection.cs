@@ -132,13 +132,13 @@ namespace JalvoVan.Std.Foundation.Data
 		{
 			get
 			{
-				// The values are only cached once an item with both a database and a replica has
-				// been found, so this keeps scanning on each read until then.
+				// The database is cached once an item carrying it has been found, so this keeps
+				// scanning on each read until then.
 				if (databaseIdentifier == null)
 				{
 					if (this.Count > 0)
 					{
-						if (!InitDatabaseInfo())
+						if (!InitDatabaseInfo() && databaseIdentifier == null)
 						{
 							return string.Empty;
 						}
@@ -331,6 +331,30 @@ namespace JalvoVan.Std.Foundation.Data
 		{
 			base.OnRemoveComplete(index, value);
 			((ObjectIdentifier)value).RemoveCollectionCounter();
+			if (this.Count == 0)
+			{
+				databaseIdentifier = null;
+				databaseReplicaIdentifier = null;
+			}
+		}
+
+		/// <summary>
+		/// Clear decrements the count of every identifier it drops.
+		/// </summary>
+		protected override void OnClear()
+		{
+			base.OnClear();
+			foreach (ObjectIdentifier objectIdentifier in InnerList)
+			{
+				objectIdentifier.RemoveCollectionCounter();
+			}
+		}
+
+		protected override void OnClearComplete()
+		{
+			base.OnClearComplete();
+			databaseIdentifier = null;
+			databaseReplicaIdentifier = null;
 		}
 
 		/// <summary>
@@ -359,14 +383,18 @@ namespace JalvoVan.Std.Foundation.Data
 						databaseReplicaIdentifier = objectIdentifier.DatabaseReplicaIdentifier; 
 					}
 				}
-				// Returns only when both parts are known; if no item carries both, nothing is
-				// cached and false is returned.
+				// Returns true only when both parts are known; if no item carries both, only a
+				// database found is cached and false is returned.
 				if ((databaseIdentifier != string.Empty) && (databaseReplicaIdentifier != string.Empty))
 				{
 					this.databaseIdentifier = databaseIdentifier;
 					this.databaseReplicaIdentifier = databaseReplicaIdentifier;
 					return true;
 				}
+			}
+			if (databaseIdentifier != string.Empty)
+			{
+				this.databaseIdentifier = databaseIdentifier;
 			}
 			return false;
 

@@ -52,6 +52,26 @@ namespace Enterprise.Tests.Part103
         }
 
         [Fact]
+        public void AnEmptiedCollectionTakesItemsOfAnotherDatabase()
+        {
+            ObjectIdentifier first = new ObjectIdentifier(10, 1, "DB1", "R1");
+            ObjectIdentifierCollection objects = new ObjectIdentifierCollection();
+            objects.Add(first);
+            Assert.Equal("DB1", objects.DatabaseIdentifier);
+            objects.Clear();
+            Assert.Equal(0, first.CollectionCounter);
+            objects.Add(new ObjectIdentifier(10, 2, "DB2", "R2"));
+            Assert.Equal("DB2", objects.DatabaseIdentifier);
+
+            FileControlObjectIdentifierCollection files = new FileControlObjectIdentifierCollection();
+            files.Add(new FileControlObjectIdentifier(20, 1, "DB1", "R1"));
+            Assert.Equal("DB1", files.DatabaseIdentifier);
+            files.RemoveAt(0);
+            files.Add(new FileControlObjectIdentifier(20, 2, "DB2", "R2"));
+            Assert.Equal("DB2", files.DatabaseIdentifier);
+        }
+
+        [Fact]
         public void WorldTimeZonesAreOrderedByOffset()
         {
             SortedList zones = JalvoVan.Std.Foundation.Data.TimeZone.GetAllWorldTimeZones();
