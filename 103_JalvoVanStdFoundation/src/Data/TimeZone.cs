@@ -29,6 +29,7 @@ namespace JalvoVan.Std.Foundation.Data
 
 			timeZones.Add("(GMT-12:00)International Date Line West", -12*60);
 			timeZones.Add("(GMT-11:00)Midway Island, Samoa", -11*60);
+			timeZones.Add("(GMT-10:00)Hawaii", -10*60);
 			timeZones.Add("(GMT-09:00)Alaska", -9*60);
 			timeZones.Add("(GMT-08:00)Pacific Time(US & Canada); Tijuana", -8*60);
 			timeZones.Add("(GMT-07:00)Arizona", -7*60);
