@@ -441,7 +441,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 			this.colDescriptionStates.OptionsColumn.AllowMoveToCustomizationForm = false;
 			this.colDescriptionStates.OptionsColumn.AllowSort = false;
 			this.colDescriptionStates.OptionsColumn.ReadOnly = true;
-			this.colDescriptionStates.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.String;
+			this.colDescriptionStates.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.Bound;
 			this.colDescriptionStates.Visible = true;
 			this.colDescriptionStates.VisibleIndex = 1;
 			// 
@@ -511,7 +511,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 			this.colDescriptionClasses.OptionsColumn.AllowMoveToCustomizationForm = false;
 			this.colDescriptionClasses.OptionsColumn.AllowSort = false;
 			this.colDescriptionClasses.OptionsColumn.ReadOnly = true;
-			this.colDescriptionClasses.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.String;
+			this.colDescriptionClasses.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.Bound;
 			this.colDescriptionClasses.Visible = true;
 			this.colDescriptionClasses.VisibleIndex = 1;
 			// 

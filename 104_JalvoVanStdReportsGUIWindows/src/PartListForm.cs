@@ -259,7 +259,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             this.colDescription.OptionsColumn.AllowMoveToCustomizationForm = false;
             this.colDescription.OptionsColumn.AllowSort = false;
             this.colDescription.OptionsColumn.ReadOnly = true;
-            this.colDescription.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.String;
+            this.colDescription.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.Bound;
             this.colDescription.Visible = true;
             this.colDescription.VisibleIndex = 1;
             this.colDescription.Width = 76;

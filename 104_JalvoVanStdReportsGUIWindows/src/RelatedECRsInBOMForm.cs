@@ -418,7 +418,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             this.colDescriptionStatuses.OptionsColumn.AllowMoveToCustomizationForm = false;
             this.colDescriptionStatuses.OptionsColumn.AllowSort = false;
             this.colDescriptionStatuses.OptionsColumn.ReadOnly = true;
-            this.colDescriptionStatuses.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.String;
+            this.colDescriptionStatuses.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.Bound;
             this.colDescriptionStatuses.Visible = true;
             this.colDescriptionStatuses.VisibleIndex = 1;
             this.colDescriptionStatuses.Width = 76;
@@ -490,7 +490,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             this.colDescriptionReasons.OptionsColumn.AllowMoveToCustomizationForm = false;
             this.colDescriptionReasons.OptionsColumn.AllowSort = false;
             this.colDescriptionReasons.OptionsColumn.ReadOnly = true;
-            this.colDescriptionReasons.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.String;
+            this.colDescriptionReasons.UnboundType = DevExpress.XtraTreeList.Data.UnboundColumnType.Bound;
             this.colDescriptionReasons.Visible = true;
             this.colDescriptionReasons.VisibleIndex = 1;
             this.colDescriptionReasons.Width = 76;
