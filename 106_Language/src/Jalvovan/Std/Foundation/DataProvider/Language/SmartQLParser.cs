@@ -461,6 +461,10 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 					{
 						return null;
 					}
+					if (item.JoinQualType != TSelectJoinQual.jqualOn)
+					{
+						return null;
+					}
 					condition = generateCondition(item.JoinQual);
 					if (condition == null)
 					{
@@ -525,9 +529,9 @@ namespace Jalvovan.Std.Foundation.DataProvider.Language
 					}
 				}
 			}
-			else
+			else if (groupBy.lexpr is TLzCustomExpression)
 			{
-				IExpression expression = this.generateExpression(groupBy);
+				IExpression expression = this.generateExpression((TLzCustomExpression)groupBy.lexpr);
 				if (expression != null)
 				{
 					if (expression is ITableExpression || expression is IFunctionExpression || expression is IOperatorExpression)
