@@ -111,7 +111,12 @@ namespace JalvoVan.Std.Solutions.JobServer
             // receives the updated contents.
             if (UpdateInformation(ref errorInfo, document))
             {
-                CloseApplication(true);
+                if (!CloseApplication(true))
+                {
+                    util = null;
+                    ErrInsertValues = null;
+                    return false;
+                }
                 if (!util.FileBackToVault(document, localFileName, out errorInfo))
                 {
                     // The local copy is deleted whether or not the return to the vault succeeded.
@@ -130,6 +135,15 @@ namespace JalvoVan.Std.Solutions.JobServer
             }
             else
             {
+                string closeInfo = string.Empty;
+                if (GetAutoCadApplication(ref closeInfo))
+                {
+                    CloseApplication(false);
+                }
+                if (File.Exists(localFileName))
+                {
+                    File.Delete(localFileName);
+                }
                 util = null;
                 ErrInsertValues = null;
                 return false;
@@ -160,6 +174,18 @@ namespace JalvoVan.Std.Solutions.JobServer
                 if (m_autoCadType == null)
                 {
                     throw new Exception();
+                }
+                if (Globals.m_autoCadObject != null)
+                {
+                    try
+                    {
+                        m_autoCadType.InvokeMember("Name", BindingFlags.GetProperty, null, Globals.m_autoCadObject, null, CultureInfo.InvariantCulture);
+                    }
+                    catch (Exception)
+                    {
+                        // The cached application has exited; attach to the running one again.
+                        Globals.m_autoCadObject = null;
+                    }
                 }
                 if (!m_util.LoadAssembly("AutoCad.Drawing", out errorInfo, out m_autoCadAssembly, out m_documentType, Globals.WorkDirecroty))
                 {
