@@ -20,8 +20,8 @@ namespace JalvoVan.Std.Solutions.JobServer
     internal class SolidWorks
     {
         #region Private Members
-        private const int swDocDRAWING = 1;
-        private const int swOpenDocOptions_Silent = 0;
+        private const int swDocDRAWING = 3;
+        private const int swOpenDocOptions_Silent = 1;
         private const int swSaveAsOptions_Silent = 1;
         
         
@@ -42,8 +42,8 @@ namespace JalvoVan.Std.Solutions.JobServer
         {
             get {
                 // The COM object is cached in Globals, so every instance of this class shares the
-                // same application handle for the life of the process. A handle to an application
-                // that has since exited is never refreshed here.
+                // same application handle; GetSolidWorksApplication drops a handle to an application
+                // that has since exited, so it is attached again here.
                 if (Globals.m_solidWorksObject == null)
                 {
                     // GetActiveObject only attaches to an instance that is already running. If
@@ -172,6 +172,11 @@ namespace JalvoVan.Std.Solutions.JobServer
             }
             else
             {
+                m_solidWorksType.InvokeMember("QuitDoc", BindingFlags.InvokeMethod, null, SolidWorksObject, new object[] { sDocName });
+                if (File.Exists(sDocName))
+                {
+                    File.Delete(sDocName);
+                }
                 util = null;
                 arrInput = null;
                 return false;
@@ -198,6 +203,18 @@ namespace JalvoVan.Std.Solutions.JobServer
                 if (!m_util.LoadAssembly("Sldworks.application", out errorInfo, out m_solidWorksAssembly, out m_solidWorksType, Globals.WorkDirecroty))
                 {
                     return false;
+                }
+                if (Globals.m_solidWorksObject != null)
+                {
+                    try
+                    {
+                        m_solidWorksType.InvokeMember("ActiveDoc", BindingFlags.GetProperty, null, Globals.m_solidWorksObject, null, CultureInfo.InvariantCulture);
+                    }
+                    catch (System.Exception)
+                    {
+                        // The cached application has exited; attach to the running one again.
+                        Globals.m_solidWorksObject = null;
+                    }
                 }
                 if (SolidWorksObject == null)
                 {
@@ -239,6 +256,11 @@ namespace JalvoVan.Std.Solutions.JobServer
                 docModifiers[0][4] = true;
 
                 m_activeDocumentObject = m_solidWorksType.InvokeMember("OpenDoc4", BindingFlags.InvokeMethod, null, SolidWorksObject, docArgs, docModifiers, CultureInfo.InvariantCulture, null);
+                if (m_activeDocumentObject == null)
+                {
+                    errorInfo = "Document could not be opened: " + fileName;
+                    return false;
+                }
 
                 errorInfo = "";
 
@@ -253,7 +275,7 @@ namespace JalvoVan.Std.Solutions.JobServer
 
         public void CloseProcess()
         {
-            m_util.CloseProcess("acad");
+            m_util.CloseProcess("SLDWORKS");
         }
 
 
@@ -291,7 +313,7 @@ namespace JalvoVan.Std.Solutions.JobServer
                     object retVal = activeDocType.InvokeMember("Save3", BindingFlags.InvokeMethod, null, activeDoc, argumentArray, docModifiers, CultureInfo.InvariantCulture, null);
                     // A null return from Save3 is treated as failure. In that case QuitDoc is
                     // skipped and the document stays open in the application.
-                    if (retVal == null)
+                    if (retVal == null || !(retVal is bool && (bool)retVal))
                     {
                         return false;
                     }
