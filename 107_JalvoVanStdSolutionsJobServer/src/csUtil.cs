@@ -56,7 +56,7 @@ namespace JalvoVan.Std.Solutions.JobServer
         {
             int posPoint = Path.LastIndexOf(".");
             int posDir = Path.LastIndexOfAny(new char[] { '\\', '/' });
-            if (posPoint != -1)
+            if (posPoint > posDir)
             {
                 if (posDir != -1)
                 {
@@ -114,7 +114,9 @@ namespace JalvoVan.Std.Solutions.JobServer
                     {
                         // Is Root exists - like D:\\
                         // Check permissions
-                        if (!CheckRW(Path.Substring(0, pos), out errorOut, out errorMessage))
+                        int nextPos = Path.IndexOf("\\", pos + 1);
+                        string childPath = nextPos == -1 ? Path : Path.Substring(0, nextPos);
+                        if (!Directory.Exists(childPath) && !CheckRW(Path.Substring(0, pos), out errorOut, out errorMessage))
                         {
                             frmMsgBox frmGetNote = new frmMsgBox();
                             SmButton btnOk = new SmButton("OK", DialogResult.OK);
@@ -170,7 +172,7 @@ namespace JalvoVan.Std.Solutions.JobServer
         {
             FileStream inFile = null;
             // hack to check R/W on directory
-            if (Path.IndexOf(".") == -1) //if there is no file name we get here
+            if (Directory.Exists(Path) || Path.IndexOf(".") == -1) //if there is no file name we get here
             {
                 Path += "\\Read Write Check.log";
             }

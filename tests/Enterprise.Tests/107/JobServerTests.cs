@@ -191,6 +191,24 @@ namespace Enterprise.Tests.Part107
         }
 
         [Fact]
+        public void AFolderWithADotInItsNameIsCheckedLikeAnyOther()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "jobs.v2-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string errorId, message;
+                csUtil util = new csUtil();
+                Assert.True(util.CheckRW(folder, out errorId, out message), message);
+                Assert.Equal(string.Empty, util.GetFileName(Path.Combine(folder, "README")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void SolidWorksJobIsUnavailableWhenSolidWorksIsNotRunning()
         {
             Job();
