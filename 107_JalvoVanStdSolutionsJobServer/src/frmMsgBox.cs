@@ -182,8 +182,9 @@ namespace JalvoVan.Std.Solutions.JobServer
 
         private void RemoveButtons()
         {
-            foreach (Control ctlCurr in this.Controls)
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
             {
+                Control ctlCurr = this.Controls[i];
                 if (ctlCurr.GetType().Name == "Button")
                 {
                     ctlCurr.Visible = false;
