@@ -747,10 +747,11 @@ namespace com.quavanex.PPRNBbase.query {
         }
 
         public override java.util.Enumeration getChildren() {
-            // Filters are not part of the children returned, so they are not written through this
-            // enumeration; returns null when all three lists are empty.
+            // Conditions, contexts, sorts and filters are returned in that order; returns null
+            // when all four lists are empty.
             java.util.Vector v = PPRXmlBase.concat(this._conditions, this._contexts);
             v = PPRXmlBase.concat(v, this._sorts);
+            v = PPRXmlBase.concat(v, this._filters);
             if ((v != null)) {
                 return v.elements();
             }

@@ -66,6 +66,28 @@ namespace Enterprise.Tests.Part109
         }
 
         [Fact]
+        public void SavedQueryKeepsItsSortsAndFilters()
+        {
+            CATEnvironment env = PPRInstall.Env(new[] { "109", "108" });
+            env.setValue("PPRPersistencyConnection", "PPRTest" + Guid.NewGuid().ToString("N"));
+            env.setValue("PPRPersistencyRepository", Repository);
+            PPRPersistencyQueryManager manager = ((PPRPersistencyQueryServer)CATServerManager.getServer(env, "CATPPRPersistencyQuery")).getPersistencyQueryManager();
+            CATSession s = session(env, "u" + Guid.NewGuid().ToString("N"));
+
+            PPRCriteria criteria = new PPRCriteria(PPRCriteria.SIMPLE);
+            criteria.addSort(new PPRCriteriaSort("Name", false));
+            criteria.addFilter(new PPRCriteriaFilter("Owner", "jdoe"));
+            PPRPersistencyQuery query = new PPRPersistencyQuery(s, "JalvoVan", "Mine", criteria, false);
+            manager.store(query);
+
+            PPRCriteria loaded = manager.getPersistencyQuery(s, query.getId()).getCriteria();
+            Assert.Equal("Name", loaded.getSortAt(0).getAttributeName());
+            Assert.Equal(1, loaded.getNumFilters());
+            Assert.Equal("Owner", loaded.getFilterAttributeAt(0));
+            Assert.Equal("jdoe", loaded.getFilterOperandAt(0));
+        }
+
+        [Fact]
         public void UnreachableDatabaseIsRefusedWithAccessError()
         {
             CATEnvironment env = PPRInstall.Env(new[] { "109", "108" });

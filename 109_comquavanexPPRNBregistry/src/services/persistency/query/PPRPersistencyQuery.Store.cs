@@ -34,7 +34,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			CATPersistencyManager.getConnection(iConnection).delete(_staticTable, new string[] { "Id" }, null, new object[] { iId });
 		}
 
-		/// <summary>The XML of a criteria (Criteria element with its Condition, Context and Sort children).</summary>
+		/// <summary>The XML of a criteria (Criteria element with its Condition, Context, Sort and Filter children).</summary>
 		internal static sbyte[] criteriaBytes(PPRCriteria iCriteria)
 		{
 			if (iCriteria == null)
@@ -44,6 +44,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			app.register("Condition", typeof(PPRCriteriaCondition));
 			app.register("Context", typeof(PPRCriteriaContext));
 			app.register("Sort", typeof(PPRCriteriaSort));
+			app.register("Filter", typeof(PPRCriteriaFilter));
 			byte[] bytes = System.Text.Encoding.Default.GetBytes(app.getXml(iCriteria, false));
 			return (sbyte[])(Array)bytes;
 		}
