@@ -69,8 +69,7 @@ namespace com.quavanex.PPRNBbase.query
 		{
             com.quavanex.PPRNBbase.utils.PPRXmlBase.contributeToXmlApplication(element);
             element.addAttribute("Attribute", "getAttributeName", "setAttributeName", true);
-            // The field name "Attribute" used for saving differs from the "AttributeName" that
-            // readCriteriaSort reads.
+            // The field name "Attribute" used for saving is the one that readCriteriaSort reads.
             element.addAttribute("Ascending", "getAscending", "setAscending", true);
 		}
 		
@@ -93,7 +92,7 @@ namespace com.quavanex.PPRNBbase.query
 		
 		public static PPRCriteriaSort readCriteriaSort(com.quavanex.catjsystem.CATXMLNode datas)
 		{
-			System.String name = datas.getAttr("AttributeName", "");
+			System.String name = datas.getAttr("Attribute", datas.getAttr("AttributeName", ""));
 			// Boolean parsing treats any text other than "true" (case-insensitive) as false; a
 			// missing attribute defaults to ascending.
 			bool asc = (new java.lang.Boolean(datas.getAttr("Ascending", "true"))).booleanValue();
