@@ -4,6 +4,7 @@ using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.PPRNBbase.init;
+using com.quavanex.PPRNBbase.query.filter;
 using com.quavanex.PPRNBbase.server;
 using com.quavanex.PPRNBbase.uid;
 using Xunit;
@@ -89,6 +90,15 @@ namespace Enterprise.Tests.Part108
             Assert.Equal("a&b=c", back.extractParameters().get("Nickname"));
             Assert.Equal("PART.Rev", PortalUIDServices.getType(s));
             Assert.Null(PortalUIDServices.convertToUID("UID/only-adapter"));
+        }
+
+        [Fact]
+        public void TextFilterMatchesATextEndingWithItsLastToken()
+        {
+            PPRTextFilterServices filter = new PPRTextFilterServices();
+            filter.setFilter("a*b");
+            Assert.True(filter.matchFilter("abab"));
+            Assert.False(filter.matchFilter("aba"));
         }
     }
 }

@@ -39,6 +39,7 @@ namespace com.quavanex.PPRNBbase.query.filter
 			
 			// First, we search the first '*' expression into the filter
 			int index1 = - 1, index2 = - 1;
+			_mustStartWithFirstPattern = false;
 			
 			// Each '*' ends a token. Example: "ab*cd*" gives tokens "ab" and "cd", with the start
 			// anchored and the end not anchored. Consecutive stars produce empty tokens.
@@ -99,9 +100,9 @@ namespace com.quavanex.PPRNBbase.query.filter
 					}
 					if ((i == (_filterPatterns.Length - 1)) && _mustEndWithLastPattern)
 					{
-						// The end check uses the first occurrence found, so "a*b" against "abab"
-						// finds "b" at 1 and fails even though the text ends with "b".
-						ismatch = (index_current == (text.Length - _filterPatterns[i].Length));
+						// The end check uses the text's ending, so "a*b" against "abab" matches
+						// because the text ends with "b" after the previous token.
+						ismatch = ((text.Length - _filterPatterns[i].Length) >= index_prev) && text.EndsWith(_filterPatterns[i], System.StringComparison.Ordinal);
 					}
 					index_prev = index_current + _filterPatterns[i].Length;
 				}
