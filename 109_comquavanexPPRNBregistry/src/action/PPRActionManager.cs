@@ -345,7 +345,7 @@ namespace com.quavanex.PPRNBregistry.action
 			int nbUids = uids.Length;
 			if (nbUids == 0)
 				findType = false;
-			for (int k = 0; k < nbUids && findType != false; k++)
+			for (int k = 0; k < nbUids && (findType != false || severity == SEVERITY_OR); k++)
 			{
 				if (uids[k] != null)
 				{

@@ -39,6 +39,47 @@ namespace Enterprise.Tests.Part109
         }
     }
 
+    /// <summary>A widget offering "Compare" on several objects of any type but parts.</summary>
+    public class CompareWidget : PPRWidgetDialog
+    {
+        public CompareWidget(CATDialog iParent, string iName) : base(iParent, iName, null) { }
+        public override string getCtrlName() { return "CompareWidget"; }
+        public override ActionDescription[] getSupportedActions() { return new ActionDescription[] { new Compare() }; }
+        public virtual void compare(CATDocumentManager iDocument, PortalUID[] iUids) { }
+
+        private class Compare : ActionDescription
+        {
+            public string getActionName() { return "Compare"; }
+            public string getIcon() { return "compare.gif"; }
+            public string getMethodActionName() { return "compare"; }
+            public int getInputType() { return 10; }
+            public bool addInCtxMenu() { return true; }
+            public bool addInToolBar() { return false; }
+            public string[] getAssociatedType() { return new[] { "all" }; }
+            public string[] getExcludedType() { return new[] { "Part" }; }
+        }
+    }
+
+    /// <summary>A widget offering "Open", with its own icon, on sheets.</summary>
+    public class ViewWidget : PPRWidgetDialog
+    {
+        public ViewWidget(CATDialog iParent, string iName) : base(iParent, iName, null) { }
+        public override string getCtrlName() { return "ViewWidget"; }
+        public override ActionDescription[] getSupportedActions() { return new ActionDescription[] { new View() }; }
+
+        private class View : ActionDescription
+        {
+            public string getActionName() { return "Open"; }
+            public string getIcon() { return "view.gif"; }
+            public string getMethodActionName() { return "open"; }
+            public int getInputType() { return 1; }
+            public bool addInCtxMenu() { return true; }
+            public bool addInToolBar() { return false; }
+            public string[] getAssociatedType() { return new[] { "Sheet" }; }
+            public string[] getExcludedType() { return null; }
+        }
+    }
+
     /// <summary>A custom-action adapter and its controller, as a settings file declares them.</summary>
     public class MailAdapter : ActionAdapterSessionIF
     {
@@ -98,6 +139,34 @@ namespace Enterprise.Tests.Part109
             widget.fireAction("DocWidget.open.1", uid);
             Assert.Equal(new[] { "D-1" }, widget.Opened);
             Assert.Equal("JalvoVanServices", WSRegisterManager.getRegisterManager(s).getWebServiceForAdapter(s, "JalvoVan"));
+        }
+
+        [Fact]
+        public void ActionIsNotOfferedWhenALaterSelectedObjectIsExcluded()
+        {
+            CATSession s = Session();
+            new CompareWidget(Root(s), "compare");
+            PPRActionManager actions = PPRActionManager.getPPRActionManager(s);
+            PortalUID drawing = PortalUID.getPortalUID("JalvoVan", "Docs", "D-1", "Drawing");
+
+            Assert.Empty(actions.getActionsList2(new[] { drawing, PortalUID.getPortalUID("JalvoVan", "Docs", "P-1", "Part") }));
+            Assert.Single(actions.getActionsList2(new[] { drawing, PortalUID.getPortalUID("JalvoVan", "Docs", "D-2", "Drawing") }));
+        }
+
+        [Fact]
+        public void ActionOfferedByTwoWidgetsKeepsEachWidgetsIcon()
+        {
+            CATSession s = Session();
+            new DocWidget(Root(s), "docs");
+            new ViewWidget(Root(s), "viewer");
+            PortalUID sheet = PortalUID.getPortalUID("JalvoVan", "Docs", "S-1", "Sheet");
+            sheet.addParameter("Extension", "Drawing");
+
+            ActionList[] list = PPRActionManager.getPPRActionManager(s).getActionsList(sheet);
+            Assert.Single(list);
+            Assert.Equal(2, list[0].getNumberOfWidget());
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(list[0].getListenerID(i).StartsWith("DocWidget.") ? "open.gif" : "view.gif", list[0].getIcon(i));
         }
 
         [Fact]
