@@ -290,6 +290,7 @@ namespace com.quavanex.PPRNBregistry.action
 							return true;
 						}
 					}
+					return false;
 				}
 				else
 					return false;
