@@ -446,7 +446,8 @@ namespace com.quavanex.PPRNBregistry.action.model {
 						idx=getActionListIndex(s_submenu);
 						// target selects which widget of a multi-widget action list is fired; for
 						// "_main_" commands it stays 0, the first listener.
-						target=getActionListWidgetIndex(actionsList[idx], s_submenu);
+						if(idx != -1)
+							target=getActionListWidgetIndex(actionsList[idx], s_submenu);
 					}
 					if(_trace.isTracing(1)) 
 						_trace.traceText("^^^^^^^^^^^^^ ActionMenuModel _main_ or _submenu_ idx="+idx);
