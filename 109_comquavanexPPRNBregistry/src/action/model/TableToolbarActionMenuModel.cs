@@ -38,13 +38,14 @@ namespace com.quavanex.PPRNBregistry.action.model {
       return result;
     }
 
-    public virtual void launchActions(CATDialog iSource, ActionCtrlIF[] iActionCtrls, PortalUID[] iUids){
-      base.launchActions(iSource, iActionCtrls, iUids);
+    public override void launchActions(CATDialog iSource, ActionCtrlIF[] iActionCtrls, PortalUID[] iUids){
+      if (!_checkSelectionNotEmpty || (iUids != null && iUids.Length > 0))
+        base.launchActions(iSource, iActionCtrls, iUids);
       // The table is refreshed even when nothing was selected.
       _table.getKeyModel().refreshContent();
 
       if (_checkSelectionNotEmpty){
-        // The warning appears after the actions have run, not in place of them.
+        // The warning appears in place of the actions, which are not run.
         if (iUids == null || iUids.Length == 0){
           String title = null;
           String text = null;
