@@ -107,7 +107,7 @@ namespace com.quavanex.PPRNBregistry.action.type
                 {
                     _list.addElement(listener);
                     _nls.addElement(lst_actions.getListenerNLSName(i));
-                    _icons.addElement(getIcon(i));
+                    _icons.addElement(lst_actions.getIcon(i));
                 }
             }
         }
