@@ -76,8 +76,8 @@ namespace com.quavanex.PPRNBregistry.admin {
                 result = buffer.ToString();
             }
             else {
-                // A null value reaches this line and throws, since ToString is called on it.
-                result = value.ToString();
+                // A null value gives null; any other value gives its ToString text.
+                result = (value == null) ? null : value.ToString();
             }
             return result;
         } // end method getStringValue
