@@ -151,7 +151,9 @@ namespace com.quavanex.PPRNBregistry.services.adapter
 		public new virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			return base.MemberwiseClone();
+			PPRSettingAdapterGroup copy = (PPRSettingAdapterGroup)base.MemberwiseClone();
+			copy.adapters = (ArrayList)this.adapters.Clone();
+			return copy;
 		}
 
 		// toString
