@@ -20,8 +20,8 @@ namespace com.quavanex.PPRNBregistry.services.implementation {
             String            iType,
             CATSession        iSession) {
             
-            // The table is loaded on first use; reset() clears it but leaves it non-null, so
-            // nothing is reloaded afterwards.
+            // The table is loaded on first use; reset() drops it, so the next lookup reloads
+            // it.
             if (_helpURITable == null) loadTypeBasedHelpURI(iSession);
             String key = iAdapter + '-' + iType;
             String result = (String) _helpURITable.get(key);
@@ -80,7 +80,7 @@ namespace com.quavanex.PPRNBregistry.services.implementation {
         }
         
         public static void reset() {
-            if (_helpURITable != null) _helpURITable.clear();
+            _helpURITable = null;
         }
     }
 }
