@@ -70,9 +70,8 @@ namespace com.quavanex.PPRNBregistry.services.naming
 		{
 			// Expects "page/type/id". A slash at index 0 or no slash at all gives null. The type
 			// is the text between the first and last slash; for example, "p/a/b/7" gives page "p",
-			// type "a/b" and id "7". With only one slash, Substring gets a negative length and
-			// throws.
-			if (iTypeTuple.IndexOf("/",0) > 0 )
+			// type "a/b" and id "7". With only one slash, null is returned as well.
+			if (iTypeTuple.IndexOf("/",0) > 0 && iTypeTuple.LastIndexOf("/") > iTypeTuple.IndexOf("/",0))
 			{
 
 				int indexOfFirstSlash = iTypeTuple.IndexOf("/",0);
