@@ -89,10 +89,11 @@ namespace com.quavanex.PPRNBregistry.services.query.model
 			Object rep = null;
 			try
 			{
-				// A null setting from getObject is not checked here, so asking for a known
-				// attribute then fails outside this catch; an access error only gives a null
-				// value.
+				// A null setting from getObject gives a null value, as does an access
+				// error.
 				PPRSettingQuery setting = getObject();
+				if (setting == null)
+					return rep;
 				if ("AttrName".Equals(attributeName))
 					rep = setting.getTag();
 				else if ("AttrSource".Equals(attributeName))
