@@ -141,7 +141,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 				}
 				String initCommand;
 				initCommand = self.getInitCommand(adapterID);
-				if (initCommand != null)
+				if (initCommand != null && !StringImpl.equals(initCommand, ""))
 				{
 					// An InitStep of "auto" means the adapter needs no logon command, so a token
 					// is registered at once and the caller can go on.
@@ -180,8 +180,8 @@ namespace com.quavanex.PPRNBregistry.services.register
 				}
 				else
 				{
-					// getValueFromTag turns a missing setting into "", so this branch is reached
-					// only when reading the settings raised CATPPRAccessError.
+					// Reached when the InitStep setting is missing or empty, or when reading the
+					// settings raised CATPPRAccessError.
 					throw new CATPPRCtrlError(null, "AdapterServices", new StringBuffer().append(adapterID).append(" Initalization failed. Logon command not found. Check in the Service Settings Panel").ToString());
 				}
 			}
@@ -217,7 +217,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 		
 		/// <summary>
 		/// Returns "" when no settings exist for the adapter or the tag is absent, and null only
-		/// when reading the settings failed. Callers treat these two cases differently.
+		/// when reading the settings failed.
 		/// </summary>
 		[JavaFlags(4)]
 		public virtual String getValueFromTag(CATSession iSession, String adapterID, String tag)
@@ -249,9 +249,9 @@ namespace com.quavanex.PPRNBregistry.services.register
 			_trace.println(new StringBuffer().append(">>WSRegisterManager<< getWebServiceForAdapter=").append(adapterID).ToString());
 			String webService = this.getValueFromTag(iSession, adapterID, "WebService");
 
-			// The defaults for CATSetting and QueryAdapter apply only when getValueFromTag
-			// returned null, that is, after a read error. An empty value is passed on as "".
-			if (webService == null)
+			// The defaults for CATSetting and QueryAdapter apply when getValueFromTag
+			// returned null after a read error, or "" because no value is set.
+			if (webService == null || StringImpl.equals(webService, ""))
 				if (StringImpl.equals(adapterID, "CATSetting"))
 				{
 					webService = "CATSettingAdapterServices";
