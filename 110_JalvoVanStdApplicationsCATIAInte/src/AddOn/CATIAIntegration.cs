@@ -910,7 +910,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
         /// <returns>A URL or an empty string.</returns>
         public string GetToolbarUrl()
 		{
-            return string.Format("Constants.Url.AddOnToolbar", ApplicationUtility.GetPagesExtension());
+            return string.Empty;
         }
 
         /// <summary>
