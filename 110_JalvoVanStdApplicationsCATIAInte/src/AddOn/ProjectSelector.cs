@@ -123,12 +123,12 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 
 			// Carries the current request's ap.HAN, ap.HAVP, ap.TID and ap.OID into every command
 			// URL so each screen keeps the same CAD context. A missing parameter gives an empty
-			// value, such as "ap.TID=". The values are concatenated as read, without URL encoding.
+			// value, such as "ap.TID=". The values are URL encoded before they are concatenated.
 			// ap.AMS and ap.CS are always forced to FALSE and TRUE.
-			string queryStringCommon = "ap.HAN" + "=" + System.Web.HttpContext.Current.Request["ap.HAN"] +
-				"&" + "ap.HAVP" + "=" + System.Web.HttpContext.Current.Request["ap.HAVP"] +
-				"&" + "ap.TID" + "=" + System.Web.HttpContext.Current.Request["ap.TID"] +
-				"&" + "ap.OID" + "=" + System.Web.HttpContext.Current.Request["ap.OID"] +
+			string queryStringCommon = "ap.HAN" + "=" + System.Web.HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request["ap.HAN"]) +
+				"&" + "ap.HAVP" + "=" + System.Web.HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request["ap.HAVP"]) +
+				"&" + "ap.TID" + "=" + System.Web.HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request["ap.TID"]) +
+				"&" + "ap.OID" + "=" + System.Web.HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request["ap.OID"]) +
 				"&" + "ap.AMS" + "=" + "FALSE" + "&" + "ap.CS" + "=" + "TRUE";
 
 			// Home reopens the project selector in "mco" mode, for example
