@@ -141,9 +141,9 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
                 // becomes the tree root there.
                 PageOutput.Parameters["CID"] = objectClassID;
                 PageOutput.Parameters["OID"] = objectObjectID;
-                // ToString throws when either link parameter is absent from PageInput.
-                if (IsLinkToProjectNeeded(PageInput.Parameters[Parameter.LinkedToProjectClassId].ToString(), 
-                    PageInput.Parameters[Parameter.LinkedToProjectObjectId].ToString()))
+                // Either link parameter may be absent from PageInput.
+                if (IsLinkToProjectNeeded(Convert.ToString(PageInput.Parameters[Parameter.LinkedToProjectClassId]), 
+                    Convert.ToString(PageInput.Parameters[Parameter.LinkedToProjectObjectId])))
                 {
                     PageOutput.Parameters["ILTP"] = "true";
                 }
