@@ -149,7 +149,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 				InitLinkToFolder();
 				// On the first request NavigationObject falls back to the root object, since no
 				// navigation identifier is in view state yet.
-				BindProfileCard(NavigationObject);
+				if (isReadAllowed)
+				{
+					BindProfileCard(NavigationObject);
+				}
 
 				// This runs after InitLinkToProject, so a set link-to-main-class key overrides the
 				// ILTP query value and only ever turns the box on, never off.
@@ -305,10 +308,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 				// The object is retrieved first so its description is filled before it is stored
 				// for the client.
 				e.Node.Object.Retrieve();
-				// Dictionary.Add throws on a duplicate key, so a folder that appears as two nodes
-				// in one request would fail here; keys are object IDs as strings.
-				FolderDesciptionDictionary.Add(e.Node.Object.ObjectId.ToString(), JalvoVan.Std.Foundation.Data.Utilities.GetObjectDescription(e.Node.Object));
-				FolderClassesDictionary.Add(e.Node.Object.ObjectId.ToString(), e.Node.Object.ClassId.ToString());
+				// The indexer keeps one entry when a folder appears as two nodes in one request;
+				// keys are object IDs as strings.
+				FolderDesciptionDictionary[e.Node.Object.ObjectId.ToString()] = JalvoVan.Std.Foundation.Data.Utilities.GetObjectDescription(e.Node.Object);
+				FolderClassesDictionary[e.Node.Object.ObjectId.ToString()] = e.Node.Object.ClassId.ToString();
 			}
 			else
 			{
@@ -358,10 +361,13 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 		private void InitLinkToProject()
 		{
 			// The project class and object IDs are put on the check box as HTML attributes so
-			// client script can read which object to link; RootObjectIdentifier must not be null
-			// here or this throws.
-			checkBoxLinkToProject.Attributes.Add(ProjectManager.ProjectClassIdHtmlAttribute, RootObjectIdentifier.ClassId.ToString());
-			checkBoxLinkToProject.Attributes.Add(ProjectManager.ProjectObjectIdHtmlAttribute, RootObjectIdentifier.ObjectId.ToString());
+			// client script can read which object to link; they are skipped when
+			// RootObjectIdentifier is null.
+			if (RootObjectIdentifier != null)
+			{
+				checkBoxLinkToProject.Attributes.Add(ProjectManager.ProjectClassIdHtmlAttribute, RootObjectIdentifier.ClassId.ToString());
+				checkBoxLinkToProject.Attributes.Add(ProjectManager.ProjectObjectIdHtmlAttribute, RootObjectIdentifier.ObjectId.ToString());
+			}
 			checkBoxLinkToProject.Checked = GetDefaultLinkToProjectValue();
 			// The label gets the shortened description and the tooltip the full one, so long names
 			// still fit on one line.
@@ -471,9 +477,9 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
         private IObjectTreeDataSource GetObjectTreeDataSource()
 		{
 			IObjectTreeDataSource dataSource = null;
-			// The check is on LeadingObject, but the tree is built from RootObject; the two come
-			// from different sources when CID/OID are absent.
-			if (this.LeadingObject != null)
+			// The check is on RootObject, from which the tree is built; it also covers the saved
+			// leading object when CID/OID are absent.
+			if (this.RootObject != null)
 			{
 				ISmObjects objects = SmSession.ObjectStore.NewObjects();
 				objects.Add(RootObject);
@@ -701,9 +707,9 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 		{
 			get
 			{
-				if (m_rootObject == null)
+				if (m_rootObject == null && RootObjectIdentifier != null)
 				{
-					// Throws when RootObjectIdentifier is null, that is when neither CID/OID nor a
+					// Stays null when RootObjectIdentifier is null, that is when neither CID/OID nor a
 					// saved leading object is available.
 					m_rootObject = ObjectCache.GetObject(SmSession, RootObjectIdentifier.ClassId, RootObjectIdentifier.ObjectId);
 				}
