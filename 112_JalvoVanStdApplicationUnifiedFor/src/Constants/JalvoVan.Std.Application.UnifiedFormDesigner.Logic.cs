@@ -306,8 +306,8 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.Logic.Win32 {
     }
 
     public enum VirtualKeys {
-        SHIFT = 10,
-        CONTROL = 11,
-        ALT = 12
+        SHIFT = 16,
+        CONTROL = 17,
+        ALT = 18
     }
 }
