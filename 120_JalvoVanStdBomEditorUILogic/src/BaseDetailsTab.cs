@@ -37,8 +37,8 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
 
         public Boolean Visible
         {
-            // Always reports true, whatever Show or Hide did; the visible field is not read here.
-            get { return true; }
+            // Reports whether the tab is currently shown, as set by Show and Hide.
+            get { return visible; }
         }
 
         public void Show()
