@@ -27,8 +27,8 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             }
             set
             {
-                // Overwriting a key leaves the old value's reverse entry in place, so
-                // GetKeyByValue can still return this key for the old value.
+                // Overwriting a key drops the old value's reverse entry if it still points to this key.
+                RemoveReverseEntry(key);
                 hashtable[key] = value;
                 keyByValue[value] = key;
             }
@@ -106,12 +106,21 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
         }
 
         /// <summary>
-        /// Removes only the forward entry. The reverse entry stays, so ContainsValue and
-        /// GetKeyByValue can still report the removed key.
+        /// Removes the forward entry and the reverse entry that points to the removed key.
         /// </summary>
         public void Remove(object key)
         {
+            RemoveReverseEntry(key);
             hashtable.Remove(key);
+        }
+
+        private void RemoveReverseEntry(object key)
+        {
+            object oldValue = hashtable[key];
+            if (oldValue != null && Equals(keyByValue[oldValue], key))
+            {
+                keyByValue.Remove(oldValue);
+            }
         }
     }
 }

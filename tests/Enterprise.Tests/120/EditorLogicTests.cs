@@ -111,5 +111,19 @@ namespace Enterprise.Tests.Part120
             copy.Execute();
             Assert.Same(part, clipboard.GetNodes()[0]);
         }
+
+        [Fact]
+        public void ALinkMovedToAnotherTreeNodeOrRemovedIsNoLongerFoundFromItsOldNode()
+        {
+            var linksToTreeNode = new BidirectionalHashtable();
+            linksToTreeNode["link 1"] = "node 1";
+            linksToTreeNode["link 1"] = "node 2";
+            linksToTreeNode.Add("link 2", "node 3");
+            linksToTreeNode.Remove("link 2");
+
+            Assert.Null(linksToTreeNode.GetKeyByValue("node 1"));
+            Assert.Equal("link 1", linksToTreeNode.GetKeyByValue("node 2"));
+            Assert.False(linksToTreeNode.ContainsValue("node 3"));
+        }
     }
 }
