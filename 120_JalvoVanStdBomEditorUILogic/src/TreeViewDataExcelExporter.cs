@@ -30,6 +30,9 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
         public void Export(IExportDataProvider dataProvider, ITreeDataStorage treeDataStorage, string exportedFileName)
         {
             Excel._Application excel = null;
+            Excel.Workbook workbook = null;
+            Excel.Worksheet activeSheet = null;
+            bool succeeded = false;
            
             try
             {
@@ -38,10 +41,10 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
                 // existing file.
                 excel.DisplayAlerts = false;
                 OpenSmartXla(excel);
-                Excel.Workbook workbook = excel.Workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
+                workbook = excel.Workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
                 // The single-worksheet template gives exactly one sheet, addressed with Excel's
                 // one-based index.
-                Excel.Worksheet activeSheet = (Excel.Worksheet)workbook.Sheets[1];
+                activeSheet = (Excel.Worksheet)workbook.Sheets[1];
 
                 activeSheet.Name = ValidateWorksheetName("To name by the assembly");
                 // Every cell is text-formatted before writing, so values such as part numbers with
@@ -64,6 +67,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
                     workbook.Close(false, Missing.Value, false);
                     excel.Quit();                
                 }
+                succeeded = true;
             }
             catch (COMException)
             {
@@ -73,8 +77,26 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             {
                 if (excel != null && Marshal.IsComObject(excel))
                 {
-                    // Only the application object is released; the workbook, sheet and range
-                    // objects obtained above are not explicitly released here.
+                    // On failure Excel is quit so no hidden instance remains. The workbook and
+                    // sheet are released before the application object; range objects are not.
+                    if (!succeeded)
+                    {
+                        try
+                        {
+                            excel.Quit();
+                        }
+                        catch (COMException)
+                        {
+                        }
+                    }
+                    if (activeSheet != null)
+                    {
+                        Marshal.ReleaseComObject(activeSheet);
+                    }
+                    if (workbook != null)
+                    {
+                        Marshal.ReleaseComObject(workbook);
+                    }
                     Marshal.ReleaseComObject(excel);    
                 }
             }

@@ -127,6 +127,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
         public void Export(IExportTreeSchemaProvider schemaProvider, IExportTreeDataProvider dataProvider, ITreeDataExporterSettings settings, string fileName)
         {
             Excel._Application excel = null;
+            bool succeeded = false;
             try
             {
                 excel = new Excel.ApplicationClass();
@@ -154,6 +155,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
                     workbook.Close(false, Missing.Value, false);
                     excel.Quit();
                 }
+                succeeded = true;
             }
             catch (COMException)
             {
@@ -161,7 +163,12 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             }
             finally
             {
-                if (excel != null && Marshal.IsComObject(excel)) Marshal.ReleaseComObject(excel);
+                if (excel != null && Marshal.IsComObject(excel))
+                {
+                    // On failure Excel is quit so no hidden instance remains.
+                    if (!succeeded) try { excel.Quit(); } catch (COMException) { }
+                    Marshal.ReleaseComObject(excel);
+                }
             }
         }
 
