@@ -31,8 +31,8 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
 
         public string Identifier
         {
-            // Throws NullReferenceException if the primary attribute had no value.
-            get { return primaryId.ToString(); }
+            // Returns an empty string if the primary attribute had no value.
+            get { return primaryId == null ? string.Empty : primaryId.ToString(); }
         }
 
         public IExportTreeNodeType NodeType
