@@ -74,8 +74,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
 
         public void Setup(IAttributeDefinition attributeDefinition)
         {
-            // Ignores the definition and starts on Yes; this raises the change event, so the owner
-            // must subscribe before calling Setup.
+            // Ignores the definition and starts on Yes; this raises the change event, which reaches
+            // the owner only if it subscribed before calling Setup.
             cmbEditor.SelectedIndex = 0;
         }
 
@@ -89,7 +89,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
             {
                 var selectedValue = (LogicValue)cmbEditor.Items[selectedIndex];
 
-                OnDefaultValueChanged(selectedValue.Key);
+                if (OnDefaultValueChanged != null)
+                    OnDefaultValueChanged(selectedValue.Key);
             }
         }
 

@@ -72,7 +72,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
             // the item object itself goes to the owner, not a key.
             if (selectedIndex != -1)
             {
-                OnDefaultValueChanged(cmbEditor.Items[selectedIndex]);
+                if (OnDefaultValueChanged != null)
+                    OnDefaultValueChanged(cmbEditor.Items[selectedIndex]);
             }
         }
     }

@@ -71,7 +71,11 @@ namespace JalvoVan.Std.Bom.Maps.UI
         /// </summary>
         private void dateTimePicker_ValueChanged(object sender, EventArgs e)
         {
-            OnDefaultValueChanged(dateTimePicker.Value);
+            DefaultValueChangedEventHandler handler = OnDefaultValueChanged;
+            if (handler != null)
+            {
+                handler(dateTimePicker.Value);
+            }
         }
     }
 }

@@ -72,7 +72,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
         /// </summary>
         private void memoEdit_EditValueChanged(object sender, EventArgs e)
         {
-            OnDefaultValueChanged(memoEdit.EditValue);
+            if (OnDefaultValueChanged != null)
+                OnDefaultValueChanged(memoEdit.EditValue);
         }
     }
 }

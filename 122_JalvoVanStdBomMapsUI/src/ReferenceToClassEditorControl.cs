@@ -105,7 +105,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
 
         private void lookUpEdit_EditValueChanged(object sender, EventArgs e)
         {
-            OnDefaultValueChanged(lookUpEdit.EditValue);
+            if (OnDefaultValueChanged != null)
+                OnDefaultValueChanged(lookUpEdit.EditValue);
         }
     }
 }

@@ -73,7 +73,8 @@ namespace JalvoVan.Std.Bom.Maps.UI
         /// </summary>
         private void txtDefaultValue_TextChanged(object sender, EventArgs e)
         {
-            OnDefaultValueChanged(txtDefaultValue.Text);
+            if (OnDefaultValueChanged != null)
+                OnDefaultValueChanged(txtDefaultValue.Text);
         }
     }
 }

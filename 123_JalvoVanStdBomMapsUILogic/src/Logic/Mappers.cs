@@ -238,8 +238,8 @@ namespace JalvoVan.Std.Bom.Maps.UI.Logic
                 if (editableMapper == null) return;
                 ((IEditableDefaultValueMapper)editableMapper).TargetAttribute = attributes[i];
                 IEditorControlUI editor = editorControlFactory.CreateEditorControl(attributes[i]);
-                editor.Setup(attributes[i]);
                 editor.OnDefaultValueChanged += SetValue;
+                editor.Setup(attributes[i]);
                 ui.SetAttributeEditor(editor);
             };
         }

@@ -38,5 +38,12 @@ namespace Enterprise.Tests.Part122
             Assert.Equal(new[] { "Draft", "Released" }, editor.Items.Cast<object>().Select(i => i.ToString()).ToArray());
             Assert.Equal(draft, chosen);
         }
+
+        [Fact]
+        public void ADateEditorCanBeSetUpBeforeItsOwnerSubscribes()
+        {
+            DateEditorControl editor = new DateEditorControl();
+            Assert.Null(Record.Exception(() => editor.Setup(null)));
+        }
     }
 }
