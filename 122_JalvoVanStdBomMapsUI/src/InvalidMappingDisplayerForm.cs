@@ -133,11 +133,12 @@ namespace JalvoVan.Std.Bom.Maps.UI {
             foreach (TreeListNode node in invalidNode.Nodes) {
                 IInvalidObjectDisplayNode displayNode = (IInvalidObjectDisplayNode)node.Tag;
                 if (displayNode.Type == InvalidDisplayNodeType.InvalidMapper) {
-                    itemsToRemove.Add(treeList1.Nodes.IndexOf(node));
+                    itemsToRemove.Add(invalidNode.Nodes.IndexOf(node));
                 }
             }
+            itemsToRemove.Reverse();
             foreach (int index in itemsToRemove) {
-                treeList1.Nodes.RemoveAt(index);
+                invalidNode.Nodes.RemoveAt(index);
             }
         }
 
