@@ -5,7 +5,7 @@ namespace JalvoVan.Std.Bom.UI.Interfaces
     [Flags]
     public enum ShortcutMode
     {
-        None, Control, Alt, Shift
+        None = 0, Control = 1, Alt = 2, Shift = 4
     }
 
     /// <summary>
