@@ -12,7 +12,7 @@ namespace JalvoVan.Std.Communication.Helpers
 	class RemotingCommunicationHelper : IServiceCommunicationHelper
 	{
 
-		private object syncBlock = new object();
+		private static readonly object syncBlock = new object();
 
 		public T GetService<T>(ICommunicationData info)
 		{
