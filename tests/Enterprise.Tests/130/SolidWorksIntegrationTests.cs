@@ -75,6 +75,15 @@ namespace Enterprise.Tests.Part130
         }
 
         [Fact]
+        public void AToolboxPartThatDoesNotOpenIsRefused()
+        {
+            SysConfig.UseOriginalFileNameAsDefault = true;
+            AddToolboxDocumentCommand.Instance.Target = Path.Combine(dir, "toolbox", "missing.sldprt");
+            Assert.False(AddToolboxDocumentCommand.Instance.Execute());
+            Assert.True(((IModelDoc2)sw.NewDocument("", 0, 0, 0)).Visible); // part windows show again
+        }
+
+        [Fact]
         public void SavingAnOpenDocumentQueuesItsUpdate()
         {
             IOpenDocument doc = Open(NewFile("work", "plate.sldprt"));

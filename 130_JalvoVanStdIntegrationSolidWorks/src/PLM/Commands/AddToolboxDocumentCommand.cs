@@ -103,6 +103,11 @@ namespace JalvoVan.Std.Integration.SolidWorks.PLM.Commands
                 int errors = 0;
                 int warning = 0;
                 swmodellderr = SWServices.SwApplic.OpenDoc6(target, (int)swDocumentTypes_e.swDocPART, (int)swOpenDocOptions_e.swOpenDocOptions_Silent, "Default", ref errors, ref warning);
+                if (swmodellderr == null)
+                {
+                    SWServices.SwApplic.DocumentVisible(true, (int)swDocumentTypes_e.swDocPART);
+                    return false;
+                }
                 openfromoutside = true;
             }
 
