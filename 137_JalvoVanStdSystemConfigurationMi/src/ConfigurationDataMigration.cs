@@ -88,6 +88,8 @@ namespace JalvoVan.Std.SystemConfiguration.MigrationTool
 
       foreach (XmlNode node in dataToImport)
       {
+        if (node.NodeType == XmlNodeType.Comment)
+          continue;
         // Only the name and inner XML are copied; attributes on the imported top-level element are
         // dropped.
         XmlElement el = mainDataDocument.CreateElement(node.Name);

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Xml;
 using Xunit;
 
 namespace Enterprise.Tests.Part137
@@ -73,6 +74,28 @@ namespace Enterprise.Tests.Part137
             Assert.DoesNotContain("old", data);
             Assert.Contains("<Host>old</Host>", File.ReadAllText(Path.Combine(root, "ConfigurationSettings.backup/Data/Default/a.config.xml")));
             Assert.Contains("Migration finished successfully.", File.ReadAllText(Log));
+        }
+
+        [Fact]
+        public void CommentsAndElementsOfNamedTypesAreMerged()
+        {
+            Write("Schemas/a.config.xsd", "<xs:schema targetNamespace=\"http://www.jalvovan.com/dev/ns/config/a/0.9\" " + Xs + "><xs:element name=\"configuration\"><xs:complexType><xs:sequence>"
+                + "<xs:element name=\"Host\" type=\"xs:string\"/></xs:sequence></xs:complexType></xs:element><xs:complexType name=\"Pool\">"
+                + "<xs:annotation><xs:documentation>Connection pool</xs:documentation></xs:annotation><xs:sequence><xs:element name=\"Size\" type=\"xs:int\"/></xs:sequence></xs:complexType></xs:schema>");
+            Write("Schemas/Update1/a.config.xsd", "<xs:schema targetNamespace=\"http://www.jalvovan.com/dev/ns/config/a/1.0\" " + Xs + "><xs:complexType name=\"Pool\"><xs:sequence>"
+                + "<xs:element name=\"Size\" type=\"xs:long\"/></xs:sequence></xs:complexType></xs:schema>");
+            Write("Data/Default/Update1/a.config.xml", "<configuration><!-- the service port --><Port>80</Port></configuration>");
+
+            Assert.Contains("Migration finished successfully.", Run(Arguments));
+            XmlDocument schema = new XmlDocument();
+            schema.Load(Path.Combine(Source, "Schemas/a.config.xsd"));
+            XmlNamespaceManager ns = new XmlNamespaceManager(schema.NameTable);
+            ns.AddNamespace("xs", "http://www.w3.org/2001/XMLSchema");
+            XmlNodeList size = schema.SelectNodes("//xs:element[@name='Size']", ns);
+            Assert.Equal(1, size.Count);
+            Assert.Equal("xs:long", ((XmlElement)size[0]).GetAttribute("type"));
+            Assert.Equal("sequence", size[0].ParentNode.LocalName);
+            Assert.Contains("<Port>80</Port>", File.ReadAllText(Path.Combine(Source, "Data/Default/a.config.xml")));
         }
 
         [Fact]
