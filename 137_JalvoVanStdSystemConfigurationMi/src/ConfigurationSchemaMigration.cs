@@ -103,11 +103,12 @@ namespace JalvoVan.Std.SystemConfiguration.MigrationTool
         // if container is found then import xsd:all
         if (containerNode != null)
         {
-          RemoveIfExists(containerNode.ChildNodes, complexSchemaElements[0], fileName);
+          XmlNode groupNode = containerNode.SelectSingleNode(string.Format("{0}:sequence | {0}:all | {0}:choice", prefix), nsmgr);
 
-          // Assumes the first child of the found complexType is its sequence or all; a leading
-          // comment would receive the element instead.
-          containerNode.ChildNodes[0].AppendChild(schemaDocument.ImportNode(complexSchemaElements[0], true));
+          RemoveIfExists(groupNode.ChildNodes, complexSchemaElements[0], fileName);
+
+          // The element is added to the sequence, all or choice group of the found complexType.
+          groupNode.AppendChild(schemaDocument.ImportNode(complexSchemaElements[0], true));
         }
         else
         {
@@ -134,9 +135,11 @@ namespace JalvoVan.Std.SystemConfiguration.MigrationTool
         // if container is found then import xsd:all
         if (containerNode != null)
         {
-          RemoveIfExists(containerNode.ChildNodes, complexSchemaElements[0], fileName);
+          XmlNode groupNode = containerNode.SelectSingleNode(string.Format("{0}:sequence | {0}:all | {0}:choice", prefix), nsmgr);
 
-          containerNode.ChildNodes[0].AppendChild(schemaDocument.ImportNode(complexSchemaElements[0], true));
+          RemoveIfExists(groupNode.ChildNodes, complexSchemaElements[0], fileName);
+
+          groupNode.AppendChild(schemaDocument.ImportNode(complexSchemaElements[0], true));
         }
         else
         {
