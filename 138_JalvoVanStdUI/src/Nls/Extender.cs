@@ -287,9 +287,8 @@ namespace JalvoVan.Std.UI.Nls
 			{
 				enumerator.MoveNext();
 
-				// Index 0 and 1 both return the first entry, and index n for n ≥ 1 returns entry n
-				// − 1; an index past the end is not checked.
-				for (int i = 1; i < index; i++)
+				// Index n returns entry n; an index past the end is not checked.
+				for (int i = 0; i < index; i++)
 				{
 					enumerator.MoveNext();
 				}
@@ -473,8 +472,13 @@ namespace JalvoVan.Std.UI.Nls
 
 				ctrlType = ctrl.GetType();
 
-				// Exact type match, so a control whose type is only a subclass of a registered
-				// type is left out of the export.
+				if (ctrl is Form)
+				{
+					ctrlType = typeof(Form);
+				}
+
+				// Exact type match apart from forms, so a control whose type is only a subclass of
+				// a registered type is left out of the export.
 				ctrlExporter = extenderTranslationExportProviders[ctrlType] as ITranslationExportProvider;
 				if (ctrlExporter != null)
 				{
