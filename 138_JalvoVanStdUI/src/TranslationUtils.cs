@@ -65,8 +65,8 @@ namespace JalvoVan.Std.UI
 		{
 			if (control is ToolBarButton)
 			{
-				// Returns the button's Text, not its ToolTipText.
-				return (control as ToolBarButton).Text;
+				// Returns the button's ToolTipText.
+				return (control as ToolBarButton).ToolTipText;
 			}
 			return null;
 		}
