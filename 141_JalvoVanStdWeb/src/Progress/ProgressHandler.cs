@@ -16,7 +16,18 @@ namespace JalvoVan.Std.Web.Progress
         private static Hashtable GetProcesses() 
         {
             if(HttpContext.Current.Application[ProcessesKey] == null)
-                HttpContext.Current.Application[ProcessesKey]= new Hashtable();
+            {
+                HttpContext.Current.Application.Lock();
+                try
+                {
+                    if(HttpContext.Current.Application[ProcessesKey] == null)
+                        HttpContext.Current.Application[ProcessesKey]= Hashtable.Synchronized(new Hashtable());
+                }
+                finally
+                {
+                    HttpContext.Current.Application.UnLock();
+                }
+            }
             return (HttpContext.Current.Application[ProcessesKey])as Hashtable;
         }
 
@@ -25,6 +36,7 @@ namespace JalvoVan.Std.Web.Progress
         static void RecalculateNormalizedValue(ProcessData processData)
         {
             object[] subs=processData.SubProcesses.ToArray();
+            Array.Reverse(subs);
             //normalized position is calculated resursively
             double position=processData.Progress.Position;
             double divider=1.0;
@@ -33,7 +45,7 @@ namespace JalvoVan.Std.Web.Progress
             {
                 SubProcessData sub=(SubProcessData)subs[i];
                 position=position+(sub.Progress.Position/sub.Progress.Length) * (sub.SubLength/divider);
-                divider=divider*sub.SubLength;
+                divider=divider*sub.Progress.Length/sub.SubLength;
             }
 
             processData.NormalizedValue=position;

@@ -49,6 +49,23 @@ namespace Enterprise.Tests.Part141
         }
 
         [Fact]
+        public void ANestedSubProcessCountsWithinItsParentSubProcess()
+        {
+            Request("ProgressId=export-2");
+            ProgressHandler.BeginProcess(10);
+            ProgressHandler.Position = 4;
+            ProgressHandler.BeginSubProcess(4);
+            ProgressHandler.BeginProcess(4);
+            ProgressHandler.Position = 1;
+            ProgressHandler.BeginSubProcess(2);
+            ProgressHandler.BeginProcess(4);
+            ProgressHandler.Position = 1;
+            // a quarter of the inner 2 steps puts the outer sub process at 1.5 of 4, so the process at 4 + 1.5
+            Assert.Equal(5.5, ProgressHandler.GetNormalizedValue());
+            HttpContext.Current = null;
+        }
+
+        [Fact]
         public void TheSessionQueueKeepsOnlyTheNewestObjectsOfACaller()
         {
             HttpContext context = Request("");
