@@ -17,17 +17,19 @@ namespace JalvoVan.Std.Web.UI.WebControls.Charting
 		public IChartNode this[int index]
 		{
 			get { return (IChartNode)chartNodes[index]; }
-			set { chartNodes[index] = value; }
+			set { chartNodes[index] = value; total = NOT_CALCULATED; }
 		}
 
 		public int Add(IChartNode chartNode)
 		{
+			total = NOT_CALCULATED;
 			return chartNodes.Add(chartNode);
 		}
 
 		public void Clear()
 		{
 			chartNodes.Clear();
+			total = NOT_CALCULATED;
 		}
 
 		public int Count
@@ -44,8 +46,8 @@ namespace JalvoVan.Std.Web.UI.WebControls.Charting
 		{
 			get 
 			{ 
-				// The sum is worked out on the first read and kept; later reads return the stored
-				// value.
+				// The sum is worked out on the first read and kept until the list changes; later
+				// reads return the stored value.
 				if (total == NOT_CALCULATED)
 				{
 					total = 0;
