@@ -35,6 +35,10 @@ namespace JalvoVan.Std.Web.UI.WebControls.CustomControls {
 
 		protected override void Render(HtmlTextWriter writer) {
 			this.EnsureChildControls();
+			if (this.ReadOnly && this.readOnlyTextBox == null) {
+				this.ChildControlsCreated = false;
+				this.EnsureChildControls();
+			}
 			
 			// Copy attributes
 			if (this.ReadOnly) {
