@@ -62,7 +62,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Design
 		{
 			JalvoVan.Std.Web.UI.WebControls.Tree.Tree thisTree = ((JalvoVan.Std.Web.UI.WebControls.Tree.Tree)Component );
 			// Sample nodes are rebuilt only when a paging-related property changes.
-			if ("PageSize".Equals(ce.Member.Name) || "AllowPaging".Equals(ce.Member.Name))
+			if (ce.Member != null && ("PageSize".Equals(ce.Member.Name) || "AllowPaging".Equals(ce.Member.Name)))
 			{
 				if (thisTree.AllowPaging)
 				{
