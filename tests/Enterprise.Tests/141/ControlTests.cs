@@ -108,6 +108,23 @@ namespace Enterprise.Tests.Part141
         }
 
         [Fact]
+        public void ARemovedTabTakesItsPanelAndItsStripAlong()
+        {
+            TabSet tabs = new TabSet();
+            Tab first = tabs.Tabs.Add("First");
+            Tab second = tabs.Tabs.Add("Second");
+            Control cell = first.Parent.Parent;
+            int controls = cell.Controls.Count;
+            tabs.Tabs.Remove(first);
+            Assert.Equal(1, tabs.Tabs.Count);
+            Assert.Equal(controls - 2, cell.Controls.Count);
+            Assert.Null(first.Parent.Parent);
+            Assert.Same(cell, second.Parent.Parent);
+            Assert.NotNull(tabs.Tabs.GetLableRefByTabIndex(0));
+            Assert.Null(tabs.Tabs.GetLableRefByTabIndex(1));
+        }
+
+        [Fact]
         public void AReadOnlyDropDownListsScriptsReadTheHiddenList()
         {
             DropDownList list = new DropDownList();

@@ -171,15 +171,15 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 		public TabCollection(TabSet tabSet, TableCell allTableCell, TabCollection value)
 		{
 			this.allTableCell = allTableCell;
-			AddRange(value);
 			this.tabSet = tabSet;
+			AddRange(value);
 		}
 
 		public TabCollection(TabSet tabSet, TableCell allTableCell, Tab[] value)
 		{
-			AddRange(value);
 			this.allTableCell = allTableCell;
 			this.tabSet = tabSet;
+			AddRange(value);
 		}
 
 		public void AddRange(Tab[] value) 
@@ -243,7 +243,15 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 			Panel tabContainer = new Panel();
 			tabContainer.Width = Unit.Percentage(100);
 			tabContainer.ID = "P"+ index.ToString();
-			tabsContainers.Add(tabContainer);
+			tabsContainers.Insert(index, tabContainer);
+			// The strips of the tabs from this index on move up by one.
+			foreach (TabStrip strip in tabStrips)
+			{
+				if (strip.CurrTabIndex >= index)
+				{
+					strip.CurrTabIndex++;
+				}
+			}
 			TabStrip tabStrip = new TabStrip();
 			tabStrip.ID = "TabStrip" + index.ToString();
 			this.allTableCell.Controls.Add(tabStrip);
@@ -286,7 +294,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 
 		protected override void OnRemoveComplete(int index, object value)
 		{
-			InternalRemove(index);
+			base.OnRemoveComplete(index, value);
 		}
 
 		public void InternalRemove(int index)
@@ -296,10 +304,21 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 			{
 				return;
 			}
-			tabSet.Controls.RemoveAt(allTableCell.Controls.IndexOf(this[index]));
-			tabSet.Controls.RemoveAt(allTableCell.Controls.IndexOf((TabStrip) tabStrips[index]));
+			Panel tabContainer = (Panel) tabsContainers[index];
+			// Each strip is added to the cell directly before its panel.
+			TabStrip tabStrip = (TabStrip) allTableCell.Controls[allTableCell.Controls.IndexOf(tabContainer) - 1];
+			allTableCell.Controls.Remove(tabContainer);
+			allTableCell.Controls.Remove(tabStrip);
 			tabsContainers.RemoveAt(index);
-			tabStrips.RemoveAt(index + 1);
+			tabStrips.Remove(tabStrip);
+			// The strips of the tabs after the removed one move down by one.
+			foreach (TabStrip strip in tabStrips)
+			{
+				if (strip.CurrTabIndex > index)
+				{
+					strip.CurrTabIndex--;
+				}
+			}
 			FixTabStripPreFix();
 		}
 
