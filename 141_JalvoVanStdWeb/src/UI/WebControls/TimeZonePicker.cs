@@ -127,6 +127,7 @@ namespace JalvoVan.Std.Web.UI.WebControls
 			this.selectTimeZone.Width = Unit.Percentage(100);
 			this.selectTimeZone.AutoPostBack = false;
 			this.selectTimeZone.ID = SelectTimeZoneId;
+			this.selectTimeZone.EnableViewState = false;
 			timeZoneCell.Controls.Add(this.selectTimeZone);
 
 			LoadSelectTimeZoneControl();
