@@ -86,12 +86,13 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tree
 
 
 		/// <summary>
-		/// Unlike Add, this does not call SetImageUrls, so the node is not told about strings added
+		/// Like Add, this calls SetImageUrls, so the node is told about strings added
 		/// here.
 		/// </summary>
 		public void AddRange(string[] value)
 		{
 			((StringCollection)this.strings).AddRange(value);
+			this.node.SetImageUrls(this);
 		}
 
 
