@@ -478,8 +478,8 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tree
         {
             // Children and images write their own entries into the same info before this node's
             // flags.
-            nodes.GetObjectData(info, context);
-            (images as ImagesStringCollection).GetObjectData(info, context);
+            ((NodeCollection)this.Children).GetObjectData(info, context);
+            (this.Images as ImagesStringCollection).GetObjectData(info, context);
 
             // This must use the same id prefix that the deserializing constructor reads.
             string rowPrefix = id + ".";
@@ -506,7 +506,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tree
             newNode.SetImages(newImages);
             // Children are cloned against the new table and tree, so the copy shares no rows with
             // the source.
-            newNode.SetChildren(this.nodes.Clone(newNode, newRow.Table, tree));
+            newNode.SetChildren(((NodeCollection)this.Children).Clone(newNode, newRow.Table, tree));
             return newNode;
         }
 
