@@ -133,7 +133,7 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager {
                 throw new ApplicationException("Unable to connect to JalvoVan");
             }
             m_logger.Log(LogTypes.Information, "Super User Login Successful", m_loggerContext);
-            ReadUsersList(session);
+            ReadUsersList(session, m_userIDs, m_userIDsReverse);
 
             m_superUserLogin = SuperUserLogin;
             m_superUserPassword = SuperUserPassword;
@@ -421,19 +421,19 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager {
 
 
         /// <summary>
-        /// A null session or provider leaves the maps unchanged. For a duplicate login or id, the
-        /// first value seen is kept.
+        /// A null session or provider leaves the given maps unchanged. For a duplicate login or id,
+        /// the first value seen is kept.
         /// </summary>
-        private void ReadUsersList(ISmSession session) {
+        private void ReadUsersList(ISmSession session, Dictionary<string, int> userIDs, Dictionary<int, string> userIDsReverse) {
             if ((session != null) && (m_usersProvider != null)) {
                 ISmUsers users = m_usersProvider.GetUsersList(session);
                 for (int i = 0; i < users.Count; i++) {
                     ISmUser user = users[i];
-                    if (!m_userIDs.ContainsKey(user.LogIn)) {
-                        m_userIDs.Add(user.LogIn, user.Id);
+                    if (!userIDs.ContainsKey(user.LogIn)) {
+                        userIDs.Add(user.LogIn, user.Id);
                     }
-                    if (!m_userIDsReverse.ContainsKey(user.Id)) {
-                        m_userIDsReverse.Add(user.Id, user.LogIn);
+                    if (!userIDsReverse.ContainsKey(user.Id)) {
+                        userIDsReverse.Add(user.Id, user.LogIn);
                     }
                 }
             }
@@ -451,18 +451,7 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager {
             Dictionary<string, int> userIDs = new Dictionary<string, int>();
             Dictionary<int, string> userIDsReverse = new Dictionary<int, string>();
 
-            if ((session != null) && (m_usersProvider != null)) {
-                ISmUsers users = m_usersProvider.GetUsersList(session);
-                for (int i = 0; i < users.Count; i++) {
-                    ISmUser user = users[i];
-                    if (!userIDs.ContainsKey(user.LogIn)) {
-                        userIDs.Add(user.LogIn, user.Id);
-                    }
-                    if (!userIDsReverse.ContainsKey(user.Id)) {
-                        userIDsReverse.Add(user.Id, user.LogIn);
-                    }
-                }
-            }
+            ReadUsersList(session, userIDs, userIDsReverse);
 
             Thread.MemoryBarrier();
             m_userIDs = userIDs;
