@@ -97,6 +97,22 @@ namespace Enterprise.Tests.Part142
         }
 
         [Fact]
+        public void PerformWithSeveralInboxItemsAtTheNodeRunsNoTaskAndRebinds()
+        {
+            SmFlowStoreClass flow = (SmFlowStoreClass)session.Services["SmartFlow.SmFlowStore"];
+            flow.AddInboxItem(flow.AddProcess(50, 2, "Second review"), node);
+            TaskGrid grid = new TaskGrid();
+            CommandBar bar = (CommandBar)Bind(grid, drawing, session.UserMetaInfo.UserId).CommandBar;
+            NameValueCollection form = new NameValueCollection();
+            form["Tasks"] = "20|" + drawing;
+            grid.LoadPostData("Tasks", form);
+            bar.RaisePostBackEvent("PERFORM");
+            Assert.False(item.Accepted);
+            Assert.Equal(2, node.Tasks.Count);
+            Assert.Contains("Approve", Html(grid));
+        }
+
+        [Fact]
         public void PerformIsOfferedOnlyForTheTasksObjectAndToItsExecutor()
         {
             int other = PlmObjects.Insert(session, 20, "NAME", "Bolt");

@@ -267,6 +267,8 @@ namespace JalvoVan.Std.Web.UI.WebControls.Commands.CommandBarBinder
 		{
 			ISmFlowQueueItem leadingItem = null;
 			leadingItem = getInboxQueueItem( nodeObjectId );
+			if (leadingItem == null)
+				return;
 
 			#region work with helpers
 			// The selected tasks are copied into a collection created by the queue item's own flow
