@@ -292,10 +292,13 @@ namespace JalvoVan.Std.Web.UI.WebControls.ObjectGrid
 
 		/// <summary>
 		/// Each custom entry must name an existing class with existing attributes, or
-		/// ArgumentException is thrown, before it is copied into DisplayAttributes in view state.
+		/// ArgumentException is thrown, before it is copied into DisplayAttributes in view state. Entries
+		/// given on this request replace those kept from an earlier one.
 		/// </summary>
 		private void InitCustomDisplayAttributes()
 		{
+			if (CustomDisplayAttributes.Count > 0)
+				DisplayAttributes.Clear();
 			foreach (DictionaryEntry item in CustomDisplayAttributes)
 			{
                 JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmClass sClass = (JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmClass)JalvoVan.Std.Foundation.SessionUtility.SmSession.MetaInfo.get_SmClassByName(item.Key.ToString());
@@ -354,6 +357,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.ObjectGrid
 		/// </summary>
 		private void InitDefaultDisplayAttributes()
 		{
+			DisplayAttributes.Clear();
 			for (int i = 0; i < dataSource.TargetSuperClassNames.Length; i++)
 			{
                 JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmClass sClass = (JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmClass)JalvoVan.Std.Foundation.SessionUtility.SmSession.MetaInfo.get_SmClassByName(dataSource.TargetSuperClassNames[i]);
@@ -679,6 +683,11 @@ namespace JalvoVan.Std.Web.UI.WebControls.ObjectGrid
 				else if (columnName == NavigateUrlColumnName)
 				{
 					this.FillNavigateUrlField(newRow, classId, objectId, linkClassId, linkObjectId);
+				}
+				else if (columnName == ConcatedDescription)
+				{
+					// The source row has no column for the combined description.
+					continue;
 				}
 				else if (columnName.StartsWith(dataSource.LinkAlias + "."))
 				{

@@ -105,5 +105,39 @@ namespace Enterprise.Tests.Part142
                 SessionUtility.Logout();
             }
         }
+
+        [Fact]
+        public void AGridOfTwoClassesBindsWithSharedIconsAndOneDescriptionColumn()
+        {
+            SmSessionClass session = PlmObjects.Open("olaf");
+            try
+            {
+                int document = PlmObjects.Insert(session, 20, "NAME", "Gear");
+                PlmObjects.Insert(session, 30, "CLASS_ID1", 10, "OBJECT_ID1", PlmObjects.Insert(session, 10, "NAME", "F1"), "CLASS_ID2", 20, "OBJECT_ID2", document);
+                ISmQuery query = session.ObjectStore.NewQuery();
+                query.QueryDefinition.Roles.Add(10, "F");
+                query.QueryDefinition.Roles.Add(30, "L");
+                query.QueryDefinition.Roles.Add(20, "S");
+
+                JalvoVan.Std.Web.UI.WebControls.ObjectGrid.ObjectGrid grid = new JalvoVan.Std.Web.UI.WebControls.ObjectGrid.ObjectGrid();
+                grid.DataSource = new PagedDataSource(query, new[] { "Document", "Folder" });
+                grid.DisplayAttributesMode = DisplayAttributesMode.Custom;
+                grid.CustomDisplayAttributes["Document"] = new[] { "CLASS_ID", "NAME" };
+                grid.CustomDisplayAttributes["Folder"] = new[] { "NAME" };
+                grid.NavigateUrl = "Object.aspx?c=(ClassId)&o=(ObjectId)";
+                grid.DataBind();
+                StringWriter text = new StringWriter();
+                grid.RenderControl(new HtmlTextWriter(text));
+                string html = text.ToString();
+
+                Assert.Contains(">DESCRIPTION<", html);
+                Assert.Contains("href=\"Object.aspx?c=20&amp;o=" + document + "\"", html);
+                Assert.Contains("src=\"doc.gif\" alt=\"Drawing\"", html);
+            }
+            finally
+            {
+                SessionUtility.Logout();
+            }
+        }
     }
 }
