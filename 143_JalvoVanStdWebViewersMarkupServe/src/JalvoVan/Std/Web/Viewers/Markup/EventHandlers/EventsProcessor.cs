@@ -106,9 +106,9 @@ namespace JalvoVan.Std.Web.Viewers.Markup.EventHandlers
 				}
 				// Delete all existing file nodes
 				XmlNodeList fileNodes = userMarkUp.SelectNodes(MarkupConstants.FILE);
-				foreach (XmlNode fileNode in fileNodes)
+				for (int i = fileNodes.Count - 1; i >= 0; i--)
 				{
-					userMarkUp.RemoveChild(fileNode);
+					userMarkUp.RemoveChild(fileNodes[i]);
 				}
 				string tempPath = Path.GetTempPath() + HelperFunctions.UserIdFromAuthentication(userAuthentication);
 				if (!IsDirectChild(tempPath, Path.GetTempPath()))
