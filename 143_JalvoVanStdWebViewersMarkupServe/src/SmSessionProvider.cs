@@ -30,14 +30,17 @@ namespace JalvoVan.Std.Web.Viewers.Markup.Server
 				}
 			}
             
-			if (smSessions[usid] == null)
+			lock (lockObject)
 			{
-				if (CreateNewSession(usid) == false)
+				if (smSessions[usid] == null)
 				{
-					return null;
+					if (CreateNewSession(usid) == false)
+					{
+						return null;
+					}
 				}
+				return smSessions[usid] as ISmSession;
 			}
-			return smSessions[usid] as ISmSession;
 		}
 
 		public static ISmSession GetInstance(string usid, bool createNewSession)
