@@ -17,16 +17,24 @@ namespace Enterprise.Tests.Part004
             CATSession.setCurrentSession(null);
         }
 
-        [Fact]
-        public void SimulatedServerManagerAuthenticatesStartsAndStopsServers()
+        /// <summary>The simulated server manager, started on a free port.</summary>
+        static ServerManagerLauncher SimulatedServerManager(out int port)
         {
             java.lang.System.setProperty("CATJWS_SIMULATION_SERVER", "true");
             var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
             l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             ServerManagerLauncher launcher = new ServerManagerLauncher();
             launcher.start(port);
+            return launcher;
+        }
+
+        [Fact]
+        public void SimulatedServerManagerAuthenticatesStartsAndStopsServers()
+        {
+            int port;
+            ServerManagerLauncher launcher = SimulatedServerManager(out port);
             try
             {
                 RemoteHost host = new RemoteHost("127.0.0.1", port, 1, null, null, "sleep", null, "lambda", "beta", 1000, 3);
@@ -51,13 +59,8 @@ namespace Enterprise.Tests.Part004
         [Fact]
         public void PasswordWithAmpersandAuthenticatesAtTheSimulatedServerManager()
         {
-            java.lang.System.setProperty("CATJWS_SIMULATION_SERVER", "true");
-            var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            ServerManagerLauncher launcher = new ServerManagerLauncher();
-            launcher.start(port);
+            int port;
+            ServerManagerLauncher launcher = SimulatedServerManager(out port);
             try
             {
                 Assert.NotNull(new RemoteHost("127.0.0.1", port, 1, null, null, "sleep", null, "lambda", "R&D2024", 1000, 3).authenticate());

@@ -311,44 +311,53 @@ namespace Enterprise.Tests.Part104
             }
         }
 
+        /// <summary>
+        /// The ECR classes (open status 1, closed 2, reason 1) and the settings of the related-ECRs report with those ECR
+        /// folders; gives the action that puts an ECR of that status on an item through an affected folder of that name.
+        /// </summary>
+        static Action<ISmObject, string, string, int> RelatedECRs(ReportsHost host, string ecrFolders)
+        {
+            SmMetaInfoClass meta = host.Session.MetaInfoObject;
+            meta.DefineClass(910, "Flow Status", "TDM_FLOW_STATUS", ClassTypeEnum.ClassType_InternalLookUp);
+            meta.DefineClass(911, "Reason", "TDM_REASON", ClassTypeEnum.ClassType_InternalLookUp);
+            SmClassClass change = meta.DefineClass(129, "Change", "TDM_CHANGES", ClassTypeEnum.CTE_ABSTRACT);
+            change.Specific.Add(new SmClassAttributeClass { Name = "TDM_ID", ExternalName = "TDM_ID", AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
+            change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_FLOW_PROCESS_STATUS", ExternalName = "Status", ReferencedClassId = 910 });
+            change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_REASON_FOR_CHANG1", ExternalName = "Reason", ReferencedClassId = 911 });
+            meta.DefineClass(130, "ECR", "TDM_ECR", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+            meta.DefineClass(120, "ECR Folder", "TDM_FOLDERS", ClassTypeEnum.SM_CLASS_NORMAL, 129);
+            SmClassClass affected = meta.DefineClass(133, "Affected", "TDM_FOLDER_ITEMS", ClassTypeEnum.SM_CLASS_LINK);
+            affected.FromClassId = ReportsHost.Item; affected.ToClassId = 120;
+            SmClassClass folderOf = meta.DefineClass(134, "Folder of", "TDM_ECR_FOLDERS", ClassTypeEnum.SM_CLASS_LINK);
+            folderOf.FromClassId = 120; folderOf.ToClassId = 130;
+            host.Object(910, 1, "Open"); host.Object(910, 2, "Closed"); host.Object(911, 1, "Cost");
+            host.Setting("ECMsetting", "ECRfolders", true, ecrFolders, "ECR Folder");
+            host.Setting("StandardReports", "ECR", true, null, "ECR");
+            host.Setting("RelatedECRsInBOMReport", "ECRFolders", true, "Affected Items");
+            host.Setting("RelatedECRsInBOMReport", "Header", true, "TDMX_ID");
+            host.Setting("RelatedECRsInBOMReport", "Table1", true, "TDM_ID;P.TDMX_ID");
+            host.Setting("StandardReports", "RelatedECRsInBOMReport", false, "FALSE;FALSE", "-1", "1", "");
+            File.Delete(ReportsHost.ReportFile("A-1", "RelatedECRsInBOMReport", ".xml"));
+            return (item, id, folder, status) =>
+            {
+                ISmObject f = host.Object(120, 0, null, "TDM_ID", id + " " + folder);
+                ISmObject e = host.Object(130, 0, id, "TDM_ID", id, "TDMX_FLOW_PROCESS_STATUS", status, "TDMX_REASON_FOR_CHANG1", 1);
+                host.Object(133, 0, null, "CLASS_ID1", item.ClassId, "OBJECT_ID1", item.ObjectId, "CLASS_ID2", f.ClassId, "OBJECT_ID2", f.ObjectId);
+                host.Object(134, 0, null, "CLASS_ID1", f.ClassId, "OBJECT_ID1", f.ObjectId, "CLASS_ID2", e.ClassId, "OBJECT_ID2", e.ObjectId);
+            };
+        }
+
         [Fact]
         public void RelatedECRsInBOMReportListsTheOpenECRsWhoseAffectedFoldersHoldItemsOfTheBOM()
         {
             ISmObject a, b;
             using (ReportsHost host = Structure(out a, out b))
             {
-                SmMetaInfoClass meta = host.Session.MetaInfoObject;
-                meta.DefineClass(910, "Flow Status", "TDM_FLOW_STATUS", ClassTypeEnum.ClassType_InternalLookUp);
-                meta.DefineClass(911, "Reason", "TDM_REASON", ClassTypeEnum.ClassType_InternalLookUp);
-                SmClassClass change = meta.DefineClass(129, "Change", "TDM_CHANGES", ClassTypeEnum.CTE_ABSTRACT);
-                change.Specific.Add(new SmClassAttributeClass { Name = "TDM_ID", ExternalName = "TDM_ID", AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
-                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_FLOW_PROCESS_STATUS", ExternalName = "Status", ReferencedClassId = 910 });
-                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_REASON_FOR_CHANG1", ExternalName = "Reason", ReferencedClassId = 911 });
-                meta.DefineClass(130, "ECR", "TDM_ECR", ClassTypeEnum.SM_CLASS_NORMAL, 129);
-                meta.DefineClass(120, "ECR Folder", "TDM_FOLDERS", ClassTypeEnum.SM_CLASS_NORMAL, 129);
-                SmClassClass affected = meta.DefineClass(133, "Affected", "TDM_FOLDER_ITEMS", ClassTypeEnum.SM_CLASS_LINK);
-                affected.FromClassId = ReportsHost.Item; affected.ToClassId = 120;
-                SmClassClass folderOf = meta.DefineClass(134, "Folder of", "TDM_ECR_FOLDERS", ClassTypeEnum.SM_CLASS_LINK);
-                folderOf.FromClassId = 120; folderOf.ToClassId = 130;
-                host.Object(910, 1, "Open"); host.Object(910, 2, "Closed"); host.Object(911, 1, "Cost");
-                Action<ISmObject, string, string, int> ecr = (item, id, folder, status) =>
-                {
-                    ISmObject f = host.Object(120, 0, null, "TDM_ID", id + " " + folder);
-                    ISmObject e = host.Object(130, 0, id, "TDM_ID", id, "TDMX_FLOW_PROCESS_STATUS", status, "TDMX_REASON_FOR_CHANG1", 1);
-                    host.Object(133, 0, null, "CLASS_ID1", item.ClassId, "OBJECT_ID1", item.ObjectId, "CLASS_ID2", f.ClassId, "OBJECT_ID2", f.ObjectId);
-                    host.Object(134, 0, null, "CLASS_ID1", f.ClassId, "OBJECT_ID1", f.ObjectId, "CLASS_ID2", e.ClassId, "OBJECT_ID2", e.ObjectId);
-                };
+                Action<ISmObject, string, string, int> ecr = RelatedECRs(host, "Affected Items;Reference");
                 ecr(b, "ECR-7", "Affected Items", 1);
                 ecr(host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 3), "ECR-8", "Affected Items", 2);
                 ecr(host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 4), "ECR-9", "Reference", 1);
-                host.Setting("ECMsetting", "ECRfolders", true, "Affected Items;Reference", "ECR Folder");
-                host.Setting("StandardReports", "ECR", true, null, "ECR");
-                host.Setting("RelatedECRsInBOMReport", "ECRFolders", true, "Affected Items");
-                host.Setting("RelatedECRsInBOMReport", "Header", true, "TDMX_ID");
-                host.Setting("RelatedECRsInBOMReport", "Table1", true, "TDM_ID;P.TDMX_ID");
-                host.Setting("StandardReports", "RelatedECRsInBOMReport", false, "FALSE;FALSE", "-1", "1", "");
                 string file = ReportsHost.ReportFile("A-1", "RelatedECRsInBOMReport", ".xml");
-                File.Delete(file);
 
                 ErrorCodeEnum code = Run(typeof(RelatedECRsInBOMUI), host, ReportsHost.Selection(a));
 
@@ -364,37 +373,11 @@ namespace Enterprise.Tests.Part104
             ISmObject a, b;
             using (ReportsHost host = Structure(out a, out b))
             {
-                SmMetaInfoClass meta = host.Session.MetaInfoObject;
-                meta.DefineClass(910, "Flow Status", "TDM_FLOW_STATUS", ClassTypeEnum.ClassType_InternalLookUp);
-                meta.DefineClass(911, "Reason", "TDM_REASON", ClassTypeEnum.ClassType_InternalLookUp);
-                SmClassClass change = meta.DefineClass(129, "Change", "TDM_CHANGES", ClassTypeEnum.CTE_ABSTRACT);
-                change.Specific.Add(new SmClassAttributeClass { Name = "TDM_ID", ExternalName = "TDM_ID", AttributeType = SmDataTypesEnum.SM_DATATYPE_STRING });
-                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_FLOW_PROCESS_STATUS", ExternalName = "Status", ReferencedClassId = 910 });
-                change.Specific.Add(new SmClassAttributeClass { Name = "TDMX_REASON_FOR_CHANG1", ExternalName = "Reason", ReferencedClassId = 911 });
-                meta.DefineClass(130, "ECR", "TDM_ECR", ClassTypeEnum.SM_CLASS_NORMAL, 129);
-                meta.DefineClass(120, "ECR Folder", "TDM_FOLDERS", ClassTypeEnum.SM_CLASS_NORMAL, 129);
-                SmClassClass affected = meta.DefineClass(133, "Affected", "TDM_FOLDER_ITEMS", ClassTypeEnum.SM_CLASS_LINK);
-                affected.FromClassId = ReportsHost.Item; affected.ToClassId = 120;
-                SmClassClass folderOf = meta.DefineClass(134, "Folder of", "TDM_ECR_FOLDERS", ClassTypeEnum.SM_CLASS_LINK);
-                folderOf.FromClassId = 120; folderOf.ToClassId = 130;
-                host.Object(910, 1, "Open"); host.Object(911, 1, "Cost");
                 // An open ECR on the part B-1 and one on the standard part S-1: two subclasses of the items.
-                foreach (ISmObject item in new[] { b, host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 3) })
-                {
-                    string id = item.ObjectId == 2 ? "ECR-7" : "ECR-8";
-                    ISmObject f = host.Object(120, 0, null, "TDM_ID", id + " Affected Items");
-                    ISmObject e = host.Object(130, 0, id, "TDM_ID", id, "TDMX_FLOW_PROCESS_STATUS", 1, "TDMX_REASON_FOR_CHANG1", 1);
-                    host.Object(133, 0, null, "CLASS_ID1", item.ClassId, "OBJECT_ID1", item.ObjectId, "CLASS_ID2", f.ClassId, "OBJECT_ID2", f.ObjectId);
-                    host.Object(134, 0, null, "CLASS_ID1", f.ClassId, "OBJECT_ID1", f.ObjectId, "CLASS_ID2", e.ClassId, "OBJECT_ID2", e.ObjectId);
-                }
-                host.Setting("ECMsetting", "ECRfolders", true, "Affected Items", "ECR Folder");
-                host.Setting("StandardReports", "ECR", true, null, "ECR");
-                host.Setting("RelatedECRsInBOMReport", "ECRFolders", true, "Affected Items");
-                host.Setting("RelatedECRsInBOMReport", "Header", true, "TDMX_ID");
-                host.Setting("RelatedECRsInBOMReport", "Table1", true, "TDM_ID;P.TDMX_ID");
-                host.Setting("StandardReports", "RelatedECRsInBOMReport", false, "FALSE;FALSE", "-1", "1", "");
+                Action<ISmObject, string, string, int> ecr = RelatedECRs(host, "Affected Items");
+                ecr(b, "ECR-7", "Affected Items", 1);
+                ecr(host.Session.ObjectStore.RetrieveObject(ReportsHost.StdPart, 3), "ECR-8", "Affected Items", 1);
                 string file = ReportsHost.ReportFile("A-1", "RelatedECRsInBOMReport", ".xml");
-                File.Delete(file);
                 // Answers an error message, if one comes, instead of waiting for a click.
                 host.Gui.Store.DialogResults.Enqueue(JalvoVan.Std.Interop.JalvoVan.SmGUISrv.ModalResultEnum.MrOK);
 
