@@ -207,7 +207,7 @@ namespace JalvoVan.Std.Bom.EditorHost
             var window = new Form { Text = "BOM Editor - Car", Width = 800, Height = 600 };
             BomEditorGuestControl editor = Open(car, menus, user, preferences);
             editor.SetHostWindow(window.Handle);
-            window.Shown += (s, e) => { Session1(editor, menus, user, folder); window.Close(); };
+            window.Shown += (s, e) => { FirstSession(editor, menus, user, folder); window.Close(); };
             Application.Run(window);
             editor.Dispose();
 
@@ -219,7 +219,7 @@ namespace JalvoVan.Std.Bom.EditorHost
             return 0;
         }
 
-        private static void Session1(BomEditorGuestControl editor, Menus menus, User user, string folder)
+        private static void FirstSession(BomEditorGuestControl editor, Menus menus, User user, string folder)
         {
             Console.WriteLine("Skin: {0}", DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName);
             Console.WriteLine("The product's tree:");
@@ -286,10 +286,10 @@ namespace JalvoVan.Std.Bom.EditorHost
             foreach (string message in user.Messages) Console.WriteLine("Message: " + message);
 
             // The user widens the quantity column.
-            var list2 = ((BomEditorUI)editor.GuestControl).TreeList;
-            var column = list2.Columns.Find("Uses.QUANTITY");
+            var treeList = ((BomEditorUI)editor.GuestControl).TreeList;
+            var column = treeList.Columns.Find("Uses.QUANTITY");
             column.Width = 140;
-            list2.InvokeOnColumnChanged(column);
+            treeList.InvokeOnColumnChanged(column);
         }
     }
 }
