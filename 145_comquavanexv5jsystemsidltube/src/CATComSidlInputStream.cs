@@ -35,25 +35,25 @@ namespace com.quavanex.v5jsystem.sidltube
             string str = null;
             // The length prefix uses -1 for null, 0 for empty and a positive UTF-8 byte count
             // otherwise, matching WriteString.
-            int i = ReadInt();
-            if (i == -1)
+            int length = ReadInt();
+            if (length == -1)
                 return null;
-            else if (i == 0)
+            else if (length == 0)
                 return "";
-            else if (i < -1 || i > GetAvailableBytes())
+            else if (length < -1 || length > GetAvailableBytes())
             {
                 CATComSidlTubeException traduce = new CATComSidlTubeException("CATComSidlTubeException", "ReadString");
                 throw traduce;
             }
             else
             {
-                sbyte[] abyte0 = new sbyte[i];
-                ReadBinary(abyte0, i);
+                sbyte[] bytes = new sbyte[length];
+                ReadBinary(bytes, length);
                 try
                 {
                     // The sbyte array is reinterpreted as byte through Array, so no bytes are
                     // copied or changed.
-                    str = Encoding.GetEncoding("utf-8").GetString((byte[])(Array)abyte0);
+                    str = Encoding.GetEncoding("utf-8").GetString((byte[])(Array)bytes);
                 }
                 catch (IOException)
                 {

@@ -112,12 +112,12 @@ namespace com.quavanex.v5jsystem.sidltube
 			// it.
 			if (_Parameters == null)
 			{
-				int tmpInd = 0;
-				tmpInd +=_TabNbParams[0];
-				tmpInd +=_TabNbParams[1];
-				tmpInd +=_TabNbParams[2];
-				tmpInd +=_TabNbParams[3];
-				_Parameters = new String[tmpInd];
+				int parameterCount = 0;
+				parameterCount +=_TabNbParams[0];
+				parameterCount +=_TabNbParams[1];
+				parameterCount +=_TabNbParams[2];
+				parameterCount +=_TabNbParams[3];
+				_Parameters = new String[parameterCount];
 			}
 
 			//Si le paramètre est en dehors du tableau TabNbParams

@@ -38,27 +38,27 @@ namespace com.quavanex.v5jsystem.sidltube
                 WriteInt(-1);
                 return;
             }
-            int i = iString.Length;
-            if (i == 0)
+            int length = iString.Length;
+            if (length == 0)
             {
                 WriteInt(0);
                 return;
             }
-            sbyte[] abyte0 = null;
+            sbyte[] bytes = null;
             try
             {
-                abyte0 = GetUTF8Bytes(iString);
+                bytes = GetUTF8Bytes(iString);
                 // The prefix must be the UTF-8 byte count, not the character count: "é" is 1 char
                 // but 2 bytes.
-                i = abyte0.Length;
+                length = bytes.Length;
             }
             catch (IOException)
             {
                 CATComSidlTubeException traduce = new CATComSidlTubeException("CATComSidlTubeException", "WriteString");
                 throw traduce;
             }
-            WriteInt(i);
-            WriteBinary(abyte0, 0, i);
+            WriteInt(length);
+            WriteBinary(bytes, 0, length);
         }
 
         private static sbyte[] GetUTF8Bytes(String input)
