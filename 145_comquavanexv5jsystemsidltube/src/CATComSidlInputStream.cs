@@ -42,8 +42,7 @@ namespace com.quavanex.v5jsystem.sidltube
                 return "";
             else if (length < -1 || length > GetAvailableBytes())
             {
-                CATComSidlTubeException traduce = new CATComSidlTubeException("CATComSidlTubeException", "ReadString");
-                throw traduce;
+                throw new CATComSidlTubeException("CATComSidlTubeException", "ReadString");
             }
             else
             {
@@ -57,8 +56,7 @@ namespace com.quavanex.v5jsystem.sidltube
                 }
                 catch (IOException)
                 {
-                    CATComSidlTubeException traduce = new CATComSidlTubeException("CATComSidlTubeException", "ReadString");
-                    throw traduce;
+                    throw new CATComSidlTubeException("CATComSidlTubeException", "ReadString");
                 }
                 return str;
             }

@@ -33,8 +33,7 @@ namespace com.quavanex.v5jsystem.sidltube
             // at creation.
             if (_RealTransmitter == null)
             {
-                CATComSidlTubeException traduce = new CATComSidlTubeException("CATComSidlTubeException", "CANTCREATETUBE");
-                throw traduce;
+                throw new CATComSidlTubeException("CATComSidlTubeException", "CANTCREATETUBE");
             }
             return _RealTransmitter.Transmit(question);
         }

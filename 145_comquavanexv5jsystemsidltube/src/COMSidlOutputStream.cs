@@ -54,8 +54,7 @@ namespace com.quavanex.v5jsystem.sidltube
             }
             catch (IOException)
             {
-                CATComSidlTubeException traduce = new CATComSidlTubeException("CATComSidlTubeException", "WriteString");
-                throw traduce;
+                throw new CATComSidlTubeException("CATComSidlTubeException", "WriteString");
             }
             WriteInt(length);
             WriteBinary(bytes, 0, length);
