@@ -29,15 +29,15 @@ namespace JalvoVan.Std.Web.UI.WebControls.HtmlInputCheckBoxColumn
 
 		void ITemplate.InstantiateIn(Control container) 
 		{
-			HtmlInputCheckBox literal1 = new HtmlInputCheckBox();
+			HtmlInputCheckBox checkBox = new HtmlInputCheckBox();
 
 			// With no data field the box is never bound and stays unchecked and enabled.
 			if ((dataField != null) && (dataField != "")) 
 			{
-				literal1.DataBinding += new EventHandler(this.BindData);
+				checkBox.DataBinding += new EventHandler(this.BindData);
 			}
 
-			container.Controls.Add(literal1);
+			container.Controls.Add(checkBox);
 		}
 
 		//Reaches back into the row the containing grid item is bound to and
@@ -45,10 +45,10 @@ namespace JalvoVan.Std.Web.UI.WebControls.HtmlInputCheckBoxColumn
 
 		private void BindData(object sender, EventArgs e) 
 		{
-			HtmlInputCheckBox literal1 = (HtmlInputCheckBox)sender;
-			DataGridItem container = (DataGridItem)literal1.NamingContainer ;
-			literal1.Checked = false;
-			literal1.Disabled = readOnly;
+			HtmlInputCheckBox checkBox = (HtmlInputCheckBox)sender;
+			DataGridItem container = (DataGridItem)checkBox.NamingContainer ;
+			checkBox.Checked = false;
+			checkBox.Disabled = readOnly;
 			// The grid must be bound to DataRowView rows, such as a DataView or DataTable, or
 			// these casts throw.
 			string dataStr = ((System.Data.DataRowView)(container.DataItem))[dataField].ToString();
@@ -61,7 +61,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.HtmlInputCheckBoxColumn
 				{
 					case "System.Boolean":
 					{
-						literal1.Checked = System.Boolean.Parse(dataStr);
+						checkBox.Checked = System.Boolean.Parse(dataStr);
 						break;
 					}
 				}
