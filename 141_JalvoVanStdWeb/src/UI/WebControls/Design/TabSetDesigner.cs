@@ -129,8 +129,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Design
 			templateStyles[1] = thisTabSet.CurrTabTextStyle;
 			templateStyles[2] = thisTabSet.TabLinksStyle;
   
-			ITemplateEditingFrame editingFrame = templateEditingService.CreateFrame(this,verb.Text,templateNames,thisTabSet.ControlStyle,templateStyles);
-			return editingFrame;
+			return templateEditingService.CreateFrame(this,verb.Text,templateNames,thisTabSet.ControlStyle,templateStyles);
 		}
 
 		[Obsolete]

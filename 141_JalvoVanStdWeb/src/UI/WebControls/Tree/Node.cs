@@ -556,8 +556,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tree
         internal string GetFilterForNode()
         {
             // Produces a DataTable.Select expression such as ID='n5' for this node's row.
-            string filter = "ID" + "='" + this.row["ID"].ToString() + "'";
-            return filter;
+            return "ID" + "='" + this.row["ID"].ToString() + "'";
         }
 
         #endregion

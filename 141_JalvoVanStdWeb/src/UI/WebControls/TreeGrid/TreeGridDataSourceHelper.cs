@@ -69,8 +69,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.TreeGrid
 		/// </summary>
 		private object CreateDataSet()
 		{
-			DataSet ds = new DataSet();
-			return ds;
+			return new DataSet();
 		}
 
 		/// <summary>
@@ -97,8 +96,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.TreeGrid
 			}
 			// The first column serves as the identity column; a table with no columns fails here.
 			// Passes the backing field, filled in the constructor.
-			ISingleLevelRelation relation = new SimpleRelation(dataSet, new DataColumn[] { table.Columns[0] }, id, table);
-			return relation;
+			return new SimpleRelation(dataSet, new DataColumn[] { table.Columns[0] }, id, table);
 		}
 
 		private ISingleLevelRelation AddSimpleRelation(DataTable table, string id)
