@@ -37,8 +37,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanUserName()
 		{
-			string smUserName = SessionUtility.SmSession.UserMetaInfo.UserLogin;
-			return smUserName;
+			return SessionUtility.SmSession.UserMetaInfo.UserLogin;
 		}
 
 		/// //////////////////////////////////
@@ -49,8 +48,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanUserPass()
 		{
-			string smPass = SessionUtility.SmSession.UserMetaInfo.UserPassword;
-			return smPass;
+			return SessionUtility.SmSession.UserMetaInfo.UserPassword;
 		}
 
 		/// //////////////////////////////////
@@ -61,8 +59,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanDBName()
 		{
-			string smDB = SessionUtility.SmSession.Database.Name;
-			return smDB;
+			return SessionUtility.SmSession.Database.Name;
 		}
 
 		/// //////////////////////////////////
@@ -73,8 +70,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetJalvoVanUSID()
 		{
-			string smUSID = SessionUtility.SmSession.USID;
-			return smUSID;
+			return SessionUtility.SmSession.USID;
 		}
 
 		/// //////////////////////////////////
@@ -85,10 +81,8 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 
 		private string GetCID(string documentID)
 		{
-			string dID = documentID;
-			string[] strVals = dID.Split(',');
-		    string CID = strVals[0].Trim();
-			return CID;
+			string[] strVals = documentID.Split(',');
+		    return strVals[0].Trim();
 		}
 
 		/// //////////////////////////////////
@@ -100,10 +94,8 @@ namespace JalvoVan.Std.Web.UI.WebControls.Viewer.Adapters
 		private string GetOID(string documentID)
 		{
 			
-			string dID = documentID;
-			string[] strVals = dID.Split(',');
-		    string OID = strVals[1].Trim();
-			return OID;
+			string[] strVals = documentID.Split(',');
+		    return strVals[1].Trim();
 		}
 
 
