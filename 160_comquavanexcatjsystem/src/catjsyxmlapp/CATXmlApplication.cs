@@ -105,8 +105,7 @@ namespace com.quavanex.catjsystem.catjsyxmlapp
 			CATXmlElement element = (CATXmlElement)_byTag.get(iNode.getTag());
 			if (element == null)
 			{
-				CATXmlDefaultNode node = (CATXmlDefaultNode)iNode;
-				return node;
+				return (CATXmlDefaultNode)iNode;
 			}
 			ConstructorInfo ctor = element._type.GetConstructor(new Type[] { typeof(ICATXml) });
 			ICATXml obj = (ICATXml)(ctor != null ? ctor.Invoke(new object[] { iParent }) : Activator.CreateInstance(element._type));
