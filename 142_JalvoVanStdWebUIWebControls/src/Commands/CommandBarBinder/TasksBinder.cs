@@ -47,12 +47,11 @@ namespace JalvoVan.Std.Web.UI.WebControls.Commands.CommandBarBinder
 		protected override object SaveViewState() 
 		{
 			object baseState =	base.SaveViewState();
-			object[] ret = new object[] { 	baseState,
+			return new object[] { 	baseState,
 				leadingObject,
 				CommandPerform,
 				null
 				} ;
-			return ret;
 		}
 
 
