@@ -26,8 +26,8 @@ namespace com.quavanex.v5jsystem.sidltube
         {
             // The double travels as its raw 64-bit pattern, so NaN and signed zero survive the
             // round trip.
-            long l = ReadLong();
-            return BitConverter.Int64BitsToDouble(l);
+            long bits = ReadLong();
+            return BitConverter.Int64BitsToDouble(bits);
         }
 
         public string ReadString()

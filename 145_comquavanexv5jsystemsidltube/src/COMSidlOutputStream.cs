@@ -26,8 +26,8 @@ namespace com.quavanex.v5jsystem.sidltube
         {
             // Sends the raw 64-bit pattern of the double so the reader can rebuild it exactly with
             // ReadDouble.
-            long myValue = BitConverter.DoubleToInt64Bits(iValue);
-            this.WriteLong(myValue);
+            long bits = BitConverter.DoubleToInt64Bits(iValue);
+            this.WriteLong(bits);
         }
 
         public void WriteString(String iString)
