@@ -1,3 +1,0 @@
-namespace JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces
-{
-}
