@@ -31,8 +31,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
 			{
 				// The save page URL is formed with the current pages extension and carries the
 				// frame parameters of this page's input.
-				string url = PageInput.CreateFrameUrl(string.Format(Constants.Url.Save, ApplicationUtility.GetPagesExtension()));
-				return url;
+				return PageInput.CreateFrameUrl(string.Format(Constants.Url.Save, ApplicationUtility.GetPagesExtension()));
 			}
 		}
 
@@ -58,8 +57,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.Save
             {
                 // Built the same way as SaveUrl, so both frames share this page's input
                 // parameters.
-                string url = PageInput.CreateFrameUrl(string.Format(Constants.Url.SaveContextIndicator, ApplicationUtility.GetPagesExtension()));
-                return url;
+                return PageInput.CreateFrameUrl(string.Format(Constants.Url.SaveContextIndicator, ApplicationUtility.GetPagesExtension()));
             }
         }
 

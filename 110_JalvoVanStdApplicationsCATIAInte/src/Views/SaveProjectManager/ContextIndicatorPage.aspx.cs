@@ -164,8 +164,6 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 
         private string GetContextDescription()
         {
-            string desc = "";
-            
             string fn = PageInput.Parameters[Parameter.FileName];
             // A missing or empty file name falls back to a fixed text so the formatted description
             // never has an empty slot.
@@ -176,8 +174,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 
             object[] nlsParams = new object[1];
             nlsParams.SetValue(fn, 0);
-            desc = NlsUtility.GetTranslatedFormatMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLSAVEFILENAME", "File name: {0}", nlsParams);
-            return desc;
+            return NlsUtility.GetTranslatedFormatMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLSAVEFILENAME", "File name: {0}", nlsParams);
         }
 
         #region Web Form Designer generated code

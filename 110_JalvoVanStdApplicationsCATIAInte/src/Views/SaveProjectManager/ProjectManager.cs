@@ -439,8 +439,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 
             string labelElementsNLSSourcePath = "jalvovan.std.NLS.Controls.AddOn.Catia";
 
-            string linkToProjectCaption = NlsUtility.GetTranslatedFormatMessageToHtml(labelElementsNLSSourcePath, "LBLLINKTOPROJECT", "Link to project: {0}", args);
-			return linkToProjectCaption;
+            return NlsUtility.GetTranslatedFormatMessageToHtml(labelElementsNLSSourcePath, "LBLLINKTOPROJECT", "Link to project: {0}", args);
 		}
 
 		/// <summary>
@@ -451,8 +450,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 		{
 			// The {0} placeholder is left in the caption on purpose; the render script replaces it
 			// on the client with " - " and keeps the original text for later substitution.
-			string nlsMessage = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLLINKTOFOLDER", "Link to folder: {0}");
-			return nlsMessage;
+			return NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLLINKTOFOLDER", "Link to folder: {0}");
 		}
 		#endregion
         
@@ -549,8 +547,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 		private IObjectTreeDataSource CreateObjectTreeDataSource(ISmMultiObjects smMultiObjects, IHierarchicalView hierView)
 		{
 			ObjectTreeDataSourceFactory objectTreeDataSourceFactory = new ObjectTreeDataSourceFactory();
-			IObjectTreeDataSource dataSource = objectTreeDataSourceFactory.CreateDataSource(smMultiObjects, hierView);
-			return dataSource;
+			return objectTreeDataSourceFactory.CreateDataSource(smMultiObjects, hierView);
 		}
 
 		/// <summary>
@@ -560,9 +557,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 		private IObjectTreeNodesDisplay GetNodesDisplay()
 		{
 			IObjectTreeNodesDisplayFactory displayFactory = new ObjectTreeNodesDisplayFactory();
-			IObjectTreeNodesDisplay dispAttrs = displayFactory.CreateDisplayAttributes();
-
-			return dispAttrs;
+			return displayFactory.CreateDisplayAttributes();
 		}
 
 		/// <summary>
