@@ -325,8 +325,7 @@ namespace JalvoVan.Std.Bom
         public string BuildOneSideDesignationString(INode node, Boolean isLeftSide)
         {
             
-            string compareKey = BuildDesignationStringExt(node, isLeftSide,false);
-            return compareKey;
+            return BuildDesignationStringExt(node, isLeftSide,false);
         }
 
         public string BuildStorageDesignationStringFast(INode node)

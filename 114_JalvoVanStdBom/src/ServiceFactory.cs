@@ -25,8 +25,7 @@ namespace JalvoVan.Std.Bom
         public IBomService GetService(Type serviceType)
         {
             // An unregistered type yields null rather than an exception.
-            IBomService ser = (IBomService)services[serviceType];
-            return ser;
+            return (IBomService)services[serviceType];
         }
         #endregion
     }
