@@ -208,8 +208,7 @@ namespace JalvoVan.Std.Bom.Editor
             ILink newLink = nodeFactory.CreateLink(linkNodeType);
             newLink.ParentNode = parentNode;
             newLink.ChildNode = childNode;
-            ILink link = AddLinkToNodeStorage(newLink);
-            return link;
+            return AddLinkToNodeStorage(newLink);
         }
 
         /// <summary>
