@@ -22,8 +22,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
         {
             get
             {
-                object value = hashtable[key];
-                return value;
+                return hashtable[key];
             }
             set
             {
@@ -46,8 +45,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
 
         public object GetKeyByValue(object value)
         {
-            object key = keyByValue[value];
-            return key;
+            return keyByValue[value];
         }
 
         public void Add(object key, object value)
