@@ -75,8 +75,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
 		{
 			ISmMetaInfo metaInfo = this.session.MetaInfo;
 			ISmClass linkClass = metaInfo.GetInternalSmClass(SpecialRoleFunction.LinkClassNameForNeededRoles(this.mainObject));
-			short linkClassId = linkClass.ClassId;
-			return linkClassId;
+			return linkClass.ClassId;
 		}
 
 		public virtual double Quantity

@@ -43,8 +43,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
 			if (mainObject != null)
 				neededRole.mainObject = mainObject;
 
-			int index = this.fLinkedObjects.Add(role);
-			return index;
+			return this.fLinkedObjects.Add(role);
 		}
 
 		internal override int Add(ISmObject roleObject, ISmObject linkObject)
