@@ -43,8 +43,7 @@ namespace JalvoVan.Std.UI
 		{
 			if (control is MenuItem)
 			{
-				string text = (control as MenuItem).Text;
-				return text;
+				return (control as MenuItem).Text;
 			}
 			else if (control is ToolBarButton)
 			{
