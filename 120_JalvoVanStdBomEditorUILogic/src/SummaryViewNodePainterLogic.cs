@@ -51,7 +51,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             if (node is ILink)
             {
                 ILink link = (ILink)node;
-                key = (object)link;
+                key = link;
             }
             // Only the first colour saved for a column on a node is kept; later saves for the same
             // column are ignored until the entry is gone.

@@ -100,7 +100,7 @@ namespace JalvoVan.Std.Bom.Editor.UI.Logic
             {
                 // The first attribute definition is taken as the id source; a null value leaves
                 // uniqueID empty, so such nodes compare only by parentPath.
-                object id = displayNode.DisplayAttributes[(object)displayNode.DisplayAttributeDefinitions[0].Id];
+                object id = displayNode.DisplayAttributes[displayNode.DisplayAttributeDefinitions[0].Id];
                 if (id != null)
                 {
                     uniqueID = id.ToString();
