@@ -79,7 +79,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
             // Error 29305 is raised when no main object has been set, because the link lookup
             // below needs the main object's class.
             if (mainObject == null)
-                throw new SmException(TasksManager.ErrorCodeToString(29305), ErrorSeverity.RaiseException);
+                throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_MAIN_OBJECT), ErrorSeverity.RaiseException);
 
             // Only subclasses of TDM_PT_TASK are read through the fixed task attachment link
             // class; for any other main object this overload does nothing.
@@ -99,7 +99,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
             int attachmentMech;
 
             if (mainObject == null)
-                throw new SmException(TasksManager.ErrorCodeToString(29305), ErrorSeverity.RaiseException);
+                throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_MAIN_OBJECT), ErrorSeverity.RaiseException);
 
             // Task subclasses use the single fixed link class. Every other main object is treated
             // as a project and is read through its general link classes.

@@ -69,7 +69,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
                 // Error 29304 is raised when no session is set. GetSession returns null in that
                 // case instead.
                 if (fSession == null)
-                    throw new SmException(TasksManager.ErrorCodeToString(29304), ErrorSeverity.RaiseException);
+                    throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_SESSION), ErrorSeverity.RaiseException);
 
                 return fSession;
             }

@@ -66,7 +66,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
             // -32767 is what a link type not handled by the switch gets, and it is also the value
             // TaskClassId holds before the link classes are loaded.
             short classId = -32767;
-            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(29305), default(ErrorSeverity)); }
+            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_MAIN_OBJECT), default(ErrorSeverity)); }
 
             ISmSession s = this.mainObject.ObjectStore.Session;
             // Reloads the link class ids when they still hold -32767, so the switch below never
@@ -155,7 +155,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
         internal void Retrieve(ISmRecordList allSubTasks)
         {
             // Throws when Setup has not been called, as the other Retrieve methods do.
-            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(29305), default(ErrorSeverity)); }
+            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_MAIN_OBJECT), default(ErrorSeverity)); }
 
             // A null or empty record list adds nothing and is not an error.
             if (allSubTasks != null && allSubTasks.RecordCount > 0 )
@@ -187,7 +187,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
         /// </remarks>
         internal void Retrieve(ISmBehavior behavior)
         {
-            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(29305), default(ErrorSeverity)); }
+            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_MAIN_OBJECT), default(ErrorSeverity)); }
             
             ISmQueryDefinition queryDefinition = this.session.ObjectStore.NewQueryDefinition();
             queryDefinition.Select.Add("*", "L");
@@ -234,7 +234,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
         /// </summary>
         internal void RetrieveIndepended()
         {
-            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(29305), default(ErrorSeverity)); }
+            if (this.mainObject == null) { throw new SmException(TasksManager.ErrorCodeToString(TasksManagerErrors.NO_MAIN_OBJECT), default(ErrorSeverity)); }
 
             ISmSimpleQuery simpleQuery = this.session.ObjectStore.NewSimpleQuery();
 
