@@ -93,10 +93,10 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 							mainDesktopObjectsCommands.Commands.ClearContexts();
 							ISmMenuItems hardCodedItemsCancel = null;
 							ISmMenuCommands smMenuCommandsCancel = null;
-							ISmMenu menu1 = null;
-							menu1 = mainDesktopObjectsCommands.SmSession.GetService("SmartMenu.SmMenu") as ISmMenu;
-							smMenuCommandsCancel = menu1.NewMenuCommands();
-							hardCodedItemsCancel = menu1.NewMenuItems();
+							ISmMenu menuCancel = null;
+							menuCancel = mainDesktopObjectsCommands.SmSession.GetService("SmartMenu.SmMenu") as ISmMenu;
+							smMenuCommandsCancel = menuCancel.NewMenuCommands();
+							hardCodedItemsCancel = menuCancel.NewMenuItems();
 							// Only Cancel is added here, at position 1, and its label is not
 							// translated, unlike the search results toolbar.
 							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsCancel, smMenuCommandsCancel, 1, "std.WEDCancel", "Cancel", "");
@@ -113,17 +113,17 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn {
 					switch (leadingObject.Section) {
 						case LeadingObject.Section.Context:
 							leadingObject.Commands.ClearContexts();
-							ISmMenuItems hardCodedItems1 = null;
-							ISmMenuCommands smMenuCommands1 = null;
-							ISmMenu menu2 = null;
-							menu2 = leadingObject.SmSession.GetService("SmartMenu.SmMenu") as ISmMenu;
-							smMenuCommands1 = menu2.NewMenuCommands();
-							hardCodedItems1 = menu2.NewMenuItems();
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItems1, smMenuCommands1, 0, "std.OK", "Ok", "");
+							ISmMenuItems hardCodedItemsOkCancel = null;
+							ISmMenuCommands smMenuCommandsOkCancel = null;
+							ISmMenu menuOkCancel = null;
+							menuOkCancel = leadingObject.SmSession.GetService("SmartMenu.SmMenu") as ISmMenu;
+							smMenuCommandsOkCancel = menuOkCancel.NewMenuCommands();
+							hardCodedItemsOkCancel = menuOkCancel.NewMenuItems();
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsOkCancel, smMenuCommandsOkCancel, 0, "std.OK", "Ok", "");
 							leadingObject.Commands.SetCommandUrl("std.OK", Utilities.RetrieveOpenFileFuctionName(), string.Empty, false);
-							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItems1, smMenuCommands1, 1, "std.WEDCancel", "Cancel", "");
+							JalvoVan.Std.Web.Utilities.AddHardCodedMenuItem(hardCodedItemsOkCancel, smMenuCommandsOkCancel, 1, "std.WEDCancel", "Cancel", "");
 							leadingObject.Commands.SetCallback("std.WEDCancel", "onCancel", true, null);
-							leadingObject.Commands.HardCodedMenuItems = hardCodedItems1;
+							leadingObject.Commands.HardCodedMenuItems = hardCodedItemsOkCancel;
 							break;
 						case LeadingObject.Section.ContextMenu:
 							leadingObject.Commands.ClearContexts();
