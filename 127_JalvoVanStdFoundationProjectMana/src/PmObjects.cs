@@ -157,10 +157,10 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
 
          // The removed position is not passed on here; listeners receive -1, unlike
          // BeforeItemRemoved.
-         IndexedCollectionUpdatedEventArgs e2 = new IndexedCollectionUpdatedEventArgs(-1);
+         IndexedCollectionUpdatedEventArgs afterArgs = new IndexedCollectionUpdatedEventArgs(-1);
          if (afterItemRemoved != null)
          {
-            afterItemRemoved(this, e2);
+            afterItemRemoved(this, afterArgs);
          }
       }
 
