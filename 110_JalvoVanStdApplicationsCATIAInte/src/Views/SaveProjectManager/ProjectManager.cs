@@ -265,8 +265,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager
 		protected void ObjectTree_NodesDisplayNeeded(object sender, EventArgs e)
 		{
 			// Extract display attributes for object tree nodes from configuration xml:
-			IObjectTreeNodesDisplay nodesDisplay = GetNodesDisplay();
-			objectTree.NodesDisplay = nodesDisplay;
+			objectTree.NodesDisplay = GetNodesDisplay();
 		}
 
 		/// <summary>
