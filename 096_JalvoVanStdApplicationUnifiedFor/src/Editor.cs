@@ -1261,7 +1261,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             // Non-link classes number tab orders from 0. Link-type classes start at
             // m_MinLinkTabOrder (1000).
             int startRange = 0;
-            if (IsClassAffectedIsALink()) //fix the minimum tabOrder that is used in ResetTabOrders method. Bug 5
+            if (IsClassAffectedIsALink()) //fix the minimum tabOrder that is used in ResetTabOrders method.
             {
                 startRange = m_MinLinkTabOrder;
             }
@@ -1478,7 +1478,6 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             //The main EH class
             ISmClass tasksClass = m_smSession.MetaInfo.GetInternalSmClass("TDM_PT_TASK");
 
-            //QRC:Bug 57
             //attachment link must be handled first because it may be a service and will not passthrough without this
             ISmClass taskattachmentLinkClass = m_smSession.MetaInfo.GetInternalSmClass("TDM_PT_TASK_ATTCH_LNK");
 
