@@ -15,8 +15,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
          ISmConfig smConfig = smSession.Config;
          // Returns the icon folder exactly as stored under this Admin configuration key. smSession
          // must not be null.
-         string temp = smConfig.get_Value(@"$Admin\Directory Structure\ICONS_DIR");
-         return temp;
+         return smConfig.get_Value(@"$Admin\Directory Structure\ICONS_DIR");
       }
    }
 }
