@@ -3024,24 +3024,24 @@ namespace com.quavanex.catjwsinfra.clrbridge
 
 
 
-        public static void BuildFromJavaHolder (com.quavanex.catjwsinfra.catjwsitype.GregorianCalendarArrayHolder iStringArray, ref DateTime[] oStringArray)
+        public static void BuildFromJavaHolder (com.quavanex.catjwsinfra.catjwsitype.GregorianCalendarArrayHolder iDateArray, ref DateTime[] oDateArray)
 
         {
 
-            if(iStringArray == null)
+            if(iDateArray == null)
 
-                oStringArray = null;
+                oDateArray = null;
 
             else
 
                 {
 
-                java.util.GregorianCalendar[] iRStringArray = (java.util.GregorianCalendar[])iStringArray.getValue();
+                java.util.GregorianCalendar[] iRDateArray = (java.util.GregorianCalendar[])iDateArray.getValue();
 
                 // The cast requires the holder to contain a GregorianCalendar array. The
                 // conversion itself follows the array rules above, including returning null when
                 // the held array is null.
-                BuildFromJavaType (iRStringArray, ref oStringArray);
+                BuildFromJavaType (iRDateArray, ref oDateArray);
 
                 }
 
