@@ -135,7 +135,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		}
 		public virtual object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		private string _title;

@@ -74,7 +74,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		{
 			// Visibility is kept as a session property keyed "<area path>@VISIBILITY" with the
 			// string form of the flag, so it outlives the dialog objects.
-			getSession().setProperty(new StringBuffer().append(iArea.getPath()).append("@VISIBILITY").ToString(), (object)StringImpl.valueOf(iDisplay));
+			getSession().setProperty(new StringBuffer().append(iArea.getPath()).append("@VISIBILITY").ToString(), StringImpl.valueOf(iDisplay));
 			return true;
 		}
 		public virtual bool displayChild(CATDialog iChild)
@@ -121,7 +121,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		}
 		public virtual object MemberwiseClone()
 		{
-			ObjectImpl.clone((object)this);
+			ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 		private const bool AUTO_AREAS_VISIBILITY = true;
@@ -142,7 +142,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 				_stacks = new java.util.Vector();
 				_stacks.addElement(_stack);
 				_workArea = d;
-				ObjectImpl.getClass((object)d);
+				ObjectImpl.getClass(d);
 			}
 			/// <summary>
 			/// Collects the top command of each view in order; _stack is switched temporarily
@@ -342,14 +342,14 @@ namespace com.quavanex.PPRNBJdialog.portal
 						// When the selected command is not on top of the current view, searches
 						// every view for the one whose top is _currCommand; if none is found,
 						// _stack stays as it was.
-						if (_currCommand != null && (activeStackCmd == null || !StringImpl.equals(activeStackCmd.getName(), (object)_currCommand)))
+						if (_currCommand != null && (activeStackCmd == null || !StringImpl.equals(activeStackCmd.getName(), _currCommand)))
 						{
 							Vector currentStack = _stack;
 							for (int i = 0; i < _stacks.size(); i++)
 							{
 								_stack = (java.util.Vector)_stacks.elementAt(i);
 								activeStackCmd = this.getActiveStackCommand();
-								if (activeStackCmd != null && StringImpl.equals(activeStackCmd.getName(), (object)_currCommand))
+								if (activeStackCmd != null && StringImpl.equals(activeStackCmd.getName(), _currCommand))
 								{
 									break;
 								}
@@ -443,7 +443,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			public LCAPersistentCmdContainer(LCAWorkArea d, CATDialog iParent, string iName) : base(iParent, iName)
 			{
 				_workArea = d;
-				ObjectImpl.getClass((object)d);
+				ObjectImpl.getClass(d);
 			}
 			/// <summary>
 			/// Duplicate names are allowed; contains only tests membership, so they do no harm.

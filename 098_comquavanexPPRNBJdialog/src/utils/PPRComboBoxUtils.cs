@@ -104,11 +104,11 @@ namespace com.quavanex.PPRNBJdialog.utils
 		}
 
 		public static void fillComboBox(CATComboBox cb, PPRNLSStringIF[] newList)
-		{ fillComboBox(cb, newList, (String)null, false);
+		{ fillComboBox(cb, newList, null, false);
 		}
 
 		public static void fillComboBox(CATComboBox cb, PPRNLSStringArrayIF newList)
-		{ fillComboBox(cb, newList, (String)null, false);
+		{ fillComboBox(cb, newList, null, false);
 		}
 	}
 }

@@ -111,7 +111,7 @@ namespace com.quavanex.PPRNBJdialog.dialog.html
 				elements = lDialog.getNLSElements ();
 				for (i = 0; i < elements.size (); i++)
 				{
-					element = (String)((System.Object)elements.elementAt (i));
+					element = (String)elements.elementAt (i);
 					text = messageCatalog.get (lDialog.getNLSFile (), element);
 					if ((System.Object)text != null)
 					{
