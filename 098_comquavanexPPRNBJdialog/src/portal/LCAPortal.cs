@@ -112,8 +112,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 		/// </summary>
 		public override bool allowsViews()
 		{
-			bool result = getWorkArea().getTransientArea() is LCAMultiStackIF && ((LCAMultiStackIF)getWorkArea().getTransientArea()).allowsViews();
-			return result;
+			return getWorkArea().getTransientArea() is LCAMultiStackIF && ((LCAMultiStackIF)getWorkArea().getTransientArea()).allowsViews();
 		}
 		public override CATDialog stackView(string iCommand, string iDocument)
 		{

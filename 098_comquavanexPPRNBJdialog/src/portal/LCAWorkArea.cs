@@ -321,8 +321,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 				this.clearEmptyStacks();
 				// Several commands can be closed when there is more than one non-empty view or the
 				// current view holds more than one command.
-				bool result = _stacks.size() > 1 || _stack.size() > 1;
-				return result;
+				return _stacks.size() > 1 || _stack.size() > 1;
 			}
 			public override bool _internalCloseAll(CATNotificationList iNotifications)
 			{
@@ -370,8 +369,7 @@ namespace com.quavanex.PPRNBJdialog.portal
 			public virtual bool isScrollable()
 			{
 				this.clearEmptyStacks();
-				bool result = (_stacks.size() > 1 ? true : false);
-				return result;
+				return (_stacks.size() > 1 ? true : false);
 			}
 			public virtual void _internalNextCommand(CATNotificationList iNotifications, string iName)
 			{
@@ -458,13 +456,11 @@ namespace com.quavanex.PPRNBJdialog.portal
 			}
 			public override bool isClosable(string iCommandName)
 			{
-				bool result = true;
 				if (_unclosable == null)
 				{
 					return true;
 				}
-				result = !_unclosable.contains(iCommandName);
-				return result;
+				return !_unclosable.contains(iCommandName);
 			}
 			public override CATDialog _internalDoActivate(bool iRecord, string iCommand, string iDocument)
 			{

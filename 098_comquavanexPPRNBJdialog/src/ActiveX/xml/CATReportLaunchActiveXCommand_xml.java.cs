@@ -22,8 +22,7 @@ namespace com.quavanex.PPRNBJdialog.ActiveX.xml
       com.quavanex.PPRNBJdialog.ActiveX.CATReportLaunchActiveXCommand widget = (com.quavanex.PPRNBJdialog.ActiveX.CATReportLaunchActiveXCommand)iDialog;
       // The node comes entirely from the base renderer; command, viewer id and cab are not put
       // into the XML.
-      com.quavanex.catjsystem.CATXMLNode node = (com.quavanex.catjsystem.CATXMLNode)(base.get(widget, iRenderer));
-      return node;
+      return base.get(widget, iRenderer);
     }
     /// <summary>
     /// Incoming XML messages change nothing on the widget; the cast still fails on a dialog of

@@ -504,8 +504,7 @@ namespace com.quavanex.PPRNBJdialog.dialog.html
 		/// </summary>
 		public override CATSize computeSize(CATDialog iDialog)
 		{
-			CATSize lSize = new CATSize(0, 0);
-			return lSize;
+			return new CATSize(0, 0);
 		}
 			#endregion
 	}
