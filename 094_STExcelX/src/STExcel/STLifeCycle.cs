@@ -67,10 +67,10 @@ namespace STExcel
 			STOfficeShared.SetActiveDoc();
 			object objSTFileDesc = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(STGlobalVars.goSmartApp, null, "NewRecordList", new object[0], null, null, null));
 			STGlobalVars.ST_SetUpFileDescription(ref objSTFileDesc);
-			string str = "NoSave";
+			string saveOption = "NoSave";
 			// The "NoSave" argument closes the workbook while discarding unsaved edits, so the
 			// vault can replace the file.
-			STGlobalVars.ST_FileClose(ref str);
+			STGlobalVars.ST_FileClose(ref saveOption);
 			object[] argsCheckOut = new object[] { RuntimeHelpers.GetObjectValue(objSTFileDesc) };
 			bool[] paramchkOut = new bool[] { true };
 			object chkOutResult = NewLateBinding.LateGet(STGlobalVars.goSmCADInt, null, "CheckOut", argsCheckOut, null, null, paramchkOut);
@@ -106,8 +106,8 @@ namespace STExcel
 			STOfficeShared.SetActiveDoc();
 			object objSTFileDesc = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(STGlobalVars.goSmartApp, null, "NewRecordList", new object[0], null, null, null));
 			STGlobalVars.ST_SetUpFileDescription(ref objSTFileDesc);
-			string str1 = "NoSave";
-			STGlobalVars.ST_FileClose(ref str1);
+			string saveOption = "NoSave";
+			STGlobalVars.ST_FileClose(ref saveOption);
 			object[] argsNewRel = new object[] { RuntimeHelpers.GetObjectValue(objSTFileDesc) };
 			bool[] new_param = new bool[] { true };
 			object chkOutResult = NewLateBinding.LateGet(STGlobalVars.goSmCADInt, null, "NewRelease", argsNewRel, null, null, new_param);

@@ -812,17 +812,17 @@ namespace STExcelX
             {
                 reg = Registry.CurrentUser.CreateSubKey(name);
             }
-            string text = "AlwaysActivate";
+            string valueName = "AlwaysActivate";
             // The check compares as a loosely typed object, so a stored DWORD 1 and a string "1"
             // both count as on.
-            if (Operators.ConditionalCompareObjectEqual(RuntimeHelpers.GetObjectValue(reg.GetValue(text, 0)), 1, false))
+            if (Operators.ConditionalCompareObjectEqual(RuntimeHelpers.GetObjectValue(reg.GetValue(valueName, 0)), 1, false))
             {
-                reg.SetValue(text, 0);
+                reg.SetValue(valueName, 0);
                 Ctrl.State = MsoButtonState.msoButtonUp;
                 STGlobalVars.gST_AlwaysActivateState = false;
                 return;
             }
-            reg.SetValue(text, 1);
+            reg.SetValue(valueName, 1);
             Ctrl.State = MsoButtonState.msoButtonDown;
             STGlobalVars.gST_AlwaysActivateState = true;
         }
@@ -951,7 +951,7 @@ namespace STExcelX
             // Cancelling the default keeps Excel from running its own Save As after this handler,
             // so the built-in dialog is shown only once, from the code below.
             CancelDefault = true;
-            bool flag = false;
+            bool maximumRaised = false;
             // The reopen step reads RecentFiles(1) to find the path just saved, which needs the
             // recent-files list to hold at least one entry. A Maximum of 0 would leave the list
             // empty, so it is raised to 1 for the duration of this handler.
@@ -959,22 +959,22 @@ namespace STExcelX
             {
                 // The flag records that Maximum was changed here, so the user's setting of 0 is
                 // put back at the end and an existing nonzero setting is never touched.
-                flag = true;
-                object[] array = new object[]
+                maximumRaised = true;
+                object[] raiseMaximumArgs = new object[]
                 {
                     1
                 };
-                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(STOfficeShared.gobjAppInstance, null, "RecentFiles", new object[0], null, null, null), null, "Maximum", array, null, null, false, true);
+                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(STOfficeShared.gobjAppInstance, null, "RecentFiles", new object[0], null, null, null), null, "Maximum", raiseMaximumArgs, null, null, false, true);
             }
             Microsoft.Office.Interop.Excel.Dialog dialog = (Microsoft.Office.Interop.Excel.Dialog)NewLateBinding.LateGet(STOfficeShared.gobjAppInstance, null, "Dialogs", new object[]
             {
                 Microsoft.Office.Interop.Excel.XlBuiltInDialog.xlDialogSaveAs
             }, null, null, null);
-            // Dialog.Show returns true when the user saves and false on cancel, so num is -1 after
+            // Dialog.Show returns true when the user saves and false on cancel, so dialogResult is -1 after
             // a save and 0 after a cancel; -1 is the VB value of True, which the next test
             // compares against.
-            long num = -(dialog.Show(Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value) ? 1 : 0);
-            if (num == -1L)
+            long dialogResult = -(dialog.Show(Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value) ? 1 : 0);
+            if (dialogResult == -1L)
             {
                 // After a successful Save As the active workbook is closed and reopened from its
                 // new path. Closing must come first, because while the workbook is still open the
@@ -993,13 +993,13 @@ namespace STExcelX
             }
             // This restore runs whether the dialog was saved or cancelled. An exception thrown
             // earlier in the handler would skip it and leave Maximum at 1.
-            if (flag)
+            if (maximumRaised)
             {
-                object[] array2 = new object[]
+                object[] restoreMaximumArgs = new object[]
                 {
                     0
                 };
-                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(STOfficeShared.gobjAppInstance, null, "RecentFiles", new object[0], null, null, null), null, "Maximum", array2, null, null, false, true);
+                NewLateBinding.LateSetComplex(NewLateBinding.LateGet(STOfficeShared.gobjAppInstance, null, "RecentFiles", new object[0], null, null, null), null, "Maximum", restoreMaximumArgs, null, null, false, true);
             }
         }
 

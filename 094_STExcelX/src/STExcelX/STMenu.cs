@@ -185,18 +185,18 @@ namespace STExcelX
                     else
                         state = STLifeCycle.ST_GetState();
 
-                    bool flag4;
+                    bool checkInEnabled;
 
                     // Negative states disable check-in on both the menu and the toolbar; zero and
                     // above enable it.
                     if (state < 0)
-                        flag4 = false;
+                        checkInEnabled = false;
                     else
-                        flag4 = true;
+                        checkInEnabled = true;
 
-                    ctlBtnCheckIn.Enabled = flag4;
-                    ctlbtnECheckin.Enabled = flag4;
-                    ctlBtnCheckIn_TB.Enabled = flag4;
+                    ctlBtnCheckIn.Enabled = checkInEnabled;
+                    ctlbtnECheckin.Enabled = checkInEnabled;
+                    ctlBtnCheckIn_TB.Enabled = checkInEnabled;
 
                     // Permissions are checked only when a vault object is found for the document
                     // (zero return); otherwise every permission defaults to allowed and the state
@@ -290,10 +290,10 @@ namespace STExcelX
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
                 // Errors are recorded and cleared at once, so a failed refresh is silent.
-                ProjectData.SetProjectError(exception1);
+                ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
 
@@ -413,9 +413,9 @@ namespace STExcelX
                     }
                 }
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                ProjectData.SetProjectError(exception1);
+                ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
         }

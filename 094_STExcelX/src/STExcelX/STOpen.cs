@@ -16,8 +16,8 @@ namespace STExcelX
             {
                 // True is passed to LoadProps by reference, and nothing is done when the
                 // integration is inactive.
-                bool flag = true;
-                STProps.LoadProps(ref flag);
+                bool transferFromJalvoVan = true;
+                STProps.LoadProps(ref transferFromJalvoVan);
             }
         }
     }
