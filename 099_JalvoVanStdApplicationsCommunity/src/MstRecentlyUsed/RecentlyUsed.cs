@@ -25,12 +25,12 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
         /// </summary>
         private bool ClassIsReady()
         {
-            bool flag = true;
+            bool isReady = true;
             if (Strings.Len(strRecentFilePath) == 0)
             {
-                flag = false;
+                isReady = false;
             }
-            return flag;
+            return isReady;
         }
 
         public string SetRecentFilePath
@@ -58,7 +58,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
         /// </summary>
         public bool AddRecentlyUsed(int p_lngCommunityId, int p_lngUserId, string p_strRecentData, string p_strErrNumber, string p_strErrDescription)
         {
-            bool flag = false;
+            bool duplicateFound = false;
             ProjectData.ClearProjectError();
             bool result;
             try
@@ -83,9 +83,9 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                         clsIniFile.Key = Conversions.ToString((short)(index + 1));
                         NewLateBinding.LateIndexSet(oldValues, new object[2] { index, clsIniFile.Value }, null);
                     }
-                    object obj = new object[5];
-                    NewLateBinding.LateIndexSet(obj, new object[2] { 0, p_strRecentData }, null);
-                    for (short index = (short)Information.LBound((Array)obj, 1); index <= (short)Information.UBound((Array)obj, 1); index = (short)unchecked((int)index + 1))
+                    object newValues = new object[5];
+                    NewLateBinding.LateIndexSet(newValues, new object[2] { 0, p_strRecentData }, null);
+                    for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked((int)index + 1))
                     {
                         // Case-sensitive binary comparison, since TextCompare is false.
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(oldValues, new object[1] { index }, null), p_strRecentData, false))
@@ -93,19 +93,19 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                             // From the matching slot on, later entries keep their own positions
                             // because the removed copy left a gap. Example: A,B,C,D,E plus C gives
                             // C,A,B,D,E.
-                            flag = true;
+                            duplicateFound = true;
                         }
-                        else if (flag)
+                        else if (duplicateFound)
                         {
-                            NewLateBinding.LateIndexSet(obj, new object[2]
+                            NewLateBinding.LateIndexSet(newValues, new object[2]
                             {
                 index,
                 RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(oldValues, new object[1] { index }, null))
                             }, null);
                         }
-                        else if (index != Information.UBound((Array)obj, 1))
+                        else if (index != Information.UBound((Array)newValues, 1))
                         {
-                            NewLateBinding.LateIndexSet(obj, new object[2]
+                            NewLateBinding.LateIndexSet(newValues, new object[2]
                             {
                 index + 1,
                 RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(oldValues, new object[1] { index }, null))
@@ -113,11 +113,11 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                         }
                     }
                     // All five keys are rewritten, so the section always ends up with keys 1 to 5.
-                    for (short index = (short)Information.LBound((Array)obj, 1); index <= (short)Information.UBound((Array)obj, 1); index = (short)unchecked((int)index + 1))
+                    for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked((int)index + 1))
                     {
                         clsIniFile.Key = Conversions.ToString((short)(index + 1));
                         IniFile local1 = clsIniFile;
-                        object[] objArray = (object[])obj;
+                        object[] objArray = (object[])newValues;
                         int index2 = index;
                         string str = Conversions.ToString(NewLateBinding.LateIndexGet(objArray, new object[1] { index2 }, null));
                         local1.Value = str;
@@ -147,7 +147,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
             int lngLastUserId = default;
             string[] udtResult = null;
             ProjectData.ClearProjectError();
-            bool result, flag;
+            bool fileExists, userSectionFound;
             object objResult;
             try
             {
@@ -159,9 +159,9 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                     return objResult;
                 }
                 JalvoVan.Std.Interop.Microsoft.scrrun.FileSystemObject objFso = new JalvoVan.Std.Interop.Microsoft.scrrun.FileSystemObjectClass();
-                result = objFso.FileExists(strRecentFilePath + "\\" + Conversions.ToString(p_lngCommunityId) + ".ini");
+                fileExists = objFso.FileExists(strRecentFilePath + "\\" + Conversions.ToString(p_lngCommunityId) + ".ini");
                 JalvoVan.Std.Interop.Microsoft.scrrun.TextStream objTextStream;
-                if (!result)
+                if (!fileExists)
                 {
                     // Overwrite is true and unicode is false, so an empty ANSI file is created.
                     objTextStream = objFso.CreateTextFile(strRecentFilePath + "\\" + Conversions.ToString(p_lngCommunityId) + ".ini", true, false);
@@ -171,7 +171,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                 clsIniFile.Path = strRecentFilePath + "\\" + Conversions.ToString(p_lngCommunityId) + ".ini";
                 clsIniFile.Section = Conversions.ToString(p_lngUserId);
                 clsIniFile.EnumerateAllSections(ref udtResult, ref lngLastUserId);
-                flag = false;
+                userSectionFound = false;
                 checked
                 {
                     if (udtResult != null)
@@ -185,12 +185,12 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                             // throws and is handled by the catch below.
                             if (p_lngUserId == Conversions.ToInteger(udtResult[index]))
                             {
-                                flag = true;
+                                userSectionFound = true;
                                 break;
                             }
                         }
                     }
-                    if (!flag)
+                    if (!userSectionFound)
                     {
                         // A new user gets five placeholder entries of "0:0", so the reads below
                         // always find all five keys.
