@@ -119,8 +119,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.Include
 				{
 					tempUserAccountManagement = null;
 				}
-				JalvoVan.Std.Interop.JalvoVan.SmartInternal.SmUserAccountManagement UserAccountManagement = tempUserAccountManagement;
-                return UserAccountManagement;
+                return tempUserAccountManagement;
             }
 		}
 	}

@@ -60,15 +60,13 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
         {
             bool duplicateFound = false;
             ProjectData.ClearProjectError();
-            bool result;
             try
             {
                 if (!ClassIsReady())
                 {
                     p_strErrNumber = "1";
                     p_strErrDescription = "Class Is Not Ready";
-                    result = false;
-                    return result;
+                    return false;
                 }
                 // The file is "{folder}\{communityId}.ini" and each user is a section named by the
                 // user id.
@@ -116,14 +114,11 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                     for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked((int)index + 1))
                     {
                         clsIniFile.Key = Conversions.ToString((short)(index + 1));
-                        IniFile local1 = clsIniFile;
                         object[] objArray = (object[])newValues;
                         int index2 = index;
-                        string str = Conversions.ToString(NewLateBinding.LateIndexGet(objArray, new object[1] { index2 }, null));
-                        local1.Value = str;
+                        clsIniFile.Value = Conversions.ToString(NewLateBinding.LateIndexGet(objArray, new object[1] { index2 }, null));
                     }
-                    result = true;
-                    return result;
+                    return true;
                 }
             }
             catch (Exception ex)
@@ -132,9 +127,8 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                 // The VB Err object is read after SetProjectError so it reports this exception.
                 p_strErrNumber = Conversions.ToString(Information.Err().Number);
                 p_strErrDescription = Information.Err().Description;
-                result = false;
                 ProjectData.ClearProjectError();
-                return result;
+                return false;
             }
         }
 
@@ -148,15 +142,13 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
             string[] udtResult = null;
             ProjectData.ClearProjectError();
             bool fileExists, userSectionFound;
-            object objResult;
             try
             {
                 if (!ClassIsReady())
                 {
                     p_strErrNumber = "1";
                     p_strErrDescription = "Class Is Not Ready";
-                    objResult = null;
-                    return objResult;
+                    return null;
                 }
                 JalvoVan.Std.Interop.Microsoft.scrrun.FileSystemObject objFso = new JalvoVan.Std.Interop.Microsoft.scrrun.FileSystemObjectClass();
                 fileExists = objFso.FileExists(strRecentFilePath + "\\" + Conversions.ToString(p_lngCommunityId) + ".ini");
@@ -236,8 +228,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                     clsIniFile.Value = Conversions.ToString(objValue);
                     p_strErrNumber = "0";
                     p_strErrDescription = "No Error";
-                    objResult = objDictionaryRecords;
-                    return objResult;
+                    return objDictionaryRecords;
                 }
             }
             catch (Exception ex)
@@ -245,9 +236,8 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                 ProjectData.SetProjectError(ex);
                 p_strErrNumber = Conversions.ToString(Information.Err().Number);
                 p_strErrDescription = Information.Err().Description;
-                objResult = null;
                 ProjectData.ClearProjectError();
-                return objResult;
+                return null;
             }
         }
     }
