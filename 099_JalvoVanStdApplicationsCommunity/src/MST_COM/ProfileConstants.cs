@@ -24,8 +24,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
         {
             get
             {
-                Int16 PrmMethodTypeVal = 0;
-                return PrmMethodTypeVal;
+                return 0;
             }
         }
 
@@ -37,16 +36,14 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
         {
             get
             {
-                Int16 PrmMethodTypeVal = 1;
-                return PrmMethodTypeVal;
+                return 1;
             }
         }
         public Int16 ObjectMethod
         {
             get
             {
-                Int16 PrmMethodTypeVal = 2;
-                return PrmMethodTypeVal;
+                return 2;
             }
         }
 
@@ -55,32 +52,28 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
         {
             get
             {
-                Int16 PrmMethodTypeVal = 3;
-                return PrmMethodTypeVal;
+                return 3;
             }
         }
         public Int16 TimeMethod
         {
             get
             {
-                Int16 PrmMethodTypeVal = 4;
-                return PrmMethodTypeVal;
+                return 4;
             }
         }
         public Int16 DateTimeMethod
         {
             get
             {
-                Int16 PrmMethodTypeVal = 5;
-                return PrmMethodTypeVal;
+                return 5;
             }
         }
         public Int16 BooleanMethod
         {
             get
             {
-                Int16 PrmMethodTypeVal = 6;
-                return PrmMethodTypeVal;
+                return 6;
             }
         }
 
@@ -88,8 +81,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
         {
             get
             {
-                Int16 PrmMethodTypeVal = 7;
-                return PrmMethodTypeVal;
+                return 7;
             }
         }
 
@@ -100,8 +92,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
         {
             get
             {
-                Int16 PrmMethodTypeVal = 8;
-                return PrmMethodTypeVal;
+                return 8;
             }
         }
     }

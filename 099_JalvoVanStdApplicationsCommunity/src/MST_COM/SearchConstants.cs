@@ -18,12 +18,12 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
 		/// </summary>
 		public short QuickSearchType
 		{
-			get {var returnValue = (short)1; return returnValue;}
+			get {return (short)satSearchAttributeTypeEnum.satQuick;}
 		}
 
 		public short AdvancedSearchType
 		{
-			get {var returnValue = (short)2; return returnValue;}
+			get {return (short)satSearchAttributeTypeEnum.satAdvanced;}
 		}
 
 		public enum sotSearchOrderTypeEnum
@@ -38,17 +38,17 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
 		/// </summary>
 		public short DescendingOrdering
 		{
-			get {var returnValue = (short)(-1); return returnValue;}
+			get {return (short)sotSearchOrderTypeEnum.sotDescending;}
 		}
 
 		public short NoneOrdering
 		{
-			get {var returnValue = (short)(0); return returnValue;}
+			get {return (short)sotSearchOrderTypeEnum.sotNone;}
 		}
 
 		public short AscendingOrdering
 		{
-			get {var returnValue = (short)(1); return returnValue;}
+			get {return (short)sotSearchOrderTypeEnum.sotAscending;}
 		}
 	}
 }

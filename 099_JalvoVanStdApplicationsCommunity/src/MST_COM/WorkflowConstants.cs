@@ -23,34 +23,34 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MST_COM
 		/// </summary>
 		public Int16 InboxList
 		{
-			get{System.Int16 returnValue = 1; return returnValue;}
+			get{return (short)wttWorkflowTaskboxType.wttInbox;}
 		}
 		public Int16 CompletedBoxList
 		{
-			get{System.Int16 returnValue = 3; return returnValue;}
+			get{return (short)wttWorkflowTaskboxType.wttCompleted;}
 		}
 		public Int16 SentBoxList
 		{
-			get{System.Int16 returnValue = 2; return returnValue;}
+			get{return (short)wttWorkflowTaskboxType.wttSent;}
 		}
 		public Int16 DeletedBoxList
 		{
-			get{System.Int16 returnValue = 4; return returnValue;}
+			get{return (short)wttWorkflowTaskboxType.wttDeleted;}
 		}
 		/// <summary>
 		/// Priorities rise with the number: 1 low, 2 normal, 3 high.
 		/// </summary>
 		public Int16 LowPriority
 		{
-			get{System.Int16 returnValue = 1;return returnValue;}
+			get{return 1;}
 		}
 		public Int16 NormalPriority
 		{
-			get{System.Int16 returnValue = 2;return returnValue;}
+			get{return 2;}
 		}
 		public Int16 HighPriority
 		{
-			get{System.Int16 returnValue = 3;return returnValue;}
+			get{return 3;}
 		}
 	}
 }
