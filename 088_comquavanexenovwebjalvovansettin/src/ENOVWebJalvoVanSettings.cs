@@ -77,8 +77,8 @@ namespace com.quavanex.enovwebjalvovansettings {
                 setting.setXML("PPRNavigator", "wec", StringImpl.getBytes(wec), 0);
                 setting.saveRepo("PPRNavigator");
             }
-            catch (CATSettingException ex2) {
-                ex2.printStackTrace();
+            catch (CATSettingException ex) {
+                ex.printStackTrace();
                 java.lang.System.exit(5);
             }
             Utilities.cleanupAfterMainReturns();
