@@ -396,18 +396,18 @@ namespace JalvoVan.Std.Foundation.SmartIntegrationServerTools
             objects.Refresh();
             for (int i = 0; i < objects.Count; i++)
             {
-                bool arg = false;
+                bool isRootItem = false;
                 JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmObject obj = objects[i];
                 JalvoVan.Std.Interop.JalvoVan.SmRecList.SmRecord rd = obj.Data;
                 // Only the object the call was made for is marked as a root item of the package.
                 if (objectId == rd.get_ValueAsInteger("OBJECT_ID") && classId == rd.get_ValueAsInteger("CLASS_ID"))
                 {
-                    arg = true;
+                    isRootItem = true;
                 }
                 String fileName = rd.get_ValueAsString("CAD_REF_FILE_NAME");
                  String componentName = rd.get_ValueAsString("TDM_COMPONENT_NAME");
                   AddFile(fileName,rd.get_ValueAsString("TDM_FILE_ID"),componentName,rd.get_ValueAsInteger("TDM_FILE_VERSION"),
-                     arg, rd.get_ValueAsInteger("STATE"));
+                     isRootItem, rd.get_ValueAsInteger("STATE"));
 
                
 
