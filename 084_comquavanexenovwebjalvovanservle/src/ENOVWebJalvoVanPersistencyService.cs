@@ -49,8 +49,7 @@ namespace com.quavanex.enovwebjalvovanservlet
 				System.Console.Error.WriteLine(new System.Text.StringBuilder("-> Result :").Append(iId).ToString());
 				
 				
-				com.quavanex.PPRNBbase.uid.PortalUID uid = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID("JalvoVan", "HttpIntegration", iId, pType);
-				return uid;
+				return com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID("JalvoVan", "HttpIntegration", iId, pType);
 			}
 			catch (ENOVWebJalvoVanException ex)
 			{
