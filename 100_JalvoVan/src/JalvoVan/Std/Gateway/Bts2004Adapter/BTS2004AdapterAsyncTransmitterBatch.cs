@@ -155,8 +155,7 @@ namespace JalvoVan.Std.Gateway.Bts2004Adapter
 
         public ConfigProperties CreateProperties(string propertiesUri)
 		{
-            ConfigProperties properties = new Bts2004AdapterTransmitProperties(propertiesUri);
-			return properties;
+            return new Bts2004AdapterTransmitProperties(propertiesUri);
 		}
 
 

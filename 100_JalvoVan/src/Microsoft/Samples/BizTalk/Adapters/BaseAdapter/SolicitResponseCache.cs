@@ -26,8 +26,7 @@ namespace Microsoft.Samples.BizTalk.Adapters.BaseAdapter
 		{
 			Guid messageId = solicitMessage.MessageID;
 			// An unregistered message returns null.
-			IBaseMessage responseMessage = (IBaseMessage)_cache[messageId];
-			return responseMessage;
+			return (IBaseMessage)_cache[messageId];
 		}
 	}
 }
