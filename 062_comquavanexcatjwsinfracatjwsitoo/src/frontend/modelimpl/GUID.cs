@@ -35,12 +35,12 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			this._data2 = value2;
 			this._data3 = value3;
 			GUID _gthis = this;
-			int num = 8;
-			if (num < 0)
+			int length = 8;
+			if (length < 0)
 			{
 				throw new global::java.lang.NegativeArraySizeException();
 			}
-			_gthis._data4 = new int[num];
+			_gthis._data4 = new int[length];
 			global::java.lang.System.arraycopy(value4, 0, this._data4, 0, 8);
 		}
 
@@ -134,15 +134,15 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// </summary>
 		private string prependZero(string value, int size)
 		{
-			int num = StringImpl.length(value);
+			int length = StringImpl.length(value);
 			// A value wider than size, such as a negative int rendered as eight hex digits for a
 			// two-digit group, fails this assertion.
-			MainUtils.assert_(num <= size && size <= 8);
-			if (num == size)
+			MainUtils.assert_(length <= size && size <= 8);
+			if (length == size)
 			{
 				return value;
 			}
-			return new global::java.lang.StringBuffer().append(StringImpl.substring("00000000", 0, size - num)).append(value).ToString();
+			return new global::java.lang.StringBuffer().append(StringImpl.substring("00000000", 0, size - length)).append(value).ToString();
 		}
 
 		/// <summary>

@@ -37,24 +37,24 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			if (methods != null)
 			{
 				global::java.util.Set set = new global::java.util.HashSet();
-				int num = 0;
-				int i = methods.size();
-				while (num < i)
+				int i = 0;
+				int count = methods.size();
+				while (i < count)
 				{
-					Method method = (Method)methods.get(num);
+					Method method = (Method)methods.get(i);
 					// Each method is bound to this interface as it is added, so ownership moves
 					// here even if a later duplicate aborts construction.
 					method._interface = this;
-					javax.xml.@namespace.QName name2 = method.getName();
+					javax.xml.@namespace.QName methodName = method.getName();
 					// Names, not whole signatures, must be unique: two methods with the same name
 					// but different parameters are rejected.
-					if (set.contains(name2))
+					if (set.contains(methodName))
 					{
-						throw new FrontendException(new global::java.lang.StringBuffer().append("Method overloading is not supported ").append(name2).ToString());
+						throw new FrontendException(new global::java.lang.StringBuffer().append("Method overloading is not supported ").append(methodName).ToString());
 					}
-					set.add(name2);
+					set.add(methodName);
 					this._methods.add(method);
-					num++;
+					i++;
 				}
 			}
 		}

@@ -44,11 +44,11 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			if (parameters != null)
 			{
 				global::java.util.Set set = new global::java.util.HashSet(parameters.size());
-				int num = 0;
-				int i = parameters.size();
-				while (num < i)
+				int i = 0;
+				int count = parameters.size();
+				while (i < count)
 				{
-					Parameter parameter = (Parameter)parameters.get(num);
+					Parameter parameter = (Parameter)parameters.get(i);
 					// Ownership is set before the duplicate check, so a parameter may already
 					// point here when construction fails.
 					parameter._method = this;
@@ -58,7 +58,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 						throw new FrontendException(new global::java.lang.StringBuffer().append("Duplicate parameter name ").append(name).ToString());
 					}
 					set.add(name);
-					num++;
+					i++;
 				}
 			}
 			// A copy is taken, so the caller's list can change afterwards without affecting this
@@ -123,16 +123,16 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			stringBuffer.append(' ');
 			stringBuffer.append(this._name);
 			stringBuffer.append('(');
-			int num = 0;
-			int i = this._parameters.size();
-			while (num < i)
+			int i = 0;
+			int count = this._parameters.size();
+			while (i < count)
 			{
-				if (num > 0)
+				if (i > 0)
 				{
 					stringBuffer.append(", ");
 				}
-				stringBuffer.append(ObjectImpl.toString(this._parameters.get(num)));
-				num++;
+				stringBuffer.append(ObjectImpl.toString(this._parameters.get(i)));
+				i++;
 			}
 			stringBuffer.append(')');
 			return stringBuffer.ToString();
@@ -160,13 +160,13 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		public override global::java.util.Set getTypes()
 		{
 			global::java.util.Set set = new global::java.util.HashSet();
-			int num = 0;
-			int i = this._parameters.size();
-			while (num < i)
+			int i = 0;
+			int count = this._parameters.size();
+			while (i < count)
 			{
-				com.quavanex.catjwsinfra.catjwsitools.model.IModelElement parameter = (com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._parameters.get(num);
+				com.quavanex.catjwsinfra.catjwsitools.model.IModelElement parameter = (com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._parameters.get(i);
 				MainUtils.addAll(set, parameter.getTypes());
-				num++;
+				i++;
 			}
 			if (this._returnParameter != null)
 			{
@@ -180,13 +180,13 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		public override global::java.util.Set getDirectTypes()
 		{
 			global::java.util.Set set = new global::java.util.HashSet();
-			int num = 0;
-			int i = this._parameters.size();
-			while (num < i)
+			int i = 0;
+			int count = this._parameters.size();
+			while (i < count)
 			{
-				com.quavanex.catjwsinfra.catjwsitools.model.IModelElement parameter = (com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._parameters.get(num);
+				com.quavanex.catjwsinfra.catjwsitools.model.IModelElement parameter = (com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._parameters.get(i);
 				MainUtils.addAll(set, parameter.getDirectTypes());
-				num++;
+				i++;
 			}
 			if (this._returnParameter != null)
 			{
@@ -222,20 +222,20 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// </summary>
 		public override int getCaaLevel()
 		{
-			int num = 1;
-			int num2 = 0;
-			int num3 = this._parameters.size();
-			while (num2 < num3)
+			int level = 1;
+			int i = 0;
+			int count = this._parameters.size();
+			while (i < count)
 			{
-				Parameter parameter = (Parameter)this._parameters.get(num2);
-				num = global::java.lang.Math.min(num, parameter.getCaaLevel());
-				num2++;
+				Parameter parameter = (Parameter)this._parameters.get(i);
+				level = global::java.lang.Math.min(level, parameter.getCaaLevel());
+				i++;
 			}
 			if (this._returnParameter != null)
 			{
-				num = global::java.lang.Math.min(num, ((com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._returnParameter).getCaaLevel());
+				level = global::java.lang.Math.min(level, ((com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._returnParameter).getCaaLevel());
 			}
-			return num;
+			return level;
 		}
 	}
 }

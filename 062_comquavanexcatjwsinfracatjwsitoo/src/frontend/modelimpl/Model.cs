@@ -37,18 +37,18 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 				interface_._model = this;
 				int caaLevel = interface_.getCaaLevel();
 				global::java.util.List methods = interface_.getMethods();
-				int num = 0;
-				int num2 = methods.size();
-				while (num < num2)
+				int i = 0;
+				int methodCount = methods.size();
+				while (i < methodCount)
 				{
-					Method method = (Method)methods.get(num);
+					Method method = (Method)methods.get(i);
 					// An interface may not have a level above any of its methods, e.g. level 1 on
 					// the interface with a method at -1 is rejected.
 					if (caaLevel > method.getCaaLevel())
 					{
 						throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("CAA transitive closure broken. The method ").append(((Base)method).getName().getLocalPart()).ToString()).append(" of interface ").ToString()).append(((Base)interface_).getName()).ToString()).append(" uses non-CAA types.").ToString());
 					}
-					num++;
+					i++;
 				}
 			}
 			// Structures are found through all reachable types, so nested structures are checked
@@ -56,24 +56,24 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			iterator = this.getTypes().iterator();
 			while (iterator.hasNext())
 			{
-				object obj = iterator.next();
-				if (obj is StructureType)
+				object type = iterator.next();
+				if (type is StructureType)
 				{
-					StructureType structureType = (StructureType)obj;
-					int caaLevel2 = structureType.getCaaLevel();
+					StructureType structureType = (StructureType)type;
+					int structureCaaLevel = structureType.getCaaLevel();
 					global::java.util.List fields = structureType.getFields();
-					int num3 = 0;
-					int num4 = fields.size();
-					while (num3 < num4)
+					int j = 0;
+					int fieldCount = fields.size();
+					while (j < fieldCount)
 					{
-						Field field = (Field)fields.get(num3);
+						Field field = (Field)fields.get(j);
 						// Same rule for structures: a field's level may not be below the
 						// structure's own level.
-						if (caaLevel2 > field.getCaaLevel())
+						if (structureCaaLevel > field.getCaaLevel())
 						{
 							throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("CAA transitive closure broken. The field ").append(((Base)field).getName().getLocalPart()).ToString()).append(" of structure ").ToString()).append(((Base)structureType).getName()).ToString()).append(" is not a CAA type or has not the valid level of exposure.").ToString());
 						}
-						num3++;
+						j++;
 					}
 				}
 			}
@@ -124,14 +124,14 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// </summary>
 		public override int getCaaLevel()
 		{
-			int num = 1;
+			int level = 1;
 			global::java.util.Iterator iterator = this._interfaces.iterator();
 			while (iterator.hasNext())
 			{
 				Interface interface_ = (Interface)iterator.next();
-				num = global::java.lang.Math.min(num, interface_.getCaaLevel());
+				level = global::java.lang.Math.min(level, interface_.getCaaLevel());
 			}
-			return num;
+			return level;
 		}
 	}
 }

@@ -65,11 +65,11 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 
 		public override int GetHashCode()
 		{
-			int num = this._name.GetHashCode();
+			int nameHash = this._name.GetHashCode();
 			com.quavanex.catjwsinfra.catjwsitools.model.IType type = this._type;
 			// Directions are left out of the hash, which Equals allows since it compares a
 			// superset of these fields.
-			return num ^ (!((object)type is string) ? type.GetHashCode() : StringImpl.hashCode((string)(object)type));
+			return nameHash ^ (!((object)type is string) ? type.GetHashCode() : StringImpl.hashCode((string)(object)type));
 		}
 
 		public override string ToString()
