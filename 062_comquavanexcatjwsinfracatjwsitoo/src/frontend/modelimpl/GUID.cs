@@ -34,13 +34,12 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			this._data1 = value1;
 			this._data2 = value2;
 			this._data3 = value3;
-			GUID _gthis = this;
 			int length = 8;
 			if (length < 0)
 			{
 				throw new global::java.lang.NegativeArraySizeException();
 			}
-			_gthis._data4 = new int[length];
+			this._data4 = new int[length];
 			global::java.lang.System.arraycopy(value4, 0, this._data4, 0, 8);
 		}
 

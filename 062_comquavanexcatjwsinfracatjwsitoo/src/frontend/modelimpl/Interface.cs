@@ -66,7 +66,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 				Interface interface_ = (Interface)o;
 				// Equality needs the same name and an equal method list; the exposure level is not
 				// compared.
-				if (this._name.Equals(((Base)interface_).getName()) && this.getMethods().Equals(interface_.getMethods()))
+				if (this._name.Equals(interface_.getName()) && this.getMethods().Equals(interface_.getMethods()))
 				{
 					return true;
 				}

@@ -71,7 +71,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			{
 				Parameter parameter2 = (Parameter)this._returnParameter;
 				parameter2._method = this;
-				((TypeBase)(object)parameter2.getType()).addReferent(this);
+				((TypeBase)parameter2.getType()).addReferent(this);
 			}
 			this._soapAction = soapAction;
 			this._style = style;
@@ -86,12 +86,12 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 				// also null.
 				if (this._returnParameter == null)
 				{
-					if (this._name.Equals(((Base)method).getName()) && method.getReturnParameter() == null && this._parameters.Equals(method.getParameters()))
+					if (this._name.Equals(method.getName()) && method.getReturnParameter() == null && this._parameters.Equals(method.getParameters()))
 					{
 						return true;
 					}
 				}
-				else if (this._name.Equals(((Base)method).getName()) && this._returnParameter.Equals(method.getReturnParameter()) && this._parameters.Equals(method.getParameters()))
+				else if (this._name.Equals(method.getName()) && this._returnParameter.Equals(method.getReturnParameter()) && this._parameters.Equals(method.getParameters()))
 				{
 					return true;
 				}
@@ -233,7 +233,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			}
 			if (this._returnParameter != null)
 			{
-				level = global::java.lang.Math.min(level, ((com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._returnParameter).getCaaLevel());
+				level = global::java.lang.Math.min(level, this._returnParameter.getCaaLevel());
 			}
 			return level;
 		}

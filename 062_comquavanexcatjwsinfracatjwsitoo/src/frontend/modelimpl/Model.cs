@@ -46,7 +46,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 					// the interface with a method at -1 is rejected.
 					if (caaLevel > method.getCaaLevel())
 					{
-						throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("CAA transitive closure broken. The method ").append(((Base)method).getName().getLocalPart()).ToString()).append(" of interface ").ToString()).append(((Base)interface_).getName()).ToString()).append(" uses non-CAA types.").ToString());
+						throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("CAA transitive closure broken. The method ").append(method.getName().getLocalPart()).ToString()).append(" of interface ").ToString()).append(interface_.getName()).ToString()).append(" uses non-CAA types.").ToString());
 					}
 					i++;
 				}
@@ -71,7 +71,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 						// structure's own level.
 						if (structureCaaLevel > field.getCaaLevel())
 						{
-							throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("CAA transitive closure broken. The field ").append(((Base)field).getName().getLocalPart()).ToString()).append(" of structure ").ToString()).append(((Base)structureType).getName()).ToString()).append(" is not a CAA type or has not the valid level of exposure.").ToString());
+							throw new FrontendException(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("CAA transitive closure broken. The field ").append(field.getName().getLocalPart()).ToString()).append(" of structure ").ToString()).append(structureType.getName()).ToString()).append(" is not a CAA type or has not the valid level of exposure.").ToString());
 						}
 						j++;
 					}

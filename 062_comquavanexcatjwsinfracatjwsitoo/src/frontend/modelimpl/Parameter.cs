@@ -46,7 +46,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			// The directions set is kept, not copied, so later changes by the caller show through
 			// here.
 			this._directions = directions;
-			((TypeBase)(object)this._type).addReferent(this);
+			((TypeBase)this._type).addReferent(this);
 		}
 
 		public override bool Equals(object o)
@@ -55,7 +55,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			{
 				Parameter parameter = (Parameter)o;
 				// Directions, name and type must all match; the owning method does not take part.
-				if (this._directions.Equals(parameter.getDirections()) && this._name.Equals(((Base)parameter).getName()) && this._type.Equals(parameter.getType()))
+				if (this._directions.Equals(parameter.getDirections()) && this._name.Equals(parameter.getName()) && this._type.Equals(parameter.getType()))
 				{
 					return true;
 				}
