@@ -20,18 +20,18 @@ namespace com.quavanex.catjsystem.catjsyodt
 		/// </summary>
 		public override void init(com.quavanex.catjsystem.catjsyenv.CATEnvironment iEnv)
 		{
-			string value = iEnv.getValue("CATInstallPath", null);
-			if (value == null)
+			string installPath = iEnv.getValue("CATInstallPath", null);
+			if (installPath == null)
 			{
 				java.lang.System.err.println("CATOdtInitManager: Parameter " + "CATInstallPath" + " not set in environment, init failed.");
 				return;
 			}
-			string[] array = CATUtilities.searchFileNames(value, "resources/odtinit", ".XMLOdtInit");
-			for (int i = 0; i < array.Length; i++)
+			string[] fileNames = CATUtilities.searchFileNames(installPath, "resources/odtinit", ".XMLOdtInit");
+			for (int i = 0; i < fileNames.Length; i++)
 			{
-				CATOdtInitDef value2 = new CATOdtInitDef(this, array[i], iEnv);
+				CATOdtInitDef initDef = new CATOdtInitDef(this, fileNames[i], iEnv);
 				// A duplicate name replaces the earlier definition.
-				_odtInitServices.put(array[i], value2);
+				_odtInitServices.put(fileNames[i], initDef);
 			}
 		}
 

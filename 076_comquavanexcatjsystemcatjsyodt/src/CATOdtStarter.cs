@@ -13,8 +13,8 @@ namespace com.quavanex.catjsystem.catjsyodt
 		{
 			// Runs the runtime's object support static setup before any library call.
 			RuntimeHelpers.RunClassConstructor(typeof(com.ms.vjsharp.lang.ObjectImpl).TypeHandle);
-			string text = java.lang.System.getProperty("ODTEnvFile");
-			if (text == null)
+			string envFilePath = java.lang.System.getProperty("ODTEnvFile");
+			if (envFilePath == null)
 			{
 				java.lang.System.@out.println("Error: env. var. 'ODTEnvFile' missing. Use java parameter ODTEnvFile=[Environment file path]");
 				// Exit codes: 129 means the property is missing, 128 means the file could not be
@@ -24,36 +24,36 @@ namespace com.quavanex.catjsystem.catjsyodt
 			java.util.Properties properties = new java.util.Properties();
 			try
 			{
-				java.io.File file = new java.io.File(text);
+				java.io.File file = new java.io.File(envFilePath);
 				java.io.BufferedReader bufferedReader = new java.io.BufferedReader(new java.io.InputStreamReader(new java.io.FileInputStream(file)));
-				string text2;
-				while ((text2 = bufferedReader.readLine()) != null)
+				string line;
+				while ((line = bufferedReader.readLine()) != null)
 				{
-					int num;
+					int separator;
 					// Splits each line at the first '=', so values may contain '='. Lines without
 					// '=' are skipped, and a later duplicate key overwrites an earlier one.
-					if ((num = com.ms.vjsharp.lang.StringImpl.indexOf(text2, '=')) >= 0)
+					if ((separator = com.ms.vjsharp.lang.StringImpl.indexOf(line, '=')) >= 0)
 					{
-						string key = com.ms.vjsharp.lang.StringImpl.substring(text2, 0, num);
-						string value = com.ms.vjsharp.lang.StringImpl.substring(text2, num + 1);
+						string key = com.ms.vjsharp.lang.StringImpl.substring(line, 0, separator);
+						string value = com.ms.vjsharp.lang.StringImpl.substring(line, separator + 1);
 						properties.put(key, value);
 					}
 				}
 			}
 			catch (java.io.FileNotFoundException)
 			{
-				java.lang.System.@out.println("Error: could not find 'ODTEnvFile' file: '" + text + "'");
+				java.lang.System.@out.println("Error: could not find 'ODTEnvFile' file: '" + envFilePath + "'");
 				java.lang.System.exit(128);
 			}
 			catch (java.io.IOException)
 			{
-				java.lang.System.@out.println("Error: while reading 'ODTEnvFile' file: '" + text + "'");
+				java.lang.System.@out.println("Error: while reading 'ODTEnvFile' file: '" + envFilePath + "'");
 				java.lang.System.exit(128);
 			}
-			string text3 = java.lang.System.getProperty("ODTMode");
+			string odtMode = java.lang.System.getProperty("ODTMode");
 			// Any ODTMode other than "remote", in any case, including none at all, selects local
 			// mode.
-			if (text3 != null && com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(text3, "remote"))
+			if (odtMode != null && com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(odtMode, "remote"))
 			{
 				CATRemoteOdtStarter.main(args, properties);
 			}

@@ -72,10 +72,10 @@ namespace com.quavanex.catjsystem.catjsyodt
 			}
 			// Iterates over a copy, because finishing threads remove themselves from _threads
 			// during the loop.
-			java.util.Vector vector = (java.util.Vector)_threads.MemberwiseClone();
-			for (int i = 0; i < vector.size(); i++)
+			java.util.Vector threads = (java.util.Vector)_threads.MemberwiseClone();
+			for (int i = 0; i < threads.size(); i++)
 			{
-				java.lang.Thread thread = (java.lang.Thread)vector.elementAt(i);
+				java.lang.Thread thread = (java.lang.Thread)threads.elementAt(i);
 				try
 				{
 					// Waits at most iTimeout for each thread, so the total wait can reach the
@@ -86,10 +86,10 @@ namespace com.quavanex.catjsystem.catjsyodt
 						java.lang.System.@out.println("Warning: a socket is still open.");
 					}
 				}
-				catch (java.lang.InterruptedException ex2)
+				catch (java.lang.InterruptedException ex)
 				{
 					java.lang.System.@out.println("Warning: InterruptedException while waiting for thread.");
-					ex2.printStackTrace();
+					ex.printStackTrace();
 				}
 			}
 		}
@@ -121,30 +121,30 @@ namespace com.quavanex.catjsystem.catjsyodt
 			iOutput.write(10);
 			iOutput.write(StringImpl.getBytes(StringImpl.valueOf(_env.size())));
 			iOutput.write(10);
-			java.util.Enumeration enumeration = _env.keys();
-			while (enumeration.hasMoreElements())
+			java.util.Enumeration envKeys = _env.keys();
+			while (envKeys.hasMoreElements())
 			{
-				string text = (string)enumeration.nextElement();
-				string value = _env.getProperty(text);
+				string key = (string)envKeys.nextElement();
+				string value = _env.getProperty(key);
 				if (value == null)
 				{
 					// A missing value is sent as empty so that each entry keeps the key=value
 					// form.
 					value = "";
 				}
-				iOutput.write(StringImpl.getBytes(text));
+				iOutput.write(StringImpl.getBytes(key));
 				iOutput.write(61);
 				iOutput.write(StringImpl.getBytes(value));
 				iOutput.write(10);
 			}
-			java.util.Enumeration enumeration2 = java.lang.System.getProperties().keys();
-			while (enumeration2.hasMoreElements())
+			java.util.Enumeration propertyNames = java.lang.System.getProperties().keys();
+			while (propertyNames.hasMoreElements())
 			{
-				string text2 = (string)enumeration2.nextElement();
-				string property = java.lang.System.getProperty(text2);
+				string propertyName = (string)propertyNames.nextElement();
+				string property = java.lang.System.getProperty(propertyName);
 				if (property != null)
 				{
-					iOutput.write(StringImpl.getBytes(text2));
+					iOutput.write(StringImpl.getBytes(propertyName));
 					iOutput.write(61);
 					iOutput.write(StringImpl.getBytes(property));
 					iOutput.write(10);
@@ -157,16 +157,16 @@ namespace com.quavanex.catjsystem.catjsyodt
 		/// </summary>
 		public virtual string getHost()
 		{
-			string text = "localhost";
+			string host = "localhost";
 			try
 			{
-				text = java.net.InetAddress.getLocalHost().getHostName();
+				host = java.net.InetAddress.getLocalHost().getHostName();
 			}
 			catch (java.net.UnknownHostException)
 			{
 				java.lang.System.@out.println("Warning: could not resolve local hostname.");
 			}
-			return text;
+			return host;
 		}
 
 		public virtual int getPort()
@@ -194,14 +194,14 @@ namespace com.quavanex.catjsystem.catjsyodt
 					break;
 				case 2:
 					java.lang.System.@out.println("");
-					string text = CATTools.readLine(iInput);
-					java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(text);
+					string line = CATTools.readLine(iInput);
+					java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(line);
 					// Message lines are read up to the _STACK_ marker; the rest of the stream is
 					// the stack text.
-					while ((text = CATTools.readLine(iInput)) != null && !StringImpl.equals(text, "_STACK_"))
+					while ((line = CATTools.readLine(iInput)) != null && !StringImpl.equals(line, "_STACK_"))
 					{
 						stringBuffer.append('\n');
-						stringBuffer.append(text);
+						stringBuffer.append(line);
 					}
 					CATTools.printFramed(stringBuffer.ToString(), true, true);
 					CATTools.printFramed(CATTools.readAll(iInput), false, false);
