@@ -33,7 +33,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmCad
         public void add_OnLFCOperation(ISmCADInterfaceEvents_OnLFCOperationEventHandler handler)
         {
             IConnectionPoint connectionPoint;
-            int num;
+            int cookie;
             bool lockTaken = false;
             try
             {
@@ -48,10 +48,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmCad
                 // it twice, so it needs two removals.
                 ISmCADInterfaceEvents_SinkHelper eventSink = new ISmCADInterfaceEvents_SinkHelper();
                 connectionPoint = this.m_ConnectionPoint;
-                connectionPoint.Advise(eventSink, out num);
+                connectionPoint.Advise(eventSink, out cookie);
                 // The delegate is set after Advise, and the sink's null check drops any callback
                 // that arrives in between. If Advise throws, nothing is recorded.
-                eventSink.m_dwCookie = num;
+                eventSink.m_dwCookie = cookie;
                 eventSink.m_OnLFCOperationDelegate = handler;
                 this.m_aEventSinkHelpers.Add(eventSink);
             }
@@ -67,7 +67,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmCad
         public void add_OnLFCOperationIUnknown(ISmCADInterfaceEvents_OnLFCOperationIUnknownEventHandler handler)
         {
             IConnectionPoint connectionPoint;
-            int num;
+            int cookie;
             bool lockTaken = false;
             try
             {
@@ -78,8 +78,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmCad
                 }
                 ISmCADInterfaceEvents_SinkHelper eventSink = new ISmCADInterfaceEvents_SinkHelper();
                 connectionPoint = this.m_ConnectionPoint;
-                connectionPoint.Advise(eventSink, out num);
-                eventSink.m_dwCookie = num;
+                connectionPoint.Advise(eventSink, out cookie);
+                eventSink.m_dwCookie = cookie;
                 eventSink.m_OnLFCOperationIUnknownDelegate = handler;
                 this.m_aEventSinkHelpers.Add(eventSink);
             }
