@@ -20,10 +20,10 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
         /// </summary>
         private void Init()
         {
-            IConnectionPoint tmp = null;
+            IConnectionPoint point = null;
             // Interface id to look up. The bytes are in the layout the Guid(byte[]) constructor
             // expects, which differs from the text form.
-            Guid tmp2 = new System.Guid(new byte[] {
+            Guid guid = new System.Guid(new byte[] {
                             96,
                             190,
                             248,
@@ -43,8 +43,8 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                         });
             // If the lookup fails it throws before m_ConnectionPoint is assigned. The field stays
             // null, so the next add_ tries Init again.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp2, out tmp);
-            m_ConnectionPoint = (IConnectionPoint)tmp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref guid, out point);
+            m_ConnectionPoint = (IConnectionPoint)point;
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -63,15 +63,15 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                 {
                     Init();
                 }
-                ISmGatewayInboundProcessorEvents_SinkHelper tmp = new ISmGatewayInboundProcessorEvents_SinkHelper();
-                int tmp2 = 0;
+                ISmGatewayInboundProcessorEvents_SinkHelper sink = new ISmGatewayInboundProcessorEvents_SinkHelper();
+                int cookie = 0;
                 // Advise comes before the delegate is set. An event raised in that gap reaches a
                 // sink with a null delegate and is dropped.
-                m_ConnectionPoint.Advise(tmp, out tmp2);
-                tmp.m_dwCookie = tmp2;
-                tmp.m_OnStateChangeDelegate = h;
+                m_ConnectionPoint.Advise(sink, out cookie);
+                sink.m_dwCookie = cookie;
+                sink.m_OnStateChangeDelegate = h;
                 // The list keeps the sink reachable and holds the only copy of its cookie.
-                m_aEventSinkHelpers.Add(tmp);
+                m_aEventSinkHelpers.Add(sink);
             }
             finally
             {
@@ -92,23 +92,23 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                 // nothing to remove.
                 if (m_aEventSinkHelpers != null)
                 {
-                    // Count is taken before RemoveAt, so tmp equal to 1 means the sink just
+                    // Count is taken before RemoveAt, so count equal to 1 means the sink just
                     // removed was the last one.
-                    int tmp = m_aEventSinkHelpers.Count;
+                    int count = m_aEventSinkHelpers.Count;
                     int i = 0;
-                    if (0 < tmp)
+                    if (0 < count)
                     {
                         do
                         {
-                            ISmGatewayInboundProcessorEvents_SinkHelper tmp2;
-                            tmp2 = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                            if ((tmp2.m_OnStateChangeDelegate != null) &&
-                    (tmp2.m_OnStateChangeDelegate.Equals(h) == true))
+                            ISmGatewayInboundProcessorEvents_SinkHelper sink;
+                            sink = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                            if ((sink.m_OnStateChangeDelegate != null) &&
+                    (sink.m_OnStateChangeDelegate.Equals(h) == true))
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
-                                m_ConnectionPoint.Unadvise(tmp2.m_dwCookie);
+                                m_ConnectionPoint.Unadvise(sink.m_dwCookie);
                                 // Other sinks remain, so the connection point must stay alive.
-                                if (1 < tmp) break;
+                                if (1 < count) break;
                                 // The last sink is gone. Release the connection point and drop the
                                 // list so the next add_ runs Init again.
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
@@ -118,7 +118,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                             }
                             i = i + 1;
                         }
-                        while (i < tmp);
+                        while (i < count);
                     }
                 }
             }
@@ -137,12 +137,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                 {
                     Init();
                 }
-                ISmGatewayInboundProcessorEvents_SinkHelper tmp = new ISmGatewayInboundProcessorEvents_SinkHelper();
-                int tmp2 = 0;
-                m_ConnectionPoint.Advise(tmp, out tmp2);
-                tmp.m_dwCookie = tmp2;
-                tmp.m_OnProcessObjectSuccessDelegate = h;
-                m_aEventSinkHelpers.Add(tmp);
+                ISmGatewayInboundProcessorEvents_SinkHelper sink = new ISmGatewayInboundProcessorEvents_SinkHelper();
+                int cookie = 0;
+                m_ConnectionPoint.Advise(sink, out cookie);
+                sink.m_dwCookie = cookie;
+                sink.m_OnProcessObjectSuccessDelegate = h;
+                m_aEventSinkHelpers.Add(sink);
             }
             finally
             {
@@ -157,20 +157,20 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
             {
                 if (m_aEventSinkHelpers != null)
                 {
-                    int tmp = m_aEventSinkHelpers.Count;
+                    int count = m_aEventSinkHelpers.Count;
                     int i = 0;
-                    if (0 < tmp)
+                    if (0 < count)
                     {
                         do
                         {
-                            ISmGatewayInboundProcessorEvents_SinkHelper tmp2;
-                            tmp2 = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                            if ((tmp2.m_OnProcessObjectSuccessDelegate != null) &&
-                    (tmp2.m_OnProcessObjectSuccessDelegate.Equals(h) == true))
+                            ISmGatewayInboundProcessorEvents_SinkHelper sink;
+                            sink = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                            if ((sink.m_OnProcessObjectSuccessDelegate != null) &&
+                    (sink.m_OnProcessObjectSuccessDelegate.Equals(h) == true))
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
-                                m_ConnectionPoint.Unadvise(tmp2.m_dwCookie);
-                                if (1 < tmp) break;
+                                m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                                if (1 < count) break;
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
@@ -178,7 +178,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                             }
                             i = i + 1;
                         }
-                        while (i < tmp);
+                        while (i < count);
                     }
                 }
             }
@@ -197,12 +197,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                 {
                     Init();
                 }
-                ISmGatewayInboundProcessorEvents_SinkHelper tmp = new ISmGatewayInboundProcessorEvents_SinkHelper();
-                int tmp2 = 0;
-                m_ConnectionPoint.Advise(tmp, out tmp2);
-                tmp.m_dwCookie = tmp2;
-                tmp.m_OnProcessObjectFailureDelegate = h;
-                m_aEventSinkHelpers.Add(tmp);
+                ISmGatewayInboundProcessorEvents_SinkHelper sink = new ISmGatewayInboundProcessorEvents_SinkHelper();
+                int cookie = 0;
+                m_ConnectionPoint.Advise(sink, out cookie);
+                sink.m_dwCookie = cookie;
+                sink.m_OnProcessObjectFailureDelegate = h;
+                m_aEventSinkHelpers.Add(sink);
             }
             finally
             {
@@ -217,20 +217,20 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
             {
                 if (m_aEventSinkHelpers != null)
                 {
-                    int tmp = m_aEventSinkHelpers.Count;
+                    int count = m_aEventSinkHelpers.Count;
                     int i = 0;
-                    if (0 < tmp)
+                    if (0 < count)
                     {
                         do
                         {
-                            ISmGatewayInboundProcessorEvents_SinkHelper tmp2;
-                            tmp2 = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                            if ((tmp2.m_OnProcessObjectFailureDelegate != null) &&
-                    (tmp2.m_OnProcessObjectFailureDelegate.Equals(h) == true))
+                            ISmGatewayInboundProcessorEvents_SinkHelper sink;
+                            sink = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                            if ((sink.m_OnProcessObjectFailureDelegate != null) &&
+                    (sink.m_OnProcessObjectFailureDelegate.Equals(h) == true))
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
-                                m_ConnectionPoint.Unadvise(tmp2.m_dwCookie);
-                                if (1 < tmp) break;
+                                m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                                if (1 < count) break;
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
@@ -238,7 +238,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                             }
                             i = i + 1;
                         }
-                        while (i < tmp);
+                        while (i < count);
                     }
                 }
             }
@@ -257,12 +257,12 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                 {
                     Init();
                 }
-                ISmGatewayInboundProcessorEvents_SinkHelper tmp = new ISmGatewayInboundProcessorEvents_SinkHelper();
-                int tmp2 = 0;
-                m_ConnectionPoint.Advise(tmp, out tmp2);
-                tmp.m_dwCookie = tmp2;
-                tmp.m_OnObjectNotMappedDelegate = h;
-                m_aEventSinkHelpers.Add(tmp);
+                ISmGatewayInboundProcessorEvents_SinkHelper sink = new ISmGatewayInboundProcessorEvents_SinkHelper();
+                int cookie = 0;
+                m_ConnectionPoint.Advise(sink, out cookie);
+                sink.m_dwCookie = cookie;
+                sink.m_OnObjectNotMappedDelegate = h;
+                m_aEventSinkHelpers.Add(sink);
             }
             finally
             {
@@ -277,20 +277,20 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
             {
                 if (m_aEventSinkHelpers != null)
                 {
-                    int tmp = m_aEventSinkHelpers.Count;
+                    int count = m_aEventSinkHelpers.Count;
                     int i = 0;
-                    if (0 < tmp)
+                    if (0 < count)
                     {
                         do
                         {
-                            ISmGatewayInboundProcessorEvents_SinkHelper tmp2;
-                            tmp2 = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
-                            if ((tmp2.m_OnObjectNotMappedDelegate != null) &&
-                    (tmp2.m_OnObjectNotMappedDelegate.Equals(h) == true))
+                            ISmGatewayInboundProcessorEvents_SinkHelper sink;
+                            sink = (ISmGatewayInboundProcessorEvents_SinkHelper)m_aEventSinkHelpers[i];
+                            if ((sink.m_OnObjectNotMappedDelegate != null) &&
+                    (sink.m_OnObjectNotMappedDelegate.Equals(h) == true))
                             {
                                 m_aEventSinkHelpers.RemoveAt(i);
-                                m_ConnectionPoint.Unadvise(tmp2.m_dwCookie);
-                                if (1 < tmp) break;
+                                m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                                if (1 < count) break;
                                 Marshal.ReleaseComObject(m_ConnectionPoint);
                                 m_ConnectionPoint = null;
                                 m_aEventSinkHelpers = null;
@@ -298,7 +298,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
                             }
                             i = i + 1;
                         }
-                        while (i < tmp);
+                        while (i < count);
                     }
                 }
             }
