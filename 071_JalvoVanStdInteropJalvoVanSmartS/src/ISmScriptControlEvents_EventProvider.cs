@@ -30,16 +30,16 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartScriptingHost
         /// </summary>
         private void Init()
         {
-            IConnectionPoint tmp;
-            Guid tmpGuid = new Guid(new byte[] { 
+            IConnectionPoint point;
+            Guid guid = new Guid(new byte[] { 
                 // 35929333-5AF4-42AC-883B-79C8DD898302
                 0x33, 0x93, 0x92, 0x35, 0xF4, 0x5A, 0xAC, 0x42, 0x88, 0x3B, 0x79, 0xC8, 0xDD, 0x89, 0x83, 0x02
             });
 
             // The connection point is looked up by the events interface IID. The helpers advised
             // on it implement ISmScriptControlEvents.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out tmp);
-            m_ConnectionPoint = (IConnectionPoint)tmp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref guid, out point);
+            m_ConnectionPoint = (IConnectionPoint)point;
             m_aEventSinkHelpers = new ArrayList();
         }
 
