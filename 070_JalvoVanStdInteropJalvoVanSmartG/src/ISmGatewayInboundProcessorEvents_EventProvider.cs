@@ -44,7 +44,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartGatewayInboundProcessor
             // If the lookup fails it throws before m_ConnectionPoint is assigned. The field stays
             // null, so the next add_ tries Init again.
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out point);
-            m_ConnectionPoint = (IConnectionPoint)point;
+            m_ConnectionPoint = point;
             m_aEventSinkHelpers = new ArrayList();
         }
 
