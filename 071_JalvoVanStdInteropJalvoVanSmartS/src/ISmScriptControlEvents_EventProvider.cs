@@ -39,7 +39,7 @@ namespace JalvoVan.Std.Interop.JalvoVan.SmartScriptingHost
             // The connection point is looked up by the events interface IID. The helpers advised
             // on it implement ISmScriptControlEvents.
             m_ConnectionPointContainer.FindConnectionPoint(ref guid, out point);
-            m_ConnectionPoint = (IConnectionPoint)point;
+            m_ConnectionPoint = point;
             m_aEventSinkHelpers = new ArrayList();
         }
 
