@@ -71,7 +71,7 @@ namespace JalvoVan.Std.Reports
                 // result leaves the data source defaults untouched.
                 SmRecordList smRecordList = m_smSettingsFunctions.GetSettingValues("StandardReports", "MultiLevelBOMReport", false, (long)base.Session.UserMetaInfo.UserId);
                 if (smRecordList == null || smRecordList.RecordCount == 0) return;
-                GetUserSettings((ISmRecordList)smRecordList);
+                GetUserSettings(smRecordList);
                 // The saved values are read back as small integers even though SetSettings writes
                 // them as strings, so they must stay numeric text for the round trip to work.
                 TypedDataSource.NumberOfLevels = smRecordList.get_ValueAsSmallInt(Globals.VBS_VALUE_1, 0);
@@ -90,12 +90,12 @@ namespace JalvoVan.Std.Reports
             {
 
                 ISmRecordList smRecordList = m_smSettingsFunctions.GetEmptySettingData(false);
-                SetUserSettings((ISmRecordList)smRecordList);
+                SetUserSettings(smRecordList);
                 // NumberOfLevels and ShowLevelsAsAsterisk are written in the same value slots that
                 // GetUserSettings reads them from; the slot order must match on both sides.
                 smRecordList.set_ValueAsString(Globals.VBS_VALUE_1, 0, TypedDataSource.NumberOfLevels.ToString());
                 smRecordList.set_ValueAsString(Globals.VBS_VALUE_2, 0, TypedDataSource.ShowLevelsAsAsterisk.ToString());
-                m_smSettingsFunctions.SetSettingValues("StandardReports", "MultiLevelBOMReport", false, (long)base.Session.UserMetaInfo.UserId, (object)(SmRecordList)smRecordList);
+                m_smSettingsFunctions.SetSettingValues("StandardReports", "MultiLevelBOMReport", false, (long)base.Session.UserMetaInfo.UserId, (SmRecordList)smRecordList);
             }
             catch (Exception ex)
             {

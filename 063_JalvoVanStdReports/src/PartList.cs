@@ -147,14 +147,14 @@ namespace JalvoVan.Std.Reports
             {
 
                 ISmRecordList smRecordList = m_smSettingsFunctions.GetEmptySettingData(false);
-                SetUserSettings((ISmRecordList)smRecordList);
+                SetUserSettings(smRecordList);
                 // The two flags are stored as Boolean text ("True"/"False") and read back with
                 // Convert.ToBoolean, so the format must stay parseable on both sides.
                 smRecordList.set_ValueAsString(Globals.VBS_VALUE_1, 0, TypedDataSource.IncludeDrawingList.ToString());
                 smRecordList.set_ValueAsString(Globals.VBS_VALUE_2, 0, TypedDataSource.ShowOnlyLatestRevision.ToString());
                 smRecordList.set_ValueAsString(Globals.VBS_VALUE_3, 0, TypedDataSource.CheckedStatesIds);
 
-                m_smSettingsFunctions.SetSettingValues("StandardReports", "PartsListReport", false, (long)base.Session.UserMetaInfo.UserId, (object)(SmRecordList)smRecordList);
+                m_smSettingsFunctions.SetSettingValues("StandardReports", "PartsListReport", false, (long)base.Session.UserMetaInfo.UserId, (SmRecordList)smRecordList);
             }
             catch (Exception ex)
             {
@@ -172,7 +172,7 @@ namespace JalvoVan.Std.Reports
 
                 SmRecordList smRecordList2 = m_smSettingsFunctions.GetSettingValues("StandardReports", "PartsListReport", false, (long)base.Session.UserMetaInfo.UserId);
                 if (smRecordList2 == null || smRecordList2.RecordCount == 0) return;
-                GetUserSettings((ISmRecordList)smRecordList2);
+                GetUserSettings(smRecordList2);
                 // Each value is read from the same slot SetSettings writes it to; text that is not
                 // a Boolean throws and is rethrown here.
                 TypedDataSource.IncludeDrawingList = Convert.ToBoolean(smRecordList2.get_ValueAsString(Globals.VBS_VALUE_1, 0));
