@@ -47,8 +47,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
         {
             get
             {
-                string val = string.Empty;
-                return val;
+                return string.Empty;
             }
         }
 
@@ -56,8 +55,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
         {
             get
             {
-                string val = string.Empty;
-                return val;
+                return string.Empty;
             }
         }
     }
