@@ -19,8 +19,8 @@ namespace JalvoVan.Std.Bom.JalvoVan
         protected override string GetCurrentSkinName()
         {
             // A missing theme setting falls back to "default", which maps to ST-Classic.
-            object object1 = smSession.Config.get_Value(editorSkinNameKey);
-            string typeString = object1 == null ? "default" : (string)object1;
+            object themeSetting = smSession.Config.get_Value(editorSkinNameKey);
+            string typeString = themeSetting == null ? "default" : (string)themeSetting;
             return ConvertSkinName(typeString);
         }
 
