@@ -26,14 +26,12 @@ namespace JalvoVan.Std.Bom.JalvoVan
             // Only the first link type is used to build a temporary link for the check; the array
             // must not be empty.
             dummyLinkNode = nodeFactory.CreateLink(linkNodesTypes[0], destinationNode, null);
-            bool result = lockingWrapper.AddOperationAllowed(dummyLinkNode);
-            return result;
+            return lockingWrapper.AddOperationAllowed(dummyLinkNode);
         }
 
         public bool CanAddToDestination(ILink linkToAdd)
         {
-            bool result = lockingWrapper.AddOperationAllowed(linkToAdd);
-            return result;
+            return lockingWrapper.AddOperationAllowed(linkToAdd);
         }
 
         #endregion

@@ -26,8 +26,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
         public object Restore (string key)
         {	
             string config_key = BuildSmConfigKey(key);
-            object ret = ((IRawConfiguration)config).GetDynamicValue(uri, Configuration.DynamicItemsNodeName, "runTimeKey", config_key, "value");
-            return ret;		
+            return ((IRawConfiguration)config).GetDynamicValue(uri, Configuration.DynamicItemsNodeName, "runTimeKey", config_key, "value");		
         }
 
         /// <summary>
@@ -47,8 +46,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
         private static String BuildSmConfigKey(string key)
         {
             String [] key_parts = key.Split(':');
-            String ss = (FixKeyName(key_parts[0]) + "." + key_parts[1]);
-            return ss;
+            return (FixKeyName(key_parts[0]) + "." + key_parts[1]);
         }
 
         public void Store(String key, Object value)
@@ -72,8 +70,7 @@ namespace JalvoVan.Std.Bom.JalvoVan
 
         public object ReadConfigKey(String key) {
             // Reads with an override level no higher than Common.
-            object ret = ((IRawConfiguration)config).GetDataByMaxLevel(uri, key, ConfigurationOverrideLevel.Common);
-            return ret;
+            return ((IRawConfiguration)config).GetDataByMaxLevel(uri, key, ConfigurationOverrideLevel.Common);
         }
 
         #endregion
