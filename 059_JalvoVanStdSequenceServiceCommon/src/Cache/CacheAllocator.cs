@@ -120,8 +120,7 @@ namespace JalvoVan.Std.Sequence.Service.Common.Cache
 		private static string GenerateAllocationRequestKey(string providerName, RequestParameters parameters)
 		{
 			// Create a key to the watch list as a concatenation of providerName&parameters.
-		    string key = providerName + ";" + parameters;
-			return key;
+			return providerName + ";" + parameters;
 		}
 
 		/// <summary>

@@ -176,24 +176,21 @@ namespace JalvoVan.Std.Sequence.Service.Common.Configuration
             XmlElement xmlRoot = GetRoot();
             XmlNamespaceManager manager = GetNamespaceManager(xmlRoot, "Maxel");
             // Returns null when the section is absent.
-            XmlNode xmlCommonConfig = xmlRoot.SelectSingleNode("Maxel:Common", manager);
-            return xmlCommonConfig;
+            return xmlRoot.SelectSingleNode("Maxel:Common", manager);
         }
 
         public XmlNode GetServerConfiguration()
         {
             XmlElement xmlRoot = GetRoot();
             XmlNamespaceManager manager = GetNamespaceManager(xmlRoot, "Maxel");
-            XmlNode xmlServerConfig = xmlRoot.SelectSingleNode("Maxel:Server", manager);
-            return xmlServerConfig;
+            return xmlRoot.SelectSingleNode("Maxel:Server", manager);
         }
 
         public XmlNode GetClientConfiguration()
         {
             XmlElement xmlRoot = GetRoot();
             XmlNamespaceManager manager = GetNamespaceManager(xmlRoot, "Maxel");
-            XmlNode xmlClientConfig = xmlRoot.SelectSingleNode("Maxel:Client", manager);
-            return xmlClientConfig;
+            return xmlRoot.SelectSingleNode("Maxel:Client", manager);
         } 
         #endregion
     }
