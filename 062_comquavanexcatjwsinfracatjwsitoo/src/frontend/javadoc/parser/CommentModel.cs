@@ -29,8 +29,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			// Called for its check only; the copy is made by the base clone below.
 			ObjectImpl.clone(this);
 			// Shallow copy, so the clone shares the same parser.
-			CommentModel result = ((CommentModel) base.MemberwiseClone());
-			return result;
+			return ((CommentModel) base.MemberwiseClone());
 		}
 		public override System.String ToString()
 		{

@@ -171,8 +171,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			// Shallow copy: the clone shares the maps and list with this instance, so adding to
 			// one affects the other.
-			CommentResult result = (CommentResult) base.MemberwiseClone();
-			return result;
+			return (CommentResult) base.MemberwiseClone();
 		}
 	}
 }
