@@ -40,8 +40,7 @@ namespace com.quavanex.catjdialog.catjdgdotobj
                 dim.Width = 0;
                 dim.Height = dim.Height + 2;
             }
-            CATSize cat = new CATSize(dim.Width, dim.Height);
-            return cat;
+            return new CATSize(dim.Width, dim.Height);
         }
         public System.String getFamily()
         {
