@@ -406,8 +406,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 
         private string GetSplashBitmapName(SplashBitmapNames SplashBitmapName)
         {
-            var res = this.splashFileNames[SplashBitmapName];
-            return res;
+            return this.splashFileNames[SplashBitmapName];
         }
 
         #endregion
