@@ -655,26 +655,26 @@ namespace com.quavanex.PPRNBregistry.action.model {
 			return act_idx;
 		}
 		/** 
-		 * Method to overwrite to retrieve in arg0 available command id for
+		 * Method to overwrite to retrieve in iCommandID available command id for
 		 * the commandHeaderName of a command declared by 
 		 *   &lt;command id="$IconId" title="$MenuText" icon="$IconName" /&gt; 
 		 * in container.jim.
 		 * Replaces a command of a menu or toolbar at a given index.
-		 * @param arg0 Name of the command header
-		 * @param arg1 Context (e.g. closed state of a menu, clicked item of a contextual menu,
+		 * @param iCommandID Name of the command header
+		 * @param iContext Context (e.g. closed state of a menu, clicked item of a contextual menu,
 		 * ...). It might be null.
 		 * @return a list of commands unique ID 
 		 */
-		public virtual java.util.Enumeration getItems(System.String arg0, System.Object arg1)
+		public virtual java.util.Enumeration getItems(System.String iCommandID, System.Object iContext)
 		{
 			if(_trace.isTracing(1)) 
-				_trace.traceText(">>>> getItems arg0="+arg0 + " arg1="+arg1 + " actions="+actionsList);
+				_trace.traceText(">>>> getItems arg0="+iCommandID + " arg1="+iContext + " actions="+actionsList);
 			java.util.Vector v_actions=null;
 			// Queries for a "_sub_" header expand it into one "_submenu_" entry per widget of the
 			// matching action list.
-			if((arg0 != null) && arg0.StartsWith(O2W_SUB_MENU_PATH) && (actionsList != null)) {
+			if((iCommandID != null) && iCommandID.StartsWith(O2W_SUB_MENU_PATH) && (actionsList != null)) {
 				// when O2W submenu path is queried, get available values for this item
-				System.String s_submenu=arg0.Substring(arg0.IndexOf('_', 1)+1);
+				System.String s_submenu=iCommandID.Substring(iCommandID.IndexOf('_', 1)+1);
 				System.Int32 submenu_idx=getActionListIndex(s_submenu);
 				if(_trace.isTracing(1)) 
 					_trace.traceText(">>>> getItems submenu index="+submenu_idx);
@@ -684,9 +684,9 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				for(System.Int32 n=0; n < numWidget; n++)
 					v_actions.addElement(O2W_SUB_MENU+action.getListenerID(n));
 				return v_actions.elements();
-			} else if((arg0 != null) && arg0.StartsWith(O2A_SUB_MENU_PATH) && (actionsSet != null)) {
+			} else if((iCommandID != null) && iCommandID.StartsWith(O2A_SUB_MENU_PATH) && (actionsSet != null)) {
 				// when O2A submenu path is queried, get available values for this item
-				System.String s_submenu=arg0.Substring(arg0.IndexOf('_', 1)+1);
+				System.String s_submenu=iCommandID.Substring(iCommandID.IndexOf('_', 1)+1);
 				System.Int32[] lst_index=actionsSet.getSubMenuIndex(s_submenu);
 				if(lst_index != null) {
 					if(v_actions == null)
@@ -778,34 +778,34 @@ namespace com.quavanex.PPRNBregistry.action.model {
 		 *   &lt;command id="$IconId" title="$MenuText" icon="$IconName" /&gt; 
 		 * in container.jim is a sub menu. Can be checked
 		 * by getItems by specific name format:
-		 *    arg0 = "_mynallname_"
-		 * is a sub menu while arg0 = "_myitem_" is a command
+		 *    iCommandID = "_mynallname_"
+		 * is a sub menu while iCommandID = "_myitem_" is a command
 		 */
-		public virtual System.Boolean isSubMenu(System.String arg0, System.Object arg1)
+		public virtual System.Boolean isSubMenu(System.String iCommandID, System.Object iContext)
 		{
 			if(_trace.isTracing(1)) 
-				_trace.traceText(">>>> isSubMenu arg0="+arg0 + " arg1="+arg1);
-			if(arg0 != null)
-				if(arg0.StartsWith(O2W_SUB_MENU_PATH) || arg0.StartsWith(O2A_SUB_MENU_PATH))
+				_trace.traceText(">>>> isSubMenu arg0="+iCommandID + " arg1="+iContext);
+			if(iCommandID != null)
+				if(iCommandID.StartsWith(O2W_SUB_MENU_PATH) || iCommandID.StartsWith(O2A_SUB_MENU_PATH))
 					return true;
 			return false;
 		}
-		public virtual System.Boolean isCheckBox(System.String arg0, System.Object arg1)
+		public virtual System.Boolean isCheckBox(System.String iCommandID, System.Object iContext)
 		{
 			return false;
 		}
-		public virtual System.Boolean isChecked(System.String arg0, System.Object arg1)
+		public virtual System.Boolean isChecked(System.String iCommandID, System.Object iContext)
 		{
 			return false;
 		}
 		[JavaFlags(4)]
 		public virtual System.Object findCommand(System.String iCommandID, System.Int32 iType)
 		{
-			System.Object arg1=null;
+			System.Object commandValue=null;
 			// Separators carry no label, icon or state, so null tells the callers to use their
 			// defaults.
 			if("$$$separator$$$".Equals(iCommandID))
-				arg1=null; // some menu have a separator in addition to commands
+				commandValue=null; // some menu have a separator in addition to commands
 			else if(iCommandID.StartsWith(O2A_TOP_MENU) || iCommandID.StartsWith(O2A_SUB_MENU)) {
 				// command coming from Object to Action via mainset or subsetmenu
 				System.Int32 max=iCommandID.IndexOf('_', 1)+1;
@@ -814,13 +814,13 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					ActionRepIF rep=((ActionRow)actionsSet.getRow()).getRep();
 					switch(iType) {
 						case COMMAND_LABEL :
-							arg1=rep.getAlias();
+							commandValue=rep.getAlias();
 							break;
 						case COMMAND_ICON:
-							arg1=rep.getIcon();
+							commandValue=rep.getIcon();
 							break;
 						case COMMAND_ENABLEMENT:
-							arg1=new java.lang.Boolean(rep.isEnabled());
+							commandValue=new java.lang.Boolean(rep.isEnabled());
 							break;
 					}
 				}
@@ -830,15 +830,15 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				if(idx != -1) {
 					switch(iType) {
 						case COMMAND_LABEL :
-							arg1=(actionsList[idx]).getName();
+							commandValue=(actionsList[idx]).getName();
 							break;
 						case COMMAND_ICON:
-							arg1=(actionsList[idx]).getIcon();
+							commandValue=(actionsList[idx]).getIcon();
 							break;
 						case COMMAND_ENABLEMENT:
 							// Object-to-Work entries are always reported as enabled; only O2A reps
 							// give their own state.
-							arg1=new java.lang.Boolean(true);
+							commandValue=new java.lang.Boolean(true);
 							break;
 					}
 				}
@@ -854,13 +854,13 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					_trace.traceText(">>>> getItemLabel idx_action="+idx_action+" idx_sub="+idx_sub);
 				switch(iType) {
 					case COMMAND_LABEL :
-						arg1=(actionsList[idx_action]).getListenerNLSName(idx_sub);
+						commandValue=(actionsList[idx_action]).getListenerNLSName(idx_sub);
 						break;
 					case COMMAND_ICON:
-						arg1=(actionsList[idx_action]).getIcon(idx_sub);
+						commandValue=(actionsList[idx_action]).getIcon(idx_sub);
 						break;
 					case COMMAND_ENABLEMENT:
-						arg1=new java.lang.Boolean(true);
+						commandValue=new java.lang.Boolean(true);
 						break;
 				}
 			} else if(iCommandID.StartsWith(O2A_SUB_MENU_PATH)) {
@@ -878,25 +878,25 @@ namespace com.quavanex.PPRNBregistry.action.model {
 						ActionRepPathExtIF rep2=(ActionRepPathExtIF)rep;
 						switch(iType) {
 							case COMMAND_LABEL :
-								arg1=rep2.getPathAlias();
+								commandValue=rep2.getPathAlias();
 								break;
 							case COMMAND_ICON:
-								arg1=rep2.getPathIcon();
+								commandValue=rep2.getPathIcon();
 								break;
 							case COMMAND_ENABLEMENT:
-								arg1=new java.lang.Boolean(true);
+								commandValue=new java.lang.Boolean(true);
 								break;
 						}
 					} else
 						switch(iType) {
 							case COMMAND_LABEL :
-								arg1=rep.getAlias();
+								commandValue=rep.getAlias();
 								break;
 							case COMMAND_ICON:
-								arg1=rep.getIcon();
+								commandValue=rep.getIcon();
 								break;
 							case COMMAND_ENABLEMENT:
-								arg1=new java.lang.Boolean(true);
+								commandValue=new java.lang.Boolean(true);
 								break;
 						}
 				}
@@ -906,18 +906,18 @@ namespace com.quavanex.PPRNBregistry.action.model {
 				if(idx != -1) {
 					switch(iType) {
 						case COMMAND_LABEL :
-							arg1=(actionsList[idx]).getName();
+							commandValue=(actionsList[idx]).getName();
 							break;
 						case COMMAND_ICON:
-							arg1=(actionsList[idx]).getIcon();
+							commandValue=(actionsList[idx]).getIcon();
 							break;
 						case COMMAND_ENABLEMENT:
-							arg1=new java.lang.Boolean(true);
+							commandValue=new java.lang.Boolean(true);
 							break;
 					}
 				}
 			}
-			return arg1;
+			return commandValue;
 		}
 		/** 
 		 * Build an icon full name by replacing the leading "$" with the icon folder 
