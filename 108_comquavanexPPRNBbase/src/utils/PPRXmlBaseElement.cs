@@ -43,9 +43,9 @@ namespace com.quavanex.PPRNBbase.utils
 		
 		/// <summary> Method addChild
 		/// </summary>
-		/// <param name="arg0">
+		/// <param name="child">
 		/// </param>
-		public virtual void addChild(ICATXml arg0)
+		public virtual void addChild(ICATXml child)
 		{
 		}
 		
