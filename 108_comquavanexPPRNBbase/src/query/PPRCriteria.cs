@@ -374,7 +374,7 @@ namespace com.quavanex.PPRNBbase.query {
                 CATSortServices.sort(tabcond, PPRCriteriaCondition.getConditionComparator(), ascending);
                 this._conditions.removeAllElements();
                 for (i = 0; (i < tabcond.Length); i++) {
-                    this._conditions.addElement(((object)(tabcond[i])));
+                    this._conditions.addElement(tabcond[i]);
                 }
             }
             return;
@@ -646,7 +646,7 @@ namespace com.quavanex.PPRNBbase.query {
                 CATSortServices.sort(tabfilt, PPRCriteriaFilter.getFilterComparator(), ascending);
                 this._filters.removeAllElements();
                 for (i = 0; (i < tabfilt.Length); i++) {
-                    this._filters.addElement(((object)(tabfilt[i])));
+                    this._filters.addElement(tabfilt[i]);
                 }
             }
             return;

@@ -22,7 +22,7 @@ namespace com.quavanex.PPRNBbase.utils
 		{
 			// Stored under a fixed session key, so each session has a single current portal and a
 			// new call replaces the old value.
-			iSession.setProperty(portalPty, (System.Object) currentPortal);
+			iSession.setProperty(portalPty, currentPortal);
 		}
 		
 		/// <summary> Method getCurrentPortal
