@@ -121,7 +121,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             try
             {
                 ((Windows.DrawingListForm)
-                base.Gui).DoDataBindings(((StandardReports)(DrawingList)base.PLMDBHook).DataSource);
+                base.Gui).DoDataBindings(((DrawingList)base.PLMDBHook).DataSource);
             }
             catch (Exception exc)
             {

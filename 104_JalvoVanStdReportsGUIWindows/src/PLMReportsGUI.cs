@@ -70,7 +70,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             try
             {
                 // Starting report UI
-                objStarter = new ItemByStateReportStarter(new ItemByStateForm (((Interop.SmApplic.ISmConfig)smSession.Config).HomeDirectory), "en");
+                objStarter = new ItemByStateReportStarter(new ItemByStateForm (smSession.Config.HomeDirectory), "en");
                 objStarter.Perform(smSession, smRecListIn);
             }
             catch (Exception ex)
@@ -444,7 +444,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             try
             {
                 // Starting report UI
-                objStarter = new ItemHistoryStarter(new ItemHistoryForm(((Interop.SmApplic.ISmConfig)smSession.Config).HomeDirectory), "en");
+                objStarter = new ItemHistoryStarter(new ItemHistoryForm(smSession.Config.HomeDirectory), "en");
                 objStarter.Perform(smSession, smRecListIn);
             }
             catch (Exception ex)
@@ -487,7 +487,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             try
             {
                 // Starting report UI
-                objStarter = new ItemRelatedInformationStarter(new ItemRelatedInformationForm(((Interop.SmApplic.ISmConfig)smSession.Config).HomeDirectory), "en");
+                objStarter = new ItemRelatedInformationStarter(new ItemRelatedInformationForm(smSession.Config.HomeDirectory), "en");
                 objStarter.Perform(smSession, smRecListIn);
             }
             catch (Exception ex)

@@ -17,7 +17,7 @@ namespace JalvoVan.Std.Reports.GUI.Windows
             {
                 // The hook wraps the session and the selected records, and it must be assigned
                 // before base.Perform() runs.
-                base.PLMDBHook =(Hook)new PartList(smSession, smRecListIn); 
+                base.PLMDBHook =new PartList(smSession, smRecListIn); 
                 base.Perform();
             }
             catch (Exception ex)
