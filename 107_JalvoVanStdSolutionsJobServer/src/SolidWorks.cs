@@ -96,7 +96,7 @@ namespace JalvoVan.Std.Solutions.JobServer
 	        // assembly load read Globals.WorkDirecroty.
 	        if (Globals.WorkDirecroty == "")
 	        {
-                Globals.WorkDirecroty = System.Environment.GetEnvironmentVariable("TEMP") as string;
+                Globals.WorkDirecroty = System.Environment.GetEnvironmentVariable("TEMP");
 	        }
             //
             // Retrieve the document object that need to execute

@@ -10,7 +10,7 @@ namespace JalvoVan.Std.Solutions.JobServer
     {
         public string GetValueAdminSettingByIndex(string section, string name, int index)
         {
-            string value = ((ISmConfig)Globals.SmGlobalSession.Config).ReadValueAsString("$Admin\\" + section + "\\" + name, "");
+            string value = Globals.SmGlobalSession.Config.ReadValueAsString("$Admin\\" + section + "\\" + name, "");
             string[] values = value.Split(';');
             return index < values.Length ? values[index] : "";
         }

@@ -17,9 +17,9 @@ namespace JalvoVan.Std.Solutions.JobServer
             csUtil util = new csUtil();
             Object[] args = new Object[10];
 
-            if (((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_TO) != null)
+            if (jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_TO) != null)
             {
-                message.To.Add(new MailAddress(((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_TO)));
+                message.To.Add(new MailAddress(jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_TO)));
             }
             else
             {
@@ -30,9 +30,9 @@ namespace JalvoVan.Std.Solutions.JobServer
                 return false;
             }
 
-            if (((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_FROM) != null)
+            if (jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_FROM) != null)
             {
-                message.From = new MailAddress(((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_FROM));
+                message.From = new MailAddress(jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_FROM));
             }
             else
             {
@@ -59,12 +59,12 @@ namespace JalvoVan.Std.Solutions.JobServer
             }
             else
             {
-                message.Sender = new MailAddress(((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_FROM));
+                message.Sender = new MailAddress(jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_FROM));
             }
 
-            message.Subject = ((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_SUBJECT);
+            message.Subject = jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_SUBJECT);
             message.Subject = message.Subject.ToString() == "" ? util.CreateNLSMessage("55", "Could not find NLS:Mail message from Job Server", null, "jalvovan.std.NLS.Errors.FDA") : message.Subject;
-            message.Body = ((ISmRecord)jobToDo.Data).get_ValueAsString(Globals.VBS_EMAIL_MESSAGE);
+            message.Body = jobToDo.Data.get_ValueAsString(Globals.VBS_EMAIL_MESSAGE);
             message.Body = message.Body.ToString() == "" ? util.CreateNLSMessage("55", "Could not find NLS:Mail message from Job Server", null, "jalvovan.std.NLS.Errors.FDA") : message.Body;
 
             args.SetValue(message.Sender.ToString(), 0);
@@ -88,7 +88,7 @@ namespace JalvoVan.Std.Solutions.JobServer
 
         private bool SendMail(MailMessage mail, out string errorInfo)
         {
-            string SMTPServer = ((ISmConfig)Globals.SmGlobalSession.Config).ReadExistingValueAsString("$Admin\\Messages\\SMTPServer");
+            string SMTPServer = Globals.SmGlobalSession.Config.ReadExistingValueAsString("$Admin\\Messages\\SMTPServer");
             SmtpClient smtp = new SmtpClient(SMTPServer);
             try
             {

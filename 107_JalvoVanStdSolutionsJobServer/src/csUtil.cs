@@ -279,7 +279,7 @@ namespace JalvoVan.Std.Solutions.JobServer
             string oldVaultDir = "";
             fileName = "";
             //Check that file name exists
-            oldFileName = ((ISmRecord)docObject.Data).get_ValueAsString("CAD_REF_FILE_NAME");
+            oldFileName = docObject.Data.get_ValueAsString("CAD_REF_FILE_NAME");
 
             if (oldFileName == null || this.GetExtension(oldFileName) == "")
             {
@@ -287,7 +287,7 @@ namespace JalvoVan.Std.Solutions.JobServer
                 return false;
             }
 
-            switch (((ISmRecord)docObject.Data).get_ValueAsInteger("STATE"))
+            switch (docObject.Data.get_ValueAsInteger("STATE"))
             {
                 case 3:
                     VaultType = VaultTypeEnum.VT_OS;
@@ -313,16 +313,16 @@ namespace JalvoVan.Std.Solutions.JobServer
             SmSessionUtil objSessionUtil = (SmSessionUtil)Globals.SmGlobalSession.GetService("SmUtil.SmSessionUtil");
 
             //Create the vault object according to the state we on
-            vaultObject = objSessionUtil.GetVaultForObject(VaultType, (ISmObject)docObject);
+            vaultObject = objSessionUtil.GetVaultForObject(VaultType, docObject);
 
             if (vaultObject != null)
             {
-                oldFileName = ((ISmRecord)docObject.Data).get_ValueAsString("FILE_NAME");
-                oldVaultDir = ((ISmRecord)docObject.Data).get_ValueAsString("DIRECTORY");
+                oldFileName = docObject.Data.get_ValueAsString("FILE_NAME");
+                oldVaultDir = docObject.Data.get_ValueAsString("DIRECTORY");
                 if (objSessionUtil.FileExists(vaultObject.ObjectId, oldVaultDir, oldFileName) != 0)
                 {
                     parameters.SetValue(oldFileName, 0);
-                    parameters.SetValue(((ISmRecord)vaultObject.Data).get_ValueAsString("VAULT_NAME"), 1);
+                    parameters.SetValue(vaultObject.Data.get_ValueAsString("VAULT_NAME"), 1);
                     parameters.SetValue(oldVaultDir, 2);
                     errorInfo = CreateNLSMessage("332", "File '{0}' does not exist in vault '{1}' sub-folder '{2}'.", parameters);
                     Globals.WriteToLog(errorInfo);
@@ -332,7 +332,7 @@ namespace JalvoVan.Std.Solutions.JobServer
                 }
             }
 
-            fileName = Globals.WorkDirecroty + System.IO.Path.DirectorySeparatorChar + ((ISmRecord)docObject.Data).get_ValueAsString("CAD_REF_FILE_NAME");
+            fileName = Globals.WorkDirecroty + System.IO.Path.DirectorySeparatorChar + docObject.Data.get_ValueAsString("CAD_REF_FILE_NAME");
             if (File.Exists(fileName))
             {
                 File.Delete(fileName);
@@ -397,19 +397,19 @@ namespace JalvoVan.Std.Solutions.JobServer
             //Get Session
             SmSessionUtil objSessionUtil = (SmSessionUtil)Globals.SmGlobalSession.GetService("SmUtil.SmSessionUtil");
             //Create the vault according to the state we on
-            switch (((ISmRecord)docObject.Data).get_ValueAsSmallInt("STATE"))
+            switch (docObject.Data.get_ValueAsSmallInt("STATE"))
             {
                 case 1:
-                    if (objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_WIP, (ISmObject)docObject) == null)
-                        objSessionUtil.GetVaultDirectoryForObject(VaultTypeEnum.VT_WIP, (ISmObject)docObject);
+                    if (objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_WIP, docObject) == null)
+                        objSessionUtil.GetVaultDirectoryForObject(VaultTypeEnum.VT_WIP, docObject);
                     else
-                        vaultid = objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_WIP, (ISmObject)docObject).ObjectId;
+                        vaultid = objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_WIP, docObject).ObjectId;
                     break;
                 case 3:
-                    if (objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_OS, (ISmObject)docObject) == null)
-                        objSessionUtil.GetVaultDirectoryForObject(VaultTypeEnum.VT_OS, (ISmObject)docObject);
+                    if (objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_OS, docObject) == null)
+                        objSessionUtil.GetVaultDirectoryForObject(VaultTypeEnum.VT_OS, docObject);
                     else
-                        vaultid = objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_OS, (ISmObject)docObject).ObjectId;
+                        vaultid = objSessionUtil.GetVaultForObject(VaultTypeEnum.VT_OS, docObject).ObjectId;
                     break;
                 case 4:
                     parameters.SetValue("", 0);
@@ -448,7 +448,7 @@ namespace JalvoVan.Std.Solutions.JobServer
                 return false;
             }
             // Transfer from local station to VAULT. 
-            vaultid = objSessionUtil.MoveFileToVault(vaultDir, FileName1 + "." + Extension1, vaultid, ((ISmRecord)docObject.Data).get_ValueAsString("DIRECTORY"), ((ISmRecord)docObject.Data).get_ValueAsString("FILE_NAME"), deleteOldVaultFile);
+            vaultid = objSessionUtil.MoveFileToVault(vaultDir, FileName1 + "." + Extension1, vaultid, docObject.Data.get_ValueAsString("DIRECTORY"), docObject.Data.get_ValueAsString("FILE_NAME"), deleteOldVaultFile);
             if (vaultid != 0)
             {
 
@@ -507,12 +507,12 @@ namespace JalvoVan.Std.Solutions.JobServer
                 case SmDataTypesEnum.smAttTypeInteger:
                     if (STAtt.Name == Globals.VBS_DATE_TIME)
                     {
-                        Result = ((ISmRecord)STObject.Data).get_ValueAsString(AttName).ToString();
+                        Result = STObject.Data.get_ValueAsString(AttName).ToString();
                         Result = Convert.ToDateTime(Result).ToLocalTime().ToString();
                     }
                     else 
                     {
-                        Result = ((ISmRecord)STObject.Data).get_ValueAsString(AttName);
+                        Result = STObject.Data.get_ValueAsString(AttName);
                     }
                     break;
                 case SmDataTypesEnum.smAttTypeReference:
@@ -524,12 +524,12 @@ namespace JalvoVan.Std.Solutions.JobServer
 
                 case SmDataTypesEnum.smAttTypeFloat:
                 case SmDataTypesEnum.smAttTypeBoolean:
-                    Result = ((ISmRecord)STObject.Data).get_ValueAsString(AttName);
+                    Result = STObject.Data.get_ValueAsString(AttName);
                     break;
 
                 case SmDataTypesEnum.smAttTypeDate:
                 case SmDataTypesEnum.smAttTypeDateTime:
-                    if (((ISmRecord)STObject.Data).get_ValueAsDate(AttName) == 0)
+                    if (STObject.Data.get_ValueAsDate(AttName) == 0)
                     {
                         Result = "";
                     }
@@ -539,7 +539,7 @@ namespace JalvoVan.Std.Solutions.JobServer
                         {
                             DateFormat = Globals.ST_EXT_FORMATE;
                         }
-                        Result = ((ISmRecord)STObject.Data).get_ValueAsString(AttName).ToString();
+                        Result = STObject.Data.get_ValueAsString(AttName).ToString();
 
                         if (STObject.SmClass.Name == "TDMX Signature")
                         {
