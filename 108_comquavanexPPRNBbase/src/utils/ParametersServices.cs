@@ -57,7 +57,7 @@ namespace com.quavanex.PPRNBbase.utils
                     txt = tp.nextToken();
                     // A duplicate name keeps the value that comes last, because put overwrites the
                     // earlier one.
-                    pos = txt.IndexOf(((System.Char)setSeparator));
+                    pos = txt.IndexOf(setSeparator);
                     if (pos != -1)
                         ht.put(EncodeDecodeString.decode(txt.Substring(0, pos)), EncodeDecodeString.decode(txt.Substring(pos + 1)));
                     else
