@@ -707,7 +707,7 @@ namespace com.quavanex.PPRNBregistry.action
 		{
 			PortalUID[] uids = new PortalUID[1];
 			uids[0] = uid;
-			return getActionsList(uids, (PPRWidgetDialogContextIF) null, (ActionMenuModel) null, FOR_ALL_MENU);
+			return getActionsList(uids, null, null, FOR_ALL_MENU);
 		}
 
 		private Hashtable getActionsOnType(string iType)
@@ -780,7 +780,7 @@ namespace com.quavanex.PPRNBregistry.action
 			PortalUID[] uids = new PortalUID[1];
 			uids[0] = uid;
 			// Add null to the parameters
-			fireAction(document, (ActionMenuModel) null, listenerID, uids);
+			fireAction(document, null, listenerID, uids);
 		}
 
 		[JavaFlags(4)]

@@ -284,7 +284,7 @@ namespace com.quavanex.PPRNBregistry.action
 					object obj = iSession.getVolatileProperty("ActionMenuModel.Container");
 					if (obj != null)
 					{
-						System.String path = ((CATDialog) CATDocumentManager.getDocumentManager((CATDialog) obj)).getPath();
+						System.String path = CATDocumentManager.getDocumentManager((CATDialog) obj).getPath();
 						if (path.StartsWith("/LCANavClient") || path.StartsWith("/Root"))
 						{
 							return true;

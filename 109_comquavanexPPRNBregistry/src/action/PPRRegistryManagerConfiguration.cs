@@ -41,7 +41,7 @@ namespace com.quavanex.PPRNBregistry.action
                     String fileNotificationPath = "pprregistry" + file_separator + list_file[i] + ".settings";
                     try
                     {
-                        h_settings[i] = new JExtProperties(iEnv, fileNotificationPath, (Properties)null);
+                        h_settings[i] = new JExtProperties(iEnv, fileNotificationPath, null);
                     }
                     catch (java.io.IOException e)
                     {

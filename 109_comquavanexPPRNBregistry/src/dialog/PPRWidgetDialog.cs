@@ -84,7 +84,7 @@ namespace com.quavanex.PPRNBregistry.dialog
       // The callback is named by the string "onDestroyWidget", so renaming that method breaks
       // destroy handling without a compile error.
       addCallback(getDestroyNotification(), this, "onDestroyWidget", null);   
-      ((CATHookup)CATHookup.getHookup(_session)).sendNotification(new CATHookupNotification(this));
+      CATHookup.getHookup(_session).sendNotification(new CATHookupNotification(this));
     }
 
     ///<summary>Gets the Title of the PopupMenu to the window</summary>
@@ -182,7 +182,7 @@ namespace com.quavanex.PPRNBregistry.dialog
             // Each string is converted in order, so portUids[i] matches uids[i].
             for(int i=0;i<nbuids;i++)
               portUids[i]=PortalUID.getPortalUID(uids[i]);
-             _actionManager.fireAction(CATDocumentManager.getDocumentManager(this), (ActionMenuModel)null, actionName, portUids);
+             _actionManager.fireAction(CATDocumentManager.getDocumentManager(this), null, actionName, portUids);
           }
       	}
     }
@@ -302,7 +302,7 @@ namespace com.quavanex.PPRNBregistry.dialog
     {
        sendNotification(_closeNotification) ;
        if (iSession != null)
-         ((CATHookup)CATHookup.getHookup(iSession)).sendNotification(_closeNotification);
+         CATHookup.getHookup(iSession).sendNotification(_closeNotification);
     }
 
     /// Gets the flag used to know if the widget is the to front one

@@ -482,7 +482,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
 					// Passes the rep id and selected uids to the manager; the result is returned
 					// as an array of controllers, or null when there is no adapter id or no
 					// manager.
-					controller=(ActionCtrlIF[])actionManager.getActionController(iActionAdapter, iSource.getSession(), this._widgetContext, actionRep.getID(), uids);
+					controller=actionManager.getActionController(iActionAdapter, iSource.getSession(), this._widgetContext, actionRep.getID(), uids);
 				}
 			}
 			return (ActionCtrlIF[])controller;

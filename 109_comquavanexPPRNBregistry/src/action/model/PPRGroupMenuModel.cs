@@ -66,28 +66,28 @@ namespace com.quavanex.PPRNBregistry.action.model {
         // The order of the type checks matters: a container implementing several of these
         // interfaces is hooked only through the first match.
         if (iMenuContainer is CATIMenuProvider){
-          ((CATCallbackSource)iMenuContainer).addCallback(
+          iMenuContainer.addCallback(
             ((CATIMenuProvider)iMenuContainer).getMenuNotification(),
             this,
             "onMenuCommand",
             null);
         }
         else if (iMenuContainer is CATToolbar){
-          ((CATCallbackSource)iMenuContainer).addCallback(
+          iMenuContainer.addCallback(
             ((CATToolbar)iMenuContainer).getCommandNotification(),
             this,
             "onToolbarCommand",
             null);
         }
         else if (iMenuContainer is CATGraphMenuProvider){
-          ((CATCallbackSource)iMenuContainer).addCallback(
+          iMenuContainer.addCallback(
             ((CATGraphMenuProvider)iMenuContainer).getMenuNotification(),
             this,
             "onMenuCommand",
             null);
         }
         else if (iMenuContainer is CATIToolbarHolder){
-          ((CATCallbackSource)iMenuContainer).addCallback(
+          iMenuContainer.addCallback(
             ((CATIToolbarHolder)iMenuContainer).getToolbarNotification(),
             this,
             "onToolbarCommand",
@@ -108,28 +108,28 @@ namespace com.quavanex.PPRNBregistry.action.model {
         // Must test the types in the same order as setInContainer, so the callback removed is the
         // one that was added.
         if (iMenuContainer is CATIMenuProvider){
-          ((CATCallbackSource)iMenuContainer).removeCallback(
+          iMenuContainer.removeCallback(
             ((CATIMenuProvider)iMenuContainer).getMenuNotification(),
             this,
             "onMenuCommand",
             null);
         }
         else if (iMenuContainer is CATToolbar){
-          ((CATCallbackSource)iMenuContainer).removeCallback(
+          iMenuContainer.removeCallback(
             ((CATToolbar)iMenuContainer).getCommandNotification(),
             this,
             "onToolbarCommand",
             null);
         }
         else if (iMenuContainer is CATGraphMenuProvider){
-          ((CATCallbackSource)iMenuContainer).removeCallback(
+          iMenuContainer.removeCallback(
             ((CATGraphMenuProvider)iMenuContainer).getMenuNotification(),
             this,
             "onMenuCommand",
             null);
         }
         else if (iMenuContainer is CATIToolbarHolder){
-          ((CATCallbackSource)iMenuContainer).removeCallback(
+          iMenuContainer.removeCallback(
             ((CATIToolbarHolder)iMenuContainer).getToolbarNotification(),
             this,
             "onToolbarCommand",
@@ -196,7 +196,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     public virtual void registerMenuModel(String iMenuId, ActionMenuModel iMenuModel){
       // The model is its own listener, so its onGroupMenuCommand handles the commands of this
       // menu.
-      registerMenuModel(iMenuId, (CATMenuModel)iMenuModel, iMenuModel, "onGroupMenuCommand", null);
+      registerMenuModel(iMenuId, iMenuModel, iMenuModel, "onGroupMenuCommand", null);
     }
 
     /// <summary>

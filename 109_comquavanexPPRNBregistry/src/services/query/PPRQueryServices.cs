@@ -61,7 +61,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 		public static bool hasSearchCriteria(CATSession iSession, PortalUID iUid)
 		{
 			if (_trace.isTracing(1))
-				_trace.traceText(new StringBuffer().append("PPRQueryServices.hasSearchCriteria iUid=").append((object) iUid).ToString());
+				_trace.traceText(new StringBuffer().append("PPRQueryServices.hasSearchCriteria iUid=").append(iUid).ToString());
 			bool res = false;
 			if (iUid != null)
 			{
@@ -77,7 +77,7 @@ namespace com.quavanex.PPRNBregistry.services.query
 		public static PPRCriteria getSearchCriteria(CATSession iSession, PortalUID iUid)
 		{
 			if (_trace.isTracing(1))
-				_trace.traceText(new StringBuffer().append("PPRQueryServices.getSearchCriteria iUid=").append((object) iUid).ToString());
+				_trace.traceText(new StringBuffer().append("PPRQueryServices.getSearchCriteria iUid=").append(iUid).ToString());
 			PPRCriteria criteria = null;
 			PPRSettingQuery settQry = null;
 			// A failure to read the setting query is traced and printed, not thrown, and the
@@ -88,8 +88,8 @@ namespace com.quavanex.PPRNBregistry.services.query
 			}
 			catch (CATPPRAccessError catExcep)
 			{
-				_trace.traceException(new StringBuffer().append(new StringBuffer().append("PPRQueryServices.getCriteria(").append((object) iUid).ToString()).append(")").ToString(), catExcep);
-				java.lang.System.err.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append("PPRQueryServices.getCriteria(").append((object) iUid).ToString()).append(") ").ToString()).append(((Throwable) catExcep).getMessage()).ToString());
+				_trace.traceException(new StringBuffer().append(new StringBuffer().append("PPRQueryServices.getCriteria(").append(iUid).ToString()).append(")").ToString(), catExcep);
+				java.lang.System.err.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append("PPRQueryServices.getCriteria(").append(iUid).ToString()).append(") ").ToString()).append(catExcep.getMessage()).ToString());
 			}
 			if (settQry != null)
 				switch (settQry.getSettingQueryType())

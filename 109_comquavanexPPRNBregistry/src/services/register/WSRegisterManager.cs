@@ -84,12 +84,12 @@ namespace com.quavanex.PPRNBregistry.services.register
 				{
 					WSRegisterManager _RegisterManager;
 					_RegisterManager = (WSRegisterManager) _session.getProperty("WSRegisterManager");
-					_trace.println(new StringBuffer().append(">>WSRegisterManager<< getRegisterManager(_session) _RegisterManager=").append((object) _RegisterManager).ToString());
+					_trace.println(new StringBuffer().append(">>WSRegisterManager<< getRegisterManager(_session) _RegisterManager=").append(_RegisterManager).ToString());
 					if (_RegisterManager == null)
 					{
 						_RegisterManager = new WSRegisterManager(_session);
-						_session.setProperty("WSRegisterManager", (object) _RegisterManager);
-						_trace.println(new StringBuffer().append(">>WSRegisterManager<< register WSRegisterManager in ").append((object) _session).ToString());
+						_session.setProperty("WSRegisterManager", _RegisterManager);
+						_trace.println(new StringBuffer().append(">>WSRegisterManager<< register WSRegisterManager in ").append(_session).ToString());
 					}
 					return _RegisterManager;
 				}
@@ -129,7 +129,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 			{
 				throw new CATPPRCtrlError(null, "PPRJNavigatorProcessEngine", "AdapterID_null");
 			}
-			_trace.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(">>WSRegisterManager<< _sessionToken.get(").append(adapterID).ToString()).append(")=").ToString()).append((object) _sessionToken.get(adapterID)).ToString());
+			_trace.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(">>WSRegisterManager<< _sessionToken.get(").append(adapterID).ToString()).append(")=").ToString()).append(_sessionToken.get(adapterID)).ToString());
 			// Adapter IDs with no logon step get an empty token straight away and count as
 			// started; every other adapter goes through its InitStep setting.
 			if (_sessionToken.get(adapterID) == null)
@@ -432,7 +432,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 		public virtual void registerSessionToken(String adapterID, SessionToken sessionToken)
 		{
 
-			_trace.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(">>WSRegisterManager<< registerSessionToken=").append(adapterID).ToString()).append(" sessionToken=").ToString()).append((object) sessionToken).ToString());
+			_trace.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(">>WSRegisterManager<< registerSessionToken=").append(adapterID).ToString()).append(" sessionToken=").ToString()).append(sessionToken).ToString());
 			// A null ID or token is dropped without notice, so isAdapterStarted keeps returning
 			// false for that adapter.
 			if (adapterID != null && sessionToken != null)
@@ -444,7 +444,7 @@ namespace com.quavanex.PPRNBregistry.services.register
 		public virtual SessionToken getSessionToken(String adapterID)
 		{
 
-			_trace.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(">>WSRegisterManager<< getSessionToken=").append(adapterID).ToString()).append(" SessionToken=").ToString()).append((object) _sessionToken.get(adapterID)).ToString());
+			_trace.println(new StringBuffer().append(new StringBuffer().append(new StringBuffer().append(">>WSRegisterManager<< getSessionToken=").append(adapterID).ToString()).append(" SessionToken=").ToString()).append(_sessionToken.get(adapterID)).ToString());
 			return ((SessionToken) _sessionToken.get(adapterID));
 		}
 		

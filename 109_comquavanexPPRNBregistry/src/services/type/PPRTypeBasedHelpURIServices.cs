@@ -14,8 +14,8 @@ namespace com.quavanex.PPRNBregistry.services.type {
         private static void assertSession(com.quavanex.catjsystem.CATSession iSession) {
             if (iSession == null) {
                 com.quavanex.PPRNBbase.exception.CATPPRAccessError exception;
-                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError((Throwable)new Exception("PPRTypeBasedHelpURIServices.assertSession"), "PPRNBregistry", "no_session_error");
-                _trace.traceException("PPRTypeBasedHelpURIServices.assertSession", (Throwable)exception);
+                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError(new Exception("PPRTypeBasedHelpURIServices.assertSession"), "PPRNBregistry", "no_session_error");
+                _trace.traceException("PPRTypeBasedHelpURIServices.assertSession", exception);
                 throw exception;
             }
         }
@@ -25,8 +25,8 @@ namespace com.quavanex.PPRNBregistry.services.type {
         private static void assertAdapter(string iAdapter) {
             if (iAdapter == null) {
                 com.quavanex.PPRNBbase.exception.CATPPRAccessError exception;
-                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError((Throwable)new Exception("PPRTypeBasedHelpURIServices.assertAdapter"), "PPRNBregistry", "no_adapter_error");
-                _trace.traceException("PPRTypeBasedHelpURIServices.assertAdapter", (Throwable)exception);
+                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError(new Exception("PPRTypeBasedHelpURIServices.assertAdapter"), "PPRNBregistry", "no_adapter_error");
+                _trace.traceException("PPRTypeBasedHelpURIServices.assertAdapter", exception);
                 throw exception;
             }
         }
@@ -40,10 +40,10 @@ namespace com.quavanex.PPRNBregistry.services.type {
         private static void assertClassName(string iKey, string iAdapter, string iClassName) {
             if (iClassName == null) {
                 com.quavanex.PPRNBbase.exception.CATPPRAccessError exception;
-                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError((Throwable)new Exception("PPRTypeBasedHelpURIServices.assertClassName"), "PPRNBregistry", "no_adapter_info_error");
+                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError(new Exception("PPRTypeBasedHelpURIServices.assertClassName"), "PPRNBregistry", "no_adapter_info_error");
                 exception.setParameter(1, iAdapter);
                 exception.setParameter(2, iKey);
-                _trace.traceException("PPRTypeBasedHelpURIServices.assertClassName", (Throwable)exception);
+                _trace.traceException("PPRTypeBasedHelpURIServices.assertClassName", exception);
                 throw exception;
             }
         }
@@ -72,7 +72,7 @@ namespace com.quavanex.PPRNBregistry.services.type {
             try {
                 // A null iSession throws a NullReferenceException here. That is not a
                 // CATPPRAccessError, so the catch does not handle it.
-                catHelpURL = iSession.getEnv().getValue("CATHelpURL", (string)null);
+                catHelpURL = iSession.getEnv().getValue("CATHelpURL", null);
                 // Without CATHelpURL in the environment, the model is never queried.
                 if (catHelpURL == null) return cRet;
                 typeBasedHelpURIModel = PPRTypeBasedHelpURIServices.getTypeBasedHelpURIModel(iSession, iAdapter);

@@ -23,8 +23,8 @@ namespace com.quavanex.PPRNBregistry.services.type {
         private static void assertSession(com.quavanex.catjsystem.CATSession iSession) {
             if (iSession == null) {
                 com.quavanex.PPRNBbase.exception.CATPPRAccessError exception;
-                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError((Throwable)new Exception("PPRTypeServices.assertSession"), "PPRNBregistry", "no_session_error");
-                _trace.traceException("PPRTypeServices.assertSession", (Throwable)exception);
+                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError(new Exception("PPRTypeServices.assertSession"), "PPRNBregistry", "no_session_error");
+                _trace.traceException("PPRTypeServices.assertSession", exception);
                 throw exception;
             }
         }
@@ -34,8 +34,8 @@ namespace com.quavanex.PPRNBregistry.services.type {
         private static void assertAdapter(string iAdapter) {
             if (iAdapter == null) {
                 com.quavanex.PPRNBbase.exception.CATPPRAccessError exception;
-                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError((Throwable)new Exception("PPRTypeServices.assertAdapter"), "PPRNBregistry", "no_adapter_error");
-                _trace.traceException("PPRTypeServices.assertAdapter", (Throwable)exception);
+                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError(new Exception("PPRTypeServices.assertAdapter"), "PPRNBregistry", "no_adapter_error");
+                _trace.traceException("PPRTypeServices.assertAdapter", exception);
                 throw exception;
             }
         }
@@ -45,10 +45,10 @@ namespace com.quavanex.PPRNBregistry.services.type {
         private static void assertClassName(string iKey, string iAdapter, string iClassName) {
             if (iClassName == null) {
                 com.quavanex.PPRNBbase.exception.CATPPRAccessError exception;
-                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError((Throwable)new Exception("PPRTypeServices.assertClassName"), "PPRNBregistry", "no_adapter_info_error");
+                exception = new com.quavanex.PPRNBbase.exception.CATPPRAccessError(new Exception("PPRTypeServices.assertClassName"), "PPRNBregistry", "no_adapter_info_error");
                 exception.setParameter(1, iAdapter);
                 exception.setParameter(2, iKey);
-                _trace.traceException("PPRTypeServices.assertClassName", (Throwable)exception);
+                _trace.traceException("PPRTypeServices.assertClassName", exception);
                 throw exception;
             }
         }

@@ -61,7 +61,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
         public static Vector getListOfSupported3DExtensions(com.quavanex.catjsystem.CATSession iSession) {
             // The 3D lookups pass 5 and the 2D lookups pass 2. The matching is*Extension calls
             // must pass the same values to stay consistent with these lists.
-            return getListOfSupportedExtensions(iSession, "3DViewerMTSettings", (string)null, 5);
+            return getListOfSupportedExtensions(iSession, "3DViewerMTSettings", null, 5);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
         /// <returns>la liste des extensions 2D supportees par le viewer</returns>
         [JavaFlags(25)]
         public static Vector getListOfSupported2DExtensions(com.quavanex.catjsystem.CATSession iSession) {
-            return getListOfSupportedExtensions(iSession, "2DViewerMTSettings", (string)null, 2);
+            return getListOfSupportedExtensions(iSession, "2DViewerMTSettings", null, 2);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
         /// <returns>true si l'extension est 3D et false dans le cas contraire</returns>
         [JavaFlags(25)]
         public static bool is3DExtension(com.quavanex.catjsystem.CATSession iSession, string iExtension) {
-            return isSupportedExtension(iSession, "3DViewerMTSettings", (string)null, 5, iExtension);
+            return isSupportedExtension(iSession, "3DViewerMTSettings", null, 5, iExtension);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
         /// <returns>true si l'extension est 2D et false dans le cas contraire</returns>
         [JavaFlags(25)]
         public static bool is2DExtension(com.quavanex.catjsystem.CATSession iSession, string iExtension) {
-            return isSupportedExtension(iSession, "2DViewerMTSettings", (string)null, 2, iExtension);
+            return isSupportedExtension(iSession, "2DViewerMTSettings", null, 2, iExtension);
         }
 
         /// <summary>
@@ -170,14 +170,14 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
                         pback = System.getProperty("file.separator");
                         path = new StringBuffer().append("webviewer").append(pback).ToString();
                         propFile = new StringBuffer().append(path).append("ViewerFormatSupport.properties").ToString();
-                        cRet = new com.quavanex.PPRNBbase.resource.JExtProperties(iSession.getEnv(), propFile, (Properties)null);
+                        cRet = new com.quavanex.PPRNBbase.resource.JExtProperties(iSession.getEnv(), propFile, null);
                         // The result is cached only after a successful load. After an IOException
                         // nothing is stored, so the next call tries to load again.
-                        iSession.setVolatileProperty("PPRViewerServices.Formats", (object)cRet);
+                        iSession.setVolatileProperty("PPRViewerServices.Formats", cRet);
                     }
                 } catch (IOException e) {
                     // The exception is logged and swallowed, and the method returns null.
-                    _trace.traceException("PPRViewerServices.getViewerFormats", (Throwable)e);
+                    _trace.traceException("PPRViewerServices.getViewerFormats", e);
                     System.err.println(new StringBuffer().append("PPRViewerServices.getViewerFormats").append(e.getMessage()).ToString());
                 }
             }

@@ -23,15 +23,15 @@ namespace com.quavanex.PPRNBregistry.wec.adapter {
             msgCatalog = iSession.getMessageCatalog();
             // The initial size of 2 matches the most attributes this method can add.
             attributesDefinition = new com.quavanex.PPRNBbase.interfaces.implementation.PPRAttributesDefinition(2);
-            attributeDefinition = new com.quavanex.PPRNBbase.interfaces.implementation.PPRAttributeDefinition((com.quavanex.PPRNBbase.interfaces.PPRNLSStringIF)_this.getAttributeNLSName(msgCatalog, "Name"), 0);
+            attributeDefinition = new com.quavanex.PPRNBbase.interfaces.implementation.PPRAttributeDefinition(_this.getAttributeNLSName(msgCatalog, "Name"), 0);
             sArray = new string[1];
             sArray[0] = "=";
-            attributeDefinition.setOperators((com.quavanex.PPRNBbase.interfaces.PPRNLSStringArrayIF)new com.quavanex.PPRNBbase.interfaces.implementation.PPRNLSStringArray(sArray));
+            attributeDefinition.setOperators(new com.quavanex.PPRNBbase.interfaces.implementation.PPRNLSStringArray(sArray));
             attributesDefinition.add(attributeDefinition);
             // StringImpl.equals is called with the literal first, so a null iMask gives false and
             // just skips Description.
             if (StringImpl.equals("READ", iMask)) {
-                attributeDefinition = new com.quavanex.PPRNBbase.interfaces.implementation.PPRAttributeDefinition((com.quavanex.PPRNBbase.interfaces.PPRNLSStringIF)_this.getAttributeNLSName(msgCatalog, "Description"), 0);
+                attributeDefinition = new com.quavanex.PPRNBbase.interfaces.implementation.PPRAttributeDefinition(_this.getAttributeNLSName(msgCatalog, "Description"), 0);
                 attributesDefinition.add(attributeDefinition);
             }
             return attributesDefinition;
@@ -62,7 +62,7 @@ namespace com.quavanex.PPRNBregistry.wec.adapter {
         public virtual com.quavanex.PPRNBbase.interfaces.PPRObjectModelIF getObject(com.quavanex.catjsystem.CATSession iSession, string iPortalUID) {
             com.quavanex.PPRNBbase.uid.PortalUID portalUID;
             portalUID = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID(iPortalUID);
-            return (com.quavanex.PPRNBbase.interfaces.PPRObjectModelIF)new WECObjectModelImpl(iSession, portalUID);
+            return new WECObjectModelImpl(iSession, portalUID);
         }
 
         /// <summary>

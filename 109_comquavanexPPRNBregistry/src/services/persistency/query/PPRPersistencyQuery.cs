@@ -260,7 +260,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			buffer.append("adapter:").append(_adapterId).append(",");
 			buffer.append("shared:").append(_isShared).append(",");
 			buffer.append("queryname:").append(_queryName).append(",");
-			buffer.append("criteria:").append((object)_criteria);
+			buffer.append("criteria:").append(_criteria);
 			buffer.append("]");
 			return buffer.ToString();
 		}

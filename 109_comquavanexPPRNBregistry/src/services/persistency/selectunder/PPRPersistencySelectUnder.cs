@@ -167,7 +167,7 @@ public partial class PPRPersistencySelectUnder
     s.append("adapter:").append(_adapterId).append(",");
     s.append("shared:").append(_isShared).append(",");
     s.append("name:").append(_selectionName).append(",");
-    s.append("criteria:").append((object)_criteria);
+    s.append("criteria:").append(_criteria);
     s.append("]");
     
     return s.ToString();

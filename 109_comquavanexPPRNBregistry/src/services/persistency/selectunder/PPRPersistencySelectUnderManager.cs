@@ -314,7 +314,7 @@ public partial class PPRPersistencySelectUnderManager
       _trace.traceText("getPersistencySelectUnderListFor rs.getCount()="+rs.getCount());
 
       if (isCount)
-        res = (Object)new Integer(rs.getCount());
+        res = new Integer(rs.getCount());
       else
       {
         Vector list = (Vector)res;

@@ -34,9 +34,9 @@ public class PPRQueryResultSettingModel : com.quavanex.PPRNBbase.interfaces.PPRQ
       // The three column labels are resolved through the message catalog of the "CATSetting"
       // adapter, so they follow that catalog's localisation.
       System.String messageCatalog = PPRAdapterServices.getMessageCatalogNameForAdapter(iSession, "CATSetting");
-      attributes.add(new PPRAttributeDefinition((com.quavanex.PPRNBbase.interfaces.PPRNLSStringIF)new com.quavanex.PPRNBbase.interfaces.implementation.PPRMsgString("AttrName", messageCatalog), 0));
-      attributes.add(new PPRAttributeDefinition((com.quavanex.PPRNBbase.interfaces.PPRNLSStringIF)new com.quavanex.PPRNBbase.interfaces.implementation.PPRMsgString("AttrSource", messageCatalog), 0));
-      attributes.add(new PPRAttributeDefinition((com.quavanex.PPRNBbase.interfaces.PPRNLSStringIF)new com.quavanex.PPRNBbase.interfaces.implementation.PPRMsgString("AttrWidget", messageCatalog), 0));
+      attributes.add(new PPRAttributeDefinition(new com.quavanex.PPRNBbase.interfaces.implementation.PPRMsgString("AttrName", messageCatalog), 0));
+      attributes.add(new PPRAttributeDefinition(new com.quavanex.PPRNBbase.interfaces.implementation.PPRMsgString("AttrSource", messageCatalog), 0));
+      attributes.add(new PPRAttributeDefinition(new com.quavanex.PPRNBbase.interfaces.implementation.PPRMsgString("AttrWidget", messageCatalog), 0));
     }
 
 
