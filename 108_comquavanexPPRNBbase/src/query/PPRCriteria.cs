@@ -240,8 +240,7 @@ namespace com.quavanex.PPRNBbase.query {
 
         public virtual string getCaseSensitive() {
             // Gives "true" or "false" for the XML attribute.
-            string valRet = new java.lang.Boolean(this._caseSensitive).ToString();
-            return valRet;
+            return new java.lang.Boolean(this._caseSensitive).ToString();
         }
 
         public virtual void setCaseSensitive(string caseSensitive) {

@@ -132,8 +132,7 @@ namespace com.quavanex.PPRNBbase.query
 			// A missing Root attribute gives an empty string, which still passes through setRoot
 			// and its fallback.
 			System.String root = datas.getAttr("Root", "");			
-			PPRCriteriaContext context = new PPRCriteriaContext(root);
-			return context;
+			return new PPRCriteriaContext(root);
 		}
 	}
 }

@@ -135,8 +135,7 @@ namespace com.quavanex.PPRNBbase.query
 			// holds null fields.
 			System.String attrName = datas.getAttr("AttributeName", "");
 			System.String operand = datas.getAttr("Operand", "");
-			PPRCriteriaFilter filter = new PPRCriteriaFilter(attrName, operand);
-			return filter;
+			return new PPRCriteriaFilter(attrName, operand);
 		}
 	}
 }

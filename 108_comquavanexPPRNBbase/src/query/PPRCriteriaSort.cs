@@ -96,8 +96,7 @@ namespace com.quavanex.PPRNBbase.query
 			// Boolean parsing treats any text other than "true" (case-insensitive) as false; a
 			// missing attribute defaults to ascending.
 			bool asc = (new java.lang.Boolean(datas.getAttr("Ascending", "true"))).booleanValue();
-			PPRCriteriaSort sort = new PPRCriteriaSort(name, asc);
-			return sort;
+			return new PPRCriteriaSort(name, asc);
 		}
 	}
 }

@@ -60,8 +60,7 @@ namespace com.quavanex.PPRNBbase.interfaces.implementation
 		public virtual System.String[] getQuickSearchEnvironmentAndType(CATSession iSession, System.String iQuickSearchType)
 		{
 			int nb = 0;
-			System.String[] list = new System.String[nb];
-			return list;
+			return new System.String[nb];
 		}
 		
 		// Quick Search Case Insensitive
