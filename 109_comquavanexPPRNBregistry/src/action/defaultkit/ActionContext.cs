@@ -95,9 +95,7 @@ namespace com.quavanex.PPRNBregistry.action.defaultkit {
     /// <returns>La copie de ce contexte</returns>
     public new virtual Object MemberwiseClone(){
       // Shallow copy: the clone shares the same session and dialog context objects.
-      Object result = base.MemberwiseClone();
-
-      return result;
+      return base.MemberwiseClone();
     }
 
     /// <summary>
@@ -105,8 +103,7 @@ namespace com.quavanex.PPRNBregistry.action.defaultkit {
     /// </summary>
     public override String ToString(){
       // Format is the full type name, "@", and the hash code in hex.
-      String desc = GetType().FullName + "@" + GetHashCode().ToString("x");
-      return desc;
+      return GetType().FullName + "@" + GetHashCode().ToString("x");
     }
   }
 }

@@ -75,17 +75,14 @@ namespace com.quavanex.PPRNBregistry.action.defaultkit {
     /// <returns>La copie de ce controle</returns>
     public new virtual Object MemberwiseClone(){
       // Shallow copy: the clone shares the same inputs array.
-      Object result = base.MemberwiseClone();
-
-      return result;
+      return base.MemberwiseClone();
     }
 
     /// <summary>
     /// Retourne le nom de la classe suivi du code de hachage en hexadecimal.
     /// </summary>
     public override String ToString(){
-      String desc = GetType().FullName + "@" + GetHashCode().ToString("x");
-      return desc;
+      return GetType().FullName + "@" + GetHashCode().ToString("x");
     }
   }
 }

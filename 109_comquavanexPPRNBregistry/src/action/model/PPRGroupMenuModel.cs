@@ -458,8 +458,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     /// </summary>
     /// <returns>La copie de ce menu model</returns>
     public new virtual Object MemberwiseClone(){
-      Object result = base.MemberwiseClone();
-      return result;
+      return base.MemberwiseClone();
     }
 
     /// <summary>

@@ -78,8 +78,7 @@ namespace com.quavanex.PPRNBregistry.action.model {
     /// </summary>
     /// <returns>La copie de cette notification</returns>
     public new virtual Object MemberwiseClone(){
-      Object result = base.MemberwiseClone();
-      return result;
+      return base.MemberwiseClone();
     }
   }
 }
