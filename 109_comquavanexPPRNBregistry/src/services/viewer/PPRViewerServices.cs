@@ -262,7 +262,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
             cRet = false;
             // Bit 0 is FORMAT_TYPE_3D. A value of 5 (3D plus assembly) passes this test.
             // FORMAT_TYPE_UNKNOWN (0) fails all three bit tests.
-            cRet = (iViewerFormatType & 1) == 1;
+            cRet = (iViewerFormatType & FORMAT_TYPE_3D) == FORMAT_TYPE_3D;
             return cRet;
         }
 
@@ -279,7 +279,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
             bool cRet;
             cRet = false;
             // Bit 1 is FORMAT_TYPE_2D. A value of 3 is both 3D and 2D.
-            cRet = (iViewerFormatType & 2) == 2;
+            cRet = (iViewerFormatType & FORMAT_TYPE_2D) == FORMAT_TYPE_2D;
             return cRet;
         }
 
@@ -297,7 +297,7 @@ namespace com.quavanex.PPRNBregistry.services.viewer {
             bool cRet;
             cRet = false;
             // Bit 2 is FORMAT_TYPE_ASM.
-            cRet = (iViewerFormatType & 4) == 4;
+            cRet = (iViewerFormatType & FORMAT_TYPE_ASM) == FORMAT_TYPE_ASM;
             return cRet;
         }
 
