@@ -287,7 +287,7 @@ namespace com.quavanex.PPRNBregistry.action
 							if (excludedType != null)
 							{
 								// exclusion first
-								find = isTypeInList(uid, excludedType, 1, vtTypeOK);
+								find = isTypeInList(uid, excludedType, SEVERITY_OR, vtTypeOK);
 								if (find)
 									find = false;
 								else

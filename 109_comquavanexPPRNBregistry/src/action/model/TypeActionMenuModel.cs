@@ -80,8 +80,8 @@ namespace com.quavanex.PPRNBregistry.action.model {
             _session.removeVolatileProperty(MENU_MODEL_CONTAINER_PROPERTY);
 
         // Both lists are left as they were when the action manager is not in the session.
-        actionsList = actionMgr.getActionsList(portalUIDs, _widgetContext, this, 3);
-        actionsSet = actionMgr.getExternalActionsList(_session, portalUIDs, _widgetContext, category, 3);
+        actionsList = actionMgr.getActionsList(portalUIDs, _widgetContext, this, BOTH);
+        actionsSet = actionMgr.getExternalActionsList(_session, portalUIDs, _widgetContext, category, BOTH);
       }
     }
 

@@ -48,9 +48,9 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			_trace.traceText(new jlStringBuffer().append(new jlStringBuffer().append("PPRPersistencyQueryManager.store(").append(query).ToString()).append(")").ToString());
 			if (isConnectionValid()) {
 				query.doStore(_connectionName);
-				// Status 4 follows a successful store or update and status 5 a delete. If the do*
+				// SAVED follows a successful store or update and TO_IGNORE a delete. If the do*
 				// call throws, the status is not set.
-				query.setSaveStatus(4);
+				query.setSaveStatus(PPRPersistencyQuery.SAVED);
 				_trace.traceText(new jlStringBuffer().append(new jlStringBuffer().append("PPRPersistencyQueryManager.store(").append(query).ToString()).append(") done!").ToString());
 			}
 		}
@@ -59,7 +59,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			_trace.traceText(new jlStringBuffer().append(new jlStringBuffer().append("PPRPersistencyQueryManager.delete(").append(query).ToString()).append(")").ToString());
 			if (isConnectionValid()) {
 				query.doDelete(_connectionName);
-				query.setSaveStatus(5);
+				query.setSaveStatus(PPRPersistencyQuery.TO_IGNORE);
 				_trace.traceText(new jlStringBuffer().append(new jlStringBuffer().append("PPRPersistencyQueryManager.delete(").append(query.getId()).ToString()).append(") done!").ToString());
 			}
 		}
@@ -79,7 +79,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			_trace.traceText(new jlStringBuffer().append(new jlStringBuffer().append("PPRPersistencyQueryManager.update(").append(query).ToString()).append(")").ToString());
 			if (isConnectionValid()) {
 				query.doUpdate(_connectionName);
-				query.setSaveStatus(4);
+				query.setSaveStatus(PPRPersistencyQuery.SAVED);
 				_trace.traceText(new jlStringBuffer().append(new jlStringBuffer().append("PPRPersistencyQueryManager.update(").append(query).ToString()).append(") done!").ToString());
 			}
 		}
@@ -119,9 +119,9 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 					persistencyQuery.setQueryName((string) row[4]);
                 break;
 			}
-			// Loaded queries take the same status 4 that store and update set, since they match
+			// Loaded queries take the same SAVED status that store and update set, since they match
 			// the database.
-			persistencyQuery.setSaveStatus(4); 
+			persistencyQuery.setSaveStatus(PPRPersistencyQuery.SAVED); 
 
 			if (_trace.isTracing(1))
 				_trace.traceText(new jlStringBuffer().append("PPRPersistencyQueryManager getFromResultSet persistencyQuery=").append(persistencyQuery).ToString());        
