@@ -44,8 +44,8 @@ namespace com.quavanex.PPRNBregistry.services.implementation {
             else {
                 //specified relative directory
                 String iconName = iIconName.Substring(1);
-                // Size 1 selects the small icon folder; every other size selects the normal one.
-                String iSizeString = (iSize == 1) ? "small" : "normal";
+                // SMALL_SIZE selects the small icon folder; every other size selects the normal one.
+                String iSizeString = (iSize == PPRObjectIconModelIF.SMALL_SIZE) ? "small" : "normal";
                 String newIconPath = "icons/" + iSizeString + iconName;
                 String damAlternative = "icons" + iconName;
                 // Tries "icons/small/doc.gif" first, then "icons/doc.gif", and falls back to
