@@ -15,7 +15,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			CATLink link = (CATLink)(object)iDialog;
+			CATLink link = (CATLink)iDialog;
 			string s = iRenderer.getName(iDialog);
 			// The hidden input carries the "GO" message back to the server when the link is
 			// clicked.

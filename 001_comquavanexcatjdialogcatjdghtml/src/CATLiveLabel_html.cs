@@ -15,7 +15,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	{
 		public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			CATLiveLabel label = (CATLiveLabel)(object)iDialog;
+			CATLiveLabel label = (CATLiveLabel)iDialog;
 			label.addCallback(CATPrivate._refreshTitle, iRenderer, "onInternalChange", null);
 			string s = iRenderer.getName(label);
 			string s1 = label.getKey();

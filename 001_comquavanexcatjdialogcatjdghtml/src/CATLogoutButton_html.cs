@@ -15,7 +15,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			CATButton cb = (CATButton)(object)iDialog;
+			CATButton cb = (CATButton)iDialog;
 			// The button image is generated at the size of the layout position.
 			CATSize catsize = new CATSize(iPosition.w, iPosition.h);
 			iWriter.write("<SCRIPT>");
@@ -57,13 +57,13 @@ namespace com.quavanex.catjdialog.catjdghtml
 			// A null message activates the button; only "NotActivated" is skipped.
 			if((iMessage != null) && (iMessage.Equals("NotActivated")))
 				return;
-			cb = (CATButton)(object) iDialog;
+			cb = (CATButton) iDialog;
 			cb._internalActivate(iNotifications);
 		}
 
 		public override CATSize computeSize(CATDialog iDialog)
 		{
-			CATButton cb = (CATButton)(object)iDialog;
+			CATButton cb = (CATButton)iDialog;
 			// The size comes from the "Normal" image, so every state is assumed to share that
 			// size.
 			return _ig.getImageSize(cb, "Normal", cb.getTitle());

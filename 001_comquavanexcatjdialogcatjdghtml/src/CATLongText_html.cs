@@ -13,7 +13,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	{
 		public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
-			CATLongText label = (CATLongText) (object)iDialog;
+			CATLongText label = (CATLongText)iDialog;
 			label.addCallback(CATPrivate._refreshTitle, iRenderer, "onInternalChange", null);
 			
 			if(label.hasTitle())
@@ -36,7 +36,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public override CATSize computeSize(CATDialog iDialog)
 		{
-			CATLongText label = (CATLongText)(object)iDialog;
+			CATLongText label = (CATLongText)iDialog;
 			CATSize size = new CATSize(0, 0);
 			CATTheme theme = CATHTMLTheme.getTheme(iDialog);
 			int level = label.getLevel();
