@@ -236,9 +236,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 					{
 						value = System.Text.Encoding.UTF8.GetString(byteArr);
 					}
-					catch (UnsupportedEncodingException e1)
+					catch (UnsupportedEncodingException exception)
 					{
-						(e1).printStackTrace();
+						(exception).printStackTrace();
 					}
 				}
 

@@ -68,12 +68,12 @@ namespace com.quavanex.catjdialog.catjdghtml
 					return null;
 				}
 
-				int i1 = (Integer.valueOf(tokens.nextToken())).intValue();
-				int j1 = (Integer.valueOf(tokens.nextToken())).intValue();
-				int i2 = (Integer.valueOf(tokens.nextToken())).intValue();
-				int j2 = (Integer.valueOf(tokens.nextToken())).intValue();
+				int x1 = (Integer.valueOf(tokens.nextToken())).intValue();
+				int y1 = (Integer.valueOf(tokens.nextToken())).intValue();
+				int x2 = (Integer.valueOf(tokens.nextToken())).intValue();
+				int y2 = (Integer.valueOf(tokens.nextToken())).intValue();
 
-				CATIImage cropImage = CATImageFactory.getCropImage(baseImage, i1, j1, i2, j2);
+				CATIImage cropImage = CATImageFactory.getCropImage(baseImage, x1, y1, x2, y2);
 
 				_images.put(iName, cropImage);
 

@@ -21,9 +21,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 		{
 		}
 
-		public abstract void render(CATHTMLRenderer catthmlrenderer, CATHTMLDocumentWriter cathtmldocumentwriter, CATDialog catdialog, CATRect catrect);
+		public abstract void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition);
 
-		public abstract void translateMessage(CATNotificationList catnotificationlist, CATDialog catdialog, string s, string s1);
+		public abstract void translateMessage(CATNotificationList iNotifications, CATDialog iDialog, string iMessage, string iMessageEx);
 
 		public virtual void renderDocumentRoot(CATHTMLRenderer cathtmlrenderer, CATHTMLRootDef cathtmlrootdef, CATDialog catdialog, CATRect catrect)
 		{

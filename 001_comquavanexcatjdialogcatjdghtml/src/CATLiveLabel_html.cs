@@ -17,14 +17,14 @@ namespace com.quavanex.catjdialog.catjdghtml
 		{
 			CATLiveLabel label = (CATLiveLabel)iDialog;
 			label.addCallback(CATPrivate._refreshTitle, iRenderer, "onInternalChange", null);
-			string s = iRenderer.getName(label);
-			string s1 = label.getKey();
+			string name = iRenderer.getName(label);
+			string key = label.getKey();
 			if(label.hasTitle())
 			{
 				// Collaboration rendering needs both a key and a running CMYServicesSAStarter
 				// server; otherwise the title is written as plain encoded text.
 				CATServer Cmyserver = CATServerManager.getServer(iDialog.getSession().getEnv(), "CMYServicesSAStarter");
-				if(s1 != null && Cmyserver != null && Cmyserver.getServerStatus() == CATServer.CATSERVER_UP)
+				if(key != null && Cmyserver != null && Cmyserver.getServerStatus() == CATServer.CATSERVER_UP)
 				{
 					try
 					{
@@ -34,7 +34,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 						// The delegate renderer reads the title and key from these session
 						// properties, so they must be set before render is called.
 						iDialog.getSession().setProperty("ENOVCOLLABORATION.CURRENT_NAME_TO_RENDER", label.getTitle());
-						iDialog.getSession().setProperty("ENOVCOLLABORATION.CURRENT_KEY", s1);
+						iDialog.getSession().setProperty("ENOVCOLLABORATION.CURRENT_KEY", key);
 						iDialog.getSession().setProperty("ENOVCOLLABORATION.ISALIVENAME", new java.lang.Boolean(true));
 						treecellrenderer.render(iRenderer, iDocumentWriter, iDialog, iPosition);
 					}
@@ -52,9 +52,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 					}
 				} else 
 				{
-					string s8 = label.getTitle();
-					s8 = CATHTMLDocumentWriter.encodeAsHTML(s8, true);
-					iDocumentWriter.write(s8);
+					string title = label.getTitle();
+					title = CATHTMLDocumentWriter.encodeAsHTML(title, true);
+					iDocumentWriter.write(title);
 				}
 			}
 		}

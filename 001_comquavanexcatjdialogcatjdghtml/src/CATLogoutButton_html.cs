@@ -26,27 +26,27 @@ namespace com.quavanex.catjdialog.catjdghtml
 			iWriter.write(" }");
 
 			iWriter.write("</SCRIPT>");
-			String s = iRenderer.getName(iDialog);
-			String s1 = cb.getTooltip();	
+			String name = iRenderer.getName(iDialog);
+			String tooltip = cb.getTooltip();	
 			// The title is used as the tooltip when the button has none.
-			if(s1 == null)
-				s1 = cb.getTitle();
+			if(tooltip == null)
+				tooltip = cb.getTitle();
 			if(cb.getEnable())
 			{
 				// Until it is clicked, the hidden input holds "NotActivated", which
 				// translateMessage ignores.
-				iWriter.addHiddenInput(s, "NotActivated");
-				String s2 = _ig.getImageURI(cb, catsize, "Normal", cb.getTitle());
-				String s3 = _ig.getImageURI(cb, catsize, "Highlight", cb.getTitle());
+				iWriter.addHiddenInput(name, "NotActivated");
+				String normalImageUri = _ig.getImageURI(cb, catsize, "Normal", cb.getTitle());
+				String highlightImageUri = _ig.getImageURI(cb, catsize, "Highlight", cb.getTitle());
 				// STLogout runs the optional STLinksLogout hook before the browser navigates to
 				// the logout servlet.
-				String s4 = "STLogout(); window.navigate('" + CATServletManager.getURI(cb.getSession(), "logout") + "');";
-				CATButton_html.renderClickImage(iRenderer, iWriter, s2, s3, "BUTTON@" + s, s4,
-					true, s1, false);
+				String onClickCode = "STLogout(); window.navigate('" + CATServletManager.getURI(cb.getSession(), "logout") + "');";
+				CATButton_html.renderClickImage(iRenderer, iWriter, normalImageUri, highlightImageUri, "BUTTON@" + name, onClickCode,
+					true, tooltip, false);
 			} else
 			{
-				String s6 = _ig.getImageURI(cb, catsize, "Disabled", cb.getTitle());
-				CATButton_html.renderClickImage(iRenderer, iWriter, s6, null, "BUTTON@" + s, null, false, s1, false);
+				String disabledImageUri = _ig.getImageURI(cb, catsize, "Disabled", cb.getTitle());
+				CATButton_html.renderClickImage(iRenderer, iWriter, disabledImageUri, null, "BUTTON@" + name, null, false, tooltip, false);
 			}
 		}
 

@@ -31,36 +31,36 @@ namespace com.quavanex.catjdialog.catjdghtml
             // the menu.
             if (catifr == null)
             {
-                String s3 = CATLogoutServlet.getUrlToLogoutServlet(iSession, false, null, null, 1);
-                _trace.traceText("Session timeouted. Redirect to :" + s3);
+                String logoutUrl = CATLogoutServlet.getUrlToLogoutServlet(iSession, false, null, null, 1);
+                _trace.traceText("Session timeouted. Redirect to :" + logoutUrl);
                 iWriter.includeScript("CATJDialog.js");
-                iWriter.addBodyEventHandler("onLoad", "Jdg_redirect('" + s3 + "',top);", false);
+                iWriter.addBodyEventHandler("onLoad", "Jdg_redirect('" + logoutUrl + "',top);", false);
                 return;
             }
             CATJdgFrameImpl catjdgframeimpl = CATJdgFrameImpl.getRequestHiddenFrame(catifr);
 
-            String s = iRequest.getParameter("JdgForm");
+            String formName = iRequest.getParameter("JdgForm");
             CATDialog catdialog = iSessionMgr.getComponent(iRequest.getParameter("Widget"));
             // The widget's "html" extension must support menus, and the same object must also be a
             // CATHTMLWidgetRenderer for the selection path to work.
             CATIWidgetMenuSupport catiwidgetmenusupport = (CATIWidgetMenuSupport)catdialog.getExtension("html");
-            String s1 = iRequest.getParameter("ItemID");
-            Object obj = catiwidgetmenusupport.getMenuContext(catdialog, s1);
+            String itemId = iRequest.getParameter("ItemID");
+            Object menuContext = catiwidgetmenusupport.getMenuContext(catdialog, itemId);
             CATIMenuProvider catimenuprovider = (CATIMenuProvider) catdialog;
-            String s2 = iRequest.getParameter("Command");
+            String command = iRequest.getParameter("Command");
             // A command runs the item and flushes scripts. With no command, the request handles
             // any selection and then renders the popup.
-            if (s2 != null)
+            if (command != null)
             {
                 // Command handling is bracketed by the before and end event-processing calls.
                 CATPrivate.fireBeforeEventProcessing(iSession, null);
                 // Widgets that fire commands themselves skip the generic menu notification.
                 if (catimenuprovider is CATIMenuFirer)
-                    ((CATIMenuFirer) catimenuprovider)._internalFireCommand(obj, s2);
+                    ((CATIMenuFirer) catimenuprovider)._internalFireCommand(menuContext, command);
                 else
                 {
                     CATMenuNotification catmenunotification = catimenuprovider.getMenuNotification();
-                    catmenunotification.set(obj, s2);
+                    catmenunotification.set(menuContext, command);
                     catdialog.sendNotification(catmenunotification);
                 }
                 CATPrivate.fireEndOfEventProcessing(iSession);
@@ -68,29 +68,29 @@ namespace com.quavanex.catjdialog.catjdghtml
                 iSessionMgr.flushScripts((CATHTMLFrame)catjdgframeimpl, iWriter);
             }
             else
-            { string s4;
-                s4 = iRequest.getParameter("Selection");
-                if (s4 != null)
+            { string selection;
+                selection = iRequest.getParameter("Selection");
+                if (selection != null)
                 {
-                    CATNotificationList catnotificationlist2 = new CATNotificationList();
-                    ((CATHTMLWidgetRenderer)catiwidgetmenusupport).translateMessage(catnotificationlist2, catdialog, s4, "Selection");
-                    catnotificationlist2.flush();
+                    CATNotificationList notificationList = new CATNotificationList();
+                    ((CATHTMLWidgetRenderer)catiwidgetmenusupport).translateMessage(notificationList, catdialog, selection, "Selection");
+                    notificationList.flush();
                     CATPrivate.fireEndOfEventProcessing(iSession);
                 }
-                CATMenuModel menu = catimenuprovider.getMenu(obj);
+                CATMenuModel menu = catimenuprovider.getMenu(menuContext);
                 if (menu != null)
                 {
-                    String s5 = iRequest.getParameter("x");
-                    String s6 = iRequest.getParameter("y");
+                    String x = iRequest.getParameter("x");
+                    String y = iRequest.getParameter("y");
                     iWriter.write("<script language=Javascript>\n");
-                    String s7 = CATHTMLSessionManager.getHTMLName(catdialog);
-                    String s8 = renderMenuAsJSArray(menu, null, obj, iSessionMgr, null);
-                    String s9 = CATTheme.getThemeName(catdialog);
-                    iWriter.write("  parent.popupExpandIcon = '" + iSessionMgr.getIconURI("Theme_" + s9 + "/PopupExpand.gif") + "';\n");
-                    iWriter.write("  var menuArray = " + s8 + ";\n");
+                    String htmlName = CATHTMLSessionManager.getHTMLName(catdialog);
+                    String menuArray = renderMenuAsJSArray(menu, null, menuContext, iSessionMgr, null);
+                    String themeName = CATTheme.getThemeName(catdialog);
+                    iWriter.write("  parent.popupExpandIcon = '" + iSessionMgr.getIconURI("Theme_" + themeName + "/PopupExpand.gif") + "';\n");
+                    iWriter.write("  var menuArray = " + menuArray + ";\n");
                     // Request values go through toJsLiteral and toJsNumber before they are placed
                     // in the script.
-                    iWriter.write("  parent.raisePopUp('" + s7 + "', '" + toJsLiteral(s) + "', '" + toJsLiteral(s1) + "', menuArray, parent, " + toJsNumber(s5) + ", " + toJsNumber(s6) + ");\n");
+                    iWriter.write("  parent.raisePopUp('" + htmlName + "', '" + toJsLiteral(formName) + "', '" + toJsLiteral(itemId) + "', menuArray, parent, " + toJsNumber(x) + ", " + toJsNumber(y) + ");\n");
                     iWriter.write("</script>\n");
                 }
             }
@@ -133,60 +133,60 @@ namespace com.quavanex.catjdialog.catjdghtml
                 catmenumodeldisabledex = (CATMenuModelDisabledEx) menu;
             StringBuilder stringbuffer = new StringBuilder();
             stringbuffer.Append('[');
-            bool flag = true;
+            bool first = true;
             java.util.Enumeration enumeration = menu.getItems(itemID, context);
             while (enumeration != null && enumeration.hasMoreElements())
             {
                 // Commas go between entries only, never before the first one.
-                if (flag)
-                    flag = false;
+                if (first)
+                    first = false;
                 else
                     stringbuffer.Append(',');
-                String s = (String)enumeration.nextElement();
-                if (s.Equals("$$$separator$$$"))
+                String item = (String)enumeration.nextElement();
+                if (item.Equals("$$$separator$$$"))
                     stringbuffer.Append('0');
                 else
                 {
                     stringbuffer.Append('[');
-                    bool flag1 = (catmenumodeldisabledex != null && catmenumodeldisabledex.isDisabled(s, null));
-                    bool flag2 = menu.isSubMenu(s, context);
-                    String s1 = menu.getItemIcon(s, context);
-                    String s2 = menu.getItemLabel(s, context);
+                    bool disabled = (catmenumodeldisabledex != null && catmenumodeldisabledex.isDisabled(item, null));
+                    bool subMenu = menu.isSubMenu(item, context);
+                    String icon = menu.getItemIcon(item, context);
+                    String label = menu.getItemLabel(item, context);
                     // Submenu takes precedence over disabled when setting the item kind.
-                    if (flag2)
+                    if (subMenu)
                         stringbuffer.Append('2');
-                    else if (flag1)
+                    else if (disabled)
                         stringbuffer.Append('3');
                     else
                         stringbuffer.Append('1');
                     stringbuffer.Append(',');
                     stringbuffer.Append(QUOTE);
-                    stringbuffer.Append(CATHTMLUtilities.encodeAsJsString(s2));
+                    stringbuffer.Append(CATHTMLUtilities.encodeAsJsString(label));
                     stringbuffer.Append(QUOTE);
-                    if (s1 == null)
+                    if (icon == null)
                         stringbuffer.Append(",null");
                     else
                     {
                         stringbuffer.Append(',');
                         stringbuffer.Append(QUOTE);
-                        stringbuffer.Append(iSessionMgr.getIconURI(s1));
+                        stringbuffer.Append(iSessionMgr.getIconURI(icon));
                         stringbuffer.Append(QUOTE);
                     }
                     stringbuffer.Append(',');
                     stringbuffer.Append(QUOTE);
-                    stringbuffer.Append(CATHTMLUtilities.encodeAsJsString(s));
+                    stringbuffer.Append(CATHTMLUtilities.encodeAsJsString(item));
                     stringbuffer.Append(QUOTE);
-                    if (flag2)
+                    if (subMenu)
                     {
                         stringbuffer.Append(',');
                         // Recurses with this item's ID to build its children.
-                        stringbuffer.Append(renderMenuAsJSArray(menu, s, context, iSessionMgr, iScriptRenderer));
+                        stringbuffer.Append(renderMenuAsJSArray(menu, item, context, iSessionMgr, iScriptRenderer));
                     }
-                    else if (!flag1 && iScriptRenderer != null)
+                    else if (!disabled && iScriptRenderer != null)
                     {
                         stringbuffer.Append(',');
                         stringbuffer.Append("&quot;");
-                        stringbuffer.Append(iScriptRenderer.getScript(s));
+                        stringbuffer.Append(iScriptRenderer.getScript(item));
                         stringbuffer.Append("&quot;");
                     }
                     stringbuffer.Append(']');
