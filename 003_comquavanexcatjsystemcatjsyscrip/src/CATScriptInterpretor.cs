@@ -236,53 +236,53 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 		/// </summary>
 		private Object processExpression(System.String word)
 		{
-			Object obj1 = processObject(word);
+			Object result = processObject(word);
 			while (true)
 			{
 				skipChars(BLANK_CHARSET);
 				if (readChar('+', null))
-					obj1 = processPlusOp(obj1, processObject(null));
+					result = processPlusOp(result, processObject(null));
 				else if (readChar('-', null))
-					obj1 = processMinusOp(obj1, processObject(null));
+					result = processMinusOp(result, processObject(null));
 				else
-					return obj1;
+					return result;
 			}
 		}
 		
-		private Object processPlusOp(Object obj1, Object obj2)
+		private Object processPlusOp(Object left, Object right)
 		{
-			if (obj1 == null)
+			if (left == null)
 				error(CATScriptError.RC_SYNTAX_ERROR, "First + operand is null.");
 			
 			// The left operand's type sets the result type: 1 + "2" converts "2" to Integer, while
 			// "1" + 2 gives "12".
-			if (obj1 is java.lang.Integer)
+			if (left is java.lang.Integer)
 			{
-				java.lang.Integer obj = (java.lang.Integer) convert(obj2 , java.lang.Class.FromType(typeof(java.lang.Integer)));
-				if (obj == null)
+				java.lang.Integer converted = (java.lang.Integer) convert(right , java.lang.Class.FromType(typeof(java.lang.Integer)));
+				if (converted == null)
 					error( CATScriptError.RC_SYNTAX_ERROR, "Second + operand can't be converted to Integer.");
-				return new java.lang.Integer(((java.lang.Integer) obj1).intValue() + obj.intValue());
+				return new java.lang.Integer(((java.lang.Integer) left).intValue() + converted.intValue());
 			}
 			
-			if (obj1 is java.lang.Float)
+			if (left is java.lang.Float)
 			{
-				java.lang.Float obj = (java.lang.Float) convert( obj2 , java.lang.Class.FromType(typeof(java.lang.Float)));
-				if (obj == null)
+				java.lang.Float converted = (java.lang.Float) convert( right , java.lang.Class.FromType(typeof(java.lang.Float)));
+				if (converted == null)
 					error( CATScriptError.RC_SYNTAX_ERROR, "Second + operand can't be converted to Float.");
-				return new java.lang.Float(((java.lang.Float) obj1).floatValue() + obj.floatValue());
+				return new java.lang.Float(((java.lang.Float) left).floatValue() + converted.floatValue());
 			}
 			
-			if (obj1 is System.String)
+			if (left is System.String)
 			{
-				System.String obj = (System.String) convert( obj2 , java.lang.Class.FromType(typeof(System.String)));
-				return new java.lang.StringBuffer().append((System.String) obj1).append(obj).ToString();
+				System.String converted = (System.String) convert( right , java.lang.Class.FromType(typeof(System.String)));
+				return new java.lang.StringBuffer().append((System.String) left).append(converted).ToString();
 			}
 			
-			error(CATScriptError.RC_SYNTAX_ERROR, "Bad + operand type: [" + com.ms.vjsharp.lang.ObjectImpl.getClass(obj1).getName() + "].");
+			error(CATScriptError.RC_SYNTAX_ERROR, "Bad + operand type: [" + com.ms.vjsharp.lang.ObjectImpl.getClass(left).getName() + "].");
 			return null;
 		}
 		
-		private Object processMinusOp(Object obj1, Object obj2)
+		private Object processMinusOp(Object left, Object right)
 		{
 			return null;
 		}
