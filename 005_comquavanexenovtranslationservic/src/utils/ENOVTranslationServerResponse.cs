@@ -77,15 +77,15 @@ namespace com.quavanex.enovtranslationservices.utils
 			if (errorCode != null)
 			{
 				Element error = doc.createElement("ErrorCode");
-				Text text1 = doc.createTextNode(errorCode);
-				error.appendChild(text1);
+				Text codeText = doc.createTextNode(errorCode);
+				error.appendChild(codeText);
 				// Whitespace-only info is dropped; Info is only added when an error code is
 				// present.
 				if (additionalInfo != null && additionalInfo.Trim().Length > 0)
 				{
 					Element info = doc.createElement("Info");
-					Text text2 = doc.createTextNode(additionalInfo);
-					info.appendChild(text2);
+					Text infoText = doc.createTextNode(additionalInfo);
+					info.appendChild(infoText);
 					// Info is appended before ErrorCode, so readers that expect a fixed child
 					// order will see Info first.
 					d.appendChild(info);
@@ -112,8 +112,8 @@ namespace com.quavanex.enovtranslationservices.utils
 			d.setAttribute("status", "URL");
 			if (URL != null)
 			{
-				Text text1 = doc.createTextNode(URL);
-				d.appendChild(text1);
+				Text urlText = doc.createTextNode(URL);
+				d.appendChild(urlText);
 			}
 			root.appendChild(d);
 		}
@@ -131,8 +131,8 @@ namespace com.quavanex.enovtranslationservices.utils
 			d.setAttribute("type", "single");
 			if (message != null)
 			{
-				Text text1 = doc.createTextNode(message);
-				d.appendChild(text1);
+				Text messageText = doc.createTextNode(message);
+				d.appendChild(messageText);
 			}
 			this.root.appendChild(d);
 		}

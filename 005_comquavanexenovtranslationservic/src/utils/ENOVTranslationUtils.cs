@@ -66,8 +66,8 @@ namespace com.quavanex.enovtranslationservices.utils
 						java.lang.Boolean direct = new java.lang.Boolean(false);
 						while (sTok.hasMoreElements())
 						{
-							String s2 = sTok.nextToken();
-							if (s2 != null && s2.Length > 0 && s2.ToUpper().Equals("DIRECT"))
+							String option = sTok.nextToken();
+							if (option != null && option.Length > 0 && option.ToUpper().Equals("DIRECT"))
 								direct = new java.lang.Boolean(true);
 						}
 						result.put(ext, direct);
