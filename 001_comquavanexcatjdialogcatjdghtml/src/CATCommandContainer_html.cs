@@ -118,7 +118,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             // post through this one hidden input. Its name "containerId&Action" is what makes
             // translateMessage receive "Action" as iMessageEx.
             string inputName = new java.lang.StringBuffer().append(containerId).append("&Action").ToString();
-            iDocumentWriter.addHiddenInput(inputName, (string)null);
+            iDocumentWriter.addHiddenInput(inputName, null);
             // icons
             iDocumentWriter.write("<td nowrap");
             iDocumentWriter.write(" class=PortletTitleBar");

@@ -191,7 +191,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 			CATHTMLUtilities.readDataCaching(this, iParams);
 
-			string refPrefix = (string) ((iDocMgrName != null)?(WIDGET_PREFIX + iDocMgrName):WIDGET_PREFIX);
+			string refPrefix = ((iDocMgrName != null)?(WIDGET_PREFIX + iDocMgrName):WIDGET_PREFIX);
 
 			Enumeration enum0 = iParams.keys();
 			while (enum0.hasMoreElements())

@@ -55,7 +55,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 		else
 			lOldIE = false;
 		CATComboBox lSelect = (CATComboBox) iDialog;
-		String lSelection = (String) ((CATComboBox) iDialog).getSelection();
+		String lSelection = ((CATComboBox) iDialog).getSelection();
 		if (lSelection == null)
 			lSelection = "";
 		String lName = iRenderer.getName(iDialog);

@@ -143,7 +143,7 @@ namespace com
                                 "MessagesHistory", "ui.HistoryTooltip");
                         // This hidden input carries the command text that submitHidden posts back
                         // ("History" here), and translateMessage then interprets it.
-                        iDocumentWriter.addHiddenInput(name, (String)null);
+                        iDocumentWriter.addHiddenInput(name, null);
                         String action = "return submitHidden('" + name + "','History','"
                                 + iDocumentWriter.getFormName() + "');";
 
