@@ -70,7 +70,7 @@ namespace com.quavanex.catjwsinfra
             CATServiceManagerBase lv_sm = (CATServiceManagerBase)(CATServiceManager.getInstance());
             IServiceDirectory lv_SD = null;
             // A missing CATJWSServiceDirectory setting selects the in-process local directory.
-            String lv_SDUrl = (String)(iSession.getEnv().getValue("CATJWSServiceDirectory", (String)null));
+            String lv_SDUrl = iSession.getEnv().getValue("CATJWSServiceDirectory", null);
             if (lv_SDUrl == null)
             {
                 if (mon.isTracing(1))

@@ -638,7 +638,7 @@ public abstract class CATServiceManagerBase : com.quavanex.catjwsinfra.CATServic
                 throw new java.lang.RuntimeException("No environment defined");
             // The directory URI is read from the session environment on every query, so
             // getServiceDirectory, which reads this field, picks up the current value.
-            _currentServiceDirectoryUri = env.getValue((string) "CATJWSServiceDirectory", (string) null);
+            _currentServiceDirectoryUri = env.getValue("CATJWSServiceDirectory", null);
             if (_currentServiceDirectoryUri == null)
                 throw new java.lang.RuntimeException("CATJWSServiceDirectory variable not defined");
             int index;
