@@ -27,14 +27,14 @@ namespace com.quavanex.catjwsinfra.transport.soap
 		{
 			// The result is discarded; the call runs the runtime's clone check, which can throw
 			// before the shallow copy below is made.
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -41,14 +41,14 @@ namespace com.quavanex.catjwsinfra.transport.soap
 		[JavaFlags(4227076)]
 		public virtual object MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
