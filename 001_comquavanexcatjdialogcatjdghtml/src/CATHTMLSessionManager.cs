@@ -226,8 +226,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				// Decode received data as it comes coded from html
 				if (iDecodeParams)
 				{
-					int len0 = value.Length;
-					byte[] byteArr = new byte[len0];
+					byte[] byteArr = new byte[value.Length];
 					for (int i = 0; i < byteArr.Length; i++)
 					{
 						byteArr[i] = (byte) value[i];

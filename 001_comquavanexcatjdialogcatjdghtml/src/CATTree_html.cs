@@ -413,8 +413,7 @@ public virtual object getMenuContext(CATDialog iDialog, string iEncodedItemID)
 CATTree tree = (CATTree) iDialog;
 if (tree.isKeyPathMode())
 {
-string[] keyPath = CATHTMLUtilities.decodeIDPath(iEncodedItemID);
-return keyPath;
+return CATHTMLUtilities.decodeIDPath(iEncodedItemID);
 }
 else if (tree.getKeyPathModel() is CATTreeModelWrapper)
 {
@@ -425,8 +424,7 @@ else
 {
 // Unsupported in legacy key model. Model implement can manage
 // the context with this one.
-string key = CATHTMLUtilities.decodeID(iEncodedItemID);
-return key;
+return CATHTMLUtilities.decodeID(iEncodedItemID);
 }
 }
 #endregion
