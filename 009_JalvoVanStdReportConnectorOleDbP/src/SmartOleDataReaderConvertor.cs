@@ -42,14 +42,12 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider {
         /// read.
         /// </summary>
         public bool MoveNext() {
-            bool result = mReader.Read();
-            return result;
+            return mReader.Read();
 
         }
 
         public string GetName(int i) {
-            string result = mReader.GetName(i);
-            return result;
+            return mReader.GetName(i);
         }
 
 
@@ -66,8 +64,7 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider {
 
         public string GetDataTypeName(int i) {
             InitSchema();
-            string result = mReader.GetDataTypeName(i);
-            return result;
+            return mReader.GetDataTypeName(i);
         }
 
 
@@ -99,8 +96,7 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider {
         }
 
         public int GetOrdinal(string name) {
-            int result = mReader.GetOrdinal(name);
-            return result;
+            return mReader.GetOrdinal(name);
         }
 
 
@@ -182,8 +178,7 @@ namespace JalvoVan.Std.ReportConnector.OleDbProvider {
             // that cost each time.
             DataTable schemaTable = mReader.GetSchemaTable();
             // The cast throws if ColumnSize is missing or DBNull.
-            int size = (int)schemaTable.Rows[index]["ColumnSize"];
-            return size;
+            return (int)schemaTable.Rows[index]["ColumnSize"];
         }
 
         #endregion
