@@ -55,8 +55,7 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
             ISerializableMetaInfo cachedMetaInfo = GetCachedMetaInfo();
             // The cache holds data before authorization; the user-specific filtering is done on
             // every call so users never share filtered results.
-            ISerializableMetaInfo authorizedMetaInfo = BuildAuthorizedMetaInfo(cachedMetaInfo);
-            return authorizedMetaInfo;
+            return BuildAuthorizedMetaInfo(cachedMetaInfo);
 		}
         
         private ISerializableMetaInfo BuildAuthorizedMetaInfo(ISerializableMetaInfo cachedMetaInfo)
