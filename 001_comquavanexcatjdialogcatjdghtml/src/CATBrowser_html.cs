@@ -92,7 +92,7 @@ namespace com.quavanex.catjdialog.catjdghtml
         public override void  renderDocumentRoot(CATHTMLRenderer iRenderer, CATHTMLRootDef iRootDef, CATDialog iRootDialog, CATRect iPosition)
 		{
 			// Marks the root container with type 1 and writes nothing else.
-			iRootDef.setType(1);
+			iRootDef.setType(CATHTMLRootDef.FRAMESET);
 		}
 
         /// <summary>

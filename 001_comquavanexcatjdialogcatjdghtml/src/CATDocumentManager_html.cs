@@ -26,7 +26,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 					return;
 				}
 			}
-			iRootDef.setType(0);
+			iRootDef.setType(CATHTMLRootDef.FRAME);
 		}
 
 		[JavaThrownExceptions("1;java/io/IOException;")]

@@ -27,7 +27,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		public virtual void renderDocumentRoot(CATHTMLRenderer cathtmlrenderer, CATHTMLRootDef cathtmlrootdef, CATDialog catdialog, CATRect catrect)
 		{
-			cathtmlrootdef.setType(0);
+			cathtmlrootdef.setType(CATHTMLRootDef.FRAME);
 		}
 
 		public virtual CATSize computeSize(CATDialog catdialog)

@@ -20,7 +20,7 @@ namespace com.quavanex.catjdialog.catjdghtml
         public override void renderDocumentRoot(CATHTMLRenderer iRenderer, CATHTMLRootDef iRootDef, CATDialog iRootDialog, CATRect iPosition)
         {
 	        // Marks the root document as type 1 so that render writes a frameset page.
-	        iRootDef.setType(1);
+	        iRootDef.setType(CATHTMLRootDef.FRAMESET);
         }
         //--------------------------------------------------------------------------------
         public override void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
