@@ -21,7 +21,7 @@ namespace STWord
         }
         public static Image IPicDispToImage(IPictureDisp value)
         {
-            return (Image)AxHost.GetPictureFromIPictureDisp((object)value);
+            return AxHost.GetPictureFromIPictureDisp(value);
         }
     }
 }
