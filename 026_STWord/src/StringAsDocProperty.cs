@@ -13,14 +13,12 @@ namespace STWord
 
         public object get_Application()
         {
-            object o = null;
-            return o;
+            return null;
         }
 
         public int get_Creator()
         {
-            int i = 0;
-            return i;
+            return 0;
         }
 
         public void Delete()
@@ -29,8 +27,7 @@ namespace STWord
 
         public string get_LinkSource()
         {
-            string s = null;
-            return s;
+            return null;
         }
 
         public void set_LinkSource(string value)
@@ -39,8 +36,7 @@ namespace STWord
 
         public bool get_LinkToContent()
         {
-            bool b = false;
-            return b;
+            return false;
         }
 
         public void set_LinkToContent(bool value)
@@ -49,8 +45,7 @@ namespace STWord
 
         public string get_Name()
         {
-            string s = null;
-            return s;
+            return null;
         }
 
         public void set_Name(string value)
@@ -59,15 +54,13 @@ namespace STWord
 
         public object get_Parent()
         {
-            object o = null;
-            return o;
+            return null;
         }
 
         public MsoDocProperties get_Type()
         {
             // This is the enum's zero value, not a type that describes the stored string.
-            MsoDocProperties d = new MsoDocProperties();
-            return d;
+            return new MsoDocProperties();
         }
 
         public void set_Type(MsoDocProperties value)
@@ -76,8 +69,7 @@ namespace STWord
 
         public object get_Value()
         {
-            object o = StrVal;
-            return o;
+            return StrVal;
         }
 
         public void set_Value(object value)
