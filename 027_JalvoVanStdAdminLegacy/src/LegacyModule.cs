@@ -17,14 +17,14 @@ namespace JalvoVan.Std.Admin.Legacy
             public void Load(WorkItem parentWorkItem)
             {
                 IAdminApplets applets = parentWorkItem.Services.Get<IAdminApplets>();
-                LegacyLoader loader = ((WorkItem) parentWorkItem).Items.AddNew<LegacyLoader>();
+                LegacyLoader loader = parentWorkItem.Items.AddNew<LegacyLoader>();
                 IAdminApplet[] legacyApplets = loader.Load();
                 if (legacyApplets != null)
                 {
                     Array.ForEach(legacyApplets,
                         applet =>
                         {
-                            ((WorkItem) parentWorkItem).Items.Add(applet);
+                            parentWorkItem.Items.Add(applet);
                             applets.Add(applet);
                         }
                     );

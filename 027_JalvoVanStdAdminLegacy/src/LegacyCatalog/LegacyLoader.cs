@@ -50,8 +50,8 @@ namespace JalvoVan.Std.Admin.Legacy.LegacyCatalog
         [InjectionConstructor]
         public LegacyLoader(WorkItem workItem)
         {
-            this.configurationService = ((WorkItem) workItem).Services.Get<IConfigurationService>();
-            this.factory = ((WorkItem)workItem).Items.AddNew<LegacyAppletLoaderFactory>();
+            this.configurationService = workItem.Services.Get<IConfigurationService>();
+            this.factory = workItem.Items.AddNew<LegacyAppletLoaderFactory>();
         }
 
         /// <summary>
