@@ -592,8 +592,7 @@ namespace JalvoVan.Std.Admin.Legacy.LegacyCatalog
 				value = "JalvoVan.Std.Admin.Legacy.Icons." + value;
 				using (Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream(value))
 				{
-					Icon result = new Icon(s);
-					return result;
+					return new Icon(s);
 				}
 			}
 
