@@ -91,8 +91,7 @@ namespace JalvoVan.Std.FileStorageManager.TransportProviders {
 		}
 
 		private string ConstructCompletePath(HttpContext context, string partialPath) {
-			string completePath = context.Request.ApplicationPath + partialPath;
-			return completePath;
+			return context.Request.ApplicationPath + partialPath;
 		}
 
 		#endregion
