@@ -105,8 +105,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.TypeConvertors
                 type = value.GetType();
             }
 
-            object resValue = Convert.ChangeType(value, type);
-            return resValue;
+            return Convert.ChangeType(value, type);
         }
 
         #endregion
