@@ -277,8 +277,7 @@ namespace JalvoVan.Std.Client.VaultProcessor
 
                 // Process runs all queued jobs across servers in priority order and gathers their
                 // results into one collection.
-                IOperationResultsCollection operationResultsCollection = processor.Process();
-                return operationResultsCollection;
+                return processor.Process();
             }
             catch (Exception e)
             {

@@ -21,8 +21,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
                 var definitionList = priorityDefinitionDictionary[priority];
                 var convertList = definitionList.ConvertAll(Convert);
                 var results = vaultClient.GetFileLists(convertList.ToArray());
-                var resultList = new List<IOperationResult>(results);
-                return resultList;
+                return new List<IOperationResult>(results);
             }
             return null;
         }

@@ -26,9 +26,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
 
                 IOperationResult[] results = vaultClient.DownloadFiles(convertList.ToArray());
 
-                List<IOperationResult> resultList = new List<IOperationResult>(results);
-
-                return resultList;
+                return new List<IOperationResult>(results);
             }
 
             return null;

@@ -74,9 +74,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
                 }
             }
 
-            IOperationResultsCollection resultsCollection = new OperationResultsCollection(resultsList.ToArray());
-
-            return resultsCollection;
+            return new OperationResultsCollection(resultsList.ToArray());
         }        
     }
 }

@@ -23,8 +23,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
                 List<PutFileDefinition> putFileDefinitions = operationDefinitionsPerPriority.ConvertAll(Convert);
 
                 IOperationResult[] putFileResults = vaultClient.UploadFiles(putFileDefinitions.ToArray());
-                List<IOperationResult> putFileResultsList = new List<IOperationResult>(putFileResults);
-                return putFileResultsList;
+                return new List<IOperationResult>(putFileResults);
             }
 
             return null;

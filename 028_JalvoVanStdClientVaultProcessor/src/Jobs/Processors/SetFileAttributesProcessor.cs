@@ -24,8 +24,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
                     operationDefinitionsPerPriority.ConvertAll(Convert);
 
                 IOperationResult[] setFileAttributesResults = vaultClient.SetFilesAttributes(setFileAttributesDefinitions.ToArray());
-                List<IOperationResult> setFileAttributesResultsList = new List<IOperationResult>(setFileAttributesResults);
-                return setFileAttributesResultsList;
+                return new List<IOperationResult>(setFileAttributesResults);
             }
 
             return null;

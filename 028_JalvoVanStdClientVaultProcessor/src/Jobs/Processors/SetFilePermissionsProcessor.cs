@@ -24,8 +24,7 @@ namespace JalvoVan.Std.Client.VaultProcessor.Jobs.Processors
                     operationDefinitionsPerPriority.ConvertAll(Convert);
 
                 IOperationResult[] setFilePermissionsResults = vaultClient.SetLocalFilesPermissions(setFilePermissionsDefinitions.ToArray());
-                List<IOperationResult> setFilePermissionsResultsList = new List<IOperationResult>(setFilePermissionsResults);
-                return setFilePermissionsResultsList;
+                return new List<IOperationResult>(setFilePermissionsResults);
             }
 
             return null;
