@@ -520,10 +520,7 @@ namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 
 			ISessionFileStorage sessionFileStorage = fileStoreManager.GetSessionFileStorage(usid);
 			
-			StoredFileSet fileSet = sessionFileStorage.GetStoredFileTicketSetByTicketId(ticketId);
-
-
-			return fileSet;
+			return sessionFileStorage.GetStoredFileTicketSetByTicketId(ticketId);
 		}
 		private void SetStoredFileSet(IFileStorageManager fileStoreManager, HttpContext context, string usid, StoredFileSet fileSet)
 		{

@@ -62,8 +62,7 @@ namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 		{
 			HttpContext context = HttpContext.Current;
 			System.IServiceProvider provider = context;
-			HttpWorkerRequest request = (HttpWorkerRequest)provider.GetService(typeof(HttpWorkerRequest));
-			return request;
+			return (HttpWorkerRequest)provider.GetService(typeof(HttpWorkerRequest));
 		}
 
 		private void Application_BeginRequest(Object sender, EventArgs e)
