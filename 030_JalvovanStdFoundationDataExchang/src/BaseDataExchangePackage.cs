@@ -41,7 +41,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllers
    // by reference.
    if (classIdentifier.Value is IEmptyObject)
    {
-    result = (IClassIdentifier)genericEmptyClassIdentifier;
+    result = genericEmptyClassIdentifier;
    }
    else
    {
@@ -96,7 +96,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllers
    }
    else
    {
-    result = (IAttributeIdentifier)genericEmptyAttributeIdentifier;
+    result = genericEmptyAttributeIdentifier;
    };
    return result;
   }
