@@ -150,7 +150,7 @@ public class ENOVWebViewerServlet : CATServlet
 		CATViewer cview = (CATViewer)catdialog;
 
 		CATHTMLSessionManager	ahtmlsessionmanager = (CATHTMLSessionManager)(CATSessionManager.getSessionManager(iSession));
-		CATHTMLFrame			ahtmlframe 			= (CATHTMLFrame)(ahtmlsessionmanager.getJdgFrame(cview));
+		CATHTMLFrame			ahtmlframe 			= ahtmlsessionmanager.getJdgFrame(cview);
 
 		String path = ahtmlframe.getPath();
 
