@@ -25,7 +25,7 @@ public class ENOVWebViewerServlet : CATServlet
 	private const int OS_HPUX    = 4;
 	private const int OS_IRIX    = 5;
 
-	private int OS = 0;
+	private int OS = OS_UNKNOWN;
 
 	/// <summary>
 	/// Only used to signal an unsupported client system back to request, which turns it into an
