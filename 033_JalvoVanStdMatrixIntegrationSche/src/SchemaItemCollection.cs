@@ -71,14 +71,12 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
         public List<String> GetSmItemNames()
         {
             // The list is a copy, so changing it does not change the collection.
-            List<String> smItemNames = new List<String>(m_schemaItemMapping.Keys);
-            return smItemNames;
+            return new List<String>(m_schemaItemMapping.Keys);
         }
 
         public List<String> GetMappedItemNames()
         {
-            List<String> mappedItemNames = new List<String>(m_reverseMapping.Keys);
-            return mappedItemNames;
+            return new List<String>(m_reverseMapping.Keys);
         }
 
         /// <summary>
@@ -96,8 +94,7 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
 
         public List<T> GetAllSchemaItems()
         {
-            List<T> AllSchemaItems = new List<T>(m_schemaItemMapping.Values);
-            return AllSchemaItems;
+            return new List<T>(m_schemaItemMapping.Values);
         }
     }
 }

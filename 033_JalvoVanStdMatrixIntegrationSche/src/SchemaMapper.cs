@@ -253,9 +253,7 @@ namespace JalvoVan.Std.MatrixIntegration.SchemaMappings
         
         public ISchemaPolicy GetPolicy(string policyName)
         {
-            ISchemaPolicy smPolicy = null;
-            smPolicy = m_policies.GetSchemaItemByMappedName(policyName);
-            return smPolicy;
+            return m_policies.GetSchemaItemByMappedName(policyName);
         }
 
         public List<string> GetPossibleLinksForClass(string UserName, string SmClassName)
