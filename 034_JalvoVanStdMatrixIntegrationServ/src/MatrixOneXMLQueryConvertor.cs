@@ -402,11 +402,11 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
                             fields.Add(nameAttributeName);
                         }
                     }
-                    ((BasicQueryDefinition)boDef).Select = fields.ToArray(); ;
-                    if (((BasicQueryDefinition)boDef).Select != null)
+                    boDef.Select = fields.ToArray(); ;
+                    if (boDef.Select != null)
                     {
-                        ((BasicQueryDefinition)boDef).From = className;
-                        ((BasicQueryDefinition)boDef).Where = ExtendWhereForBasicAttributes(className, where);
+                        boDef.From = className;
+                        boDef.Where = ExtendWhereForBasicAttributes(className, where);
                         defs.Add(boDef);
                     }
                 }

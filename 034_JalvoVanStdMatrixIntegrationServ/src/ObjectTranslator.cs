@@ -375,7 +375,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
             // negative value gives an empty string.
             if ( attribute != null && ((int)attribute.Value) > 0)
             { //Testing for empty doesn't work for object references	
-                string displayValue = (string)m_objectReferencefactory.GetReferenceDisplayValue(ClassAttribute,(object)attribute.Value);
+                string displayValue = (string)m_objectReferencefactory.GetReferenceDisplayValue(ClassAttribute,attribute.Value);
                 return displayValue;
             }
 

@@ -254,7 +254,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 					classNameObjectIdTable.Add(className, new List<int>());
 				}
 				List<int> currentIdList = (List<int>)classNameObjectIdTable[className];
-				if (!currentIdList.Exists((Predicate<int>)delegate(int i)
+				if (!currentIdList.Exists(delegate(int i)
 				{
 					return i == objectId;
 				})) // not already inside of list
