@@ -337,9 +337,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
                 conditionsList.Add(revisionCondition);
             }
 
-            QueryCondition resultCondition = MatrixQueryDefinitionServices.CreateRootConditionFromConditions(OperatorType.OPERATOR_AND, conditionsList.ToArray(), 0);
-
-            return resultCondition;
+            return MatrixQueryDefinitionServices.CreateRootConditionFromConditions(OperatorType.OPERATOR_AND, conditionsList.ToArray(), 0);
         }
 
         /// <summary>

@@ -287,8 +287,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
                 throw new Exception();
             }
 
-            String ret = TranslateAttribute(SmObject, SmObject.NodeType.AttributeDefinitions[attribute.Name], attribute, schemaClass.BasicAttributeFields, MatrixAttributeName);
-            return ret;
+            return TranslateAttribute(SmObject, SmObject.NodeType.AttributeDefinitions[attribute.Name], attribute, schemaClass.BasicAttributeFields, MatrixAttributeName);
         }
 
         private string GetObjectName(ISchemaClass schemaClass, INode SmObject) 
@@ -375,8 +374,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
             // negative value gives an empty string.
             if ( attribute != null && ((int)attribute.Value) > 0)
             { //Testing for empty doesn't work for object references	
-                string displayValue = (string)m_objectReferencefactory.GetReferenceDisplayValue(ClassAttribute,attribute.Value);
-                return displayValue;
+                return (string)m_objectReferencefactory.GetReferenceDisplayValue(ClassAttribute,attribute.Value);
             }
 
             return string.Empty;
@@ -391,9 +389,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
             }
             ILookup lookup = m_Lookupfactory.GetLookup(ClassAttribute);
             // The lookup is indexed by the raw value cast to int, so a null value throws here.
-            string displayValue = lookup[(int)attribute.Value];
-
-            return displayValue;
+            return lookup[(int)attribute.Value];
         }
         
         private string GetUserReferenceDisplayValue(IAttributeDefinition ClassAttribute, INodeAttribute attribute,

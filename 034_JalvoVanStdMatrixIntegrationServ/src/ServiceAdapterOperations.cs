@@ -148,9 +148,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 			///////////////////////////////////////////////////// 
 			// Execute the query!!!!! 
 			/////////////////////////////////////////////////////
-			ICollection[] result = queryExecuter.Execute(queriesToExecute);
-
-			return result;
+			return queryExecuter.Execute(queriesToExecute);
 		}
 
 		private ISmSession GetSmSessionForUser(string userName)
@@ -902,8 +900,7 @@ namespace JalvoVan.Std.MatrixIntegration.ServiceAdapter
 
 				ICollection[] result = queryExecuter.Execute(queriesList.ToArray());
 
-				mxffffRelationship[] relationships = ConvertJalvoVanLinksToRelationships(user, result, fromTo);
-				return relationships;
+				return ConvertJalvoVanLinksToRelationships(user, result, fromTo);
 			}
 			return new mxffffRelationship[0];
 		}

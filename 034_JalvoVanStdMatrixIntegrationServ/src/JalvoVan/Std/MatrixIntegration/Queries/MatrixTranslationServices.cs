@@ -213,8 +213,7 @@ namespace JalvoVan.Std.MatrixIntegration.Queries
         {
             // % wildcards are rewritten as *, for example "AB%" becomes "AB*". A null value
             // throws.
-            string retValue = patternValue.Replace('%', '*');
-            return retValue;
+            return patternValue.Replace('%', '*');
         }
 
         #endregion 
