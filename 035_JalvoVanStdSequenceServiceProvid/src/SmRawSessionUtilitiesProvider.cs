@@ -13,8 +13,7 @@ namespace JalvoVan.Std.Sequence.Service.Providers
         public ISmRawSessionUtil GetSmRawSessionUtil(ISmSession smSession)
         {
             object obj = smSession.GetService("SmUtil.SmSessionUtil");
-            ISmRawSessionUtil smUtilSession = obj as ISmRawSessionUtil;
-            return smUtilSession;
+            return obj as ISmRawSessionUtil;
         }
     }
 }
