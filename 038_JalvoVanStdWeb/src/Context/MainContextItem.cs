@@ -77,8 +77,7 @@ namespace JalvoVan.Std.Web.Context
 		{
 			// Copies through the seven-argument constructor so target and cancel link settings
 			// carry over; any other state kept by ContextItem is not copied.
-			MainContextItem item = new MainContextItem (this.ContextId, this.Caption, this.ToolTip, this.NavigateUrl, this.Target, this.CancelUrl, this.CancelTarget);
-			return item;
+			return new MainContextItem (this.ContextId, this.Caption, this.ToolTip, this.NavigateUrl, this.Target, this.CancelUrl, this.CancelTarget);
 		}
 
 		#endregion
@@ -130,8 +129,7 @@ namespace JalvoVan.Std.Web.Context
 		{
 			// Rebuilt from public properties only, so the clone is a new SubMainContextItem rather
 			// than a base copy.
-			SubMainContextItem item = new SubMainContextItem (this.ContextId, this.Caption, this.ToolTip, this.NavigateUrl, this.Target, this.CancelUrl, this.CancelTarget);
-			return item;
+			return new SubMainContextItem (this.ContextId, this.Caption, this.ToolTip, this.NavigateUrl, this.Target, this.CancelUrl, this.CancelTarget);
 		}
 
 		#endregion

@@ -179,8 +179,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Context {
 		protected override Style CreateControlStyle() {
 			 // Sharing the control's ViewState lets the base style values persist across postbacks
 			 // with the control.
-			 ContextNavigatorStyle style = new ContextNavigatorStyle(this.ViewState);
-			return style;
+			return new ContextNavigatorStyle(this.ViewState);
 		}
 	}
 }

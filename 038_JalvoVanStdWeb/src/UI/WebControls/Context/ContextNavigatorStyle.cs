@@ -103,8 +103,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Context {
 				((IStateManager)this.activeContextStyle).SaveViewState() : null;
 
 			// Slot order (base, inactive, active) must match the indexes read in LoadViewState.
-			object[] state = new object[]{base.SaveViewState(),inactiveContextStateObject, activeContextStateObject};
-			return state;
+			return new object[]{base.SaveViewState(),inactiveContextStateObject, activeContextStateObject};
 		}
 
 		void IStateManager.LoadViewState(object state) {
