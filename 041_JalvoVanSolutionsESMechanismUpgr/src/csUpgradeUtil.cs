@@ -134,8 +134,7 @@ namespace JalvoVan.Solutions.ESMechanismUpgrade
         public string GetNLSMessage(string nlsErrorID, object[] parameters, string nameSpace)
         {
             csUtil util = new csUtil(Globals.SmSession);
-            string msg = util.CreateNLSMessage(nlsErrorID, "", parameters, nameSpace);
-            return msg;
+            return util.CreateNLSMessage(nlsErrorID, "", parameters, nameSpace);
         }
 
         public void WriteNLSMessageToLogFile(string nlsErrorID, object[] parameters, string nameSpace)
