@@ -315,9 +315,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
 			{
 				textNode  = xmlNode.ChildNodes[0];
 
-				INodeType nodeType = strategyFactory.NodeTypeFactory.GetNodeTypeByName(textNode.InnerXml);
-
-				return nodeType;
+				return strategyFactory.NodeTypeFactory.GetNodeTypeByName(textNode.InnerXml);
 			}
 			catch(NodeTypeException nodeTypeException)
 			{
@@ -348,9 +346,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
 
 				strategyFactory[StratagyObjectsType.MappingConditionsType].Clone();
 				
-			IMappingConditions conditions = (IMappingConditions)conditionsStrategy.Read(xmlTextReader);
-
-			return conditions;
+			return (IMappingConditions)conditionsStrategy.Read(xmlTextReader);
 		}
 
 

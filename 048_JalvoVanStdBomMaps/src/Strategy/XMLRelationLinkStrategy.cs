@@ -60,9 +60,7 @@ namespace JalvoVan.Std.Bom.Maps.Strategy
 			{
 				XmlNode currentNode = xmlTextReader.CurrentNode;
 
-				INodeType nodeType = strategyFactory.NodeTypeFactory.GetNodeTypeByName(currentNode.InnerText);
-			
-				return nodeType;
+				return strategyFactory.NodeTypeFactory.GetNodeTypeByName(currentNode.InnerText);
 			}
 			catch(NodeTypeException nodeTypeException)
 			{
