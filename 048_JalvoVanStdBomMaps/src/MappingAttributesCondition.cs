@@ -24,7 +24,7 @@ namespace JalvoVan.Std.Bom.Maps
 			this.attributesConditions = attributesConditions;
 		}
 
-		public MappingAttributesCondition ( ) : this ( (IAttributesConditions)null )
+		public MappingAttributesCondition ( ) : this ( null )
 		{
 		}
 

@@ -197,7 +197,7 @@ namespace JalvoVan.Std.Bom.Maps
                     {
                         // Conditions that cannot be cloned are shared between the original and the
                         // copy.
-                        newMappingConditions.Add((IMappingCondition)mappingCondition);
+                        newMappingConditions.Add(mappingCondition);
                     }
                 }
                 nodeMapping.MappingConditions = newMappingConditions;
@@ -214,7 +214,7 @@ namespace JalvoVan.Std.Bom.Maps
                     {
                         // Mappers that cannot be cloned are shared, so changing one affects both
                         // mappings.
-                        nodeMapping.Mappers.Add((IMapper)mapper);
+                        nodeMapping.Mappers.Add(mapper);
                     }
                 }
             }
