@@ -444,7 +444,7 @@ namespace JalvoVan.Std.Gateway.Helper
 						}
 						else
 						{
-							objProcessedObjects.AddFromSmObjectWithFilter(objToProcess, ((CoSmGatewayPullMappedFilters)objMapFilters), intLinksDepth);
+							objProcessedObjects.AddFromSmObjectWithFilter(objToProcess, objMapFilters, intLinksDepth);
 						}
 
 						// Save the created gateway objects to file
