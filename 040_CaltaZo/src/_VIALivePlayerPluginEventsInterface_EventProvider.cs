@@ -16,7 +16,7 @@ namespace CaltaZo {
 			IConnectionPoint pPoint = null;
 			Guid riid = new Guid( 0x75EE3390, 0x7BD8, 0x41AD, 0xBC, 0x9F, 0x7D, 0x23, 0x4F, 0x2F, 0x66, 0x6A );
 			m_ConnectionPointContainer.FindConnectionPoint( ref riid, out pPoint );
-			m_ConnectionPoint = (IConnectionPoint) pPoint;
+			m_ConnectionPoint = pPoint;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 		
