@@ -34,19 +34,19 @@ namespace com.quavanex.enovwebpublishservlet
 			string fileStreamStr=bytesToString(fileStream);
 			Document doc=parse(fileStreamStr);
 			if(doc!=null){
-				NodeList list1=doc.getElementsByTagName("ENOVIAWebVersion");
-				int size=list1.getLength();
+				NodeList versionList=doc.getElementsByTagName("ENOVIAWebVersion");
+				int size=versionList.getLength();
 				for(int i=0;i<size;i++)
 				{
-					Node node=list1.item(i);
+					Node node=versionList.item(i);
 					Node childNode=node.getFirstChild();
 					childNode.setNodeValue((string)vaultIdTable.get("ENOVIAWebViewerVersion.txt"));
 				}
-				NodeList list2=doc.getElementsByTagName("ENOVIAWebViewerToolbars");
-				size=list2.getLength();
+				NodeList toolbarsList=doc.getElementsByTagName("ENOVIAWebViewerToolbars");
+				size=toolbarsList.getLength();
 				for(int i=0;i<size;i++)
 				{
-					Node node=list2.item(i);
+					Node node=toolbarsList.item(i);
 					Node childNode=node.getFirstChild();
 					childNode.setNodeValue((string)vaultIdTable.get("ENOVIAWebToolbars.xml"));
 				}
@@ -98,9 +98,9 @@ namespace com.quavanex.enovwebpublishservlet
 			// When the document has no stylesheet instruction, actualfile is still null and no
 			// instruction is written.
 			if(actualfile!=null && publishAt>=0){
-				string str1=docBuf.Substring(0,publishAt);
-				string str2=docBuf.Substring(publishAt);
-				docBuf=str1+"<?xml-stylesheet "+actualfile+"?>"+str2;
+				string beforePublish=docBuf.Substring(0,publishAt);
+				string fromPublish=docBuf.Substring(publishAt);
+				docBuf=beforePublish+"<?xml-stylesheet "+actualfile+"?>"+fromPublish;
 			}
 			return stringToBytes(docBuf);
 		}
@@ -174,18 +174,18 @@ namespace com.quavanex.enovwebpublishservlet
 				NodeList nodeList=node.getChildNodes();
 				int num=nodeList.getLength();
 				for(int j=0;j<num;j++){
-					Node node2=nodeList.item(j);
-					int type=node2.getNodeType();
+					Node childNode=nodeList.item(j);
+					int type=childNode.getNodeType();
 					if(type==ELEMENT_NODE){
-						Element ele=(Element)node2;
+						Element ele=(Element)childNode;
 						if("Path".Equals(ele.getAttribute("name"))){
 							string search="/";
-							Node node1=ele.getFirstChild();
-							string perforcepath=node1.getNodeValue();
+							Node pathText=ele.getFirstChild();
+							string perforcepath=pathText.getNodeValue();
 							Console.WriteLine("Path="+perforcepath);
 							string path=perforcepath.Substring(perforcepath.LastIndexOf(search,StringComparison.Ordinal)+1);
 							Console.WriteLine("Name="+path);
-							node1.setNodeValue((string)vaultIdTable.get(path));
+							pathText.setNodeValue((string)vaultIdTable.get(path));
 						}
 					}
 				}
