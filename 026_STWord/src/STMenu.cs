@@ -178,16 +178,16 @@ namespace STWord
                 // A close in progress forces state -2 without querying the lifecycle, so the menu
                 // is refreshed as if no document were open; any negative state disables Edit,
                 // Delete and View below.
-                short TmpFlag = CalledFromClose ? (short)-2 : STLifeCycle.ST_GetState();
+                short documentState = CalledFromClose ? (short)-2 : STLifeCycle.ST_GetState();
 
-                bool tmpBoolean;
-                if (TmpFlag < 0)
-                    tmpBoolean = false;
+                bool editCommandsEnabled;
+                if (documentState < 0)
+                    editCommandsEnabled = false;
                 else
-                    tmpBoolean = true;
-                STEdit.Enabled = tmpBoolean;
-                STDelete.Enabled = tmpBoolean;
-                itmView.Enabled = tmpBoolean;
+                    editCommandsEnabled = true;
+                STEdit.Enabled = editCommandsEnabled;
+                STDelete.Enabled = editCommandsEnabled;
+                itmView.Enabled = editCommandsEnabled;
 
                 bool STViewState, STCreateState, STChangeState, STReleaseState, STActionsState;
 
@@ -287,14 +287,14 @@ namespace STWord
                 // State -2 (closing or no document) disables everything; -1 allows search and both
                 // change commands but not CAD; 0 and 2 allow all; 1 and 3 allow only Close plus a
                 // state-specific pair; 4 allows only Close.
-                if (TmpFlag == -2)
+                if (documentState == -2)
                 {
                     STSearch.Enabled = false;
                     STClose.Enabled = false;
                     toolsst.Enabled = false;
                     STCAD.Enabled = false;
                 }
-                else if (TmpFlag == -1)
+                else if (documentState == -1)
                 {
                     STSearch.Enabled = true;
                     STClose.Enabled = true;
@@ -303,7 +303,7 @@ namespace STWord
                     STChange.Enabled = STCreateState;
                     STRelease.Enabled = STChangeState;
                 }
-                else if (TmpFlag == 0 || TmpFlag == 2)
+                else if (documentState == 0 || documentState == 2)
                 {
                     STSearch.Enabled = true;
                     STClose.Enabled = true;
@@ -312,13 +312,13 @@ namespace STWord
                     STChange.Enabled = STCreateState;
                     STRelease.Enabled = STChangeState;
                 }
-                else if (TmpFlag == 1 || TmpFlag == 3)
+                else if (documentState == 1 || documentState == 3)
                 {
                     STSearch.Enabled = false;
                     STClose.Enabled = true;
                     toolsst.Enabled = false;
                     STCAD.Enabled = false;
-                    if (TmpFlag == 1)
+                    if (documentState == 1)
                     {
                         STAval.Enabled = STViewState;
                         STRelease.Enabled = STChangeState;
@@ -329,7 +329,7 @@ namespace STWord
                         STLink.Enabled = STActionsState;
                     }
                 }
-                else if (TmpFlag == 4)
+                else if (documentState == 4)
                 {
                     STSearch.Enabled = false;
                     STClose.Enabled = true;
