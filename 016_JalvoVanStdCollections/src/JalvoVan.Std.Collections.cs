@@ -665,9 +665,9 @@ namespace JalvoVan.Std.Collections
 
             while(cond == null && conditionsEnum.MoveNext())
             {
-                ICondition tmp = (ICondition)conditionsEnum.Current;
-                if( indexedAttributes.ContainsKey(tmp.AttributeName) )
-                    cond = tmp;
+                ICondition candidate = (ICondition)conditionsEnum.Current;
+                if( indexedAttributes.ContainsKey(candidate.AttributeName) )
+                    cond = candidate;
             }
 
             return cond;
