@@ -45,18 +45,18 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllers
    }
    else
    {
-    String tmp = classIdentifier.ToString();
+    String key = classIdentifier.ToString();
     // The lock-free lookup serves the common hit. The lookup is repeated under the lock because
     // another thread may have added the same key in between. The first identifier stored for a key
     // is returned for every later equal one.
-    if (!classIdentifiers.TryGetValue(tmp, out result))
+    if (!classIdentifiers.TryGetValue(key, out result))
     {
      lock (classIdentifiers)
      {
-      if (!classIdentifiers.TryGetValue(tmp, out result))
+      if (!classIdentifiers.TryGetValue(key, out result))
       {
        result = classIdentifier;
-       classIdentifiers[tmp] = result;
+       classIdentifiers[key] = result;
       }
      }
     }
