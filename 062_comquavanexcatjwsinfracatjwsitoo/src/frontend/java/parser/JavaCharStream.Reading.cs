@@ -94,41 +94,4 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 			return '\\';
 		}
 	}
-
-	// The source files of the interfaces: the parser reads the file of a class found in the
-	// source directories.
-	public partial class ParserModel
-	{
-		public virtual ParserResult parseClass(string className)
-		{
-			string relative = className.Replace('.', '/') + ".java";
-			global::java.util.Iterator i = _srcDirs.iterator();
-			while (i.hasNext())
-			{
-				global::java.io.File file = new global::java.io.File(i.next().ToString(), relative);
-				if (!file.exists())
-					continue;
-				ParserResult result = new ParserResult(file);
-				_parser.ReInit(new global::java.io.FileInputStream(file));
-				_parser.CompilationUnit(result);
-				return result;
-			}
-			throw new com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException("Source of " + className + " not found");
-		}
-	}
-}
-
-namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
-{
-
-	public partial class CommentModel
-	{
-		public virtual CommentResult parseComment(string comment)
-		{
-			CommentResult result = new CommentResult();
-			_parser.ReInit(new global::java.io.StringReader(comment));
-			_parser.javadocComment(result);
-			return result;
-		}
-	}
 }

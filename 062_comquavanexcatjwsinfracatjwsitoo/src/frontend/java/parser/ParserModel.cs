@@ -43,6 +43,24 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java.parser
 			return ObjectImpl.jloToString(this);
 		}
 
+		// The source files of the interfaces: the parser reads the file of a class found in the
+		// source directories.
+		public virtual ParserResult parseClass(string className)
+		{
+			string relative = className.Replace('.', '/') + ".java";
+			global::java.util.Iterator i = _srcDirs.iterator();
+			while (i.hasNext())
+			{
+				global::java.io.File file = new global::java.io.File(i.next().ToString(), relative);
+				if (!file.exists())
+					continue;
+				ParserResult result = new ParserResult(file);
+				_parser.ReInit(new global::java.io.FileInputStream(file));
+				_parser.CompilationUnit(result);
+				return result;
+			}
+			throw new com.quavanex.catjwsinfra.catjwsitools.frontend.FrontendException("Source of " + className + " not found");
+		}
 	}
 
 }

@@ -35,5 +35,12 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		{
 			return ObjectImpl.jloToString(this);
 		}
+		public virtual CommentResult parseComment(string comment)
+		{
+			CommentResult result = new CommentResult();
+			_parser.ReInit(new global::java.io.StringReader(comment));
+			_parser.javadocComment(result);
+			return result;
+		}
 	}
 }
