@@ -1,5 +1,4 @@
-// Replacement for the J# runtime (vjslib): java.lang.System, Math, StringBuffer, Thread and the boxed
-// primitive classes over the .NET library.
+// Replacement for the J# runtime (vjslib): java.lang.System, Math, StringBuffer and Thread over the .NET library.
 using System.Globalization;
 using Sys = global::System;
 
