@@ -127,7 +127,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				contentFrame = CATJdgFrameImpl.newFrame(iRenderer.getFrame(), "Content");
 
 				// add the callback for refreahUrl
-				((CATCallbackSource) browser).addCallback(CATPrivate._refreshUrl, this, "onURLChanged", contentFrame);
+				 browser.addCallback(CATPrivate._refreshUrl, this, "onURLChanged", contentFrame);
 			}
 			// Runs on every render so the content frame reflects the current URL or root even
 			// without a callback.
@@ -188,7 +188,7 @@ namespace com.quavanex.catjdialog.catjdghtml
                     // Closing tags must match the openings in each branch: here the tree column
                     // closes before the content frame, then BrowserFS and ToolbarFS.
                     iDocumentWriter.writeln("</FRAMESET>");
-                    CATJdgFrameImpl.renderFrame((CATHTMLFrame) contentFrame, iRenderer, iDocumentWriter, "frameborder=0");
+                    CATJdgFrameImpl.renderFrame(contentFrame, iRenderer, iDocumentWriter, "frameborder=0");
                     iDocumentWriter.writeln("</FRAMESET>");
                     iDocumentWriter.writeln("</FRAMESET>");
                 }
@@ -236,7 +236,7 @@ namespace com.quavanex.catjdialog.catjdghtml
                     // content frame fills BrowserFS's second column.
                     iDocumentWriter.writeln("</FRAMESET>");
                     iDocumentWriter.writeln("</FRAMESET>");
-                    CATJdgFrameImpl.renderFrame((CATHTMLFrame) contentFrame, iRenderer, iDocumentWriter, "frameborder=0");
+                    CATJdgFrameImpl.renderFrame(contentFrame, iRenderer, iDocumentWriter, "frameborder=0");
                     iDocumentWriter.writeln("</FRAMESET>");
                 }
             }
@@ -255,7 +255,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				iDocumentWriter.writeln("\t<FRAME scrolling=no marginwidth=0 " +
 										"marginheight=0 src='" + applUrl + "'>");
 				// The content frame takes the right 70% column next to the applet frame.
-				CATJdgFrameImpl.renderFrame((CATHTMLFrame) contentFrame, iRenderer, iDocumentWriter, "frameborder=0");
+				CATJdgFrameImpl.renderFrame(contentFrame, iRenderer, iDocumentWriter, "frameborder=0");
 				iDocumentWriter.writeln("</FRAMESET>");
 			}
 		}

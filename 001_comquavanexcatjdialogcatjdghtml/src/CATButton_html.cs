@@ -37,7 +37,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			// size.
 			if (CATPosition.isLooseConstr(iPosition))
 			{
-				size = computeSize((CATDialog)buttonDialog);
+				size = computeSize(buttonDialog);
 			}
 			
 			System.String htmlElementName = iRenderer.getName(iDialog);

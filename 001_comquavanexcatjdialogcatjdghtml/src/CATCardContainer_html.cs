@@ -50,7 +50,7 @@ namespace com.quavanex.catjdialog.catjdghtml
         public override void  render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iWriter, CATDialog iDialog, CATRect iPosition)
 		{
 			CATCardContainer cardContainer = (CATCardContainer) iDialog;
-			((CATCallbackSource)cardContainer).addCallback(cardContainer.getCurrentCardChangedNotification(), iRenderer, "onInternalChange", null);
+			cardContainer.addCallback(cardContainer.getCurrentCardChangedNotification(), iRenderer, "onInternalChange", null);
 			CATDialog child = cardContainer.getChild(cardContainer.getCurrentCard());
 			if (child == null)
 				return ;

@@ -49,7 +49,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				iDocumentWriter.write(" onClick=\"updateCheck(this, '" + htmlElementName + "', '" + iDocumentWriter.getFormName() + "');");
 				// If there is a listener on the change event, we send the state
 				// back to the application (similar to JdgAwt behaviour)
-				if (((CATCallbackSource)checkBox).hasCallback(checkBox.getStateChangedNotification()))
+				if (checkBox.hasCallback(checkBox.getStateChangedNotification()))
 					iDocumentWriter.write("sendData('" + iDocumentWriter.getFormName() + "');");
 				iDocumentWriter.write("\"");
 			}

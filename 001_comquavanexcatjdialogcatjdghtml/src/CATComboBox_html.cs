@@ -46,7 +46,7 @@ if(combo.getEditable())
 {
 	// When the combo has its own activation callback, Return triggers it. Otherwise Return
 	// activates the nearest ancestor's default button, if there is one.
-	if(((com.quavanex.catjdialog.CATCallbackSource)combo).hasCallback(combo.getComboActivatedNotification()))
+	if(combo.hasCallback(combo.getComboActivatedNotification()))
 		iDocumentWriter.write(" onKeyPress='activateButtonOnReturn(event);'");
 	else
 	{
@@ -132,7 +132,7 @@ if(combo.getEnable()) //Don't even bother doing it if the combo is disabled
  bool returnCall=false;
  // Only read-only combos pass the activation callback flag to initCombo. Editable combos handle
  // Return through the onKeyPress attribute written above instead.
- if(!combo.getEditable() && ((com.quavanex.catjdialog.CATCallbackSource)combo).hasCallback(combo.getComboActivatedNotification())) returnCall=true;
+ if(!combo.getEditable() && combo.hasCallback(combo.getComboActivatedNotification())) returnCall=true;
 
  scriptBuffer=new java.lang.StringBuffer("initCombo(");
  scriptBuffer.append("'");

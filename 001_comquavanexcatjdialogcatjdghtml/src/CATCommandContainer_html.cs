@@ -21,7 +21,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             string themeDir = new java.lang.StringBuffer().append("Theme_").append(com.quavanex.catjdialog.theme.CATTheme.getThemeName(container)).ToString();
             com.quavanex.catjdialog.theme.CATTheme theme = com.quavanex.catjdialog.catjdghtml.CATHTMLTheme.getTheme(container);
             string containerId = iRenderer.getName(container);
-            ((com.quavanex.catjdialog.CATCallbackSource)container).addCallback(CATPrivate._refreshSelection, iRenderer, "onInternalChange", null);
+            container.addCallback(CATPrivate._refreshSelection, iRenderer, "onInternalChange", null);
             com.quavanex.catjdialog.CATDialog subDialog = container.getActiveCommand();
             // With no active command, only an empty full-size cell is written. No title bar,
             // hidden action input or content is produced in that case.

@@ -21,7 +21,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 			System.String name = iRenderer.getName(iDialog);
 			com.quavanex.catjsystem.CATDateFormat dateFormat = iDialog.getSession().getDateFormat(0);
 			com.quavanex.catjsystem.CATDate date = editor.getDate();
-			((CATCallbackSource)editor).addCallback(CATPrivate._refreshContent, iRenderer, "onInternalChange", null);
+			editor.addCallback(CATPrivate._refreshContent, iRenderer, "onInternalChange", null);
 			// Must run before the calendar scripts are included and the field is written, so the
 			// page globals exist when those scripts use them. It writes nothing if the page
 			// already has "CalendarInit".
@@ -34,7 +34,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 			iDocumentWriter.write(name);
 			// The field's size attribute is the longest string the session's first date format can
 			// produce.
-			iDocumentWriter.write(System.String.Concat(" size=", (System.Int32)dateFormat.getMaxLength()));
+			iDocumentWriter.write(System.String.Concat(" size=", dateFormat.getMaxLength()));
 			if (!editor.getEnable())
 				iDocumentWriter.write(" disabled");
 			// The first '%' in the catalog message is replaced by the date pattern, and any later
@@ -66,11 +66,11 @@ namespace com.quavanex.catjdialog.catjdghtml {
 			// getYear of 105 is written as 2005. The month is passed through unconverted.
 			if (date != null) {
 				onLoadScript.Append(", ");
-				onLoadScript.Append((Int32)date.getDate());
+				onLoadScript.Append(date.getDate());
 				onLoadScript.Append(", ");
-				onLoadScript.Append((Int32)date.getMonth());
+				onLoadScript.Append(date.getMonth());
 				onLoadScript.Append(", ");
-				onLoadScript.Append((Int32)(1900 + date.getYear()));
+				onLoadScript.Append(1900 + date.getYear());
 			}
 			onLoadScript.Append(");");
 			iDocumentWriter.addBodyEventHandler("onLoad", onLoadScript.ToString());

@@ -22,13 +22,13 @@ namespace com.quavanex.catjdialog.catjdghtml {
 		{
 			// The "ButtonArea" child is measured and rendered as a unit in the frame's button
 			// cell.
-			CATDialog buttonArea = ((CATDialog)dialog).getChild("ButtonArea");
+			CATDialog buttonArea = dialog.getChild("ButtonArea");
 			return this.getSize(buttonArea);
 		}
 		[JavaFlags(4), JavaThrownExceptions("1;java/io/IOException;")]
 		override public void renderButtons(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iWriter, CATDialogFrame dialog, CATSize iSize)
 		{
-			CATDialog buttonArea = ((CATDialog)dialog).getChild("ButtonArea");
+			CATDialog buttonArea = dialog.getChild("ButtonArea");
 			iRenderer.render(iWriter, buttonArea, new CATRect(0, 0, iSize.w, iSize.h));
 		}
 	}

@@ -33,7 +33,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 		override public void render(CATHTMLRenderer iRenderer, CATHTMLDocumentWriter iDocumentWriter, CATDialog iDialog, CATRect iPosition)
 		{
 			CATDocumentManager manager = (CATDocumentManager)iDialog;
-			((CATCallbackSource)manager).addCallback(manager.getActiveCommandChangedNotification(), iRenderer, "onInternalChange", null);
+			manager.addCallback(manager.getActiveCommandChangedNotification(), iRenderer, "onInternalChange", null);
 			CATDialog command = manager.getCommand();
 			if (command != null)
 				iRenderer.render(iDocumentWriter, command, iPosition);

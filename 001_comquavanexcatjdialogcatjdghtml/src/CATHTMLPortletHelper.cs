@@ -171,7 +171,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 			com.quavanex.catjdialog.catjdghtml.impl.CATDocWriterImpl writer=getSharedDocWriter(session, sessionManager.getBrowser());
 			// A null action URI renders the element under the name "0" instead of the portlet
 			// identifier.
-			System.String winName=(System.Object)iActionURI!=(System.Object)null?iPortletID:"0";
+			System.String winName=iActionURI!=(System.Object)null?iPortletID:"0";
 			writer.newElement(iPortletID, winName);
 			sessionManager.render(rootWin, win, writer, null, renderHash);
 			writer.renderHTMLDocument(iWriter, iActionURI, iMinWidth, iMinHeight);

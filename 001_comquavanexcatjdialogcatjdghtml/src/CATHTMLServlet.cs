@@ -93,7 +93,7 @@ namespace com.quavanex.catjdialog.catjdghtml {
 			else {
 				_trace.traceText("CATSessionManager found: "+sessionManager);
 				// On later requests the target frame is chosen by the JdgFrame parameter.
-				window=sessionManager.getJdgFrame((System.String)iReq.getParameter("JdgFrame"));
+				window=sessionManager.getJdgFrame(iReq.getParameter("JdgFrame"));
 			}
 			// Translate input message from request
 			CATDialog rootDialog=window.getRoot();

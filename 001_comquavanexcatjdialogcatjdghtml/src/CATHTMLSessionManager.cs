@@ -87,11 +87,11 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 			if (parentFrame != null)
 			{
-				((CATHTMLFrame) parentFrame).destroy();
+				 parentFrame.destroy();
 				_frames.removeElement(parentFrame);
 			}
 
-			parentFrame = CATJdgFrameImpl.newSecondaryWindow((CATHTMLFrame) getTopWindow(null), docMgr.getName());
+			parentFrame = CATJdgFrameImpl.newSecondaryWindow(getTopWindow(null), docMgr.getName());
 			parentFrame.setRoot(docMgr);
 			_frames.addElement(parentFrame);
 
@@ -106,7 +106,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 			if (foundFrame == null)
 			{
-				foundFrame = CATJdgFrameImpl.newSecondaryWindow((CATHTMLFrame) getTopWindow(null), iID, iDefaultSize);
+				foundFrame = CATJdgFrameImpl.newSecondaryWindow(getTopWindow(null), iID, iDefaultSize);
 				_frames.addElement(foundFrame);
 			}
 
@@ -333,7 +333,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				return;
 			}
 
-			CATHTMLFrame iFrameToRefresh = (CATHTMLFrame)iFrame.getAncestorFrameToRefresh();
+			CATHTMLFrame iFrameToRefresh = iFrame.getAncestorFrameToRefresh();
 			if (iFrameToRefresh != null)
 			{
 				_trace.traceText("Current frame: " + iFrame + " has an ancestor to refresh: " + iFrameToRefresh + " - rendering skipped.");
@@ -343,7 +343,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				iFrame.renderFrame(iRoot, iWriter, iPathInfo, iParams);
 			}
 			CATHTMLUtilities.writeDataCaching(this, iWriter);
-			flushScripts((CATHTMLFrame)iFrame, (CATHTMLDocumentWriter)iWriter);
+			flushScripts(iFrame, iWriter);
 			_trace.traceText("render() done");
 		}
 
@@ -513,7 +513,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 		private CATIJdgFrame getJdgFrame(CATIJdgFrame iFrame, CATDialog iDialog)
 		{
-			CATHTMLFrame[] children = ((CATHTMLFrame) iFrame).getChildren();
+			CATHTMLFrame[] children = iFrame.getChildren();
 			if (children == null)
 			{
 				return iFrame;
@@ -562,7 +562,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			while (st.hasMoreTokens())
 			{
 				string tok = st.nextToken();
-				CATHTMLFrame child = ((CATHTMLFrame) frame).getChild(tok);
+				CATHTMLFrame child = frame.getChild(tok);
 				if (child == null)
 				{
 					System.Console.Error.WriteLine("Error: Frame [" + tok + "] not found in FramePath [" + iPath + "].");

@@ -23,7 +23,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			string frameURI = CATUploadServlet.getParameter(iPathInfo, "JdgFrame");
 			CATIJdgFrame iFrame = iSessionManager.getJdgFrame(frameURI);
 
-			string redirectTo = ((CATHTMLFrame) iFrame).getFullURL();
+			string redirectTo = iFrame.getFullURL();
 			if (redirectTo == null)
 				redirectTo = CATUploadServlet.getParameter(iPathInfo, "FromURL");
 

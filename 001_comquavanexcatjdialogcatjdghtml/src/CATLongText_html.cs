@@ -53,7 +53,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 						"Heading" + level + ".Font");
 				size = font.getStringDimension(label.getTitle());
 				if(level > 0)
-					size.h = (int)(1.5 * (double)size.h);
+					size.h = (int)(1.5 * size.h);
 			}
 			// The width is at least 180 before the image width is added; unlike the label, no
 			// spacing is added around the image.

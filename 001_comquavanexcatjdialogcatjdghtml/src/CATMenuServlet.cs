@@ -65,7 +65,7 @@ namespace com.quavanex.catjdialog.catjdghtml
                 }
                 CATPrivate.fireEndOfEventProcessing(iSession);
                 iWriter.includeScript("CATJDialog.js");
-                iSessionMgr.flushScripts((CATHTMLFrame)catjdgframeimpl, iWriter);
+                iSessionMgr.flushScripts(catjdgframeimpl, iWriter);
             }
             else
             { string selection;

@@ -63,7 +63,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			private String getFormData(String iEntry)
 			{
 				String lRes = (String)_formData.get(iEntry);
-				if ((object)lRes == (object)NULL_VALUE)
+				if (lRes == (object)NULL_VALUE)
 				{
 					return null;
 				}

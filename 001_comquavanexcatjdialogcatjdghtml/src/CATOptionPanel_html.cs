@@ -69,7 +69,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 	public override CATSize computeSize(CATDialog iDialog)
 	{
 		CATOptionPanel widget = ((CATOptionPanel) iDialog);
-		CATTheme theme = CATHTMLTheme.getTheme((CATDialog) widget);
+		CATTheme theme = CATHTMLTheme.getTheme(widget);
 		CATSize size = new CATSize(0, 0);
 		if (widget.getContent()!=null)
 			size = getSize(widget.getContent());

@@ -34,7 +34,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 				iDocumentWriter.write(" onClick=\"updateCheck(this, '" + radioName + "', '" + iDocumentWriter.getFormName() + "');");
 				// Posts the form at once only when something listens for state changes or the
 				// button belongs to a group; otherwise the state travels with the next submit.
-				if (((CATCallbackSource)check).hasCallback(check.getStateChangedNotification()) || check.getGroup() != null)
+				if (check.hasCallback(check.getStateChangedNotification()) || check.getGroup() != null)
 				{
 					iDocumentWriter.write("sendData('" + iDocumentWriter.getFormName() + "');");
 				}

@@ -58,13 +58,13 @@ namespace com.quavanex.catjdialog.catjdghtml
 				{
 					_owner = iOwner;
 					CATNotification notif = new CATNotification("TableCustoEnd");
-					((CATCallbackSource) iTable).addCallback(notif, this, "onEndCusto", iButton);
-					iNotifications.add((CATCallbackSource) iTable, notif);
+					 iTable.addCallback(notif, this, "onEndCusto", iButton);
+					iNotifications.add(iTable, notif);
 				}
 			}
 			public virtual void onEndCusto(CATDialog iDialog, CATNotification iNotification, object iData)
 			{
-				((com.quavanex.catjdialog.CATCallbackSource) iDialog).removeCallback(iNotification, this, "onEndCusto", iData);
+				 iDialog.removeCallback(iNotification, this, "onEndCusto", iData);
 
 				CATTable table = (CATTable) iDialog;
 				CATKeyTableModel model = this._owner.getDataCachingModel(table);
@@ -190,8 +190,8 @@ namespace com.quavanex.catjdialog.catjdghtml
 			//
 			
 			CATTable_html.CallbackData ccd = new CATTable_html.CallbackData(iRenderer, table);
-			((CATCallbackSource) model).addCallback(CATPrivate._refreshContent, this, "onContentChanged", ccd);
-			((CATCallbackSource) table).addCallback(CATPrivate._refreshModel, this, "onContentChanged", ccd);
+			 model.addCallback(CATPrivate._refreshContent, this, "onContentChanged", ccd);
+			 table.addCallback(CATPrivate._refreshModel, this, "onContentChanged", ccd);
 			
 			CATKeyTableModelTypeExCollab cachingSnapshotModel = null;
 			
@@ -209,7 +209,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			CATMenuModel toolbar = table.getToolbar();
 			bool menuDone = table.hasMenu();
 			
-			bool contentMenuDone = ((CATCallbackSource) table).hasCallback((com.quavanex.catjdialog.CATNotification) table.getCellActionNotification());
+			bool contentMenuDone = table.hasCallback(table.getCellActionNotification());
 			
 			int selectionMode = table.getSelectionMode();
 			
@@ -477,7 +477,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			iWriter.addHiddenInput(name + "&Action", "");
 			if (selectionMode == CATTable.SINGLE_SELECT_ROW)
 			{
-				isClientSelection = ((CATCallbackSource) table).hasCallback(table.getRowSelectNotification());
+				isClientSelection = table.hasCallback(table.getRowSelectNotification());
 				
 				withMouse = true;
 				
@@ -487,7 +487,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 			}
 			else if (selectionMode == CATTable.SINGLE_SELECT_CELL)
 			{
-				isClientSelection = ((CATCallbackSource) table).hasCallback(table.getCellSelectNotification());
+				isClientSelection = table.hasCallback(table.getCellSelectNotification());
 				
 				withMouse = true;
 				
@@ -1514,13 +1514,13 @@ namespace com.quavanex.catjdialog.catjdghtml
 			
 			if (data == null) return null;
 			
-			CATTable_html.TableDataCachingModel modeL = (CATTable_html.TableDataCachingModel) ((CATDialog) iTable).getSession().getVolatileProperty(((CATDialog) iTable).getPath() + "@DataCachingModel");
+			CATTable_html.TableDataCachingModel modeL = (CATTable_html.TableDataCachingModel)iTable.getSession().getVolatileProperty(iTable.getPath() + "@DataCachingModel");
 			
 			if (modeL == null)
 			{
 				modeL = new CATTable_html.TableDataCachingModel(iTable.getKeyModel(), data);
 				
-				((CATDialog) iTable).getSession().setVolatileProperty(((CATDialog) iTable).getPath() + "@DataCachingModel", modeL);
+				 iTable.getSession().setVolatileProperty(iTable.getPath() + "@DataCachingModel", modeL);
 			}
 			
 			return modeL;
@@ -1728,7 +1728,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 					c = chars[idx++];
 					
 					if (c == ';') return (!positif) ? -i : i;
-					i = i * 10 + (int) c - '0';
+					i = i * 10 + c - '0';
 				}
 			}
 			

@@ -507,9 +507,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 
 			iDocumentWriter.write("</TR></TABLE>\n");
 
-			if (((CATDialog)toolbar).getParent() is CATBrowser)
+			if (toolbar.getParent() is CATBrowser)
 			{
-				CATBrowser browser = (CATBrowser)((CATDialog)toolbar).getParent();
+				CATBrowser browser = (CATBrowser)toolbar.getParent();
 				// A toolbar that is not expanded asks the page to collapse the tree zone once it
 				// has loaded.
 				if (!browser.getToolbarExpanded())
@@ -684,7 +684,7 @@ namespace com.quavanex.catjdialog.catjdghtml
 					CATIImage im = null;
 					if (image != null && StringImpl.length(image) > 0)
 					{
-						im = (CATIImage)iTheme.getImage(image);
+						im = iTheme.getImage(image);
 						CATIImageFilter imfilter = iTheme.getFilter("Overlay");
 						if (imfilter == null)
 							imfilter = new CATMaskFilter();

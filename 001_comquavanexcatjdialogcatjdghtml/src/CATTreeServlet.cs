@@ -72,7 +72,7 @@ root._internalCollapse(nl, key);
 
 // A collapse can hide selected nodes, so the browser sends its current selection with it and it is
 // applied in the same notification list.
-string sel = (string) iRequest.getParameter("Selection");
+string sel = iRequest.getParameter("Selection");
 if (sel != null)
 {
 CATHTMLWidgetRenderer renderer = (CATHTMLWidgetRenderer) root.getExtension("html");
@@ -94,7 +94,7 @@ keyPath = new string[]{key};
 root._internalExpand(nl, key);
 }
 string jsVarToTreeFrame = "parent";
-((CATHTMLFrame) lJdgFrame).addLocalScript(getRefreshTreeNodeScript(root, keyPath, "^this^", formName));
+ lJdgFrame.addLocalScript(getRefreshTreeNodeScript(root, keyPath, "^this^", formName));
 }
 else if (action.Equals("Select"))
 {

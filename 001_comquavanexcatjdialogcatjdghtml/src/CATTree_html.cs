@@ -124,9 +124,9 @@ CATDialog iDialog, CATRect iPosition)
 CATTree tree = (CATTree) iDialog;
 // Callbacks are registered on every render, bound to the current frame and form name.
 CallbackData cbData = new CallbackData(tree, iRenderer.getFrame(), iDocumentWriter.getFormName());
-((CATCallbackSource)tree).addCallback(CATPrivate._refreshScrollbar, this, "onNewSelection", cbData);
-((CATCallbackSource)iDialog).addCallback(CATPrivate._refreshTree, this, "onContentChanged", cbData);
-((CATCallbackSource)iDialog).addCallback(new CATNodeRefreshNotification(""), this, "onNodeRefresh", cbData);
+tree.addCallback(CATPrivate._refreshScrollbar, this, "onNewSelection", cbData);
+iDialog.addCallback(CATPrivate._refreshTree, this, "onContentChanged", cbData);
+iDialog.addCallback(new CATNodeRefreshNotification(""), this, "onNodeRefresh", cbData);
 
 renderJavascript(iRenderer, iDocumentWriter, iDialog, iPosition);
 /*##END_NLS##*/
@@ -187,7 +187,7 @@ if (tree.hasMenu())
 iDocumentWriter.includeScript("Menu.js");
 
 // Make sure tree options are initialized (first time only)
-self.writeTreeInitScript(iDocumentWriter, iDialog.getSession(), (CATHTMLRenderer) iRenderer);
+self.writeTreeInitScript(iDocumentWriter, iDialog.getSession(), iRenderer);
 
 // Write the previous selection in a hidden part
 iDocumentWriter.addHiddenInput(htmlname+"&Selection", self.getEncodedSelection(tree));

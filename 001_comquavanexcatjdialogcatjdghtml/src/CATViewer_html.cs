@@ -28,7 +28,7 @@ namespace com.quavanex.catjdialog.catjdghtml
                 string  	iframe_name;
                 string		uri;
 
-      ((CATCallbackSource)iDialog).addCallback(CATPrivate._refreshUrl, iRenderer, 
+      iDialog.addCallback(CATPrivate._refreshUrl, iRenderer, 
       "onInternalChange", null);
 
       // The generated name is the key for three session properties and the uuid query value, so

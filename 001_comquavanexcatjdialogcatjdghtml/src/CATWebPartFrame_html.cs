@@ -45,7 +45,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             }
 
         CATTheme		theme =  CATHTMLTheme.getTheme(
-            (CATDialog)dialog);
+            dialog);
         
         CATSkin		skin = theme.getSkin("WebPartFrame.Border");
 
@@ -277,7 +277,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             // The size comes from the first child in getChildren, the dialog's content being only
             // tested for null.
             CATSize	sizeContent = (child!=null)?
-                getSize( (CATDialog)((CATDialog)dialog.getChildren().nextElement()) ) : 
+                getSize((CATDialog)dialog.getChildren().nextElement()) : 
             new CATSize(0, 0);	
 
             if ( !dialog.getBorder() )

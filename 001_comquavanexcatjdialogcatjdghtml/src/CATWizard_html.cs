@@ -42,7 +42,7 @@ namespace com.quavanex.catjdialog.catjdghtml
             titleSize.h = (int) java.lang.Math.floor( 1.5 * titleSize.h );
 
             CATSize			imageSize = CATHTMLTheme.getImageSize( dialog.getImage() );
-            CATSize			areaSize = ((CATHTMLWidgetRenderer)this).getSize( iDialog.getChild( "PrivateButtonArea" ) );
+            CATSize			areaSize = this.getSize( iDialog.getChild( "PrivateButtonArea" ) );
 
             // The 4 and 8 leave room for table cellspacing 2 around the cells.
             int			width = iPosition.w - 4;
@@ -132,9 +132,9 @@ namespace com.quavanex.catjdialog.catjdghtml
 
             CATSize			imageSize = CATHTMLTheme.getImageSize( dialog.getImage() );
             CATSize			childSize =  (position != null)? 
-                ((CATHTMLWidgetRenderer)this).getSize( dialog.getChild( position ) ) : new CATSize( 0, 0 );
+                this.getSize( dialog.getChild( position ) ) : new CATSize( 0, 0 );
 
-            CATSize			areaSize = ((CATHTMLWidgetRenderer)this).getSize( dialog.getChild( "PrivateButtonArea" ) );
+            CATSize			areaSize = this.getSize( dialog.getChild( "PrivateButtonArea" ) );
 
             // Example: a 200-pixel title gives 200+4+8 = 212 as the least width.
             int				width = titleSize.w + 4 + 2 * 4;

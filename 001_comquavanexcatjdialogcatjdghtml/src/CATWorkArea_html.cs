@@ -125,7 +125,7 @@ public class CATWorkArea_html : CATHTMLWidgetRenderer {
         // An empty transient area registers a refresh callback on its frame, so the zero-height
         // pane is refreshed through "onInternalChange" once content is added.
         if (CATPrivate.countChildren(temp.getTransientArea()) == 0)
-            ((CATCallbackSource)temp.getTransientArea()).addCallback(
+            temp.getTransientArea().addCallback(
                 CATPrivate._refreshSelection,
                 transientFrame,
                 "onInternalChange",
@@ -150,9 +150,9 @@ public class CATWorkArea_html : CATHTMLWidgetRenderer {
     {
         // The container must be one of the work area's two areas, because its parent is cast to
         // CATWorkArea.
-        CATWorkArea    wa        = (CATWorkArea)((CATDialog)container).getParent();
+        CATWorkArea    wa        = (CATWorkArea)container.getParent();
         string         name      = iRenderer.getName(wa);
-        string         themeName = "Theme_"+CATTheme.getThemeName((CATDialog)container);
+        string         themeName = "Theme_"+CATTheme.getThemeName(container);
 
         string maximizeIcon  = iRenderer.getIconURI(themeName+"/PortletMax.gif");
         string restoreIcon   = iRenderer.getIconURI(themeName+"/PortletRestore.gif");
@@ -194,9 +194,9 @@ public class CATWorkArea_html : CATHTMLWidgetRenderer {
         // The visibility is stored as a session property keyed by the dialog path. It is removed
         // after use, so it applies only to the next page rendering. The value is inserted raw as a
         // JavaScript argument.
-        String visible = (String) ((CATDocumentManager)container).getSession().getProperty(((CATDialog)container).getPath()+"@VISIBILITY");
+        String visible = (String)container.getSession().getProperty(container.getPath()+"@VISIBILITY");
         if (visible != null) {
-            ((CATDocumentManager)container).getSession().removeProperty(((CATDialog)container).getPath()+"@VISIBILITY");
+            container.getSession().removeProperty(container.getPath()+"@VISIBILITY");
             iDocumentWriter.addBodyEventHandler(
                 "onLoad",
                 "wa_setVisibility('"+iDocumentWriter.getFormName()+"', '"+name+"', "+visible+");"
@@ -208,7 +208,7 @@ public class CATWorkArea_html : CATHTMLWidgetRenderer {
         if (iRenderIcons) {
             String onclick = "wa_maximizeOrRestore('"+iDocumentWriter.getFormName()+"', '"+name+"', event);";
 
-            CATMessageCatalog msgCat  = ((CATDocumentManager)container).getSession().getMessageCatalog();
+            CATMessageCatalog msgCat  = container.getSession().getMessageCatalog();
             String tooltip = msgCat.get("CATCmdContainerTooltips","MaximizeRestore");
 
             // The button starts with the restore icon. The onLoad handler below then lets the
