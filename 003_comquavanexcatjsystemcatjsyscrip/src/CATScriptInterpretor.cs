@@ -547,7 +547,7 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 
 		private static Object convert(Object obj, java.lang.Class type)
 		{
-			return com.quavanex.catjsystem.catjsyscriptengine.CATScriptInterpretor.convert(obj, type, (int[]) null);
+			return com.quavanex.catjsystem.catjsyscriptengine.CATScriptInterpretor.convert(obj, type, null);
 		}
 
 		/// <summary>
