@@ -21,7 +21,7 @@ namespace com.quavanex.catjwsinfra
             {
                 if (_instance == null)
                 {
-                    CATServiceManagerBase manager = com.quavanex.catjsystem.CATSession.getCurrentSession() != null ? (CATServiceManagerBase) new CATServiceManagerServer() : new CATServiceManagerClient();
+                    CATServiceManagerBase manager = com.quavanex.catjsystem.CATSession.getCurrentSession() != null ? new CATServiceManagerServer() : new CATServiceManagerClient();
                     manager._dsTransport = (IWsClientTransport) java.lang.Class.forName(SOAP_CLIENT_TRANSPORT).newInstance();
                     manager._caaTransport = manager._dsTransport;
                     _instance = manager;

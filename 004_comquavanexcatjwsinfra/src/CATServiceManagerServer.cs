@@ -216,13 +216,13 @@ public partial class CATServiceManagerServer:CATServiceManagerBase
 		public override System.Object getInterface(System.String serviceId)
 		{
 			// Fills the interface map from a service query when the entry is missing.
-			if (!_serviceIdToItfDescriptor.containsKey((System.Object) serviceId))
+			if (!_serviceIdToItfDescriptor.containsKey(serviceId))
 			{
 				System.Object[] results = queryService(serviceId);
 				if (results != null)
 					_serviceIdToItfDescriptor.put(serviceId, results[1]);
 			}
-			return _serviceIdToItfDescriptor.get((System.Object) serviceId);
+			return _serviceIdToItfDescriptor.get(serviceId);
 		}
 
         private class ServiceTxListener : CATTransactionListener
@@ -260,7 +260,7 @@ public partial class CATServiceManagerServer:CATServiceManagerBase
                 
                 // Drops the transaction entry so that the map does not grow with finished
                 // transactions.
-                _owner._txToServices.remove((System.Object) _associatedTx);
+                _owner._txToServices.remove(_associatedTx);
                 _associatedTx = null;
             }
             

@@ -136,7 +136,7 @@ public partial class CATServiceSessionTable
                 _timeout = iTimeout;
                 // Checks for expired sessions every 120000 ms, which is two minutes.
                 _checkInterval = 120000;
-                CATAlarmManager.getInstance().create(_checkInterval, (com.quavanex.catjsystem.CATIAlarmListener)
+                CATAlarmManager.getInstance().create(_checkInterval,
                     this);
             }
         }

@@ -307,7 +307,7 @@ namespace com.quavanex.catjwsinfra
 			System.String name = file.getName();
 			// The file name must contain a dot; with none, LastIndexOf returns -1 and Substring
 			// throws. Only the last extension is removed, so "x.y.wsdl" gives "x.y".
-			buffer.Append(name.Substring(0, (name.LastIndexOf((System.Char) '.'))-(0)));
+			buffer.Append(name.Substring(0, (name.LastIndexOf('.'))-(0)));
 			
 			return buffer.ToString();
 		}
