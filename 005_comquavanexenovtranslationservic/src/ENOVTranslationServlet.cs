@@ -124,7 +124,7 @@ namespace com.quavanex.enovtranslationservices
 				destinationDirectory = "";
 			}
 			// The property is only written when a session exists (none while init runs).
-			if ((System.Object) curSession != null)
+			if (curSession != null)
 				curSession.setProperty("TSStorePath", destinationDirectory);
 		}
 		/// <summary>

@@ -45,7 +45,7 @@ namespace com.quavanex.enovtranslationservices.comp
 			HuffmanByte[] codes = new HuffmanByte[256];
 			for (int i = 0; i < freqTable.Length; i++)
 				if (freqTable[i].getBinaryValue() != null)
-					codes[((int) freqTable[i].getId()) & 255] = freqTable[i].getBinaryValue();
+					codes[freqTable[i].getId() & 255] = freqTable[i].getBinaryValue();
 
 			out_Renamed.write('H');
 			out_Renamed.write('U');
@@ -66,7 +66,7 @@ namespace com.quavanex.enovtranslationservices.comp
 				length += n;
 				for (int i = 0; i < n; i++)
 				{
-					HuffmanByte code = codes[((int) data[i]) & 255];
+					HuffmanByte code = codes[data[i] & 255];
 					for (int b = code.getWidth() - 1; b >= 0; b--)
 					{
 						current = (current << 1) | ((code.getValue() >> b) & 1);

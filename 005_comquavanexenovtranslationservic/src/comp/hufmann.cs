@@ -156,7 +156,7 @@ namespace com.quavanex.enovtranslationservices.comp
 					{
 						// Takes bit (7 - bit) of the byte, most significant first; masking with
 						// 0xFF first stops the sign of the SByte leaking in.
-						int bitValue = ((((int)inBuffer[i] & 0xFF) & keepBit[7 - bit]) >> (7 - bit));
+						int bitValue = (((inBuffer[i] & 0xFF) & keepBit[7 - bit]) >> (7 - bit));
 						HuffmanNode node = null;
 						
 						/// Read the current bit and go down the tree
@@ -206,7 +206,7 @@ namespace com.quavanex.enovtranslationservices.comp
 			if (outPos > 0)
 			{
 				System.SByte[] data = new System.SByte[outPos];
-				Array.Copy((Array) outBuffer, 0, (Array) data, 0, outPos);
+				Array.Copy(outBuffer, 0, data, 0, outPos);
 				out_Renamed.write(data, 0, data.Length);
 				outPos = 0;
 			}
@@ -220,7 +220,7 @@ namespace com.quavanex.enovtranslationservices.comp
 				// padding.
 				for (int bit = 0; bit < 8 - emptyBits; bit++)
 				{
-					int bitValue = ((((int)temp & 0xFF) & keepBit[7 - bit]) >> (7 - bit));
+					int bitValue = (((temp & 0xFF) & keepBit[7 - bit]) >> (7 - bit));
 					HuffmanNode node = null;
 						
 					/// Read the current bit and go down the tree
@@ -242,7 +242,7 @@ namespace com.quavanex.enovtranslationservices.comp
 					/// If we have a leaf it means that we had the whole code for the byte
 					if (node.isLeaf())
 					{
-						out_Renamed.write((int) node.getId());
+						out_Renamed.write(node.getId());
 						/// Reset the current node at the root
 						currentNode = root;
 					}
@@ -391,7 +391,7 @@ namespace com.quavanex.enovtranslationservices.comp
 				dataLength = (int) ((fileLength - length) <= bufferSize?fileLength - length:bufferSize);
 				dataLength = in_Renamed.read(data, 0, dataLength);
 				for (int i = 0; i < dataLength; i++)
-					freqTable[((int) ((System.Byte) data[i])) & 255].incrementValue();
+					freqTable[(System.Byte) data[i] & 255].incrementValue();
                 length += dataLength;
 			}
 			in_Renamed.close();
@@ -421,7 +421,7 @@ namespace com.quavanex.enovtranslationservices.comp
 				firstVisibleCharacter = freqTable.Length - 2;
 			nbBytes = freqTable.Length - firstVisibleCharacter;
 			HuffmanNode[] nodes = new HuffmanNode[nbBytes];
-			Array.Copy((Array) freqTable, firstVisibleCharacter, (Array) nodes, 0, freqTable.Length - firstVisibleCharacter);
+			Array.Copy(freqTable, firstVisibleCharacter, nodes, 0, freqTable.Length - firstVisibleCharacter);
 			
 			// Joins the two least frequent nodes; setChild adds each child's frequency to the
 			// parent.
@@ -436,10 +436,10 @@ namespace com.quavanex.enovtranslationservices.comp
 			{
 				HuffmanNode[] val = new HuffmanNode[nodes.Length - 1]; //val.Length = nodes.Length - 1
 				val[0] = node;
-				Array.Copy((Array) nodes, 2, (Array) val, 1, val.Length - 1);
+				Array.Copy(nodes, 2, val, 1, val.Length - 1);
 				CATSortServices.sort(val, new HuffmanNodeComparator(), true);
 				nodes = new HuffmanNode[val.Length];
-				Array.Copy((Array) val, 0, (Array) nodes, 0, val.Length);
+				Array.Copy(val, 0, nodes, 0, val.Length);
 				
 				node = new HuffmanNode();
 				node.setChild0(nodes[0]);
@@ -462,8 +462,8 @@ namespace com.quavanex.enovtranslationservices.comp
 			if (!root.hasChildren())
 			{
 				System.SByte id = root.getId();
-				out_Renamed.write((int) id);
-				out_Renamed.write((int) (System.SByte) curWidth);
+				out_Renamed.write(id);
+				out_Renamed.write((System.SByte) curWidth);
 			}
 		}
 		#endregion

@@ -45,9 +45,9 @@ namespace com.quavanex.enovtranslationservices.msg
 				{
 					ENOVTranslationRequest[] tmp = null;
 					tmp = new ENOVTranslationRequest[requests.Length];
-					Array.Copy((Array) requests, 0, (Array) tmp, 0, requests.Length);
+					Array.Copy(requests, 0, tmp, 0, requests.Length);
 					requests = new ENOVTranslationRequest[(requests.Length + 10)];
-					Array.Copy((Array) tmp, 0, (Array) requests, 0, tmp.Length);
+					Array.Copy(tmp, 0, requests, 0, tmp.Length);
 					requests[tmp.Length] = request;
 				}
 				nbRequests++;
@@ -146,12 +146,12 @@ namespace com.quavanex.enovtranslationservices.msg
 					if (hasMoreElements())
 					{
 						ENOVTranslationRequest[] val = new ENOVTranslationRequest[requests.Length];
-						Array.Copy((Array) requests, 0, (Array) val, 0, requests.Length);
+						Array.Copy(requests, 0, val, 0, requests.Length);
 						if (curPos > 0)
-							Array.Copy((Array) val, 0, (Array) requests, 0, curPos - 1);
+							Array.Copy(val, 0, requests, 0, curPos - 1);
 						// Moves everything after the cursor one slot left, so the entry at the
 						// cursor is overwritten.
-						Array.Copy((Array) val, curPos + 1, (Array) requests, curPos, requests.Length - curPos - 1);
+						Array.Copy(val, curPos + 1, requests, curPos, requests.Length - curPos - 1);
 					}
 				}
 				nbRequests -= 1;

@@ -93,8 +93,8 @@ namespace com.quavanex.enovtranslationservices.msg
 			for (int i = (0); i < queuesNames.size(); i++)
 			{
 				System.String tmp = ((CATMessageQueue) queuesNames.elementAt(i)).getName();
-				if (tmp.IndexOf((System.Char) '.') != -1)
-					tmp = tmp.Substring(0, (tmp.IndexOf((System.Char) '.')) - (0));
+				if (tmp.IndexOf('.') != -1)
+					tmp = tmp.Substring(0, (tmp.IndexOf('.')) - (0));
 				
 				if (!names.Contains(tmp))
 					names.Add(tmp);
