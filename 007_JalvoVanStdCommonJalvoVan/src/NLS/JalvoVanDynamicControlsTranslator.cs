@@ -73,7 +73,7 @@ namespace JalvoVan.Std.Common.JalvoVan.NLS
             translationProviderLogic.Init(controlTranslator);
             // Registration is static, so it applies to every control of this type in all
             // translator instances.
-            DynamicControlsTranslator.RegisterTranslationProvider(controlType, (ITranslationProvider)translationProvider);
+            DynamicControlsTranslator.RegisterTranslationProvider(controlType, translationProvider);
         }
 
         public void RegisterTranslationProvider(Type controlType, ITranslationProvider translationProvider)
