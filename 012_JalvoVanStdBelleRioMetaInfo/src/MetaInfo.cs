@@ -67,7 +67,7 @@ namespace JalvoVan.Std.BelleRio.MetaInfo
             {
                 foreach (ISerializableNodeType node in cachedMetaInfo.NodeTypes)
                 {
-                    if (this.filter.AuthorizationFilter.IsMatch((ISerializableNodeType)node))
+                    if (this.filter.AuthorizationFilter.IsMatch(node))
                     {
                         tempNodeTypes.Add(node);
                     }
