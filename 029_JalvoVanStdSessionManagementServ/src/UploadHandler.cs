@@ -136,7 +136,7 @@ namespace JalvoVan.Std.SessionManagement.Service.Client.HttpModules
 					string outputFilename = null;
 					string fieldName = null;
 
-					if (boundary[0] != (int)'\r')
+					if (boundary[0] != '\r')
 					{
 						byte[] newboundary = new byte[boundary.Length + 2];
 						Buffer.BlockCopy(boundary, 0, newboundary, 2, boundary.Length);
