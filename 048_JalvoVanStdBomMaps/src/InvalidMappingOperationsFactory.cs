@@ -57,7 +57,7 @@ namespace JalvoVan.Std.Bom.Maps
     {
       // The cast selects the params overload with a null argument array, so no format arguments
       // are passed.
-      displayer.DisplayError(BomMessage.InvalidRenameOperation, (object[])null);
+      displayer.DisplayError(BomMessage.InvalidRenameOperation, null);
     }
 
     public void Display(params object[] parameters)
@@ -85,7 +85,7 @@ namespace JalvoVan.Std.Bom.Maps
 
     public void Display()
     {
-      displayer.DisplayError(BomMessage.InvalidSaveAsOperation, (object[])null);
+      displayer.DisplayError(BomMessage.InvalidSaveAsOperation, null);
     }
 
     public void Display(params object[] parameters)
