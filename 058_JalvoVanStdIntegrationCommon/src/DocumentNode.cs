@@ -64,7 +64,7 @@ namespace JalvoVan.Std.Integration.Common
         /// </summary>
         public IDocumentNode GetEmptyClone()
         {
-            DocumentNode newNode = new DocumentNode((IDictionary<int, string>)this);
+            DocumentNode newNode = new DocumentNode(this);
 
             // The keys are copied to an array first because assigning through the indexer while
             // enumerating Keys would invalidate the enumerator.
