@@ -34,7 +34,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		{
 			if (this._cause != null) {
 				// Puts the cause's text after a "cause:" line.
-				return new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(base.ToString()).append("\ncause:\n").ToString()).append((object)this._cause).ToString();
+				return new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(base.ToString()).append("\ncause:\n").ToString()).append(_cause).ToString();
 			}
 			return base.ToString();
 		}

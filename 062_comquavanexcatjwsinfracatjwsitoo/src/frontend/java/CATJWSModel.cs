@@ -133,7 +133,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 					javax.xml.@namespace.QName argument_type = (replicas != null && replicas.containsKey(name)) ? (javax.xml.@namespace.QName) replicas.get(name) : JavaFactory.getExternalName(argument_types[j]);
 					com.quavanex.catjwsinfra.catjwsitools.model.IType type = _factory.createType(argument_type);
 					System.String argument_description = parameters != null?(System.String) parameters.get(name):null;
-					com.quavanex.catjwsinfra.catjwsitools.model.IParameter argument = ((com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.FactoryBase)_factory).createParameter(type, argument_description, null, new javax.xml.@namespace.QName(name), dir);
+					com.quavanex.catjwsinfra.catjwsitools.model.IParameter argument = _factory.createParameter(type, argument_description, null, new javax.xml.@namespace.QName(name), dir);
 					
 					// The identity test picks out Holder parameters, so the three direction sets
 					// must stay separate instances, even where two of them hold the same
@@ -179,10 +179,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 					javax.xml.@namespace.QName return_name = (replicas != null && replicas.containsKey("return")) ? (javax.xml.@namespace.QName) replicas.get("return") : JavaFactory.getExternalName(methods[i].getReturnType());
 					com.quavanex.catjwsinfra.catjwsitools.model.IType ret_type = _factory.createType(return_name);
 					System.String ret_doc = (parameters == null)?null:(System.String) parameters.get("return");
-					ret = ((com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.FactoryBase)_factory).createParameter(ret_type, ret_doc, null, new javax.xml.@namespace.QName("retval"), arg_dirs_bottom);
+					ret = _factory.createParameter(ret_type, ret_doc, null, new javax.xml.@namespace.QName("retval"), arg_dirs_bottom);
 				}
 				
-				com.quavanex.catjwsinfra.catjwsitools.model.IMethod method = ((com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.FactoryBase)_factory).createMethod(new javax.xml.@namespace.QName(methods[i].getName()), method_description, other_comments, argument_models, ret, "", com.quavanex.catjwsinfra.catjwsitools.model.IMethod.Style.DOCUMENT);
+				com.quavanex.catjwsinfra.catjwsitools.model.IMethod method = _factory.createMethod(new javax.xml.@namespace.QName(methods[i].getName()), method_description, other_comments, argument_models, ret, "", com.quavanex.catjwsinfra.catjwsitools.model.IMethod.Style.DOCUMENT);
 				method_models.add(method);
 			}
 			
@@ -204,7 +204,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 				}
 			}
 			
-			com.quavanex.catjwsinfra.catjwsitools.model.IInterface iface = ((com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.FactoryBase)_factory).createInterface(iface_qname, iface_description, iface_comments, method_models, caalevel);
+			com.quavanex.catjwsinfra.catjwsitools.model.IInterface iface = _factory.createInterface(iface_qname, iface_description, iface_comments, method_models, caalevel);
 			
 			// Adding the java type
 			iface.addExtension("java.type", new com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl.JavaType(iface_name, "null", iface, iid));

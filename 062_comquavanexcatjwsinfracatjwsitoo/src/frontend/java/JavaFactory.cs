@@ -58,7 +58,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
        public static System.String getInternalName(QName qname)
        {
             System.String typeName=MainUtils.QNametoTypeName(qname);
-            System.Int32  index=typeName.IndexOf (((System.Char)'['));
+            System.Int32  index=typeName.IndexOf ('[');
 
             if (index==-1)
             {
@@ -72,10 +72,10 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 
             for (i=0;i<arrayQualifier.Length;i++)
             {
-                 arrayQualifier[i]=((System.Char)'[');
+                 arrayQualifier[i]='[';
             }
 
-            System.String elementTypeName=typeName.Substring (0,(System.Int32)(index));
+            System.String elementTypeName=typeName.Substring (0,index);
             // Element names found in _nativeTypes are replaced by their mapped value and written
             // without the "L" prefix and ";" suffix. All other names are wrapped as object
             // descriptors.
@@ -257,7 +257,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
                       // Otherwise the replica type stays untyped.
                       if ( type.getCaaLevel() >= 0 )
                       {
-                           System.Int32 index=uri.LastIndexOf(((System.Char)':'));
+                           System.Int32 index=uri.LastIndexOf(':');
 
                            if (index != -1)
                            {
@@ -706,7 +706,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.java
 
             if (env!=null)
             {
-                 VAR = env.getValue ("MkmkOS_VAR", (String)null);
+                 VAR = env.getValue ("MkmkOS_VAR", null);
             }
 
             if (VAR==null)

@@ -50,7 +50,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		{
 			if (o is ArrayType)
 			{
-				ArrayType that = (ArrayType) o;
+				ArrayType that = o;
 				return this._id == that._id;
 			}
 			return false;

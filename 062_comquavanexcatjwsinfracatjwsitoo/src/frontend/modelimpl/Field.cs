@@ -56,7 +56,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		public  override System.String ToString()
 		{
 			StringBuffer buf = new StringBuffer();
-			buf.append((System.Object) _name);
+			buf.append(_name);
 			buf.append(" (");
 			buf.append((_type == null)?"null":_type.ToString());
 			buf.append(")");

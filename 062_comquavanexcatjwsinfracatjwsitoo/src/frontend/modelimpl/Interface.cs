@@ -108,7 +108,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			while (iterator.hasNext())
 			{
 				com.quavanex.catjwsinfra.catjwsitools.model.IMethod iMethod = (com.quavanex.catjwsinfra.catjwsitools.model.IMethod)iterator.next();
-				MainUtils.addAll(set, ((com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)iMethod).getTypes());
+				MainUtils.addAll(set, iMethod.getTypes());
 			}
 			return set;
 		}
@@ -120,7 +120,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			while (iterator.hasNext())
 			{
 				com.quavanex.catjwsinfra.catjwsitools.model.IMethod iMethod = (com.quavanex.catjwsinfra.catjwsitools.model.IMethod)iterator.next();
-				MainUtils.addAll(set, ((com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)iMethod).getDirectTypes());
+				MainUtils.addAll(set, iMethod.getDirectTypes());
 			}
 			return set;
 		}

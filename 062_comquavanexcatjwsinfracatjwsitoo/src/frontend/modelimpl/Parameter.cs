@@ -158,7 +158,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 		/// </summary>
 		public override int getCaaLevel()
 		{
-			return ((com.quavanex.catjwsinfra.catjwsitools.model.IModelElement)this._type).getCaaLevel();
+			return _type.getCaaLevel();
 		}
 	}
 }

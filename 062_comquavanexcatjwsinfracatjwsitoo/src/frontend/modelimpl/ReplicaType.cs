@@ -52,7 +52,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 				// one separator character after it.
 				return StringImpl.substring(this._name.getNamespaceURI(), StringImpl.length("urn:com:quavanex:plmdataset") + 1);
 			}
-			return (string)null;
+			return null;
 		}
 
 		public virtual string getSchemaType()
@@ -61,7 +61,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.modelimpl
 			{
 				return this._name.getLocalPart();
 			}
-			return (string)null;
+			return null;
 		}
 
 		[JavaThrownExceptions("1;com/quavanex/catjwsinfra/catjwsitools/frontend/CompilerException;")]

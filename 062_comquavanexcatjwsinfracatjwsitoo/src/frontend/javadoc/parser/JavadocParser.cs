@@ -545,7 +545,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 		private bool jj_scan_token(int kind)
 		{
 			JavadocParser parser = this;
-			if (((global::System.Object) jj_scanpos == (global::System.Object) jj_lastpos))
+			if ((jj_scanpos == jj_lastpos))
 			{
 				// Only a step past the furthest token scanned so far costs budget and may fetch
 				// from the token manager.
@@ -565,7 +565,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 				Token current = token;
 				// The distance from the current token to the scan position becomes the index of
 				// the expected kind. This applies only while jj_rescan is set.
-				for (; current != null && ((global::System.Object) current != (global::System.Object) jj_scanpos); current = current.next)
+				for (; current != null && (current != jj_scanpos); current = current.next)
 					position++;
 				if (current != null)
 					parser.jj_add_error_token(kind, position);
@@ -576,7 +576,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend.javadoc.parser
 			// The scan counts as a success once the budget is spent on a matching token. The
 			// exception unwinds straight to the jj_2_ caller. Callers here pass Int32.MaxValue, so
 			// this happens only after that many new tokens.
-			if (jj_la == 0 && ((global::System.Object) jj_scanpos == (global::System.Object) jj_lastpos))
+			if (jj_la == 0 && (jj_scanpos == jj_lastpos))
 				throw jj_ls;
 			return false;
 		}
