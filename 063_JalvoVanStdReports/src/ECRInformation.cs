@@ -309,7 +309,7 @@ namespace JalvoVan.Std.Reports
                 // Admin settings are read with user id -1. The first value of the ECO and ECR
                 // subjects names the class; a missing subject or unknown class raises errors 00502
                 // or 00504.
-                smRecLSettings = m_smSettingsFunctions.GetSettingValues("StandardReports", "ECO", true, (long)-1);
+                smRecLSettings = m_smSettingsFunctions.GetSettingValues("StandardReports", "ECO", true, -1);
                 if (smRecLSettings == null || smRecLSettings.RecordCount == 0)
 				{
 					object[]	objArr = new object[]{ "ECO", "StandardReports" };
@@ -325,7 +325,7 @@ namespace JalvoVan.Std.Reports
 					throw new Exception(TranslateError("00504", sErrorMessage, objArr));		
 				}
 				
-                smRecLSettings = m_smSettingsFunctions.GetSettingValues("StandardReports", "ECR", true, (long)-1);
+                smRecLSettings = m_smSettingsFunctions.GetSettingValues("StandardReports", "ECR", true, -1);
                 if (smRecLSettings == null || smRecLSettings.RecordCount == 0)
 				{
 					object[]	objArr = new object[]{ "ECR", "StandardReports" };

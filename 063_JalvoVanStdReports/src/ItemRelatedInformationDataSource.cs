@@ -111,7 +111,7 @@ namespace JalvoVan.Std.Reports
                     {
                         oLinkClasses.Add(oLinkClassesTemp[i].ClassId);
                     }
-                    oLinkClasses.AddClass((Int32)oSpecificationDep.ClassId);
+                    oLinkClasses.AddClass(oSpecificationDep.ClassId);
                 }
                 else
                 {

@@ -129,8 +129,8 @@ namespace JalvoVan.Std.Reports
             {
                 ISmQuery smQuery = Session.ObjectStore.NewQuery();
                 ISmQueryDefinition smQueryDefinition = smQuery.QueryDefinition;
-                smQueryDefinition.Roles.Add((int)nLinkClassId, "L");
-                smQueryDefinition.Roles.Add((int)nSecondClassId, "S");
+                smQueryDefinition.Roles.Add(nLinkClassId, "L");
+                smQueryDefinition.Roles.Add(nSecondClassId, "S");
                 return smItemObject.RetrieveRelationsEx(smQueryDefinition, SilentBehavior);
             }
             catch (Exception oEx) { throw oEx; }

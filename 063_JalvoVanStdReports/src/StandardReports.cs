@@ -393,7 +393,7 @@ namespace JalvoVan.Std.Reports
                     throw new Exception(TranslateError("00502", sDefaultMessage, parameters));
                 }
 
-                string sValueString = smValues.get_ValueAsString(Globals.VBS_LONG_VALUE, (int)nIndex);
+                string sValueString = smValues.get_ValueAsString(Globals.VBS_LONG_VALUE, nIndex);
                 if (string.IsNullOrEmpty(sValueString))
                 {
                     object[] parameters = { oTableSubject, sSection };
@@ -401,7 +401,7 @@ namespace JalvoVan.Std.Reports
                     throw new Exception(TranslateError("00503", sDefaultMessage, parameters));
                 }
 
-                string sValue = smValues.get_ValueAsString(Globals.VBS_VALUE_1, (int)nIndex);
+                string sValue = smValues.get_ValueAsString(Globals.VBS_VALUE_1, nIndex);
                 // The title set here later names the DataTable and is used to look it up, so two
                 // subjects with the same title would clash in the data set.
                 oTableSubject.Title = string.IsNullOrEmpty(sValue) ? oTableSubject.Subject : sValue;
@@ -428,7 +428,7 @@ namespace JalvoVan.Std.Reports
                     throw new Exception(TranslateError("00502", sDefaultMessage, parameters));
                 }
 
-                string ClassName = smValues.get_ValueAsString(Globals.VBS_VALUE_1, (int)nIndex);
+                string ClassName = smValues.get_ValueAsString(Globals.VBS_VALUE_1, nIndex);
                 smAttachmentFolderClass = CheckClass(ClassName);
                 if (smAttachmentFolderClass == null)
                 {
@@ -437,7 +437,7 @@ namespace JalvoVan.Std.Reports
                     throw new Exception(TranslateError("00505", sDefaultMessage, parameters));
                 }
 
-                string sValueString = smValues.get_ValueAsString(Globals.VBS_LONG_VALUE, (int)nIndex);
+                string sValueString = smValues.get_ValueAsString(Globals.VBS_LONG_VALUE, nIndex);
                 if (string.IsNullOrEmpty(sValueString))
                 {
                     object[] parameters = { "ECRfolders", "ECMsetting" };
