@@ -403,7 +403,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 						{
 							Rectangle ClonedRct = new Rectangle(splashOwner.ProgressBarX,splashOwner.ProgressBarY,StoreBitmap.Width-splashOwner.ProgressBarX,14);
 							System.Drawing.Imaging.PixelFormat PF = StoreBitmap.PixelFormat;
-							TextBitmap = (Bitmap)StoreBitmap.Clone(ClonedRct,PF);
+							TextBitmap = StoreBitmap.Clone(ClonedRct,PF);
 						}
 						Font drawFont = new Font("Ariel", 8, System.Drawing.FontStyle.Bold);
 						if (TextBitmap != null)
@@ -435,7 +435,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 						// conversion. Width 200 gives 188/20 = 9 px per block, each step being 10
 						// px with the gap. Position 55 gives 11 blocks.
 						float		squareWidth	= (splashOwner.ProgressBarWidth-2-10)/ squareCount;
-						int			unitCount	= (int)(((float)splashOwner.ProgressBarPosition*(float)squareCount)/100.0);
+						int			unitCount	= (int)((splashOwner.ProgressBarPosition*(float)squareCount)/100.0);
 						int			startAt		= splashOwner.ProgressBarX + 2;
 
 						for(int i=0; i<unitCount; i++)
@@ -532,7 +532,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
 					{
 						int			squareCount	= 20;
 						float		squareWidth	= (splashOwner.ProgressBarWidth-2-10)/ squareCount;
-						int			unitCount	= (int)(((float)splashOwner.ProgressBarPosition*(float)squareCount)/100.0);
+						int			unitCount	= (int)((splashOwner.ProgressBarPosition*(float)squareCount)/100.0);
 						int			startAt		= splashOwner.ProgressBarX + 2;
 
 						for(int i=0; i<unitCount; i++)

@@ -88,7 +88,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen {
 				frmSplashMovie.Invoke(frmSplashMovie.dlgSetSize, new Size(300, 130));
 				frmSplashMovie.Invoke(frmSplashMovie.dlgHeader, headerText);
 				frmSplashMovie.Invoke(frmSplashMovie.dlgPlayMovie, fileName);
-				frmSplashMovie.Invoke(frmSplashMovie.dlgSetOpacity, (double)0.85);
+				frmSplashMovie.Invoke(frmSplashMovie.dlgSetOpacity, 0.85);
 			}
 			return movieHandle;
 		}

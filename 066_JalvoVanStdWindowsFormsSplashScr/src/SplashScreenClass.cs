@@ -244,7 +244,7 @@ namespace JalvoVan.Std.Windows.Forms.SplashScreen
         {
             // Goes through the clamping setter. For example, position 95 plus a step of 10 gives
             // 100.
-            ProgressBarPosition += (int)Count;
+            ProgressBarPosition += Count;
         }
 
         /// <summary>
