@@ -122,7 +122,7 @@ namespace Jalvovan.Std.Foundation.DataExchangePackages.DataExchangeControllerAda
         {
             get
             {
-                return ((BaseThreadPool)threadPoolResolveValues).FinishedEvent;
+                return threadPoolResolveValues.FinishedEvent;
             }
         }
 
