@@ -89,7 +89,7 @@ namespace DmdCallBackUser
             // Search the existing State
             ISmQuery query;
             query = smSession.ObjectStore.NewQuery();
-            query.QueryDefinition.Roles.Add((int)StateClassId, "F");
+            query.QueryDefinition.Roles.Add(StateClassId, "F");
             query.QueryDefinition.Select.Add("TDM_NAME", "F", false);
             query.QueryDefinition.Select.Add("TDM_BEHAVIOR_ID", "F", false);
             // A State is identified by name together with its mechanism, so same-named States of
