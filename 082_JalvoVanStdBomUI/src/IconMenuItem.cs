@@ -67,7 +67,7 @@ namespace JalvoVan.Std.Bom.UI
             // Entries on a main menu bar have no icon column or shortcut, so only the text width
             // counts.
             if (Parent is MainMenu)
-                return (int) menuTextWidth;
+                return menuTextWidth;
             else
                 return ImageBufferSize + menuTextWidth + ShortcutBufferSize + menuShortcutTextWidth;
         }
@@ -181,7 +181,7 @@ namespace JalvoVan.Std.Bom.UI
             // A white copy one pixel down and right under the gray text gives disabled entries an
             // engraved look.
             if (!Enabled && !selected)
-                graphics.DrawString(Text, menuFont, (Brush) new SolidBrush(Color.White), bounds.Left + ImageBufferSize + 1,
+                graphics.DrawString(Text, menuFont, new SolidBrush(Color.White), bounds.Left + ImageBufferSize + 1,
                                     bounds.Top + (bounds.Height - menuFont.Height) / 2 + 1, format);
             graphics.DrawString(Text, menuFont, textBrush,
                                 bounds.Left + ImageBufferSize,
