@@ -28,7 +28,7 @@ namespace com.quavanex.enovwebjalvovanservlet
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/enovwebjalvovanservlet/ENOVWebJalvoVanException;")]
 		public virtual int  request()
 		{
-			return request((System.String) null);
+			return request(null);
 		}
 		
 		
