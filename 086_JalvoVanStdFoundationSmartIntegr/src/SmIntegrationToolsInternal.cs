@@ -478,7 +478,7 @@ namespace JalvoVan.Std.Foundation.SmartIntegrationServerTools
                     JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmQueryDefinition queryDef = smObject.ObjectStore.NewQueryDefinition();
                     // Limits the relation query to a single link class, so each class is fetched
                     // separately.
-                    queryDef.Roles.Add((int)linkClassId, "L");
+                    queryDef.Roles.Add(linkClassId, "L");
                     children = smObject.RetrieveRelationsAndLinks(queryDef);
 
                     if (children != null)
