@@ -362,7 +362,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             HostControl.Parent = xx;
 
             IComponentChangeService componentChangeService = (IComponentChangeService)HostControl.DesignerHost.GetService(typeof(IComponentChangeService));
-            componentChangeService.OnComponentChanging(HostControl.DesignerHost.RootComponent, (MemberDescriptor)TypeDescriptor.GetProperties(m_hostControl.DesignerHost.RootComponent)["Controls"]);
+            componentChangeService.OnComponentChanging(HostControl.DesignerHost.RootComponent, TypeDescriptor.GetProperties(m_hostControl.DesignerHost.RootComponent)["Controls"]);
 
             // The surface becomes active only after it has been attached to its tab, with control
             // events still suppressed.
@@ -601,7 +601,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
                 
             }
 
-            ((DesignSurface)DesignSurfaceManager.ActiveDesignSurface).IsLoading = false;
+            DesignSurfaceManager.ActiveDesignSurface.IsLoading = false;
             SelectionService.SetSelectedComponents(null);
             // This is reset last on purpose. Loading adds and changes components, and the add and
             // change handlers set m_saved to false. Without this line a form that was just opened
@@ -700,7 +700,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
             // last saved state.
             HostControl.LoadProfileCard(m_classId, revertDoc);
 
-            ((DesignSurface)DesignSurfaceManager.ActiveDesignSurface).IsLoading = false;
+            DesignSurfaceManager.ActiveDesignSurface.IsLoading = false;
             SetAppTitle(m_className);
             m_saved = true;
         }
@@ -1118,7 +1118,7 @@ namespace JalvoVan.Std.Application.UnifiedFormDesigner.GUI
 
                 if (selectedControl.TabPage != null)
                     //this item was added invoking the items in the properties section, hence no tabPage
-                    ((System.Windows.Forms.TabControl)selectedControl.TabPage.Parent).SelectedTab = (TabPage)selectedControl.TabPage;
+                    ((System.Windows.Forms.TabControl)selectedControl.TabPage.Parent).SelectedTab = selectedControl.TabPage;
 
                 cmbComponents.SelectedIndex = tempCmbIndex;
                 
