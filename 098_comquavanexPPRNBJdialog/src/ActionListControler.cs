@@ -72,7 +72,7 @@ namespace com.quavanex.PPRNBJdialog
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void  clear()
 		{
-			Enumeration enumeration = ((CATDialog)zone).getChildren();
+			Enumeration enumeration = zone.getChildren();
 			if (enumeration != null)
 			{
 				while (enumeration.hasMoreElements())
@@ -103,7 +103,7 @@ namespace com.quavanex.PPRNBJdialog
 					while (setOfActions.next())
 					{
 						ActionRepIF actionRep = ((ActionRow) setOfActions.getRow()).getRep();
-						CATLink l = new CATLink((CATDialog) zone, "lnk"+n);
+						CATLink l = new CATLink(zone, "lnk"+n);
 						l.setTitle(actionRep.getAlias());
 						l.setEnable(actionRep.isEnabled());
 						zone.setConstraints(l, new GC(0, n, 1, 1, 5, 0));

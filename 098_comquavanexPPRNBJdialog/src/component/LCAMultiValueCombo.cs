@@ -56,7 +56,7 @@ namespace com.quavanex.PPRNBJdialog.component
 			while (st.hasMoreTokens ())
 				lValues.addElement (st.nextToken ());
 			result = new System.String[lValues.size()];
-			lValues.copyInto ((System.Object[]) result);
+			lValues.copyInto (result);
 			return result;
 		}
 		

@@ -99,7 +99,7 @@ namespace com.quavanex.PPRNBJdialog.component
         {
             // _frame is public and assigned from outside; clearFrame, getFirstButton and
             // addMenuItem all assume it is set before they run.
-            java.util.Enumeration _children = ((CATDialog)_frame).getChildren();
+            java.util.Enumeration _children = _frame.getChildren();
             if (_children != null)
             {
                 while (_children.hasMoreElements())
@@ -152,7 +152,7 @@ namespace com.quavanex.PPRNBJdialog.component
             // cast to CATButton, so the frame must hold only buttons.
             CATButton button1 = null;
 
-            java.util.Enumeration _children = ((CATDialog)_frame).getChildren();
+            java.util.Enumeration _children = _frame.getChildren();
             if (_children != null && _children.hasMoreElements())
             {
                 button1 = (CATButton)_children.nextElement();

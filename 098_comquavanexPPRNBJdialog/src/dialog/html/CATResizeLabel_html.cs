@@ -116,7 +116,7 @@ namespace com.quavanex.PPRNBJdialog.dialog.html
             if (label.hasTitle())
             {
                 // Level 0 or below uses the plain font; level 2 uses "Heading2.Font".
-                CATIFont font = (CATIFont)theme.getFont((level <= 0 ? "Font" : "Heading" + level + ".Font"));
+                CATIFont font = theme.getFont((level <= 0 ? "Font" : "Heading" + level + ".Font"));
                 size = font.getStringDimension(label.getTitle());
             }
             size.w = size.w + imageSize.w;

@@ -155,9 +155,9 @@ namespace com.quavanex.PPRNBJdialog.dialog.html
 			String blank = iRenderer.getIconURI ("blank.gif");
 			// The spacer image IDs come from the renderer name of the dialog, so each applet on a
 			// page gets its own pair.
-			String wide = new System.Text.StringBuilder().Append(iRenderer.getName((CATDialog)lDialog)).Append("wide")
+			String wide = new System.Text.StringBuilder().Append(iRenderer.getName(lDialog)).Append("wide")
 				.ToString();
-			String high = new System.Text.StringBuilder().Append(iRenderer.getName((CATDialog)lDialog)).Append("high")
+			String high = new System.Text.StringBuilder().Append(iRenderer.getName(lDialog)).Append("high")
 				.ToString();
 			
 			

@@ -78,7 +78,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
                     "scrolling=no frameborder=1 "
                     + "style='border-style: solid; border-width: 0;'",
                     dialog.getPersistentArea().getName());
-            ((CATJdgFrameImpl) persistent).setStyleManager(
+             persistent.setStyleManager(
                 new LCAPortal_html.BodyClassStyleManager("StdFrame"));
 
             // Current command history
@@ -157,7 +157,7 @@ namespace com.quavanex.PPRNBJdialog.portal.html
 
             // This is a reference comparison. WA_INDEX is 1 in the persistent pane and 2 in the
             // transient one, and WA_OTHER_NAME always names the opposite pane.
-            if ((object)container == (object)dialog.getPersistentArea())
+            if (container == dialog.getPersistentArea())
             {
                 buf.Append("WA_INDEX=1;\n");
                 buf.Append("WA_OTHER_NAME='");
