@@ -76,14 +76,14 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                 checked
                 {
                     // INI keys are 1-based ("1".."5") while the array is 0-based, hence index + 1.
-                    for (short index = (short)Information.LBound((Array)oldValues, 1); index <= (short)Information.UBound((Array)oldValues, 1); index = (short)unchecked((int)index + 1))
+                    for (short index = (short)Information.LBound((Array)oldValues, 1); index <= (short)Information.UBound((Array)oldValues, 1); index = (short)unchecked(index + 1))
                     {
                         clsIniFile.Key = Conversions.ToString((short)(index + 1));
                         NewLateBinding.LateIndexSet(oldValues, new object[2] { index, clsIniFile.Value }, null);
                     }
                     object newValues = new object[5];
                     NewLateBinding.LateIndexSet(newValues, new object[2] { 0, p_strRecentData }, null);
-                    for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked((int)index + 1))
+                    for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked(index + 1))
                     {
                         // Case-sensitive binary comparison, since TextCompare is false.
                         if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateIndexGet(oldValues, new object[1] { index }, null), p_strRecentData, false))
@@ -111,7 +111,7 @@ namespace JalvoVan.Std.Applications.CommunityWorkspace.MstRecentlyUsed
                         }
                     }
                     // All five keys are rewritten, so the section always ends up with keys 1 to 5.
-                    for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked((int)index + 1))
+                    for (short index = (short)Information.LBound((Array)newValues, 1); index <= (short)Information.UBound((Array)newValues, 1); index = (short)unchecked(index + 1))
                     {
                         clsIniFile.Key = Conversions.ToString((short)(index + 1));
                         object[] objArray = (object[])newValues;
