@@ -62,7 +62,7 @@ namespace JalvoVan.Std.Foundation.Data
 			// Items are added one at a time, so a mismatch throws partway and leaves the earlier
 			// items in the collection.
 			for (int i = 0; i < value.Count; i++)
-				Add((FileControlObjectIdentifier) value[i]);
+				Add(value[i]);
 		}
 
 		public void AddRange(FileControlObjectIdentifier[] value) 
