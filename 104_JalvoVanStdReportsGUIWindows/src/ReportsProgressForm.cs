@@ -72,8 +72,8 @@ namespace JalvoVan.Std.Reports.GUI.Windows
 
                 string sMemberName = (oObject == this) ? "Icon" : "Image";
                 object[] aoNewValues = new object[] { 
-									(oObject == this) ? (object)new Icon(imageFilePath) :
-									(object)new Bitmap(imageFilePath)
+									(oObject == this) ? new Icon(imageFilePath) :
+									new Bitmap(imageFilePath)
 								};
 
                 // Only the form is searched through its base types for Icon; other targets must
