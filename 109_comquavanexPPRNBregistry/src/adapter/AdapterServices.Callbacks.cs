@@ -21,7 +21,7 @@ namespace com.quavanex.PPRNBregistry.adapter
 			System.Reflection.MethodInfo m = callback.GetType().GetMethod(iMethod);
 			if (m == null)
 				return;
-			System.Object data = iError != null ? iError : (_uids != null ? (System.Object)_uids : _adapters);
+			System.Object data = iError != null ? iError : (_uids != null ? _uids : _adapters);
 			System.Object[] args = m.GetParameters().Length == 3 ? new System.Object[] { parent, null, data } : new System.Object[] { data };
 			m.Invoke(callback, args);
 		}

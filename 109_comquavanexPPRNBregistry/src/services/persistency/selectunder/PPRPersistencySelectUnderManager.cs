@@ -196,7 +196,7 @@ public partial class PPRPersistencySelectUnderManager
   {
     // The result is either a boxed count or a Vector; the public wrappers cast to whichever they
     // requested, and an invalid connection throws before this default is returned.
-    Object res = (isCount)? (Object)new Integer(0): (Object)new Vector();
+    Object res = (isCount)? new Integer(0): new Vector();
     
     
     if (isConnectionValid())
