@@ -303,7 +303,7 @@ namespace JalvoVan.Std.Bom
 
 					// The list is sorted after the hook runs, so the attribute order in the
 					// designation does not depend on the hook's order.
-					primaryAttributeDefinitionCollection = (IAttributeDefinitionCollection)FixPrimaryAttributesDefinitions(node, primaryAttributeDefinitionCollection, isLeftSide);
+					primaryAttributeDefinitionCollection = FixPrimaryAttributesDefinitions(node, primaryAttributeDefinitionCollection, isLeftSide);
 					primaryAttributeDefinitionCollection.Sort(new AttributeDefinitionNameComparer());
 				}
                // The key is known to be missing here, so Add does not throw for a duplicate.

@@ -165,7 +165,7 @@ namespace JalvoVan.Std.Bom
                  IProductViewCondition productViewCondition = (IProductViewCondition)queryDefinition.AddQueryCondition(SupportedConditionsTypes.productViewConditionType);
                  // The link node type must also be an INodeType, or this cast throws
                  // InvalidCastException.
-                 productViewCondition.SetProductView((INodeType)linkNodeType, productView.ID);
+                 productViewCondition.SetProductView(linkNodeType, productView.ID);
              }
          }
 		#endregion
