@@ -470,13 +470,13 @@ namespace JalvoVan.Std.Bom.Editor
             newLink.ParentNode = replacedLink.ParentNode;
             newLink.ChildNode = newNode;
             //attribute link into new link
-            foreach (IAttributeDefinition attributeDefinition in ((INode)replacedLink).NodeType.AttributeDefinitions)
+            foreach (IAttributeDefinition attributeDefinition in replacedLink.NodeType.AttributeDefinitions)
             {
                 // Only user-editable values are carried over; keys, service fields and read-only
                 // fields stay as the new link sets them.
                 if ((!attributeDefinition.IsPrimaryKey) && (!attributeDefinition.IsServiceAttribute) && (!attributeDefinition.IsReadOnly))
                 {
-                    ((INode)newLink).Attributes[attributeDefinition.Name] = ((INode)replacedLink).Attributes[attributeDefinition.Name];
+                    newLink.Attributes[attributeDefinition.Name] = replacedLink.Attributes[attributeDefinition.Name];
                 }
             }
 
@@ -506,11 +506,11 @@ namespace JalvoVan.Std.Bom.Editor
                     ILink newSubTreeLink = nodeFactory.CreateLink(this.hierarchicalLinkType);
                     newSubTreeLink.ParentNode = newLink.ChildNode;
                     newSubTreeLink.ChildNode = link.ChildNode;
-                    foreach (IAttributeDefinition attributeDefinition in ((INode)link).NodeType.AttributeDefinitions)
+                    foreach (IAttributeDefinition attributeDefinition in link.NodeType.AttributeDefinitions)
                     {
                         if ((!attributeDefinition.IsPrimaryKey) && (!attributeDefinition.IsServiceAttribute) && (!attributeDefinition.IsReadOnly))
                         {
-                            ((INode)newSubTreeLink).Attributes[attributeDefinition.Name] = ((INode)link).Attributes[attributeDefinition.Name];
+                            newSubTreeLink.Attributes[attributeDefinition.Name] = link.Attributes[attributeDefinition.Name];
                         }
                     }
                     AddLinkToNodeStorage(newSubTreeLink);
@@ -567,15 +567,15 @@ namespace JalvoVan.Std.Bom.Editor
             {
                 // The change is written to a clone; the original is only refreshed from storage
                 // afterwards. Entries that are not links are skipped with no event.
-                ILink link = ((global::JalvoVan.Std.Data.Interfaces.INode)linkArgs.Link).CloneObject() as ILink;
+                ILink link = linkArgs.Link.CloneObject() as ILink;
                 if (link != null)
                 {
                     string attrName = linkArgs.AttributeDefinition.Name;
                     // The current stored value is loaded first so only this attribute is
                     // overwritten.
-                    nodeStorage.RetrieveNodeAttributes((INode)link, new string[] { attrName });
+                    nodeStorage.RetrieveNodeAttributes(link, new string[] { attrName });
 
-                    ((global::JalvoVan.Std.Data.Interfaces.INode)link).Attributes[attrName] = linkArgs.NewValue;
+                    link.Attributes[attrName] = linkArgs.NewValue;
                     try
                     {
                         nodeStorage.UpdateLink(link);
@@ -584,7 +584,7 @@ namespace JalvoVan.Std.Bom.Editor
                     {
                     }
                     linkEventArgs.Add(linkArgs);
-                    ((global::JalvoVan.Std.Data.Interfaces.INode)linkArgs.Link).Refresh();
+                    linkArgs.Link.Refresh();
                 }
             }
             LinkAttributeChangedEventArgs[] updatedLinksArgs = (LinkAttributeChangedEventArgs[])linkEventArgs.ToArray(typeof(LinkAttributeChangedEventArgs));
