@@ -335,7 +335,7 @@ namespace JalvoVan.Std.Applications.Bom.Maps
             selectionManager.RegisterListener((INodeMappingSelectionListener)selectionAdapter);
             selectionManager.RegisterListener((ILinkMappingSelectionListener)selectionAdapter);
             selectionManager.RegisterListener((IMapperSelectionListener)selectionAdapter);
-            mappingEditorLogic.RegisterListener((IRefreshMappersListener)selectionAdapter);
+            mappingEditorLogic.RegisterListener(selectionAdapter);
 
             IMapperFactory mapperFactory = new MapperFactory();
             
