@@ -104,7 +104,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
 				newUserNode.AppendChild(newIdNode);
 
 				XmlText userIdText = authorizedUsersList.OwnerDocument.CreateTextNode(userId.ToString());
-				newIdNode.AppendChild((XmlNode)userIdText);
+				newIdNode.AppendChild(userIdText);
 
 				//Save changes
 				SaveChanges(authorizedUsersList);

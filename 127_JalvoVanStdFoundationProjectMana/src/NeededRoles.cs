@@ -52,7 +52,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
 			
 			neededRole.Setup(this.tasksManager);
 			
-			return this.Add((IRole) neededRole);
+			return this.Add(neededRole);
 		}
 
 		internal void Retrieve(ISmClass roleClass)

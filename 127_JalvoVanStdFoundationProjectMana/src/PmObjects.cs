@@ -181,7 +181,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
       {
          // Every stored entry is a PmObjectForLifeCycle, which is an IIndexedItem, so this cast
          // succeeds for any valid index.
-         return (IIndexedItem)this[index];
+         return this[index];
       }
 
       private IndexedCollectionUpdatedEventHandler afterItemRemoved;

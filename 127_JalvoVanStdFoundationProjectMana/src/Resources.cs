@@ -49,7 +49,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement
         {
             Resource newRes = new Resource(mainObject, resourceObject, linkObject);
             newRes.Setup(tasksManager);
-            return Add((IResource)newRes);
+            return Add(newRes);
         }
         internal void Retrieve(ISmClass resourceClass, ISmBehavior behavior)
         {
