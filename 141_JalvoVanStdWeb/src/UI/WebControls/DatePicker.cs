@@ -30,7 +30,7 @@ namespace JalvoVan.Std.Web.UI.WebControls
 			{
 				EnsureChildControls();
 				DateTime value;
-				return DateTime.TryParse(dateTextBox.Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : (DateTime?)null;
+				return DateTime.TryParse(dateTextBox.Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : null;
 			}
 			set
 			{
@@ -121,7 +121,7 @@ namespace JalvoVan.Std.Web.UI.WebControls
 		{
 			string[] parts = DateRangeEditControl.Text.Split(new string[] { Separator }, StringSplitOptions.None);
 			DateTime value;
-			return parts.Length == 2 && DateTime.TryParse(parts[index], CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : (DateTime?)null;
+			return parts.Length == 2 && DateTime.TryParse(parts[index], CultureInfo.InvariantCulture, DateTimeStyles.None, out value) ? value : null;
 		}
 
 		private void SetRange(DateTime? from, DateTime? to)

@@ -47,7 +47,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.CustomControls
 			get
 			{
 				EnsureChildControls();
-				return clientSideSupport ?? (clientSideSupport = new ControlClientSideSupport(Page, ReadOnly ? (Control)readOnlyTextBox : dropDownList,
+				return clientSideSupport ?? (clientSideSupport = new ControlClientSideSupport(Page, ReadOnly ? readOnlyTextBox : dropDownList,
 					parent => new DropDownListEvents(Page, this, parent.Controls, parent),
 					parent => new DropDownListProperties(Page, this, parent.Controls, parent)));
 			}

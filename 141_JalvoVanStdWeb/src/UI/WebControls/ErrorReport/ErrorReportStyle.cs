@@ -481,55 +481,55 @@ namespace JalvoVan.Std.Web.UI.WebControls.ErrorReport
 		{
 			base.Reset();
 
-            ((Style)ErrorsListTitleBarStyle).Reset();
+            ErrorsListTitleBarStyle.Reset();
 
-            ((Style)ErrorsListCaptionStyle).Reset();
+            ErrorsListCaptionStyle.Reset();
 
-            ((Style)ErrorTypeFilterRadioStyle).Reset();
+            ErrorTypeFilterRadioStyle.Reset();
 
-            ((Style)ErrorTypeFilterCommandStyle).Reset();
+            ErrorTypeFilterCommandStyle.Reset();
 
-            ((Style)ErrorTypeFilterComboStyle).Reset();
+            ErrorTypeFilterComboStyle.Reset();
 
-            ((Style)CommandBarStyle).Reset();
+            CommandBarStyle.Reset();
 
-            ((Style)ErrorDetailsTitleBarStyle).Reset();
+            ErrorDetailsTitleBarStyle.Reset();
 
-            ((Style)ErrorDetailsCaptionStyle).Reset();
+            ErrorDetailsCaptionStyle.Reset();
 
-            ((Style)ErrorDetailsBodyStyle).Reset();
+            ErrorDetailsBodyStyle.Reset();
 
-            ((Style)ErrorCodeLabelStyle).Reset();
+            ErrorCodeLabelStyle.Reset();
 
-            ((Style)ErrorCodeTextStyle).Reset();
+            ErrorCodeTextStyle.Reset();
 
-            ((Style)ErrorDescriptionLabelStyle).Reset();
+            ErrorDescriptionLabelStyle.Reset();
 
-            ((Style)ErrorDescriptionTextStyle).Reset();
+            ErrorDescriptionTextStyle.Reset();
 
-            ((Style)ErrorRelatedDataLabelStyle).Reset();
+            ErrorRelatedDataLabelStyle.Reset();
 
-            ((Style)ErrorRelatedDataTextStyle).Reset();
+            ErrorRelatedDataTextStyle.Reset();
 
-            ((Style)ErrorsListItemStyle).Reset();
+            ErrorsListItemStyle.Reset();
 
-            ((Style)ErrorsListAlternatingItemStyle).Reset();
+            ErrorsListAlternatingItemStyle.Reset();
 
-            ((Style)ErrorsListHeaderStyle).Reset();
+            ErrorsListHeaderStyle.Reset();
 
-            ((Style)ErrorsListPagerStyle).Reset();
+            ErrorsListPagerStyle.Reset();
 
-            ((Style)ErrorsListStyle).Reset();
+            ErrorsListStyle.Reset();
 
-            ((Style)ErrorsCodeColumnStyle).Reset();
+            ErrorsCodeColumnStyle.Reset();
 
-            ((Style)SelectErrorMessageStyle).Reset();
+            SelectErrorMessageStyle.Reset();
 
-            ((Style)DescriptionColumnStyle).Reset();
+            DescriptionColumnStyle.Reset();
 
-            ((Style)FilterTypeLabelStyle).Reset();
+            FilterTypeLabelStyle.Reset();
 
-            ((Style)GridModeCommandStyle).Reset();
+            GridModeCommandStyle.Reset();
 		}
 		
 		/// <summary>
@@ -849,7 +849,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.ErrorReport
 					this.errorsListStyle = new Style();
 					// The copy happens before tracking starts, so these starting values count as
 					// defaults and are not written to view state.
-					this.errorsListStyle.CopyFrom((Style)this.TreeGridStyle);
+					this.errorsListStyle.CopyFrom(TreeGridStyle);
 					if (base.IsTrackingViewState)
 					{
 						((IStateManager)this.errorsListStyle).TrackViewState();

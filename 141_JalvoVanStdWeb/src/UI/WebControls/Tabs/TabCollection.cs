@@ -127,7 +127,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 				Tab tab = (Tab) sender;
 				for (int i = 0; i < Count; i++)
 				{
-					if ((object) this[i] != (object) tab)
+					if (this[i] != tab)
 					{
 						this[i].Expanded = false;
 					}

@@ -182,7 +182,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tabs
 				Tab tab = tabs[i];
 				if (!tab.Visible) continue;
 				bool current = i == CurrTabIndex || (tabsMode && tab.Expanded);
-				BaseTabTemplateContainer container = current ? (BaseTabTemplateContainer)new CurrTabTemplateContainer() : new TabLinkTemplateContainer();
+				BaseTabTemplateContainer container = current ? new CurrTabTemplateContainer() : new TabLinkTemplateContainer();
 				container.ID = tabs.GetLableIdByTabIndex(i);
 				container.TabText = tab.TabText;
 				container.ControlId = tab.ClientID;

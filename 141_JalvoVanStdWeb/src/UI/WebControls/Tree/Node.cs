@@ -223,7 +223,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tree
                 }
                 else
                 {
-                    return (INode)this.parentNodes[index + 1];
+                    return this.parentNodes[index + 1];
                 }
             }
         }
@@ -245,7 +245,7 @@ namespace JalvoVan.Std.Web.UI.WebControls.Tree
                 }
                 else
                 {
-                    return (INode)this.parentNodes[index - 1];
+                    return this.parentNodes[index - 1];
                 }
             }
         }
