@@ -72,7 +72,7 @@ namespace com.quavanex.catjsystem.catjsypersistency
 							DbParameter p = cmd.CreateParameter();
 							p.ParameterName = "p" + i;
 							object v = iValues[i];
-							p.Value = v == null ? DBNull.Value : v is sbyte[] ? (object)(byte[])(Array)v : v is java.lang.Integer ? ((java.lang.Integer)v).intValue() : v;
+							p.Value = v == null ? DBNull.Value : v is sbyte[] ? (byte[])(Array)v : v is java.lang.Integer ? ((java.lang.Integer)v).intValue() : v;
 							cmd.Parameters.Add(p);
 						}
 						if (oRows == null)
@@ -83,7 +83,7 @@ namespace com.quavanex.catjsystem.catjsypersistency
 								object[] row = new object[r.FieldCount];
 								r.GetValues(row);
 								for (int i = 0; i < row.Length; i++)
-									row[i] = row[i] is DBNull ? null : row[i] is byte[] ? (object)(sbyte[])(Array)row[i] : row[i];
+									row[i] = row[i] is DBNull ? null : row[i] is byte[] ? (sbyte[])(Array)row[i] : row[i];
 								oRows.addElement(row);
 							}
 						return oRows.size();
