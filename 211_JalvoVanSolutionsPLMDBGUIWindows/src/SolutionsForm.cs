@@ -49,7 +49,7 @@ namespace JalvoVan.Solutions.PLMDB.GUI.Windows
             if (!File.Exists(sImageFilePath)) return;
             bool bForm = oObject == this;
             oObject.GetType().InvokeMember(bForm ? "Icon" : "Image", BindingFlags.SetProperty | BindingFlags.Public | BindingFlags.Instance, null, oObject,
-                new object[] { bForm ? (object)new Icon(sImageFilePath) : new Bitmap(sImageFilePath) });
+                new object[] { bForm ? new Icon(sImageFilePath) : new Bitmap(sImageFilePath) });
         }
 
         /// <summary>
