@@ -40,7 +40,7 @@ namespace JalvoVan.Std.Office.Host
             client.SessionList[SmSessionEnum.siConstSession] = session;
             Console.WriteLine("PLM client: database " + session.DatabaseObject.Name + ", user " + User + " logged on");
 
-            IDTExtensibility2 addIn = word ? (IDTExtensibility2)new STWord.Connect() : new STExcelX.Connect();
+            IDTExtensibility2 addIn = word ? new STWord.Connect() : new STExcelX.Connect();
             // Mono has no COM class registry, so the add-in's CreateObject("JalvoVan.Application") cannot reach the running
             // PLM client: the host hands it over as the running application the add-in reuses.
             Type connect = addIn.GetType();
