@@ -226,7 +226,7 @@ namespace JalvoVan.Std.PlmClient.Host
             {
                 if (!sql.Contains("from USERS")) { Console.WriteLine("sql: " + sql); return null; }
                 SmRecordList users = new SmRecordListClass();
-                foreach (ISmObject u in Objects(session, (short)session.MetaInfo.get_SmClassByTableName("USERS").ClassId))
+                foreach (ISmObject u in Objects(session, session.MetaInfo.get_SmClassByTableName("USERS").ClassId))
                     if (sql.Contains("'" + u.get_Value("FIRST_NAME") + "'") && sql.Contains("'" + u.get_Value("LAST_NAME") + "'")) users.CatSmRecord(u.Data);
                 return users;
             };
