@@ -9,13 +9,13 @@ namespace com.quavanex.enovtranslationservices.comp
 	public partial class HuffmanDecoder
 	{
 		/// <summary>Reads the leaf list and rebuilds the code tree, each leaf at the leftmost free place of its depth.</summary>
-		private int buildTree(java.io.InputStream in_Renamed)
+		private int buildTree(java.io.InputStream input)
 		{
-			int nbNodes = (in_Renamed.read() << 8) | in_Renamed.read();
+			int nbNodes = (input.read() << 8) | input.read();
 			for (int i = 0; i < nbNodes; i++)
 			{
-				System.SByte id = (System.SByte) in_Renamed.read();
-				int width = in_Renamed.read();
+				System.SByte id = (System.SByte) input.read();
+				int width = input.read();
 				HuffmanNode node = getNextEmptyNodeForLevel(root, width);
 				node.setId(id);
 				node.setBinaryValue(new HuffmanByte(0, width));
@@ -40,19 +40,19 @@ namespace com.quavanex.enovtranslationservices.comp
 			buildDictionary(node.getChild1(), (value << 1) | 1, width + 1);
 		}
 
-		private void encode(java.io.InputStream in_Renamed, java.io.OutputStream out_Renamed, long dataLength)
+		private void encode(java.io.InputStream input, java.io.OutputStream output, long dataLength)
 		{
 			HuffmanByte[] codes = new HuffmanByte[256];
 			for (int i = 0; i < freqTable.Length; i++)
 				if (freqTable[i].getBinaryValue() != null)
 					codes[freqTable[i].getId() & 255] = freqTable[i].getBinaryValue();
 
-			out_Renamed.write('H');
-			out_Renamed.write('U');
-			out_Renamed.write('F');
-			out_Renamed.write(nbBytes >> 8);
-			out_Renamed.write(nbBytes & 255);
-			encodeTree(root, out_Renamed, 0);
+			output.write('H');
+			output.write('U');
+			output.write('F');
+			output.write(nbBytes >> 8);
+			output.write(nbBytes & 255);
+			encodeTree(root, output, 0);
 
 			java.io.ByteArrayOutputStream bits = new java.io.ByteArrayOutputStream();
 			int current = 0, used = 0;
@@ -60,7 +60,7 @@ namespace com.quavanex.enovtranslationservices.comp
 			long length = 0;
 			while (length < dataLength)
 			{
-				int n = in_Renamed.read(data, 0, data.Length);
+				int n = input.read(data, 0, data.Length);
 				if (n <= 0)
 					break;
 				length += n;
@@ -82,15 +82,15 @@ namespace com.quavanex.enovtranslationservices.comp
 			System.SByte[] full = bits.toByteArray();
 			if (used == 0 && full.Length > 0)
 			{
-				out_Renamed.write(full, 0, full.Length - 1);
-				out_Renamed.write(full[full.Length - 1]);
-				out_Renamed.write(0);
+				output.write(full, 0, full.Length - 1);
+				output.write(full[full.Length - 1]);
+				output.write(0);
 			}
 			else
 			{
-				out_Renamed.write(full, 0, full.Length);
-				out_Renamed.write(current << (8 - used));
-				out_Renamed.write(8 - used);
+				output.write(full, 0, full.Length);
+				output.write(current << (8 - used));
+				output.write(8 - used);
 			}
 		}
 	}

@@ -91,11 +91,11 @@ namespace com.quavanex.enovtranslationservices.comp
 			if (inFile == null || inFile.length() == 0 || outFile == null)
 				return ;
 			
-			java.io.FileInputStream in_Renamed = new java.io.FileInputStream(inFile);
-			java.io.FileOutputStream out_Renamed = new java.io.FileOutputStream(outFile);
-			decode(in_Renamed, out_Renamed, inFile.length());
-			in_Renamed.close();
-			out_Renamed.close();
+			java.io.FileInputStream input = new java.io.FileInputStream(inFile);
+			java.io.FileOutputStream output = new java.io.FileOutputStream(outFile);
+			decode(input, output, inFile.length());
+			input.close();
+			output.close();
 		}
 
 		public virtual System.String decodeString(System.SByte[] inData)
@@ -104,21 +104,21 @@ namespace com.quavanex.enovtranslationservices.comp
 			if (inData == null || inData.Length <= 3)
 				return null;
 			
-			java.io.ByteArrayInputStream in_Renamed = new java.io.ByteArrayInputStream(inData);
-			java.io.ByteArrayOutputStream out_Renamed = new java.io.ByteArrayOutputStream();
-			decode(in_Renamed, out_Renamed, inData.Length);
-			in_Renamed.close();
-			out_Renamed.close();
+			java.io.ByteArrayInputStream input = new java.io.ByteArrayInputStream(inData);
+			java.io.ByteArrayOutputStream output = new java.io.ByteArrayOutputStream();
+			decode(input, output, inData.Length);
+			input.close();
+			output.close();
 
 			// The bytes are turned into text with the platform default charset.
-			return out_Renamed.ToString();
+			return output.ToString();
 		}
 
-		private void  decode(java.io.InputStream in_Renamed, java.io.OutputStream out_Renamed, long totalDataLength)
+		private void  decode(java.io.InputStream input, java.io.OutputStream output, long totalDataLength)
 		{
 			/// Skip the first 3 bytes
-			in_Renamed.skip(3);
-			int nbNodes = buildTree(in_Renamed);
+			input.skip(3);
+			int nbNodes = buildTree(input);
 			long length = 0;
 
 			/// The length of the encoded data = total length in bytes of the in file minus
@@ -143,7 +143,7 @@ namespace com.quavanex.enovtranslationservices.comp
 				// Never asks for more than is left, so the trailing two bytes remain unread for
 				// the final step.
 				bytesRead = (int) ((processedLength - length) <= bufferSize?processedLength - length:bufferSize);
-				bytesRead = in_Renamed.read(inBuffer, 0, bytesRead);
+				bytesRead = input.read(inBuffer, 0, bytesRead);
 				length += bytesRead;
 
 				/// Loop on all the previously read data
@@ -184,7 +184,7 @@ namespace com.quavanex.enovtranslationservices.comp
 							if (outPos == bufferSize - 1)
 							{
 								outPos = 0;
-								out_Renamed.write(outBuffer, 0, outBuffer.Length);
+								output.write(outBuffer, 0, outBuffer.Length);
 							}
 							else
 							/// Increment the buffer index if the buffer is not full
@@ -207,14 +207,14 @@ namespace com.quavanex.enovtranslationservices.comp
 			{
 				System.SByte[] data = new System.SByte[outPos];
 				Array.Copy(outBuffer, 0, data, 0, outPos);
-				out_Renamed.write(data, 0, data.Length);
+				output.write(data, 0, data.Length);
 				outPos = 0;
 			}
 
 			if (length == processedLength)
 			{
-				int temp = in_Renamed.read();
-				int emptyBits = in_Renamed.read();
+				int temp = input.read();
+				int emptyBits = input.read();
 
 				// Only the first 8 - emptyBits bits of the last data byte carry code; the rest is
 				// padding.
@@ -242,7 +242,7 @@ namespace com.quavanex.enovtranslationservices.comp
 					/// If we have a leaf it means that we had the whole code for the byte
 					if (node.isLeaf())
 					{
-						out_Renamed.write(node.getId());
+						output.write(node.getId());
 						/// Reset the current node at the root
 						currentNode = root;
 					}
@@ -368,20 +368,20 @@ namespace com.quavanex.enovtranslationservices.comp
 			buildFrequencyTable(inFile);
 			buildTree();
 			
-			java.io.FileInputStream in_Renamed = new java.io.FileInputStream(inFile);
-			java.io.FileOutputStream out_Renamed = new java.io.FileOutputStream(outFile);
+			java.io.FileInputStream input = new java.io.FileInputStream(inFile);
+			java.io.FileOutputStream output = new java.io.FileOutputStream(outFile);
 			
-			encode(in_Renamed, out_Renamed, inFile.length());
+			encode(input, output, inFile.length());
 			
-			out_Renamed.close();
-			in_Renamed.close();
+			output.close();
+			input.close();
 		}
 
 		private void  buildFrequencyTable(java.io.File fileToEncode)
 		{
 			for (int i = 255; i >= 0; i--)
 				freqTable[i] = new HuffmanNode((System.SByte) ((System.Byte) i), 0);
-			java.io.FileInputStream in_Renamed = new java.io.FileInputStream(fileToEncode);
+			java.io.FileInputStream input = new java.io.FileInputStream(fileToEncode);
 			long fileLength = fileToEncode.length();
 			long length = 0;
 			System.SByte[] data = new System.SByte[bufferSize + 1];
@@ -389,12 +389,12 @@ namespace com.quavanex.enovtranslationservices.comp
 			while (length < fileLength)
 			{
 				dataLength = (int) ((fileLength - length) <= bufferSize?fileLength - length:bufferSize);
-				dataLength = in_Renamed.read(data, 0, dataLength);
+				dataLength = input.read(data, 0, dataLength);
 				for (int i = 0; i < dataLength; i++)
 					freqTable[(System.Byte) data[i] & 255].incrementValue();
                 length += dataLength;
 			}
-			in_Renamed.close();
+			input.close();
 			// Sorts by ascending frequency so the unused bytes come first and the rarest used ones
 			// follow.
 			CATSortServices.sort(freqTable, new HuffmanNodeComparator(), true);
@@ -453,17 +453,17 @@ namespace com.quavanex.enovtranslationservices.comp
 		/// Writes leaves depth-first, child0 before child1, as two bytes each: id and depth, the
 		/// code width the decoder rebuilds from.
 		/// </summary>
-		private void  encodeTree(HuffmanNode root, java.io.OutputStream out_Renamed, int curWidth)
+		private void  encodeTree(HuffmanNode root, java.io.OutputStream output, int curWidth)
 		{
 			if (root.getChild0() != null)
-				encodeTree(root.getChild0(), out_Renamed, curWidth + 1);
+				encodeTree(root.getChild0(), output, curWidth + 1);
 			if (root.getChild1() != null)
-				encodeTree(root.getChild1(), out_Renamed, curWidth + 1);
+				encodeTree(root.getChild1(), output, curWidth + 1);
 			if (!root.hasChildren())
 			{
 				System.SByte id = root.getId();
-				out_Renamed.write(id);
-				out_Renamed.write((System.SByte) curWidth);
+				output.write(id);
+				output.write((System.SByte) curWidth);
 			}
 		}
 		#endregion

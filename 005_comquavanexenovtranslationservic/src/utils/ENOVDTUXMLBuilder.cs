@@ -90,17 +90,17 @@ namespace com.quavanex.enovtranslationservices.utils
 		/// <summary>
 		/// Adds the parameters to the root of this document.
 		/// </summary>
-		/// <param name="params_Renamed">a Hashtable whose key is the parameter name and value is the parameter value</param>
-		public virtual void addParameters(java.util.Hashtable params_Renamed)
+		/// <param name="parameters">a Hashtable whose key is the parameter name and value is the parameter value</param>
+		public virtual void addParameters(java.util.Hashtable parameters)
 		{
 			Element e = doc.createElement("Parameters");
 			// Hashtable key order is not defined, so the Parameter elements can come out in any
 			// order.
-			java.util.Enumeration enum_Renamed = params_Renamed.keys();
-			while (enum_Renamed.hasMoreElements())
+			java.util.Enumeration keys = parameters.keys();
+			while (keys.hasMoreElements())
 			{
-				System.String par = (System.String) enum_Renamed.nextElement();
-				System.String val = (System.String) params_Renamed.get(par);
+				System.String par = (System.String) keys.nextElement();
+				System.String val = (System.String) parameters.get(par);
 				Element curE = doc.createElement("Parameter");
 				// An empty parameter name gives a Parameter element without a name attribute.
 				if (par.Length > 0)
@@ -128,8 +128,8 @@ namespace com.quavanex.enovtranslationservices.utils
 		public override System.String ToString()
 		{
 			java.io.ByteArrayOutputStream baos = new java.io.ByteArrayOutputStream();
-			XMLWriter out_Renamed_stream = new XMLWriter(baos);
-			out_Renamed_stream.print(doc);
+			XMLWriter writer = new XMLWriter(baos);
+			writer.print(doc);
 			return baos.ToString();
 		}
 
@@ -137,8 +137,8 @@ namespace com.quavanex.enovtranslationservices.utils
 		public virtual sbyte[] getBytes()
 		{
 			java.io.ByteArrayOutputStream baos = new java.io.ByteArrayOutputStream();
-			XMLWriter out_Renamed_stream = new XMLWriter(baos);
-			out_Renamed_stream.print(doc);
+			XMLWriter writer = new XMLWriter(baos);
+			writer.print(doc);
 			return baos.toByteArray();
 		}
 	}

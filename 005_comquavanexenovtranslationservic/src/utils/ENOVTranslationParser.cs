@@ -128,8 +128,8 @@ namespace com.quavanex.enovtranslationservices.utils
 		public override System.String ToString()
 		{
 			java.io.ByteArrayOutputStream baos = new java.io.ByteArrayOutputStream();
-			XMLWriter out_Renamed_stream = new XMLWriter(baos);
-			out_Renamed_stream.print(doc);
+			XMLWriter writer = new XMLWriter(baos);
+			writer.print(doc);
 			return baos.ToString();
 		}
 

@@ -158,11 +158,11 @@ namespace com.quavanex.enovtranslationservices.utils
 				Text m = doc.createTextNode(masterSheet);
 				ms.appendChild(m);
 			}
-			java.util.Enumeration enum_Renamed = sheets.keys();
+			java.util.Enumeration keys = sheets.keys();
 			System.String curS;
-			while (enum_Renamed.hasMoreElements())
+			while (keys.hasMoreElements())
 			{
-				curS = (System.String) enum_Renamed.nextElement();
+				curS = (System.String) keys.nextElement();
 				//creating the content and setting it as an attribute
 				Element curE = doc.createElement("Sheet");
 				curE.setAttribute("name", curS);
@@ -241,8 +241,8 @@ namespace com.quavanex.enovtranslationservices.utils
 		public override System.String ToString()
 		{
 			java.io.ByteArrayOutputStream baos = new java.io.ByteArrayOutputStream();
-			XMLWriter out_Renamed_stream = new XMLWriter(baos);
-			out_Renamed_stream.print(doc);
+			XMLWriter writer = new XMLWriter(baos);
+			writer.print(doc);
 			return baos.ToString();
 		}
 	}
