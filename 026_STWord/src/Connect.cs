@@ -46,7 +46,7 @@ namespace STWord
                 Button(Menu, "mniWhereUsed", "&Where used", "Display the where used window", STWhereUsed.WhereUsed);
                 Button(Menu, "mniSave", "&Save", "Save the document", () => STSave.Save());
                 Button(Menu, "mniSaveAs", "Save &As...", "Save as...", () => STSave.SaveAs());
-                Button(Menu, "mniShowJalvoVan", "S&witch To JALVOVAN", "Open the JALVOVAN application", STSwitch.Switch_Renamed);
+                Button(Menu, "mniShowJalvoVan", "S&witch To JALVOVAN", "Open the JALVOVAN application", STSwitch.Switch);
                 CommandBarPopup LifeCycle = Popup("mniLifeCycle", "&Life Cycle", "Life Cycle", Menu);
                 Button(LifeCycle, "mniCheckOut", "Check &Out", "Check out", STLifeCycle.CheckOut);
                 Button(LifeCycle, "mniCheckIn", "Check &In", "Check in", STLifeCycle.CheckIn);
@@ -63,7 +63,7 @@ namespace STWord
                 ToolbarButton(Toolbar, "STFindObject", "JalvoVan - Find Object", "stbFindObject", "STFind.bmp", STFind.QEditor);
                 ToolbarButton(Toolbar, "STLocate", "JalvoVan - Properties", "stbLocate", "STLocate.bmp", STLocate.Locate);
                 ToolbarButton(Toolbar, "STSave", "JalvoVan - Save", "stbSave", "STSave.bmp", () => STSave.Save());
-                ToolbarButton(Toolbar, "STShowJalvoVan", "Switch To JalvoVan", "stbShowJalvoVan", "STSwitch.bmp", STSwitch.Switch_Renamed);
+                ToolbarButton(Toolbar, "STShowJalvoVan", "Switch To JalvoVan", "stbShowJalvoVan", "STSwitch.bmp", STSwitch.Switch);
 
                 int HelpId = 30010;
                 CommandBarPopup Help = (CommandBarPopup)STMenu.ControlById((CommandBarControls)NewLateBinding.LateGet(NewLateBinding.LateGet(NewLateBinding.LateGet(application, null, "CommandBars", new object[0], null, null, null), null, "ActiveMenuBar", new object[0], null, null, null), null, "Controls", new object[0], null, null, null), ref HelpId);

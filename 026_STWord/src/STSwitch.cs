@@ -10,7 +10,7 @@ namespace STExcelX
 {
     internal sealed class STSwitch
     {
-        public static void Switch_Renamed()
+        public static void Switch()
         {
             object objSwitchApp;
             STGlobalFunc.ST_CursorWait();

@@ -869,7 +869,7 @@ namespace STExcelX
 
         private void p_mctlBtnEventsSwitch_Click(CommandBarButton Ctrl, ref bool CancelDefault)
         {
-            STSwitch.Switch_Renamed();
+            STSwitch.Switch();
         }
 
         private void p_mctlBtnEventsCheckOut_Click(CommandBarButton Ctrl, ref bool CancelDefault)
@@ -943,7 +943,7 @@ namespace STExcelX
 
         private void p_mctlBtnEventsSTSwitch_Click(CommandBarButton Ctrl, ref bool CancelDefault)
         {
-            STSwitch.Switch_Renamed();
+            STSwitch.Switch();
         }
 
         private void p_mctlBtnEventsOfficeSaveAs_Click(CommandBarButton Ctrl, ref bool CancelDefault)
