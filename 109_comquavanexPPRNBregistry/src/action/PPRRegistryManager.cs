@@ -161,10 +161,10 @@ namespace com.quavanex.PPRNBregistry.action
 			
 			//iterrate trough the hashtable until find
 			//a value that is the same as the input param
-			Enumeration enum_Renamed = adapterslist.keys();
-			while (enum_Renamed.hasMoreElements())
+			Enumeration keys = adapterslist.keys();
+			while (keys.hasMoreElements())
 			{
-				System.String keyvalue = (System.String) enum_Renamed.nextElement();
+				System.String keyvalue = (System.String) keys.nextElement();
 				//compare values
 				if (adapterslist.get(keyvalue) == adapter)
 				 adapterslist.remove(keyvalue);
