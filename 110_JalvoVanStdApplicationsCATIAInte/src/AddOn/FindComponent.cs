@@ -83,7 +83,7 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
         public void UpdateCommands(ScenarioType type, object data)
         {
             // Only the Grid section of search results gets commands here; the Search case below
-            // only sets a title.
+            // at most sets a title.
             switch (type)
             {
                 case ScenarioType.SearchResults://1:
@@ -104,12 +104,12 @@ namespace JalvoVan.Std.Applications.CATIAIntegration.AddOn
                     break;
 
                 case ScenarioType.Search://0:
-                    // In the Search scenario the data is cast to the SearchResults view data type,
-                    // not the Search one, so the caller must pass an object that implements that
-                    // interface.
-                    JalvoVan.Std.Web.External.SearchResults.IViewData viewData1 = (JalvoVan.Std.Web.External.SearchResults.IViewData)data;
+                    // The host passes the Search commands data here, which has no view; only a
+                    // caller that passes SearchResults view data gets the page title set.
+                    JalvoVan.Std.Web.External.SearchResults.IViewData viewData1 = data as JalvoVan.Std.Web.External.SearchResults.IViewData;
                     // Set the page title.
-                    viewData1.View.Title = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLINSERTCOMPONENT", "Insert Component");
+                    if (viewData1 != null)
+                        viewData1.View.Title = NlsUtility.GetTranslatedMessageToHtml("jalvovan.std.NLS.Controls.AddOn.Catia", "LBLINSERTCOMPONENT", "Insert Component");
                     break;
             }
         }

@@ -289,6 +289,17 @@ namespace Enterprise.Tests.Part110
         }
 
         [Fact]
+        public void FindComponentLeavesTheSearchPagesCommandsAsTheyAre()
+        {
+            Commands commands = new Commands();
+            commands.Contexts.Add("std.CtxDefault");
+            new JalvoVan.Std.Applications.CATIAIntegration.AddOn.FindComponent(new string[0], new string[0]).UpdateCommands(ScenarioType.Search,
+                new JalvoVan.Std.Web.External.Search.CommandsData(JalvoVan.Std.Web.External.Search.Section.Toolbar, commands, new SmSessionClass(), null));
+            Assert.Equal(new[] { "std.CtxDefault" }, commands.Contexts);
+            Assert.Empty(commands.Urls);
+        }
+
+        [Fact]
         public void TheProjectManagersBarSavesWithTheChosenLinksOrCancels()
         {
             string[] answer = PageHost.Instance.Run("JalvoVan.Std.Applications.CATIAIntegration.Views.SaveProjectManager.ContextIndicatorPage",
