@@ -7,10 +7,9 @@ namespace com.quavanex.PPRNBJdialog.component
 	public class CATComboBoxExt:CATComboBox
 	{
 		/// <summary>
-		/// Never assigned here, so this always returns null unless another part of the program sets
-		/// the static field.
+		/// The notification sent when the drop-down is asked for, one for all these combos.
 		/// </summary>
-		private static CATNotification _dropdownActivated = null;
+		private static CATNotification _dropdownActivated = new CATNotification("DropDownActivated");
 		private System.String _text = null;
 		private int _width = 16;
 		private int _height = 1;

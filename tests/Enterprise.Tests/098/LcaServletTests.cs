@@ -51,6 +51,31 @@ namespace Enterprise.Tests.Part098
             Assert.Equal("<root></root>", run(servlets, "htmlcombo", s, new Req("WidgetPath", find, "text", "bolt")).Text);
         }
 
+        /// <summary>Notes the notification its drop-down callback is called with.</summary>
+        public class DropDownListener
+        {
+            public CATNotification Heard;
+            public void onDropDown(CATDialog iDialog, CATNotification iNotification, object iData) { Heard = iNotification; }
+        }
+
+        [Fact]
+        public void ComboServletCallsTheDropDownListenersWithTheDropDownNotification()
+        {
+            CATSession s = session();
+            CATServletManager servlets = new CATServletManager(s.getEnv(), null);
+            run(servlets, "PPRQuickOpen", s, new Req());
+            run(servlets, "html", s, new Req());
+            HomePortal portal = (HomePortal)((CATHTMLSessionManager)CATSessionManager.getSessionManager(s)).getCommandWindow(null).getActiveCommand();
+            SearchCommand search = (SearchCommand)portal.getStarterArea(0);
+            run(servlets, "html", s, new Req("JdgFrame", "top.Starter0"));
+            DropDownListener listener = new DropDownListener();
+            search.combo.addCallback(search.combo.getDropDownActivatedNotification(), listener, "onDropDown", null);
+
+            run(servlets, "htmlcombo", s, new Req("WidgetPath", CATHTMLSessionManager.getHTMLName(search.combo), "text", "wing"));
+            Assert.NotNull(listener.Heard);
+            Assert.Equal("DropDownActivated", listener.Heard.getName());
+        }
+
         [Fact]
         public void SessionDownloaderSendsTheStoredDataOnce()
         {
