@@ -364,7 +364,10 @@ namespace com.quavanex.PPRNBregistry.services.adapter
 		public new virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			return base.MemberwiseClone();
+			PPRSettingAdapter copy = (PPRSettingAdapter)base.MemberwiseClone();
+			// The settings node is copied through its XML text, as it is saved and loaded.
+			copy._adapterNode = CATXMLNode.createNode(new java.io.StringReader(new CATXmlApplication().getXml(_adapterNode, false)));
+			return copy;
 		}
 
 		public override string ToString()
