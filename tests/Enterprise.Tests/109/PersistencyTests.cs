@@ -5,6 +5,7 @@ using com.quavanex.catjsystem.catjsypo;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.query;
 using com.quavanex.PPRNBregistry.services.persistency.query;
+using com.quavanex.PPRNBregistry.services.persistency.selectunder;
 using Enterprise.Tests.Part108;
 using Xunit;
 
@@ -85,6 +86,33 @@ namespace Enterprise.Tests.Part109
             Assert.Equal(1, loaded.getNumFilters());
             Assert.Equal("Owner", loaded.getFilterAttributeAt(0));
             Assert.Equal("jdoe", loaded.getFilterOperandAt(0));
+        }
+
+        [Fact]
+        public void SharedSelectionsAndQueriesStaySharedWhenUpdated()
+        {
+            CATEnvironment env = PPRInstall.Env(new[] { "109", "108" });
+            env.setValue("PPRPersistencyConnection", "PPRTest" + Guid.NewGuid().ToString("N"));
+            env.setValue("PPRPersistencyRepository", Repository);
+            PPRPersistencyQueryServer server = (PPRPersistencyQueryServer)CATServerManager.getServer(env, "CATPPRPersistencyQuery");
+            CATSession s = session(env, "u" + Guid.NewGuid().ToString("N"));
+
+            PPRPersistencySelectUnderManager selections = server.getPersistencySelectUnderManager();
+            PPRPersistencySelectUnder selection = new PPRPersistencySelectUnder(s, "JalvoVan", "Wing", new PPRCriteria(PPRCriteria.SIMPLE), true);
+            selections.store(selection);
+            PPRPersistencySelectUnder loaded = selections.getPersistencySelectUnder(s, selection.getId());
+            Assert.Contains("shared:true", loaded.ToString());
+            loaded.setSelectionName("Wing assembly");
+            selections.update(loaded);
+            Assert.Contains("shared:true,name:Wing assembly", selections.getPersistencySelectUnder(s, selection.getId()).ToString());
+
+            PPRPersistencyQueryManager queries = server.getPersistencyQueryManager();
+            PPRPersistencyQuery query = new PPRPersistencyQuery(s, "JalvoVan", "Ribs", new PPRCriteria(PPRCriteria.SIMPLE), true);
+            queries.store(query);
+            PPRPersistencyQuery loadedQuery = queries.getPersistencyQuery(s, query.getId());
+            loadedQuery.setQueryName("All ribs");
+            queries.update(loadedQuery);
+            Assert.Contains("shared:true", queries.getPersistencyQuery(s, query.getId()).ToString());
         }
 
         [Fact]

@@ -112,10 +112,12 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
 			switch ( getParam ) 
 			{
 				default: 
+					persistencyQuery.setIsShared("true".Equals(row[2]));
 					persistencyQuery.setQueryName((string) row[3]);
                 break;
 				case 0: 
 					persistencyQuery.setAdapterId((string) row[2]);
+					persistencyQuery.setIsShared("true".Equals(row[3]));
 					persistencyQuery.setQueryName((string) row[4]);
                 break;
 			}

@@ -145,10 +145,12 @@ public partial class PPRPersistencySelectUnderManager
     {
       case 0:
         selectUnder.setAdapterId((System.String)row[2]);
+        selectUnder.setIsShared("true".Equals(row[3]));
         selectUnder.setSelectionName((System.String)row[4]);
         break;
         
       default:
+        selectUnder.setIsShared("true".Equals(row[2]));
         selectUnder.setSelectionName((System.String)row[3]);
         break;
     }
