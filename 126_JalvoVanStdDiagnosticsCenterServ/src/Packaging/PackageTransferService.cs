@@ -54,7 +54,7 @@ namespace JalvoVan.Std.Diagnostics.Center.Services.Packaging
 
             try
             {
-                using (FileStream fileStream = File.OpenWrite(fileNameWithPath = packageTempClientPath + request.FileName))
+                using (FileStream fileStream = File.OpenWrite(fileNameWithPath = packageTempClientPath + Path.GetFileName(request.FileName)))
                 {
                     byte[] buffer = new byte[8 * 1024];
                     while ((bytesRead = request.FileContent.Read(buffer, 0, buffer.Length)) > 0)

@@ -108,6 +108,18 @@ namespace Enterprise.Tests.Part126
         }
 
         [Fact]
+        public void UploadNamedWithTheClientsFolderIsStoredByItsFileName()
+        {
+            IPackageTransferService transfer = center.Channel<IPackageTransferService>(TransferMode.Streamed);
+
+            UploadPackageResponse uploaded = transfer.Upload(new UploadPackageRequest { FileName = "exports/p3.zip", UserId = "admin", FileContent = ZippedPackage("p3") });
+
+            Assert.Equal("p3", uploaded.PackageName);
+            Assert.True(File.Exists(Path.Combine(center.Packages, "p3.zip")));
+            Assert.True(File.Exists(Path.Combine(center.Packages, "p3", "readme.txt")));
+        }
+
+        [Fact]
         public void ExecutedPackageIsCompressedByThePackagingThread()
         {
             IPackageTransferService transfer = center.Channel<IPackageTransferService>(TransferMode.Streamed);
