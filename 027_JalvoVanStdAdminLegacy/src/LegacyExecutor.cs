@@ -90,14 +90,15 @@ namespace JalvoVan.Std.Admin.Legacy
 		private void ThreadProc()
 		{
 			ILegacyTool tool = null;
-			// The session is taken before the outer try. Once obtained, it is closed on every exit
-			// path.
-			var session = m_jalvoVanLegacyService.GetNewSession(appletInfo.AppletID);
+			// The session is taken inside the inner try, so a failure to get it is logged like any
+			// other error and OnClose is still raised. Once obtained, it is closed on every exit path.
+			JalvoVan.Std.Interop.JalvoVan.SmApplic.ISmSession session = null;
 			try
 			{
 				ToolContext t = new ToolContext();
 				try
 				{
+					session = m_jalvoVanLegacyService.GetNewSession(appletInfo.AppletID);
 					// Mono's WinForms cannot run windows on two threads: the tool is created and shown
 					// on the UI thread that started it, and its own thread waits for its close.
 					SendOrPostCallback show = delegate { tool = CreateTool(m_toolType); tool.Show(session, t); };
@@ -109,8 +110,8 @@ namespace JalvoVan.Std.Admin.Legacy
 				}
 				catch (Exception ex)
 				{
-					// Errors from creating or showing the tool go to the Application event log and
-					// are not rethrown. The finally block still runs.
+					// Errors from getting the session or from creating or showing the tool go to the
+					// Application event log and are not rethrown. The finally block still runs.
 					System.Diagnostics.EventLog.WriteEntry("JalvoVan AdminConosle", ex.ToString(), System.Diagnostics.EventLogEntryType.Error);
 				}
 			}

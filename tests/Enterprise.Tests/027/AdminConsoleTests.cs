@@ -111,6 +111,28 @@ namespace Enterprise.Tests.Part027
         }
 
         [Fact]
+        public void AToolWhoseSessionCannotBeOpenedIsReportedClosed()
+        {
+            WorkItem root = Start("admin", ConsoleFolder("/bin/true"));
+            // The tools' sessions are opened with a password the database no longer takes.
+            root.Services.Add<JalvoVan.Std.Common.CAB.JalvoVan.Legacy.IJalvoVanLegacyServices>(new JalvoVanServices(PlmDatabase.CreateEngine(), PlmDatabase.Alias, "admin", "old"));
+            var form = new AdminConsoleForm(root);
+            form.Show();
+            form.AppletList.Items[0].Selected = true;
+            Application.DoEvents();
+            var link = ((Control)form.Workspace.ActiveSmartPart).Controls.OfType<LinkLabel>().Single();
+            var applet = (LegacyAppletWorkItem)form.AppletList.Items[0].Tag;
+
+            applet.Commands["Cmd://ExecuteLegacyCommand"].Execute();
+            var watch = Stopwatch.StartNew();
+            while (!link.Enabled && watch.ElapsedMilliseconds < 15000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+            Assert.True(link.Enabled);
+            Assert.True(applet.RequestClose());
+            form.Dispose();
+        }
+
+        [Fact]
         public void AdminToolsAreDisabledForAUserWhoIsNoAdministrator()
         {
             WorkItem root = Start("user", ConsoleFolder("/bin/true"));
