@@ -8,6 +8,7 @@ using JalvoVan.Std.Foundation;
 using JalvoVan.Std.Web.Data;
 using JalvoVan.Std.Web.Mail;
 using JalvoVan.Std.Web.UI.WebControls.Cockpits;
+using JalvoVan.Std.Web.UI.WebControls.Context;
 using Xunit;
 
 namespace Enterprise.Tests.Part038
@@ -23,6 +24,26 @@ namespace Enterprise.Tests.Part038
             Assert.Equal(302, context.Response.StatusCode);
             Assert.Equal("mailto:?subject=Part%20P-100&body=http://host/obj", context.Response.RedirectLocation);
             Assert.Throws<HttpException>(() => new HttpHandler().ProcessRequest(new HttpContext(new GetRequest("/WebEditor/old.mail"))));
+        }
+
+        /// <summary>Does the page's part: tracks, saves and loads the navigator's view state.</summary>
+        private class PageNavigator : ContextNavigator
+        {
+            public PageNavigator() { TrackViewState(); }
+            public object Save() { return SaveViewState(); }
+            public void Load(object state) { LoadViewState(state); }
+        }
+
+        [Fact]
+        public void TheContextNavigatorsLinkStylesAreKeptOverAPostback()
+        {
+            PageNavigator navigator = new PageNavigator();
+            navigator.ActiveContextStyle.CssClass = "Current";
+            object state = navigator.Save();
+
+            PageNavigator postedBack = new PageNavigator();
+            postedBack.Load(state);
+            Assert.Equal("Current", postedBack.ActiveContextStyle.CssClass);
         }
 
         private static object Saved(string key)
