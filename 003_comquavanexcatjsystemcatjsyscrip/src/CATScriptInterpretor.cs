@@ -391,9 +391,9 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 			_buffer.setLength(0);
 			java.lang.StringBuffer buf = this._buffer;
 			
-			// Reading stops only at an unescaped quote; the escape character followed by a table
-			// letter becomes the original character, e.g. ~n becomes a newline.
-			while (curChar != '"')
+			// Reading stops at an unescaped quote or at end of input; the escape character followed by a
+			// table letter becomes the original character, e.g. ~n becomes a newline.
+			while (curChar >= 0 && curChar != '"')
 			{
 				char c = (char) curChar;
 				

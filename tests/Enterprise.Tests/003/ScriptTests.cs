@@ -61,5 +61,12 @@ namespace Enterprise.Tests.Part003
             e = Assert.Throws<CATScriptError>(() => run("record(undefinedVar);", new Recorder()));
             Assert.Equal(CATScriptError.RC_SYNTAX_ERROR, e.getCode());
         }
+
+        [Fact]
+        public void StringLeftOpenAtEndOfScriptIsASyntaxError()
+        {
+            CATScriptError e = Assert.Throws<CATScriptError>(() => run("record(\"unfinished", new Recorder()));
+            Assert.Equal(CATScriptError.RC_SYNTAX_ERROR, e.getCode());
+        }
     }
 }
