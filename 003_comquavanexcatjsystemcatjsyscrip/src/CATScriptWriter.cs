@@ -214,8 +214,8 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 			// foreach character
 			for (int i = 0; i < chars.Length; i++)
 			{
-				// if special character "escape"
-				if (chars[i] == iSpecialChar)
+				// if special character "escape" with a character after it
+				if (chars[i] == iSpecialChar && i + 1 < chars.Length)
 				{
 					// move pointer forward to the second character
 					i++;

@@ -68,5 +68,11 @@ namespace Enterprise.Tests.Part003
             CATScriptError e = Assert.Throws<CATScriptError>(() => run("record(\"unfinished", new Recorder()));
             Assert.Equal(CATScriptError.RC_SYNTAX_ERROR, e.getCode());
         }
+
+        [Fact]
+        public void DecodingKeepsATildeThatEndsTheText()
+        {
+            Assert.Equal("approx. 50~", CATScriptWriter.decodeString("approx. 50~"));
+        }
     }
 }
