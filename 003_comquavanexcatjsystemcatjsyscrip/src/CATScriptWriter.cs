@@ -267,6 +267,6 @@ namespace com.quavanex.catjsystem.catjsyscriptengine
 		
 		// This is a conversion table to go from a special symbol char to
 		// its alphabetical equivalent, and back again.
-		public static char[][] _stringEncoderTab = new char[][]{new char[]{'\"', '\"'}, new char[]{'\'', '\''}, new char[]{'=', '='}, new char[]{'{', '{'}, new char[]{'}', '}'}, new char[]{'[', '['}, new char[]{']', ']'}, new char[]{'(', '('}, new char[]{')', ')'}, new char[]{(char) (10), 'n'}};
+		public static char[][] _stringEncoderTab = new char[][]{new char[]{'\"', '\"'}, new char[]{'\'', '\''}, new char[]{'=', '='}, new char[]{'{', '{'}, new char[]{'}', '}'}, new char[]{'[', '['}, new char[]{']', ']'}, new char[]{'(', '('}, new char[]{')', ')'}, new char[]{(char) (10), 'n'}, new char[]{'~', '~'}};
 	}
 }

@@ -74,5 +74,11 @@ namespace Enterprise.Tests.Part003
         {
             Assert.Equal("approx. 50~", CATScriptWriter.decodeString("approx. 50~"));
         }
+
+        [Fact]
+        public void EncodedTextWithATildeDecodesToTheSameText()
+        {
+            Assert.Equal("report~new.txt", CATScriptWriter.decodeString(CATScriptWriter.encodeString("report~new.txt")));
+        }
     }
 }
