@@ -78,14 +78,15 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		}
 
 		/// <summary>
-		/// Throws NullReferenceException when no valid options are set, because _validOptions is
-		/// used without a null check.
+		/// Lists the valid options; a spec without valid options (null) says it accepts any option.
 		/// </summary>
 		public virtual string getUserDescription()
 		{
 			global::java.lang.StringBuffer buffer = new global::java.lang.StringBuffer();
 			buffer.append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(this._name).append(" : ").ToString()).append(this._description).ToString());
-			if (this._validOptions.size() > 0) {
+			if (this._validOptions == null) {
+				buffer.append("\nThe frontend accepts any option");
+			} else if (this._validOptions.size() > 0) {
 				buffer.append("\nSupported options for this frontend are:");
 				global::java.util.Iterator i = this._validOptions.entrySet().iterator();
 				while (i.hasNext()) {
@@ -99,7 +100,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 		}
 
 		/// <summary>
-		/// Like getUserDescription, this expects _validOptions to be set.
+		/// A spec without valid options (null, any option accepted) lists none.
 		/// </summary>
 		public override string ToString()
 		{
@@ -109,7 +110,7 @@ namespace com.quavanex.catjwsinfra.catjwsitools.frontend
 			buffer.append(new global::java.lang.StringBuffer().append("\n  classname = ").append(this._className).ToString());
 			buffer.append(new global::java.lang.StringBuffer().append("\n  description = ").append(this._description).ToString());
 			buffer.append("\n  validOptions = ");
-			global::java.util.Iterator i = this._validOptions.entrySet().iterator();
+			global::java.util.Iterator i = (this._validOptions != null ? this._validOptions : new global::java.util.HashMap()).entrySet().iterator();
 			while (i.hasNext()) {
 				global::java.util.Map.Entry entry = (global::java.util.Map.Entry)i.next();
 				buffer.append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append(new global::java.lang.StringBuffer().append("\n    ").append(entry.getKey()).ToString()).append(" = ").ToString()).append(entry.getValue()).ToString());
