@@ -61,7 +61,7 @@ namespace JalvoVan.Std.Sequence.Service.Common.Configuration
         private string GetCacheHashKey(ConfigurationOverrideLevel overrideLevel, string keyName)
         {
             // get the hashkey:
-            string hash = Configuration["jalvovan.std.sequenceServer.config", keyName].ToString();
+            object hash = Configuration["jalvovan.std.sequenceServer.config", keyName];
 
             // The clear-and-save step is serialized across instances. The read before it is not.
             lock (m_lock)
@@ -72,7 +72,7 @@ namespace JalvoVan.Std.Sequence.Service.Common.Configuration
             }
 
             if (hash != null)
-                return hash;
+                return hash.ToString();
 
             return "";
         }
