@@ -35,15 +35,23 @@ namespace JalvoVan.Std.Sequence.Service.Common.Cache
 
         /// <summary>
         /// Persists the cache when the allocator is finalized. The finalizer runs on the finalizer
-        /// thread, and the cache source it uses may already have been finalized.
+        /// thread, and the cache source it uses may already have been finalized; a save that fails
+        /// there is logged, as an exception on that thread would end the process.
         /// </summary>
         ~CacheAllocator()
         {
-            lock (m_cacheAccessLock)
+            try
             {
-                m_cacheSource.Save();
+                lock (m_cacheAccessLock)
+                {
+                    m_cacheSource.Save();
+                }
+                Logger.Log(LogTypes.Debug, "CacheAllocator CacheSource saved from destructor");
             }
-            Logger.Log(LogTypes.Debug, "CacheAllocator CacheSource saved from destructor");
+            catch (Exception ex)
+            {
+                Logger.Log(LogTypes.Error, "CacheAllocator CacheSource could not be saved from destructor: {0}", ex.Message);
+            }
         }
         #endregion
 
