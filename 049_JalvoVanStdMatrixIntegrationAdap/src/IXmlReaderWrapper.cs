@@ -16,5 +16,6 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager
         bool IsStartElement(string elementName);
         bool MoveToAttribute(string attributeName);
         bool Read();
+        void Close();
     }
 }

@@ -30,5 +30,9 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager {
         public bool Read() {
             return m_reader.Read();
         }
+
+        public void Close() {
+            m_reader.Close();
+        }
     }
 }
