@@ -82,7 +82,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement {
 		/// </summary>
 		public LCRules(TasksManager tasksManager, string operationName,
 			short authorization, short notify, short propagation, short checkStates,
-			NotificationLevelEnum notificationLevel, int destinationState,
+			bool buildTreeEvenStateIsAlreadyCorrect, NotificationLevelEnum notificationLevel, int destinationState,
 			int notificationSubject, int notificationBody){
 			this.session = tasksManager.Session;
 			Sm.ISmOperation operation = session.MetaInfo.get_SmOperationByName(operationName);
@@ -105,8 +105,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement {
 
 			childrenStateShouldBeChecked = (checkStates & (short)CheckStates.TCHK_CHILD) != 0;
 			parentStateShouldBeChecked = (checkStates & (short)CheckStates.TCHK_PARENT) != 0;
-			// This constructor has no parameter for BuildTreeEvenStateIsAlreadyCorrect, so that
-			// flag always stays false.
+			this.buildTreeEvenStateIsAlreadyCorrect = buildTreeEvenStateIsAlreadyCorrect;
 			this.notificationLevel = notificationLevel;
 			this.notificationSubject = notificationSubject;
 			this.notificationBody = notificationBody;
@@ -196,8 +195,7 @@ namespace JalvoVan.Std.Foundation.ProjectManagement {
 		internal short propagation;
 		internal short checkStates;
 		/// <summary>
-		/// This value is kept here, but the LCRules constructor that takes these values has no
-		/// parameter for it.
+		/// Passed to the LCRules constructor that takes these values, like the others.
 		/// </summary>
 		internal bool buildTreeEvenStateIsAlreadyCorrect;
 		internal int notificationSubject;
