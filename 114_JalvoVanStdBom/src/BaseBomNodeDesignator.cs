@@ -1,6 +1,7 @@
 using System;
 using JalvoVan.Std.Bom.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
+using JalvoVan.Std.Data.JalvoVan;
 
 using System.Text;
 using System.Collections.Generic;
@@ -291,6 +292,7 @@ namespace JalvoVan.Std.Bom
 					else
 					{
 						IAttributeDefinitionCollection attributeDefinitionCollection = nodeType.AttributeDefinitions;
+						primaryAttributeDefinitionCollection = new AttributeDefinitionCollection();
 						for (int i = 0; i < attributeDefinitionCollection.Count; i++)
 						{
 							IAttributeDefinition attributeDefinition = attributeDefinitionCollection[i];
