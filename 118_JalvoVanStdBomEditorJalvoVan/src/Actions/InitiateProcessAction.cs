@@ -38,6 +38,7 @@ namespace JalvoVan.Std.Bom.Editor.JalvoVan.Actions
 			{
 				ISmFlowStore flowStore = smSession.GetService("SmartFlow.SmFlowStore") as ISmFlowStore;
 				ISmWorkflowInitiateView initiateView = flowStore.NewWorkflowInitiateView();
+				ISmMultiObjects multiObjects = smSession.ObjectStore.NewMultiObjects();
 			    foreach (INode node in selection)
 			    {
                     // Every selected node must implement IJalvoVanNode, or the cast throws.
@@ -57,9 +58,8 @@ namespace JalvoVan.Std.Bom.Editor.JalvoVan.Actions
                     short superClassId = smObject.SmClass.SuperClassId;
 			        // Objects are grouped under their super class id, written as text.
 			        string className = superClassId.ToString();
-				    ISmMultiObjects multiObjects = smSession.ObjectStore.NewMultiObjects();
                     multiObjects.AddObject(className, smObject);
-                    // Each pass replaces AttachedObjects with a new collection that holds one
+                    // Each pass attaches the same collection, which gathers every selected
                     // object.
                     initiateView.AttachedObjects = multiObjects;
 
