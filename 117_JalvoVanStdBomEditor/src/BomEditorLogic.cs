@@ -580,15 +580,17 @@ namespace JalvoVan.Std.Bom.Editor
                     {
                         nodeStorage.UpdateLink(link);
                     }
-                    catch (System.Exception)
+                    catch (System.Exception e)
                     {
+                        throw new UpdateLinkFailedException(e.Message);
                     }
                     linkEventArgs.Add(linkArgs);
                     linkArgs.Link.Refresh();
                 }
             }
             LinkAttributeChangedEventArgs[] updatedLinksArgs = (LinkAttributeChangedEventArgs[])linkEventArgs.ToArray(typeof(LinkAttributeChangedEventArgs));
-            // Raised once per call with all entries, even when the list is empty.
+            // Raised once per call with all entries, even when the list is empty; a failed store
+            // throws before it.
             if (this.OnLinksAttributeChangedEvent != null)
             {
                 this.OnLinksAttributeChangedEvent(updatedLinksArgs);
@@ -615,8 +617,9 @@ namespace JalvoVan.Std.Bom.Editor
                 {
                     nodeStorage.UpdateNode(node);
                 }
-                catch (System.Exception)
+                catch (System.Exception e)
                 {
+                    throw new BomException(e.Message);
                 }
                 updatedNodes.Add(nodeArgs);
                 nodeArgs.Node.Refresh();

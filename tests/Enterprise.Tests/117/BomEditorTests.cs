@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using JalvoVan.Std.Bom;
 using JalvoVan.Std.Bom.Editor;
 using JalvoVan.Std.Bom.Editor.Interfaces;
@@ -40,6 +42,21 @@ namespace Enterprise.Tests.Part117
             public object ConvertAttributeDisplayValueToLogicValue(IAttributeDefinition definition, object value) { return value; }
         }
 
+        // The store refusing to save links (held by another user); the rest goes to 181's storage.
+        class LockedLinksStorage : INodesStorage
+        {
+            readonly INodesStorage store;
+            public LockedLinksStorage(INodesStorage store) { this.store = store; }
+            public ICollection RetrieveNodes(IQueryDefinition queryDefinition) { return store.RetrieveNodes(queryDefinition); }
+            public ICollection RetrieveLinksForNode(INode node, IQueryDefinition queryDefinition) { return store.RetrieveLinksForNode(node, queryDefinition); }
+            public void RetrieveNodeAttributes(INode node, string[] attributeNames) { store.RetrieveNodeAttributes(node, attributeNames); }
+            public bool IsLinkAllowed(INode parentNode, INode childNode, IBaseLinkNodeType linkNodeType) { return store.IsLinkAllowed(parentNode, childNode, linkNodeType); }
+            public ILink AddLink(ILink link) { return store.AddLink(link); }
+            public void UpdateLink(ILink link) { throw new COMException("The link is locked by another user"); }
+            public void RemoveLink(ILink link) { store.RemoveLink(link); }
+            public void UpdateNode(INode node) { store.UpdateNode(node); }
+        }
+
         readonly SmSessionClass session = new SmSessionClass();
         readonly JalvoVanNodeTypeFactory types;
         readonly JalvoVanNodeFactory nodes;
@@ -57,7 +74,7 @@ namespace Enterprise.Tests.Part117
             }
             SmClassClass link = session.MetaInfoObject.DefineClass(13, "Uses", "USES", ClassTypeEnum.ClassType_HierarchicalLink);
             link.FromClassId = 12; link.ToClassId = 12;
-            foreach (string n in new[] { "CLASS_ID1", "OBJECT_ID1", "CLASS_ID2", "OBJECT_ID2" })
+            foreach (string n in new[] { "CLASS_ID1", "OBJECT_ID1", "CLASS_ID2", "OBJECT_ID2", "QUANTITY" })
                 link.Specific.Add(new SmClassAttributeClass { Name = n, AttributeType = SmDataTypesEnum.SM_DATATYPE_INTEGER });
             types = new JalvoVanNodeTypeFactory(session.MetaInfo);
             nodes = new JalvoVanNodeFactory(types, session.ObjectStore);
@@ -159,6 +176,17 @@ namespace Enterprise.Tests.Part117
             Assert.Equal("Truck", session.ObjectStore.RetrieveObject(12, car.ObjectId).get_Value("NAME"));
             Assert.Equal("Truck", root.Attributes["NAME"]);
             Assert.Single(changed);
+        }
+
+        [Fact]
+        public void LinkAttributeEditTheStoreRefusesFailsAndIsNotAnnounced()
+        {
+            ILink wheel = Link("Wheel");
+            BomEditorLogic locked = new BomEditorLogic(new LockedLinksStorage(new JalvoVanNodesStorage(session.ObjectStore, nodes)), nodes, null, null, null);
+            LinkAttributeChangedEventArgs[] changed = null;
+            locked.OnLinksAttributesChanged += args => changed = args;
+            Assert.Throws<UpdateLinkFailedException>(() => locked.UpdateLinksAttributes(new[] { new LinkAttributeChangedEventArgs(wheel, wheel.NodeType.AttributeDefinitions["QUANTITY"], 4) }));
+            Assert.Null(changed);
         }
 
         [Fact]
