@@ -182,23 +182,19 @@ namespace JalvoVan.Std.Web.UI.WebControls.Context {
 			return new ContextNavigatorStyle(this.ViewState);
 		}
 
-		protected override void TrackViewState() {
-			base.TrackViewState();
-			// The base control tracks only the style's own values; the style's state manager
-			// tracks the nested link styles too.
-			((IStateManager)this.ControlStyle).TrackViewState();
-		}
-
 		protected override object SaveViewState() {
-			// Slot 1 holds the nested link styles; LoadViewState reads this same two-slot layout.
-			return new object[]{base.SaveViewState(), ((IStateManager)this.ControlStyle).SaveViewState()};
+			// Slot 1 holds the style's nested link styles, which the base control does not save;
+			// LoadViewState reads this same two-slot layout.
+			return new object[]{base.SaveViewState(), this.ControlStyleCreated ? ((IStateManager)this.ControlStyle).SaveViewState() : null};
 		}
 
 		protected override void LoadViewState(object state) {
 			if (state != null) {
 				object[] values = (object[])state;
 				base.LoadViewState(values[0]);
-				((IStateManager)this.ControlStyle).LoadViewState(values[1]);
+				if (values[1] != null) {
+					((IStateManager)this.ControlStyle).LoadViewState(values[1]);
+				}
 			}
 		}
 	}

@@ -123,9 +123,9 @@ namespace JalvoVan.Std.Web.UI.WebControls.Context {
 			}
 		}
 
-		void IStateManager.TrackViewState() {
-			// Reading the properties here creates both nested styles, so each is tracked from this
-			// point.
+		protected override void TrackViewState() {
+			// The hosting control calls this when it tracks its style. Reading the properties here
+			// creates both nested styles, so each is tracked from this point.
 			base.TrackViewState();
 			((IStateManager)this.InactiveContextStyle).TrackViewState();
 			((IStateManager)this.ActiveContextStyle).TrackViewState();
