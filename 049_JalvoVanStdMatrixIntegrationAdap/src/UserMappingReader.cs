@@ -98,40 +98,34 @@ namespace JalvoVan.Std.MatrixIntegration.AdapletSessionManager
 
             m_xmlReaderWrapper.Create(m_userMappingFileFullPath, settings);
 
-            try
+            while (!m_xmlReaderWrapper.EOF)
             {
-                while (!m_xmlReaderWrapper.EOF)
+                if (m_xmlReaderWrapper.IsStartElement("User"))
                 {
-                    if (m_xmlReaderWrapper.IsStartElement("User"))
+                    m_xmlReaderWrapper.MoveToAttribute("Jalvovan_Name");
+                    string JalvovanName = m_xmlReaderWrapper.GetAttribute("Jalvovan_Name");
+
+                    m_xmlReaderWrapper.MoveToAttribute("Matrix_Name");
+                    string MatrixName = m_xmlReaderWrapper.GetAttribute("Matrix_Name");
+
+                    // A User element missing either attribute is skipped.
+                    if (JalvovanName != null && MatrixName != null)
                     {
-                        m_xmlReaderWrapper.MoveToAttribute("Jalvovan_Name");
-                        string JalvovanName = m_xmlReaderWrapper.GetAttribute("Jalvovan_Name");
+                        // The first entry for a name wins; later duplicates are ignored in that
+                        // direction only, so the two dictionaries may disagree.
+                        if (!(m_smUserNames.ContainsKey(JalvovanName)))
+                            m_smUserNames.Add(JalvovanName, MatrixName);
 
-                        m_xmlReaderWrapper.MoveToAttribute("Matrix_Name");
-                        string MatrixName = m_xmlReaderWrapper.GetAttribute("Matrix_Name");
-
-                        // A User element missing either attribute is skipped.
-                        if (JalvovanName != null && MatrixName != null)
-                        {
-                            // The first entry for a name wins; later duplicates are ignored in that
-                            // direction only, so the two dictionaries may disagree.
-                            if (!(m_smUserNames.ContainsKey(JalvovanName)))
-                                m_smUserNames.Add(JalvovanName, MatrixName);
-
-                            if (!(m_mappedUserNames.ContainsKey(MatrixName)))
-                                m_mappedUserNames.Add(MatrixName, JalvovanName);
-                        }
+                        if (!(m_mappedUserNames.ContainsKey(MatrixName)))
+                            m_mappedUserNames.Add(MatrixName, JalvovanName);
                     }
-
-                    // Advances after each node, including User elements, so the loop ends when EOF is
-                    // reached.
-                    m_xmlReaderWrapper.Read();
                 }
+
+                // Advances after each node, including User elements, so the loop ends when EOF is
+                // reached.
+                m_xmlReaderWrapper.Read();
             }
-            finally
-            {
-                m_xmlReaderWrapper.Close();
-            }
+            m_xmlReaderWrapper.Close();
         }
 
         Dictionary<string, string> m_smUserNames;
