@@ -101,6 +101,9 @@ public class ENOVDTUResponseManager
             e.printStackTrace();
         }
         
+        if(XMLVFS == null)
+            XMLVFS = new SupportedFormat(upperType);
+        
         if(XMLRequest.isNative() || isDirectLoadable)
         {
             conversionType = XMLVFS.getExtension().ToLower(CultureInfo.CurrentCulture);

@@ -48,8 +48,8 @@ namespace Enterprise.Tests.Part005
     {
         private string _dir = Path.Combine(Path.GetTempPath(), "ts-" + Guid.NewGuid().ToString("N"));
 
-        /// <summary>Posts a request for a CATPart of the given definition type, in the ODT test mode (reply read from odtIn/BLEU.cgr).</summary>
-        private XmlDocument post(string definitionType, byte[] dtuReply)
+        /// <summary>Posts a request for a model of the given definition type and extension (CATPart unless told), in the ODT test mode (reply read from odtIn/BLEU.cgr).</summary>
+        private XmlDocument post(string definitionType, byte[] dtuReply, string extension = "CATPart")
         {
             Directory.CreateDirectory(_dir + "/store");
             Directory.CreateDirectory(_dir + "/odtOut");
@@ -60,9 +60,9 @@ namespace Enterprise.Tests.Part005
             session.setProperty("ODTName", "case1");
             session.setProperty("ODTOut", _dir + "/odtOut");
             session.setProperty("ODTIn", _dir + "/odtIn");
-            string uid = PortalUID.getPortalUID("RemoteFile", "default", "/models/Bracket.CATPart", "CATPart").ToString();
+            string uid = PortalUID.getPortalUID("RemoteFile", "default", "/models/Bracket." + extension, extension).ToString();
             PostRequest request = new PostRequest("<TranslateDocument Version=\"0.1\"><Name value=\"Bracket\"/><Id value=\"" + uid + "\"/>"
-                + "<Extension value=\"CATPart\"/><DefinitionType value=\"" + definitionType + "\"/><OS value=\"NONE\"/><Path value=\"/models/Bracket.CATPart\"/>"
+                + "<Extension value=\"" + extension + "\"/><DefinitionType value=\"" + definitionType + "\"/><OS value=\"NONE\"/><Path value=\"/models/Bracket." + extension + "\"/>"
                 + "<ViewerType>3</ViewerType><Format type=\"3D\">cgr</Format></TranslateDocument>");
 
             Assert.True(new CATServletManager(env, null).processRequest("ENOVTranslation", "", session, request));
@@ -91,6 +91,18 @@ namespace Enterprise.Tests.Part005
             command.Load(_dir + "/odtOut/case1.xmlDTU");
             Assert.Contains("Bracket.CATPart", command.OuterXml);
             Assert.Contains("cgr", command.OuterXml);
+        }
+
+        [Fact]
+        public void ModelWhoseExtensionIsMissingFromTheFormatTableIsConvertedLikeAPlainPart()
+        {
+            XmlDocument reply = post("Path", Encoding.ASCII.GetBytes("CGR model data"), "STEP");
+
+            XmlElement data = (XmlElement)reply.SelectSingleNode("/Translate/Data");
+            Assert.Equal("OK", data.GetAttribute("status"));
+            Assert.Equal("CGR model data", File.ReadAllText(PortalUIDServices.convertToUID(data.InnerText).getID()));
+            Assert.Equal("cgr", reply.SelectSingleNode("/Translate/ConversionType").InnerText);
+            Assert.Contains("Bracket.STEP", File.ReadAllText(_dir + "/odtOut/case1.xmlDTU"));
         }
 
         [Fact]
