@@ -54,8 +54,8 @@ namespace com.quavanex.catjdialog.catjdgdotobj
         {
             System.Int32 st = 0;
             System.Drawing.FontStyle fs = font.Style;
-            // The style is rebuilt from the .NET font, not from the stored bits. The result is
-            // only 0..3, so bit 4 (underline) is never reported here.
+            // Bold and italic are rebuilt from the .NET font; bit 4 (underline), which the .NET
+            // font does not carry, comes from the stored bits.
             if (fs == (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic))
                 st = 3;
             else
@@ -64,7 +64,7 @@ namespace com.quavanex.catjdialog.catjdgdotobj
             else
                     if (fs == System.Drawing.FontStyle.Italic)
                 st = 2;
-            return st;
+            return st | (style & 4);
         }
         public System.Int32 getSize()
         {

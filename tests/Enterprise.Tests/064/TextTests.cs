@@ -36,5 +36,18 @@ namespace Enterprise.Tests.Part064
                 }
             Assert.True(inked > 10);
         }
+
+        [Fact]
+        public void UnderlinedFontDrawsALineUnderTheLabel()
+        {
+            CATIFont font = CATImageFactory.getFont("DejaVu Sans,4,11");
+            CATSize one = font.getStringDimension("W");
+            CATIImage canvas = CATImageFactory.getImage(40, 30, CATColorFactory.getColor("#ffffff"));
+            canvas.getGraphicContext().drawString(font, CATColorFactory.getColor("#ff0000"), "W", 10, 10);
+
+            Bitmap b = (Bitmap)((CATDotImage)canvas).getNative();
+            for (int x = 10; x < 10 + one.w; x++)
+                Assert.NotEqual(Color.White.ToArgb(), b.GetPixel(x, 10 + one.h).ToArgb());
+        }
     }
 }
