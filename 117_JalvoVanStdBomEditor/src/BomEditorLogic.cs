@@ -320,9 +320,9 @@ namespace JalvoVan.Std.Bom.Editor
                 // selection is left unchanged.
                 if (replaceList.Count > 0)
                 {
+                    ArrayList newLinks = new ArrayList();
                     try
                     {
-                        ArrayList newLinks = new ArrayList();
                         // First pass is just to see the operation is valid
                         ReplaceNodesInTree(this.root, replaceList, newNode, maintainOldPartStructure, true, true, ref newLinks);
                         // Second pass is the real deal
@@ -330,13 +330,17 @@ namespace JalvoVan.Std.Bom.Editor
                         // Setting the selection bring all the hand need to be taken so the replaced node will behave as if he was the first selected link...
                         SetSelection((INode[])newLinks.ToArray(typeof(INode)));
                     }
-                    catch (AddLinkFailedException)
+                    catch (AddLinkFailedException e)
                     {
-                        //ignore - move on
+                        // A storage refusal on the real pass stops it: the links already replaced
+                        // become the selection, and the failure goes to the caller to show.
+                        SetSelection((INode[])newLinks.ToArray(typeof(INode)));
+                        throw new BomEditorLogicException(e.Message);
                     }
-                    catch (RemoveLinkFailureException)
+                    catch (RemoveLinkFailureException e)
                     {
-                        //ignore - move on
+                        SetSelection((INode[])newLinks.ToArray(typeof(INode)));
+                        throw new BomEditorLogicException(e.Message);
                     }
 
                 }

@@ -8,6 +8,7 @@ using JalvoVan.Std.Bom.Editor.UI.Logic.Actions;
 using JalvoVan.Std.Bom.Editor.UI.Logic.Interfaces;
 using JalvoVan.Std.Bom.Exceptions;
 using JalvoVan.Std.Bom.Interfaces;
+using JalvoVan.Std.Bom.JalvoVan;
 using JalvoVan.Std.Bom.UI.Logic.Interfaces;
 using JalvoVan.Std.Data.Interfaces;
 using JalvoVan.Std.Data.JalvoVan;
@@ -42,10 +43,12 @@ namespace Enterprise.Tests.Part117
             public object ConvertAttributeDisplayValueToLogicValue(IAttributeDefinition definition, object value) { return value; }
         }
 
-        // The store refusing to save links (held by another user); the rest goes to 181's storage.
+        // The store refusing to save links, and to remove the one held by another user; the rest
+        // goes to 181's storage.
         class LockedLinksStorage : INodesStorage
         {
             readonly INodesStorage store;
+            public ILink Held;
             public LockedLinksStorage(INodesStorage store) { this.store = store; }
             public ICollection RetrieveNodes(IQueryDefinition queryDefinition) { return store.RetrieveNodes(queryDefinition); }
             public ICollection RetrieveLinksForNode(INode node, IQueryDefinition queryDefinition) { return store.RetrieveLinksForNode(node, queryDefinition); }
@@ -53,7 +56,7 @@ namespace Enterprise.Tests.Part117
             public bool IsLinkAllowed(INode parentNode, INode childNode, IBaseLinkNodeType linkNodeType) { return store.IsLinkAllowed(parentNode, childNode, linkNodeType); }
             public ILink AddLink(ILink link) { return store.AddLink(link); }
             public void UpdateLink(ILink link) { throw new COMException("The link is locked by another user"); }
-            public void RemoveLink(ILink link) { store.RemoveLink(link); }
+            public void RemoveLink(ILink link) { if (link.Equals(Held)) throw new COMException("The link is locked by another user"); store.RemoveLink(link); }
             public void UpdateNode(INode node) { store.UpdateNode(node); }
         }
 
@@ -187,6 +190,20 @@ namespace Enterprise.Tests.Part117
             locked.OnLinksAttributesChanged += args => changed = args;
             Assert.Throws<UpdateLinkFailedException>(() => locked.UpdateLinksAttributes(new[] { new LinkAttributeChangedEventArgs(wheel, wheel.NodeType.AttributeDefinitions["QUANTITY"], 4) }));
             Assert.Null(changed);
+        }
+
+        [Fact]
+        public void ReplaceTheStoreRefusesMidwayFailsAndSelectsWhatWasReplaced()
+        {
+            ILink wheel = Link("Wheel"), engine = Link("Engine");
+            LockedLinksStorage store = new LockedLinksStorage(new JalvoVanNodesStorage(session.ObjectStore, nodes)) { Held = engine };
+            BomEditorLogic locked = new BomEditorLogic(store, nodes, new BomNodeRetriever(store, new JalvoVan.Std.Bom.JalvoVan.JalvoVanQueryDefinitionFactory(session.ObjectStore), new JalvoVanConditionTypeFactory(), uses), null, null);
+            locked.Initialize(nodes.CreateNodeFromSmObject(car), uses, uses);
+            locked.SetSelection(new INode[] { wheel, engine });
+            Assert.Throws<BomEditorLogicException>(() => locked.ReplaceNode(nodes.CreateNodeFromSmObject(New(12, "Tyre")), false, false));
+            ILink tyre = (ILink)Assert.Single(locked.GetSelection());
+            Assert.Equal("Tyre", tyre.ChildNode.DisplayValue);
+            Assert.False(Stored(wheel));
         }
 
         [Fact]
