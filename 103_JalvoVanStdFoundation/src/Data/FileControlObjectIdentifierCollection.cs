@@ -29,6 +29,7 @@ namespace JalvoVan.Std.Foundation.Data
 
 		public FileControlObjectIdentifierCollection(FileControlObjectIdentifierCollection value):this()
 		{
+			allowMultipleDatabases = value.allowMultipleDatabases;
 			AddRange(value);
 		}
 

@@ -32,8 +32,9 @@ namespace JalvoVan.Std.Foundation.Data
 		/// <param name="value"></param>
 		public ObjectIdentifierCollection(ObjectIdentifierCollection value) : this()
 		{
-			// Each item goes through Add, so in the default single-database mode a source with
-			// mixed databases throws partway through, leaving the items before it added.
+			// The copy takes the source's mode before its items go through Add, so a source that
+			// allows multiple databases is copied whole.
+			allowMultipleDatabases = value.allowMultipleDatabases;
 			AddRange(value);
 		}
 

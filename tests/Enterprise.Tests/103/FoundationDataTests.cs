@@ -52,6 +52,24 @@ namespace Enterprise.Tests.Part103
         }
 
         [Fact]
+        public void ACopyOfAMultiDatabaseCollectionKeepsAllItsItems()
+        {
+            ObjectIdentifierCollection objects = new ObjectIdentifierCollection();
+            objects.AllowMultipleDatabases = true;
+            objects.Add(new ObjectIdentifier(10, 1, "DB1", "R1"));
+            objects.Add(new ObjectIdentifier(10, 2, "DB2", "R2"));
+            ObjectIdentifierCollection copy = new ObjectIdentifierCollection(objects);
+            Assert.True(copy.AllowMultipleDatabases);
+            Assert.Equal(2, copy.Count);
+
+            FileControlObjectIdentifierCollection files = new FileControlObjectIdentifierCollection();
+            files.AllowMultipleDatabases = true;
+            files.Add(new FileControlObjectIdentifier(20, 1, "DB1", "R1"));
+            files.Add(new FileControlObjectIdentifier(20, 2, "DB2", "R2"));
+            Assert.Equal(2, new FileControlObjectIdentifierCollection(files).Count);
+        }
+
+        [Fact]
         public void AnEmptiedCollectionTakesItemsOfAnotherDatabase()
         {
             ObjectIdentifier first = new ObjectIdentifier(10, 1, "DB1", "R1");
