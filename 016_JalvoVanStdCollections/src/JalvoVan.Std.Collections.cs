@@ -759,6 +759,27 @@ namespace JalvoVan.Std.Collections
             return new SortedEnumerator(this, attributeName);
         }
 
+        // Passes the indexer's updated event on to an enumerator's handler, which it holds weakly,
+        // so that the subscription does not keep the enumerator alive and the enumerator's
+        // finalizer can run and unsubscribe it.
+        private class WeakIndexerUpdatedHandler
+        {
+            // Holds the enumerator's handler, which only the enumerator keeps alive
+            private WeakReference       handler;
+
+            public WeakIndexerUpdatedHandler(IndexerUpdatedEventHandler handler)
+            {
+                this.handler = new WeakReference(handler);
+            }
+
+            public void OnIndexerUpdate(object sender, EventArgs e)
+            {
+                IndexerUpdatedEventHandler target = (IndexerUpdatedEventHandler)handler.Target;
+                if(target != null)
+                    target(sender, e);
+            }
+        }
+
         // To enumerate through filtered and (possibly) sorted list of items
         private class IndexedEnumerator : IIndexedEnumerator
         {
@@ -767,6 +788,12 @@ namespace JalvoVan.Std.Collections
 
             // Holds the parent indexer object
             private InternalCollectionIndexer indexer;
+
+            // Holds this enumerator's handler of the indexer's updated event
+            private IndexerUpdatedEventHandler indexerUpdate;
+
+            // Holds the subscription to the indexer's updated event, which holds indexerUpdate weakly
+            private IndexerUpdatedEventHandler weakIndexerUpdate;
 
             // Holds the conditions for filtering
             private IConditionCollection conditions;
@@ -817,8 +844,11 @@ namespace JalvoVan.Std.Collections
                 this.indexer = indexer;
                 this.conditions = conditions;
 
-                // Subscribe to updated events
-                indexer.updated += new IndexerUpdatedEventHandler(OnIndexerUpdate);
+                // Subscribe to updated events. The indexer outlives its enumerators, so it holds
+                // the handler weakly.
+                indexerUpdate = new IndexerUpdatedEventHandler(OnIndexerUpdate);
+                weakIndexerUpdate = new IndexerUpdatedEventHandler(new WeakIndexerUpdatedHandler(indexerUpdate).OnIndexerUpdate);
+                indexer.Updated += weakIndexerUpdate;
                 conditions.Updated += new ConditionCollectionUpdatedEventHandler(OnConditionCollectionUpdate);
 
                 Reset();
@@ -828,7 +858,7 @@ namespace JalvoVan.Std.Collections
             ~IndexedEnumerator()
             {
                 // Unsubscribe from updated events
-                indexer.updated -= new IndexerUpdatedEventHandler(OnIndexerUpdate);
+                indexer.Updated -= weakIndexerUpdate;
                 conditions.Updated -= new ConditionCollectionUpdatedEventHandler(OnConditionCollectionUpdate);
             }
 
@@ -980,6 +1010,12 @@ namespace JalvoVan.Std.Collections
             // Holds the parent indexer object
             private InternalCollectionIndexer indexer;
 
+            // Holds this enumerator's handler of the indexer's updated event
+            private IndexerUpdatedEventHandler indexerUpdate;
+
+            // Holds the subscription to the indexer's updated event, which holds indexerUpdate weakly
+            private IndexerUpdatedEventHandler weakIndexerUpdate;
+
             // Holds the name of the used attribute name
             private string              attributeName;
 
@@ -1022,8 +1058,11 @@ namespace JalvoVan.Std.Collections
                 this.indexer = indexer;
                 this.attributeName = attributeName;
 
-                // Subscribe to updated events
-                indexer.updated += new IndexerUpdatedEventHandler(OnIndexerUpdate);
+                // Subscribe to updated events. The indexer outlives its enumerators, so it holds
+                // the handler weakly.
+                indexerUpdate = new IndexerUpdatedEventHandler(OnIndexerUpdate);
+                weakIndexerUpdate = new IndexerUpdatedEventHandler(new WeakIndexerUpdatedHandler(indexerUpdate).OnIndexerUpdate);
+                indexer.Updated += weakIndexerUpdate;
 
                 Reset();
             }
@@ -1032,7 +1071,7 @@ namespace JalvoVan.Std.Collections
             ~SortedEnumerator()
             {
                 // Unsubscribe from updated events
-                indexer.updated -= new IndexerUpdatedEventHandler(OnIndexerUpdate);
+                indexer.Updated -= weakIndexerUpdate;
             }
 
             // Executed when the internal indexer of the parent collection has been updated

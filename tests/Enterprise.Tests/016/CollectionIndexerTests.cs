@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using JalvoVan.Std.Collections;
 using JalvoVan.Std.ErrorHandling;
 using Xunit;
@@ -91,6 +92,31 @@ namespace Enterprise.Tests.Part016
             ConditionCollection both = Where("color", "red");
             both.Add(new Condition("size", 0));
             Assert.Equal(new[] { "d" }, Names(items.Indexer.GetEnumerator(both)));
+        }
+
+        /// <summary>Looks an item up as IndexOf does: takes the first match and drops the enumerator.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static WeakReference FirstMatch(Items items, bool sorted)
+        {
+            IIndexedEnumerator enumerator = sorted ? items.Indexer.GetEnumerator("color") : items.Indexer.GetEnumerator(Where("color", "red"));
+            Assert.True(enumerator.MoveNext());
+            return new WeakReference(enumerator);
+        }
+
+        [Fact]
+        public void DroppedEnumeratorsAreCollectedWhileTheCollectionLives()
+        {
+            Items items = new Items();
+            items.Add(new Item("a", "red", 3));
+            items.Indexer.AddIndexByAttributeName("color");
+            List<WeakReference> enumerators = new List<WeakReference>();
+            for (int i = 0; i < 100; i++) enumerators.Add(FirstMatch(items, i % 2 == 0));
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.Equal(0, enumerators.FindAll(delegate(WeakReference enumerator) { return enumerator.IsAlive; }).Count);
+            GC.KeepAlive(items);
         }
 
         [Fact]
